@@ -1,0 +1,10 @@
+using System.Configuration;
+using System.Xml.Serialization;
+
+namespace com.ixveLor.ApplicationUpdate.Tasks.ConfigurationDOMFramework.DOM
+{
+	public interface IAssembliesSectionNodeChange: IXmlSerializable
+	{
+		void Apply(System.Configuration.Configuration configuration);
+	}
+}

@@ -1,0 +1,11 @@
+namespace com.ixveLor.CodeBase.TraceLog
+{
+	internal enum LogChannels
+	{
+		None,
+		Debug,
+		Information,
+		Warning,
+		Error
+	}
+}

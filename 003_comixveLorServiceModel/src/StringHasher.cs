@@ -1,0 +1,21 @@
+namespace com.ixveLor.ServiceModel
+{
+	sealed internal class StringHasher
+	{
+		static internal uint ComputeStringHash(string s)
+		{
+			uint num = 0;
+			if (s != null)
+			{
+				// Null yields zero, while an empty string yields the FNV-1a offset basis, so the
+				// two hash differently.
+				num = 2166136261u;
+				for (int i = 0; i < s.Length; i++)
+				{
+					num = ((uint)s[i] ^ num) * 16777619u;
+				}
+			}
+			return num;
+		}
+	}
+}

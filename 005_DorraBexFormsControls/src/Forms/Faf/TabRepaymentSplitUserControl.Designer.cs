@@ -1,0 +1,131 @@
+namespace DorraBex.Forms.Controls.Forms.Faf
+{
+    public partial class TabRepaymentSplitUserControl
+	{
+		#region Designer
+
+        [System.Diagnostics.DebuggerStepThrough()]
+        protected override void Dispose(bool disposing)
+		{
+			if(disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose (disposing);
+		}
+		public System.Windows.Forms.Label lblHeadingRepaymentSplit;
+		public System.Windows.Forms.Label lblDisplayUnsecuredLoanAmount;
+		public System.Windows.Forms.TextBox tbCapitalAndInterest;
+		public System.Windows.Forms.Label lblCapitalAndInterest;
+		public System.Windows.Forms.Label lblInterestOnly;
+		public System.Windows.Forms.TextBox tbInterestOnly;
+		public System.Windows.Forms.Label lblTotalSecuredLoanAmountRepayment;
+		public System.Windows.Forms.Label lblDisplayTotalSecuredLoanAmount;
+        [System.Diagnostics.DebuggerStepThrough()]
+		private void InitializeComponent()
+		{
+            this.lblDisplayTotalSecuredLoanAmount = new System.Windows.Forms.Label();
+            this.lblTotalSecuredLoanAmountRepayment = new System.Windows.Forms.Label();
+            this.lblDisplayUnsecuredLoanAmount = new System.Windows.Forms.Label();
+            this.tbCapitalAndInterest = new System.Windows.Forms.TextBox();
+            this.lblCapitalAndInterest = new System.Windows.Forms.Label();
+            this.tbInterestOnly = new System.Windows.Forms.TextBox();
+            this.lblInterestOnly = new System.Windows.Forms.Label();
+            this.lblHeadingRepaymentSplit = new System.Windows.Forms.Label();
+            // 
+            // lblDisplayTotalSecuredLoanAmount
+            // 
+            this.lblDisplayTotalSecuredLoanAmount.Location = new System.Drawing.Point(186, 102);
+            this.lblDisplayTotalSecuredLoanAmount.Name = "lblDisplayTotalSecuredLoanAmount";
+            this.lblDisplayTotalSecuredLoanAmount.Size = new System.Drawing.Size(190, 16);
+            this.lblDisplayTotalSecuredLoanAmount.TabIndex = 617;
+            // 
+            // lblTotalSecuredLoanAmountRepayment
+            // 
+            this.lblTotalSecuredLoanAmountRepayment.Location = new System.Drawing.Point(22, 102);
+            this.lblTotalSecuredLoanAmountRepayment.Name = "lblTotalSecuredLoanAmountRepayment";
+            this.lblTotalSecuredLoanAmountRepayment.Size = new System.Drawing.Size(146, 16);
+            this.lblTotalSecuredLoanAmountRepayment.TabIndex = 616;
+            this.lblTotalSecuredLoanAmountRepayment.Text = "Total Secured Loan Amount";
+            // 
+            // lblDisplayUnsecuredLoanAmount
+            // 
+            this.lblDisplayUnsecuredLoanAmount.Location = new System.Drawing.Point(186, 104);
+            this.lblDisplayUnsecuredLoanAmount.Name = "lblDisplayUnsecuredLoanAmount";
+            this.lblDisplayUnsecuredLoanAmount.Size = new System.Drawing.Size(190, 16);
+            this.lblDisplayUnsecuredLoanAmount.TabIndex = 615;
+            // 
+            // tbCapitalAndInterest
+            // 
+            this.tbCapitalAndInterest.Location = new System.Drawing.Point(184, 74);
+            this.tbCapitalAndInterest.MaxLength = 7;
+            this.tbCapitalAndInterest.Name = "tbCapitalAndInterest";
+            this.tbCapitalAndInterest.Size = new System.Drawing.Size(192, 20);
+            this.tbCapitalAndInterest.TabIndex = 2;
+            // 
+            // lblCapitalAndInterest
+            // 
+            this.lblCapitalAndInterest.Location = new System.Drawing.Point(22, 76);
+            this.lblCapitalAndInterest.Name = "lblCapitalAndInterest";
+            this.lblCapitalAndInterest.Size = new System.Drawing.Size(129, 16);
+            this.lblCapitalAndInterest.TabIndex = 613;
+            this.lblCapitalAndInterest.Text = "Capital and Interest";
+            // 
+            // tbInterestOnly
+            // 
+            this.tbInterestOnly.Location = new System.Drawing.Point(184, 48);
+            this.tbInterestOnly.MaxLength = 7;
+            this.tbInterestOnly.Name = "tbInterestOnly";
+            this.tbInterestOnly.Size = new System.Drawing.Size(192, 20);
+            this.tbInterestOnly.TabIndex = 1;
+            // 
+            // lblInterestOnly
+            // 
+            this.lblInterestOnly.Location = new System.Drawing.Point(22, 48);
+            this.lblInterestOnly.Name = "lblInterestOnly";
+            this.lblInterestOnly.Size = new System.Drawing.Size(129, 16);
+            this.lblInterestOnly.TabIndex = 612;
+            this.lblInterestOnly.Text = "Interest Only";
+            // 
+            // lblHeadingRepaymentSplit
+            // 
+            this.lblHeadingRepaymentSplit.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblHeadingRepaymentSplit.Location = new System.Drawing.Point(22, 14);
+            this.lblHeadingRepaymentSplit.Name = "lblHeadingRepaymentSplit";
+            this.lblHeadingRepaymentSplit.Size = new System.Drawing.Size(332, 16);
+            this.lblHeadingRepaymentSplit.TabIndex = 609;
+            this.lblHeadingRepaymentSplit.Text = "MORTGAGE REQUIRED - REPAYMENT SPLIT";
+            // 
+            // TabRepaymentSplitUserControl
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6.0F, 13.0F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BackColor = System.Drawing.SystemColors.Window;
+            this.Controls.Add(this.lblDisplayTotalSecuredLoanAmount);
+            this.Controls.Add(this.lblTotalSecuredLoanAmountRepayment);
+            this.Controls.Add(this.lblDisplayUnsecuredLoanAmount);
+            this.Controls.Add(this.tbCapitalAndInterest);
+            this.Controls.Add(this.lblCapitalAndInterest);
+            this.Controls.Add(this.tbInterestOnly);
+            this.Controls.Add(this.lblInterestOnly);
+            this.Controls.Add(this.lblHeadingRepaymentSplit);
+            this.Name = "TabRepaymentSplitUserControl";
+            this.Size = new System.Drawing.Size(775, 300);
+            this.SubTitle = "";
+            this.Title = "";
+            this.Controls.SetChildIndex(this.lblDisplayTotalSecuredLoanAmount, 0);
+            this.Controls.SetChildIndex(this.lblTotalSecuredLoanAmountRepayment, 0);
+            this.Controls.SetChildIndex(this.lblDisplayUnsecuredLoanAmount, 0);
+            this.Controls.SetChildIndex(this.tbCapitalAndInterest, 0);
+            this.Controls.SetChildIndex(this.lblCapitalAndInterest, 0);
+            this.Controls.SetChildIndex(this.tbInterestOnly, 0);
+            this.Controls.SetChildIndex(this.lblInterestOnly, 0);
+            this.Controls.SetChildIndex(this.lblHeadingRepaymentSplit, 0);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,40 @@
+using System;
+
+namespace DorraBex.Offline.CaseTracking.FormServices
+{
+    /// <summary>
+    /// Keeps the service's response text separately in ResponseMessage. The innerException and
+    /// message arguments are accepted but never passed to the base Exception.
+    /// </summary>
+    public class ServiceResponseErrorException : Exception
+    {
+        private string responseMessage;
+
+        public ServiceResponseErrorException(string responseMessage)
+        {
+            this.responseMessage = responseMessage;
+        }
+        public ServiceResponseErrorException(string responseMessage, Exception innerException)
+        {
+            this.responseMessage = responseMessage;
+        }
+
+        public ServiceResponseErrorException(string responseMessage, string message)
+        {
+            this.responseMessage = responseMessage;
+        }
+
+        public string ResponseMessage
+        {
+            get { return responseMessage; }
+        }
+
+        /// <summary>
+        /// Returns the base Exception text, which does not include ResponseMessage.
+        /// </summary>
+        public override string ToString()
+        {
+            return base.ToString();
+        }
+    }
+}

@@ -1,0 +1,174 @@
+using System.Linq;
+using DorraBex.DataModel.Enums;
+using DorraBex.Utilities;
+
+namespace DorraBex.DataModel.BusinessLogic
+{
+    /// <summary>
+    /// Responsible for calculating TotalToPay, TotalFeesToPay, TotalChargesToPay, 
+    /// TotalToAddToLoan and TotalChargesToAddToLoan
+    /// </summary>
+    public class ComputedFeesProperties 
+    {
+        private readonly Fees _feesModel;
+        private readonly System.Collections.Generic.IEnumerable<Fees.Fee> _allNonChargeFees;
+        private readonly System.Collections.Generic.IEnumerable<Fees.Fee> _allFees;
+        
+        /// <summary>
+        /// Keeps the fee totals current by recalculating them whenever a fee, or the fee set,
+        /// raises PropertyChanged. Erc is the only charge; it is counted in TotalToPay and
+        /// TotalToAddToLoan but left out of TotalFeesToPay.
+        /// </summary>
+        public ComputedFeesProperties(Fees feesModel)
+        {
+            _feesModel = feesModel;
+            _allNonChargeFees = new[]
+                {
+                    _feesModel.Application,
+                    _feesModel.Valuation,
+                    _feesModel.Product,
+                    _feesModel.InterestOnlyConversion
+                };
+
+            _allFees = new[]
+                {
+                    _feesModel.Application,
+                    _feesModel.Valuation,
+                    _feesModel.Product,
+                    _feesModel.Erc,
+                    _feesModel.InterestOnlyConversion
+                };
+
+            // Property names raised on the fees model itself are passed through as they are, so
+            // any setter that replaces a fee also refreshes the totals. The totals are not inputs,
+            // so setting them here does not trigger another recalculation.
+            _feesModel.PropertyChanged += (sender, args) => HandleFeesPropertyChanged(args.PropertyName);
+
+            // The per-fee handlers stay on the fee objects captured at construction. A fee object
+            // that is replaced later is not listened to, although the arrays above also still
+            // point to the old objects.
+            _feesModel.Application.PropertyChanged += (sender, args) => HandleFeesPropertyChanged(StringUtils.StringFrom.Expr<Fees>(f => f.Application));
+            _feesModel.Product.PropertyChanged += (sender, args) => HandleFeesPropertyChanged(StringUtils.StringFrom.Expr<Fees>(f => f.Product));
+            _feesModel.Valuation.PropertyChanged += (sender, args) => HandleFeesPropertyChanged(StringUtils.StringFrom.Expr<Fees>(f => f.Valuation));
+            _feesModel.Erc.PropertyChanged += (sender, args) => HandleFeesPropertyChanged(StringUtils.StringFrom.Expr<Fees>(f => f.Erc));
+            _feesModel.InterestOnlyConversion.PropertyChanged += (sender, args) => HandleFeesPropertyChanged(StringUtils.StringFrom.Expr<Fees>(f => f.InterestOnlyConversion));
+        }
+
+        private void RefreshTotalToPay()
+        {
+            // Only relevant fees marked PaySeparately are counted, and a null amount counts as 0.
+            // For example, an application fee of 999 plus an Erc of 500, both paid separately,
+            // gives 1499.
+            _feesModel.TotalToPay = 
+                _allFees
+                .Where(f => f.HasRelevance && f.PaymentOption == FeePaymentOption.PaySeparately)
+                .Sum(f => f.Amount.GetValueOrDefault(0));
+        }
+
+        private bool IsInputPropertyForTotalToPay(string propertyName)
+        {
+            return propertyName == StringUtils.StringFrom.Expr<Fees>(f => f.Application) ||
+                   propertyName == StringUtils.StringFrom.Expr<Fees>(f => f.Valuation) ||
+                   propertyName == StringUtils.StringFrom.Expr<Fees>(f => f.Product) ||
+                   propertyName == StringUtils.StringFrom.Expr<Fees>(f => f.Erc) ||
+                   propertyName == StringUtils.StringFrom.Expr<Fees>(f => f.InterestOnlyConversion);
+        }
+
+        private void RecalculateTotalFeesToPay()
+        {
+            _feesModel.TotalFeesToPay =
+                _allNonChargeFees
+                .Where(f =>  f.HasRelevance && f.PaymentOption == FeePaymentOption.PaySeparately)
+                .Sum(f => f.Amount.GetValueOrDefault(0));
+        }
+
+        private bool IsInputPropertyForTotalFeesToPay(string propertyName)
+        {
+            return propertyName == StringUtils.StringFrom.Expr<Fees>(f => f.Application) ||
+                   propertyName == StringUtils.StringFrom.Expr<Fees>(f => f.Valuation) ||
+                   propertyName == StringUtils.StringFrom.Expr<Fees>(f => f.Product) ||
+                   propertyName == StringUtils.StringFrom.Expr<Fees>(f => f.InterestOnlyConversion);
+        }
+
+        private void RecalculateTotalChargesToPay()
+        {
+            decimal totalChargesToPay = 0m;
+
+            var erc = _feesModel.Erc;
+            // An Erc that is not relevant, or that is added to the loan, leaves this total at 0.
+            if (erc.HasRelevance && erc.PaymentOption == FeePaymentOption.PaySeparately)
+            {
+                totalChargesToPay = erc.Amount.GetValueOrDefault(0);
+            }
+
+            _feesModel.TotalChargesToPay = totalChargesToPay;
+        }
+
+        private bool IsInputPropertyForTotalChargesToPay(string propertyName)
+        {
+            return propertyName == StringUtils.StringFrom.Expr<Fees>(f => f.Erc);
+        }
+
+
+        /// <summary>
+        /// Public, so callers can force a recalculation outside the change notifications. Relevant
+        /// AddToLoan fees, including Erc, are summed, and null amounts count as 0.
+        /// </summary>
+        public void RecalculateTotalToAddToLoan()
+        {
+            _feesModel.TotalToAddToLoan = 
+                _allFees
+                .Where(f => f.HasRelevance && f.PaymentOption == FeePaymentOption.AddToLoan)
+                .Sum(f => f.Amount.GetValueOrDefault(0));
+        }
+
+        private bool IsInputPropertyForTotalToAddToLoan(string propertyName)
+        {
+            return IsInputPropertyForTotalToPay(propertyName);
+        }
+
+        private void RecalculateTotalChargesToAddToLoan()
+        {
+            decimal totalChargesToAddToLoan = 0m;
+            var erc = _feesModel.Erc;
+            if (erc.HasRelevance && erc.PaymentOption == FeePaymentOption.AddToLoan)
+            {
+                totalChargesToAddToLoan = erc.Amount.GetValueOrDefault(0);
+            }
+            _feesModel.TotalChargesToAddToLoan = totalChargesToAddToLoan;
+        }
+
+        private bool IsInputPropertyForTotalChargesToAddToLoan(string propertyName)
+        {
+            return IsInputPropertyForTotalChargesToPay(propertyName);
+        }
+
+        /// <summary>
+        /// Each total is recalculated only when its own inputs change, so a change to Erc updates
+        /// the charge totals and the combined totals but leaves TotalFeesToPay alone.
+        /// </summary>
+        private void HandleFeesPropertyChanged(string propertyName)
+        {
+            if (IsInputPropertyForTotalFeesToPay(propertyName))
+            {
+                RecalculateTotalFeesToPay();
+            }
+            if (IsInputPropertyForTotalChargesToPay(propertyName))
+            {
+                RecalculateTotalChargesToPay();
+            }
+            if (IsInputPropertyForTotalToPay(propertyName))
+            {
+                RefreshTotalToPay();
+            }
+            if (IsInputPropertyForTotalToAddToLoan(propertyName))
+            {
+                RecalculateTotalToAddToLoan();
+            }
+            if (IsInputPropertyForTotalChargesToAddToLoan(propertyName))
+            {
+                RecalculateTotalChargesToAddToLoan();
+            }
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.ComponentModel;
+
+namespace DorraBex.DataModel.Enums
+{
+    /// <summary>
+    /// Values are powers of two so several form types can be combined; 8 is unused, and KfiT7 (32)
+    /// has the same label as Kfi.
+    /// </summary>
+    [Flags]
+    public enum FormType
+    {
+        [Description("Illustration")]
+        Kfi = 1,
+        [Description("Decision in Principle")]
+        Dip = 2,
+        [Description("Full Application")]
+        Faf = 4,
+        [Description("Product Transfer")]
+        ProductTransfer = 16,
+        [Description("Illustration")]
+        KfiT7 = 32
+    }
+}

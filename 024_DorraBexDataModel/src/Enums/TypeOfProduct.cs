@@ -1,0 +1,16 @@
+using System.ComponentModel;
+
+namespace DorraBex.DataModel.Enums
+{
+    /// <summary>
+    /// Product type. FiveYearFixedOrLonger is 0, so it is the value of default(TypeOfProduct) and
+    /// of any unset field.
+    /// </summary>
+    public enum TypeOfProduct
+    {
+        [Description("5 year fixed or longer")]
+        FiveYearFixedOrLonger = 0,
+        [Description("Less than 5 year fixed, tracker or other")]
+        LessThanFiveYearFixedTrackerOrOther = 1
+    }
+}

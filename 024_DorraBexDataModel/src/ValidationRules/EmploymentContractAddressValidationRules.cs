@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using DorraBex.DataModel.Enums;
+using DorraBex.Framework.Validation;
+using DorraBex.Framework.Validation.Rules;
+
+namespace DorraBex.DataModel.ValidationRules
+{
+    /// <summary>
+    /// Checks the contract address. Each field carries its own message, so the shared error message
+    /// is empty.
+    /// </summary>
+    public class EmploymentContractAddressValidationRules : ValidationRule<EmploymentDetails>
+    {
+        public bool? IsUkAddress;
+        public string Street;
+        public string Town;
+        public string PostalCode;
+
+        protected override void AddInputs()
+        {
+            AddInput<bool?>("IsUkAddress", ed => ed.ContractAddress.IsUkAddress);
+            AddInput<string>("Street", ed => ed.ContractAddress.Street);
+            AddInput<string>("Town", ed => ed.ContractAddress.Town);
+            AddInput<string>("PostalCode", ed => ed.ContractAddress.PostalCode);
+        }
+
+        protected override void AddOutputs()
+        {
+            AddOutput<string>("Street", ed => ed.ContractAddress.Street);
+            AddOutput<string>("Town", ed => ed.ContractAddress.Town);
+            AddOutput<string>("PostalCode", ed => ed.ContractAddress.PostalCode);
+        }
+
+        public override IEnumerable<ValidationResult> Validate()
+        {
+            yield return CreateResult("Street", !string.IsNullOrEmpty(Street), message: "Warning: Street is invalid");
+            yield return CreateResult("Town", !string.IsNullOrEmpty(Town), message: "Warning: Town is invalid");
+            // The postcode may be empty only when the address is explicitly marked as not in the
+            // UK. A null UK flag still requires a postcode.
+            yield return CreateResult("PostalCode", IsUkAddress == false || !string.IsNullOrEmpty(PostalCode), message: "Warning: Postcode is invalid");
+        }
+
+        public override string ErrorMessage
+        {
+            get
+            {
+                return "";
+            }
+        }
+    }
+}

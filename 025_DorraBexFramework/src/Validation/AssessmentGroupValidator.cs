@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace DorraBex.Framework.Validation
+{
+	using Model;
+	using RuleEngine;
+	using Services;
+}

@@ -1,0 +1,3 @@
+namespace DorraBex.Framework.Validation.Rules
+{
+}

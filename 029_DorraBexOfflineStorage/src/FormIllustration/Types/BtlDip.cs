@@ -1,0 +1,50 @@
+using DorraBex.Registration.Core;
+using DorraBex.Shared.Utilities.Enums;
+
+namespace DorraBex.Offline.Storage.FormIllustration.Types
+{
+	/// <summary>
+	/// Buy-to-let decision in principle; needs both the buy-to-let and DIP permissions, and is
+	/// offered only when BTL DIP is enabled.
+	/// </summary>
+	public class BtlDip : BaseFormIllustration 
+	{
+		public BtlDip() 
+            : base() 
+        {
+            this.RequiredPermissions.Add(UserPermission.BuyToLet);
+            this.RequiredPermissions.Add(UserPermission.Dip);           
+        }
+
+		#region IFormIllustration Members
+
+        public override FormType FormType
+        {
+            get { return FormType.Dip; }
+        }
+
+        public override IllustrationType IllustrationType
+        {
+            get { return IllustrationType.BuyToLet; }
+        }
+
+        public override raldaroFormType RaldaroFormType
+        {
+            get { return raldaroFormType.BTLDIP; }
+        }
+
+		public override FsaPermissionLevel MinimumFsaPermissionLevel
+		{
+			// Buy-to-let kinds require Fsa level, whereas the residential kinds accept
+			// CaseManager.
+			get { return FsaPermissionLevel.Fsa; }
+		}
+
+		public override string CaseTrackingDisplayText
+		{
+			get { return "BTL DIP"; }
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,17 @@
+using System.Xml;
+using DorraBex.Utilities.Persistence;
+
+namespace DorraBex.Offline.Storage
+{
+    /// <summary>
+    /// Write lock for XML documents; all behaviour comes from the base class.
+    /// </summary>
+    public class XmlWriteLock : BaseWriteLock<XmlDocument>
+    {
+        public XmlWriteLock(XmlDocument data, ILockingImplementation readerWriterLock)
+            : base(data, readerWriterLock)
+        {
+
+        }
+    }
+}

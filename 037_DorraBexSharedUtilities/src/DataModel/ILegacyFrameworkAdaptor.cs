@@ -1,0 +1,7 @@
+namespace DorraBex.Shared.Utilities.DataModel
+{
+    public interface ILegacyFrameworkAdaptor
+    {
+        string GetError(string xpath);
+    }
+}

@@ -1,0 +1,12 @@
+namespace DorraBex.Shared.Utilities.Enums
+{
+    // NB this must match the lookup data in the DB as our reports depend on it...
+    public enum PropertyType
+    {
+        House = 1,
+        Flat = 2,
+        Bungalow = 3,
+        Maisonette = 4,
+        Other = 5
+    }
+}

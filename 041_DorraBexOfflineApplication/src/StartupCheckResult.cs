@@ -1,0 +1,15 @@
+using DorraBex.Offline.Application.CheckTasks;
+using DorraBex.Offline.Forms.Shared;
+
+namespace DorraBex.Offline.Application
+{
+    /// <summary>
+    /// Outcome of a startup check, telling startup to continue, restart or exit.
+    /// </summary>
+    public enum StartupCheckResult
+    {
+        Continue,
+        Restart,
+        Exit
+    }
+}
