@@ -5,7 +5,7 @@ namespace com.ixveLor.Tasks
 	/// <summary>
 	/// Provides data for the <see cref="TaskBase.ProgressChanged"/> event.
 	/// </summary>
-	public class ProgressChangedEventArgs : EventArgs
+	public partial class ProgressChangedEventArgs : EventArgs
 	{
 		int percentageComplete;
 		string description;

@@ -8,7 +8,7 @@ namespace com.ixveLor.Tasks
 	/// <summary>
 	///		Provides information about a task error.
 	/// </summary>
-	public class TaskErrorEventArgs : TaskEventArgs
+	public partial class TaskErrorEventArgs : TaskEventArgs
 	{
 		#region Constructors
 		/// <summary>

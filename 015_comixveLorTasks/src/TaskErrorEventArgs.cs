@@ -5,7 +5,7 @@ namespace com.ixveLor.Tasks
 	/// <summary>
 	/// Provides data for the <see cref="TaskRunner.TaskError"/> event.
 	/// </summary>
-	public class TaskErrorEventArgs : TaskEventArgs
+	public partial class TaskErrorEventArgs : TaskEventArgs
 	{
 		Exception exception;
 

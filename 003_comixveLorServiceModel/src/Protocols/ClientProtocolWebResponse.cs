@@ -80,7 +80,7 @@ namespace com.ixveLor.ServiceModel.Protocols
 			// header mentions gzip.
 			if( mDecodeMethods != 0 ) {
 				string s = Headers["Content-Encoding"];
-				if( s != null && ( mDecodeMethods & ContentEncodings.AutomaticGzipDecompression ) != 0 && s.IndexOf( "gzip" ) != -1 ) {
+				if( s != null && ( mDecodeMethods & ContentEncodings.GZip ) != 0 && s.IndexOf( "gzip" ) != -1 ) {
 					// The header is removed so that a later call on this response does not
 					// decompress the body a second time.
 					Headers.Remove( "Content-Encoding" );

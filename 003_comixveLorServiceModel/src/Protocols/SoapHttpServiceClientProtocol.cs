@@ -40,7 +40,7 @@ namespace com.ixveLor.ServiceModel.Protocols
 			ClientProtocolWebRequest baseRequest = new ClientProtocolWebRequest(base.GetWebRequest(uri));
 			baseRequest.AutomaticDecodings = mAutomaticDecompression;
 
-			if ((mAutomaticDecompression & ContentEncodings.Gzip) != 0)
+			if ((mAutomaticDecompression & ContentEncodings.GZip) != 0)
 			{
 				baseRequest.Headers.Add("Accept-Encoding", "gzip");
 			}

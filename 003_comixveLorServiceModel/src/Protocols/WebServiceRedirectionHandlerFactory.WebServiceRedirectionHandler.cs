@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Web;
 using System.Web.Services.Protocols;
-using Microsoft.Web.Services3.Messaging;
 using DorraBex.Utilities.Logging;
 
 namespace com.ixveLor.ServiceModel.Protocols

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using com.ixveLor.ServiceModel.Configuration;
 using System.Web.Services.Protocols;
-using Microsoft.Web.Services3.Messaging;
 using DorraBex.Utilities.Logging;
 
 namespace com.ixveLor.ServiceModel.Protocols

@@ -5,8 +5,6 @@ using System.Diagnostics;
 using DorraBex.Offline.SystemProfiling.SystemProfilingService;
 using System.Xml.Serialization;
 using Microsoft.Web.Services3;
-using Microsoft.Web.Services3.Messaging;
-using Microsoft.Web.Services3.Addressing;
 using com.ixveLor.ServiceModel;
 using com.ixveLor.ServiceModel.Protocols;
 

@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using com.ixveLor.ServiceModel.Protocols;
 using Microsoft.Web.Services3;
 using Microsoft.Web.Services3.Design;
-using Microsoft.Web.Services3.Messaging;
 
 
 namespace DorraBex.RemoteServices.VersionFilter

@@ -10,7 +10,7 @@ namespace DorraBex.Utilities.StringUtils
         /// </summary>
         /// <param name="valueToConvert"></param>
         /// <returns></returns>
-        public static bool? Bool(string valueToConvert)
+        public static bool? Bool(this string valueToConvert)
         {
             if (String.IsNullOrEmpty(valueToConvert))
                 return null;
@@ -50,7 +50,7 @@ namespace DorraBex.Utilities.StringUtils
         /// <summary>
         /// Null, empty or out-of-range text gives null; parsing uses the current culture.
         /// </summary>
-        public static int? Int(string valueToConvert)
+        public static int? Int(this string valueToConvert)
         {
             int outValue;
             if (Int32.TryParse(valueToConvert, out outValue))
@@ -68,7 +68,7 @@ namespace DorraBex.Utilities.StringUtils
                 return defaultValue;
         }
 
-        public static uint? Uint(string valueToConvert)
+        public static uint? Uint(this string valueToConvert)
         {
             uint outValue;
             if (UInt32.TryParse(valueToConvert, out outValue))
@@ -90,7 +90,7 @@ namespace DorraBex.Utilities.StringUtils
         /// Parsing uses the current culture, so the decimal separator depends on the machine's
         /// settings.
         /// </summary>
-        public static decimal? Decimal(string valueToConvert)
+        public static decimal? Decimal(this string valueToConvert)
         {
             decimal outValue;
             if (decimal.TryParse(valueToConvert, out outValue))
@@ -111,7 +111,7 @@ namespace DorraBex.Utilities.StringUtils
         /// Parsing uses the current culture, so "01/02/2000" can give different dates on machines
         /// with different settings.
         /// </summary>
-        public static DateTime? DateTime(string valueToConvert)
+        public static DateTime? DateTime(this string valueToConvert)
         {
             DateTime outValue;
             if (System.DateTime.TryParse(valueToConvert, out outValue))

@@ -10,7 +10,7 @@ namespace com.ixveLor.ApplicationUpdate.Tasks.ConfigurationDOMFramework
         /// <summary>
         /// Safely tries to get an ConfigurationSection from a supplied configuration
         /// </summary>
-        public static bool TryGetConfigSection<T>(Configuration configuration, out T result) where T: ConfigurationSection
+        public static bool TryGetConfigSection<T>(System.Configuration.Configuration configuration, out T result) where T: ConfigurationSection
         {
             ConfigurationSection section = null;
 
@@ -35,7 +35,7 @@ namespace com.ixveLor.ApplicationUpdate.Tasks.ConfigurationDOMFramework
         /// <summary>
         /// Safely tries to get a ConfigurationSectionGroup from a supplied configuration
         /// </summary>
-        public static bool TryGetConfigSectionGroup<T>(Configuration configuration, out T result) where T : ConfigurationSectionGroup
+        public static bool TryGetConfigSectionGroup<T>(System.Configuration.Configuration configuration, out T result) where T : ConfigurationSectionGroup
         {
             ConfigurationSectionGroup group = null;
 

@@ -29,7 +29,7 @@ namespace com.ixveLor.ApplicationUpdate.Tasks.ConfigurationDOMFramework.DOM
             set { _setting = value; }
         }
 
-        public void Apply(Configuration configuration)
+        public void Apply(System.Configuration.Configuration configuration)
         {
             CustomConfigurations.WebServices3Configuration.WebServices3Section ws3conf;
             // When the target configuration has no WSE section, nothing is changed.

@@ -36,7 +36,7 @@ namespace com.ixveLor.ApplicationUpdate.Tasks.ConfigurationDOMFramework.DOM
             set { _overwrite = value; }
         }
 
-        public void Apply(Configuration configuration)
+        public void Apply(System.Configuration.Configuration configuration)
         {
             System.Web.Configuration.SystemWebSectionGroup sysWeb;
             if (ConfigUtil.TryGetConfigSectionGroup(configuration, out sysWeb))

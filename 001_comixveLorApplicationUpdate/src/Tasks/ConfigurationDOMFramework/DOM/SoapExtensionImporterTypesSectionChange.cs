@@ -27,7 +27,7 @@ namespace com.ixveLor.ApplicationUpdate.Tasks.ConfigurationDOMFramework.DOM
             }
         }
 
-        public void Apply(Configuration configuration)
+        public void Apply(System.Configuration.Configuration configuration)
         {
             foreach (ISoapExtensionImporterTypesSectionNodeChange change in Changes)
                 change.Apply(configuration);

@@ -25,7 +25,7 @@ namespace com.ixveLor.ApplicationUpdate.Tasks.ConfigurationDOMFramework.DOM
             }
         }
 
-        public void Apply(Configuration configuration)
+        public void Apply(System.Configuration.Configuration configuration)
         {
             // The section is fetched once and every change receives the same object, so each
             // change works on the raw XML left by the one before it.
