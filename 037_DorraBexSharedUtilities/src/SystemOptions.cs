@@ -27,5 +27,31 @@ namespace DorraBex.Shared.Utilities
         /// DebugRuleLogEvent.
         /// </summary>
         public static bool ShowDebugRules { get; set; }
+
+        /// <summary>
+        /// Seconds between two uploads of the audit trail (AuditManager).
+        /// </summary>
+        public static int AuditPollInterval { get; set; } = 60;
+
+        /// <summary>
+        /// Buy-to-let DIP forms are offered unless the "BtlDipEnabled" application setting is false.
+        /// </summary>
+        public static bool IsBtlDipEnabled
+        {
+            get
+            {
+                bool enabled;
+                return !bool.TryParse(System.Configuration.ConfigurationManager.AppSettings["BtlDipEnabled"], out enabled) || enabled;
+            }
+        }
+
+        /// <summary>
+        /// For testing: the "Debug.Login.MigrationApplicableVersion" application setting, the lowest
+        /// data migration version to run on every form whatever version it was saved in; null when unset.
+        /// </summary>
+        public static string DebugLoginMigrationApplicableVersion
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["Debug.Login.MigrationApplicableVersion"]; }
+        }
     }
 }

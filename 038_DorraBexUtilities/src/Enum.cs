@@ -27,5 +27,45 @@ namespace DorraBex.Utilities
             }
             return (T)System.Enum.Parse(typeof(T), name);
         }
+
+        /// <summary>
+        /// True when name is the name of a member of T whatever its case.
+        /// </summary>
+        public static bool IsNameDefinedIgnoreCase(string name)
+        {
+            if (name == null)
+            {
+                return false;
+            }
+            foreach (string memberName in System.Enum.GetNames(typeof(T)))
+            {
+                if (string.Equals(memberName, name, StringComparison.OrdinalIgnoreCase))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Returns the member of T with the given name whatever its case; throws ArgumentException for
+        /// an unknown name.
+        /// </summary>
+        public static T ParseNameIgnoreCase(string name)
+        {
+            if (!IsNameDefinedIgnoreCase(name))
+            {
+                throw new ArgumentException(string.Format("'{0}' is not a name of {1}", name, typeof(T).Name), "name");
+            }
+            return (T)System.Enum.Parse(typeof(T), name, true);
+        }
+
+        /// <summary>
+        /// True when the number is the value of a member of T, whatever integral type it is given as.
+        /// </summary>
+        public static bool IsValueDefined(object value)
+        {
+            return value != null && System.Enum.IsDefined(typeof(T), System.Enum.ToObject(typeof(T), value));
+        }
     }
 }

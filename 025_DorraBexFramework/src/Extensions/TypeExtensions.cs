@@ -42,6 +42,16 @@ namespace DorraBex.Framework.Extensions
             return value;
         }
 
+        /// <summary>
+        /// The type's name as written in C#, e.g. List&lt;Address&gt; rather than List`1.
+        /// </summary>
+        public static string GetFriendlyName(this Type type)
+        {
+            if (!type.IsGenericType) return type.Name;
+            return type.Name.Substring(0, type.Name.IndexOf('`')) + "<" +
+                   string.Join(", ", type.GetGenericArguments().Select(GetFriendlyName)) + ">";
+        }
+
         internal static Boolean IsNotValidTypeForModel(this Type type)
         {
             return !IsValidModelType(type);

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Linq;
 using DorraBex.Framework.Relevance;
 using DorraBex.Shared.Utilities;
+using JetBrains.Annotations;
 
 namespace DorraBex.Framework.Model
 {

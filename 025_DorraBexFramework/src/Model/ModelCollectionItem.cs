@@ -1,4 +1,5 @@
 using DorraBex.Shared.Utilities;
+using JetBrains.Annotations;
 
 namespace DorraBex.Framework.Model
 {

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 namespace DorraBex.Framework.RuleEngine
 {
     using DorraBex.Framework.Model;
-    using DorraBex.Framework.Rule;
 
     /// <summary>
     /// Exposes read-only metadata for every rule the engine knows about.

@@ -251,7 +251,7 @@ namespace DorraBex.Framework.RuleEngine
                     {
                         RuleType = rule.GetType(),
                         PropertyName = pn.Value,
-                        Direction = pn.Key.Type == DependencyKeyType.Input
+                        Direction = pn.Key.Type == DependencyType.Input
                         ? ModelBaseRuleMetaDataType.Input
                         : ModelBaseRuleMetaDataType.Output
                     }));
