@@ -3,7 +3,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Security.Principal;
 using System.Threading;
-using com.ixvelor.raldaro.presentation.common;
 using DorraBex.Utilities.Logging;
 using DorraBex.Utilities.Events;
 using DorraBex.Security.Authentication;

@@ -44,14 +44,14 @@ namespace DorraBex.Offline.UserData
             Administrator admin = new Administrator();
             // Each flag is read independently from the permission set, so a permission missing
             // from userInfo leaves its flag false.
-            admin.AllowAIPFunctionality = userInfo.HasPermission(UserPermission.Aip);
-            admin.AllowBuyToLet = userInfo.HasPermission(UserPermission.BuyToLet);
-            admin.AllowCaseTracking = userInfo.HasPermission(UserPermission.CaseTracking);
-            admin.AllowFAFFunctionality = userInfo.HasPermission(UserPermission.FafUsage);
-            admin.AllowKFIFunctionality = userInfo.HasPermission(UserPermission.KfiUsage);
+            admin.AllowAIPFunctionality = userInfo.HasPermission(UserPermission.SubmitDecisionInPrinciple);
+            admin.AllowBuyToLet = userInfo.HasPermission(UserPermission.SubmitBuyToLet);
+            admin.AllowCaseTracking = userInfo.HasPermission(UserPermission.PerformCasetrack);
+            admin.AllowFAFFunctionality = userInfo.HasPermission(UserPermission.SubmitFullApplicationForm);
+            admin.AllowKFIFunctionality = userInfo.HasPermission(UserPermission.SubmitKeyFeaturesIllustration);
             // Parent email forwarding is taken from the same permission set but stored on the base
             // User, not on Administrator.
-            admin.ReceiveParentsEmails = userInfo.HasPermission(UserPermission.ParentsEmails);
+            admin.ReceiveParentsEmails = userInfo.HasPermission(UserPermission.ReceiveParentCaseEmails);
             return admin;
         }
         #endregion Constructors

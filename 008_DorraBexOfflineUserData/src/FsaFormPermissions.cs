@@ -30,15 +30,15 @@ namespace DorraBex.Offline.UserData
             // Any defined level without a case, such as Unknown, leaves every form flag false.
             switch (mFsaPermissionLevel)
             {
-                // Restricted allows KFI and buy-to-let forms but not DIP, and KFI only for
+                // Level0 (restricted) allows KFI and buy-to-let forms but not DIP, and KFI only for
                 // buy-to-let, not residential.
-                case FsaPermissionLevel.Restricted:
+                case FsaPermissionLevel.Level0:
                     mKfiFormEnabled = true;
                     mBtlFormEnabled = true;
                     mKfiBtlAllowed = true;
                     break;
                     
-                case FsaPermissionLevel.FullMortgage:
+                case FsaPermissionLevel.Level1:
                     mKfiFormEnabled = true;
                     mDipFormEnabled = true;
                     mBtlFormEnabled = true;
@@ -46,8 +46,8 @@ namespace DorraBex.Offline.UserData
                     mKfiBtlAllowed = true;
                     break;
                     
-                // Grants exactly the same forms as FullMortgage.
-                case FsaPermissionLevel.InsuranceAndMortgages:
+                // Grants exactly the same forms as Level1.
+                case FsaPermissionLevel.Level2:
                     mKfiFormEnabled = true;
                     mDipFormEnabled = true;
                     mBtlFormEnabled = true;

@@ -35,8 +35,8 @@ namespace DorraBex.Offline.UserData
             intermediary.PostCode = userInfo.Postcode;
             // Permission data decides this flag for plain intermediaries; subclasses force it
             // instead.
-            intermediary.PowerToEnableAdmins = userInfo.HasPermission(UserPermission.AdmincationPower);
-            intermediary.ReceiveAllChildrensEmails = userInfo.HasPermission(UserPermission.ReceiveAllChildsEmails);
+            intermediary.PowerToEnableAdmins = userInfo.HasPermission(UserPermission.EnableAdministrators);
+            intermediary.ReceiveAllChildrensEmails = userInfo.HasPermission(UserPermission.ReceiveSubordinateCaseEmails);
             return intermediary;
         }
 

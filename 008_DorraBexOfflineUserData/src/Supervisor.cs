@@ -31,7 +31,7 @@ namespace DorraBex.Offline.UserData
             // the constructor's true.
             Supervisor supervisor = new Supervisor();
             supervisor.PostCode = userInfo.Postcode;
-            supervisor.ReceiveAllChildrensEmails = userInfo.HasPermission(UserPermission.ReceiveAllChildsEmails);
+            supervisor.ReceiveAllChildrensEmails = userInfo.HasPermission(UserPermission.ReceiveSubordinateCaseEmails);
 
             return supervisor;
         }

@@ -77,8 +77,8 @@ namespace DorraBex.Offline.UserData
                 foreach (Route route in (userInfo as AdministratorInfo).Routes)
                 {
                     user.ImpiRoutes.Add(ImpiRoute.CreateFrom(route));
-                    // Keeps the highest level seen; e.g. routes at Restricted and FullMortgage
-                    // leave FullMortgage, given that enum ordering ranks levels.
+                    // Keeps the highest level seen; e.g. routes at Level0 and Level1
+                    // leave Level1, given that enum ordering ranks levels.
                     if (route.FsaPermissionLevel > user.MaximumFsaPermissionLevel)
                     {
                         user.MaximumFsaPermissionLevel = route.FsaPermissionLevel;
@@ -222,6 +222,13 @@ namespace DorraBex.Offline.UserData
 		BDM,
 		Supervisor,
 		Intermediary,
-		Administrator
+		Administrator,
+		// Roles of other versions of the program that callers still test for.
+		UnderBranch,
+		CTCAUser,
+		ManagingDirector,
+		BrokerPrincipal,
+		BrokerGroupAdministrator,
+		PartnerAdministrator
 	}
 }

@@ -39,7 +39,7 @@ namespace DorraBex.Registration.Core
 
     public enum RoutePermission
     {
-        SelfCertication = 1,
+        SelfCertification = 1,
     }
 
     public enum Role

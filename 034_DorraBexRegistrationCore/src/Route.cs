@@ -241,14 +241,15 @@ namespace DorraBex.Registration.Core
             
             if ("ValuationFees".Equals(reader.LocalName))
             {
-                // Each Value holds one fee scale; its reader leaves the reader positioned at the
-                // next Value or the end tag.
-                reader.ReadToDescendant("Value");
-                while ("Value".Equals(reader.LocalName))
+                // Each fee scale is written under its type name, as the routes are; its end tag
+                // is consumed so the loop can test the next sibling.
+                reader.ReadToDescendant("ValuationFeeScale");
+                while ("ValuationFeeScale".Equals(reader.LocalName))
                 {
                     ValuationFeeScale feeScale = new ValuationFeeScale();
                     feeScale.ReadXml(reader);
                     this.feeScales.Add(feeScale);
+                    reader.ReadEndElement();
                 }
                 // Steps past the ValuationFees end tag.
                 reader.Read();

@@ -92,8 +92,7 @@ namespace DorraBex.Registration.Core
         /// </param>
         public void ReadXml(System.Xml.XmlReader reader)
         {
-            // Elements must appear in this order: IntermediaryID, RouteID, ValuationType,
-            // FeeTiers.
+            // Elements must appear in this order: IntermediaryID, RouteID, Type, FeeTiers.
             reader.ReadToFollowing("IntermediaryID");
             if ("IntermediaryID".Equals(reader.LocalName))
             {
@@ -105,22 +104,22 @@ namespace DorraBex.Registration.Core
                 this.RouteID = reader.ReadElementContentAsInt();
             }
 
-            if ("ValuationType".Equals(reader.LocalName))
+            if ("Type".Equals(reader.LocalName))
             {
-                // The element is named ValuationType although the property it fills is named Type.
                 this.Type = (ValuationType)Enum.Parse(typeof(ValuationType), reader.ReadElementString());
             }
 
             if ("FeeTiers".Equals(reader.LocalName))
             {
-                reader.ReadToDescendant("Value");
-                // Each Value holds one tier; the tier reader leaves the reader at the next
-                // sibling.
-                while ("Value".Equals(reader.LocalName))
+                reader.ReadToDescendant("ValuationFeeTier");
+                // Each tier is written under its type name; its end tag is consumed so the loop
+                // can test the next sibling.
+                while ("ValuationFeeTier".Equals(reader.LocalName))
                 {
                     ValuationFeeTier feeTier = new ValuationFeeTier();
                     feeTier.ReadXml(reader);
                     this.feeTiers.Add(feeTier);
+                    reader.ReadEndElement();
                 }
                 // Steps past the FeeTiers end tag.
                 reader.Read();

@@ -1,5 +1,4 @@
 using System.Security;
-using DorraBex.Security.IdentityManagement;
 using System.Security.Principal;
 
 using DorraBex.Utilities;

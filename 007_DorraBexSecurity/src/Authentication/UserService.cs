@@ -8,6 +8,7 @@ using com.ixveLor.ServiceModel;
 using DorraBex.Security.Configuration;
 using System.Collections.Generic;
 using DorraBex.Security.Credentials;
+using DorraBex.Registration.Core.WsUserService;
 
 namespace DorraBex.Security.Authentication
 {
@@ -35,8 +36,8 @@ namespace DorraBex.Security.Authentication
             if (password == null)
                 throw new ArgumentNullException("password");
 
-            WebServices.IWsUserService userService = (WebServices.IWsUserService)ServiceClientFactory.Factory.CreateServiceClient(
-                string.Empty, typeof(WebServices.IWsUserService));
+            IWsUserService userService = (IWsUserService)ServiceClientFactory.Factory.CreateServiceClient(
+                string.Empty, typeof(IWsUserService));
 
             try
             {
@@ -56,8 +57,8 @@ namespace DorraBex.Security.Authentication
             if (personalInfo == null)
                 throw new ArgumentNullException("personalInfo");
 
-            WebServices.IWsUserService userService = (WebServices.IWsUserService)ServiceClientFactory.Factory.CreateServiceClient(
-                string.Empty, typeof(WebServices.IWsUserService));
+            IWsUserService userService = (IWsUserService)ServiceClientFactory.Factory.CreateServiceClient(
+                string.Empty, typeof(IWsUserService));
 
             try
             {
@@ -69,13 +70,13 @@ namespace DorraBex.Security.Authentication
             }
         }
 
-        private WebServices.WsPersonalInfo[] PersonalInfoToWsPersonalInfo(PersonalInfo[] personalInfoItems)
+        private WsPersonalInfo[] PersonalInfoToWsPersonalInfo(PersonalInfo[] personalInfoItems)
         {
-            List<WebServices.WsPersonalInfo> wsPersonalInfoList = new List<DorraBex.Security.Authentication.WebServices.WsPersonalInfo>();
+            List<WsPersonalInfo> wsPersonalInfoList = new List<WsPersonalInfo>();
 
             foreach(PersonalInfo pi in personalInfoItems)
             {
-                WebServices.WsPersonalInfo wspi = new DorraBex.Security.Authentication.WebServices.WsPersonalInfo();
+                WsPersonalInfo wspi = new WsPersonalInfo();
                 wspi.question = pi.Question;
                 wspi.answer = pi.Answer;
                 wsPersonalInfoList.Add(wspi);

@@ -3,15 +3,10 @@ using System.Xml;
 namespace DorraBex.Registration.Core.Xml
 {
     /// <summary>
-    /// Writes an object's state to XML and reads it back into an existing instance.
+    /// Writes an object's state to XML; reading back is done by each type's own ReadXml.
     /// </summary>
     internal interface IXmlComposer
     {
         void ComposeXml(XmlWriter writer, object target);
-
-        /// <summary>
-        /// Fills the given target in place instead of creating a new object.
-        /// </summary>
-        void DecomposeXml(XmlReader reader, object target);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using DorraBex.Security.Credentials;
 
 namespace DorraBex.Security.Login.Workflow
 {

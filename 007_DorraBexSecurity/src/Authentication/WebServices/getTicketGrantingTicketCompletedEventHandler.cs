@@ -1,0 +1,4 @@
+namespace DorraBex.Security.Authentication.WebServices
+{
+    public delegate void getTicketGrantingTicketCompletedEventHandler(object sender, getTicketGrantingTicketCompletedEventArgs e);
+}

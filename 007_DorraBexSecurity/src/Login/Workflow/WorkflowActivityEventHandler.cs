@@ -1,0 +1,4 @@
+namespace DorraBex.Security.Login.Workflow
+{
+    public delegate void WorkflowActivityEventHandler(object sender, WorkflowActivityEventArgs e);
+}
