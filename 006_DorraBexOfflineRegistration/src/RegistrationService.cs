@@ -12,6 +12,7 @@ using DorraBex.Shared.Encryption;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities.Logging;
 using DorraBex.Security;
+using UserInfo = DorraBex.Registration.Core.UserInfo;
 using IWsUserService = DorraBex.Registration.Core.WsUserService.IWsUserService;
 using WsUserService = DorraBex.Registration.Core.WsUserService;
 

@@ -100,7 +100,7 @@ namespace DorraBex.Offline.Auditing
             }
             // An upload file left over from a failed send is sent again unchanged. New entries
             // stay in audit.xml until that file is deleted.
-            string auditFile = Path.Combine(StorageProviders.StorageLocator.DataFolder, "audit_upload.xml");
+            string auditFile = Path.Combine(Storage.StorageProviders.StorageLocator.DataFolder, "audit_upload.xml");
             if (!File.Exists(auditFile))
             {
                 // move the audit file to the upload audit file as a 

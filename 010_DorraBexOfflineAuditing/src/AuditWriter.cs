@@ -23,7 +23,7 @@ namespace DorraBex.Offline.Auditing
 
         private static string AuditFileLocation
         {
-            get { return Path.Combine(StorageProviders.StorageLocator.DataFolder, AuditFilename); }
+            get { return Path.Combine(Storage.StorageProviders.StorageLocator.DataFolder, AuditFilename); }
         }
 
         /// <summary>

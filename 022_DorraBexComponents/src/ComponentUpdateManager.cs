@@ -10,7 +10,6 @@ using DorraBex.Shared.Utilities;
 using DorraBex.Utilities.Logging;
 using System.IO;
 using DorraBex.Components.Updaters.Mechanisms;
-using DorraBex.Shared.Utilities.Exceptions;
 
 namespace DorraBex.Components
 {
@@ -36,36 +35,36 @@ namespace DorraBex.Components
         {
             // Must run before any component is built or validated, since looking up an
             // unregistered location throws. Running it again replaces every entry.
-            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.DocumentationPDFs, 
+            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.Documentation, 
                 StorageLocator.DocumentationPDFs, false);
-            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.RALDAROHelpFile, 
+            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.RALDAROHelp, 
                 StorageLocator.RALDAROHelpFile, false);
             // The third argument marks the table as encrypted, so its files are decrypted when
             // they are loaded and checksummed.
-            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.ResidentialConcernScalesTable, 
+            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.ResidentialLTVScale, 
                 StorageLocator.ResidentialLTVScaleTable, true);
-            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.ValuationFeeScalesTable, 
+            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.ValuationFeeScales, 
                 StorageLocator.ValuationFeeScalesTable, true);
-            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.NVIResidentialConcernScalesTable, 
+            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.ResiNVILTVScale, 
                 StorageLocator.NVIResidentialLTVScaleTable, true);
-            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.Brochureware,
+            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.BrochureWare,
                 StorageLocator.BrochureWare, false);
-            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.NLResidentialConcernScalesTable, 
+            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.ResiNewLoanLTVScale, 
                 StorageLocator.ResidentialNlLTVScaleTable, true);
-             ComponentConfiguration.Instance.SetComponentLocation(ComponentName.RMResidentialConcernScalesTable, 
+             ComponentConfiguration.Instance.SetComponentLocation(ComponentName.ResiRemtgLTVScale, 
                 StorageLocator.ResidentialRmLTVScaleTable, true);
-            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.ContextualInformationTable,
+            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.ContextInformation,
                 StorageLocator.ContextualInformationTable, true);
-            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.LTVBandsTable, 
+            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.LTVBand, 
                 StorageLocator.LTVBandsTable, true);
 
-            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.LifetimeCashReleaseTable, 
+            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.LifetimeCashRelease, 
                 StorageLocator.LifetimeCashReleaseTable, true);
-            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.LifetimeLumpSumsTable,
+            ComponentConfiguration.Instance.SetComponentLocation(ComponentName.LifetimeLumpSums,
                 StorageLocator.LifetimeLumpSumsTable, true);
 
             // Only Brochureware gets a component-specific updater here.
-            ComponentConfiguration.Instance.RegisterComponentUpdater(ComponentName.Brochureware, typeof(BrochurewareUpdater));
+            ComponentConfiguration.Instance.RegisterComponentUpdater(ComponentName.BrochureWare, typeof(BrochurewareUpdater));
 
             // Registered without a component name, so these mechanisms apply to every component
             // unless one is registered for that component specifically.
@@ -222,7 +221,7 @@ namespace DorraBex.Components
             // Records version 1 of DocumentationPDFs for the moved legacy files.
             ComponentCatalogue.AddComponentDescriptor(new ComponentVersionDescriptor()
             {
-                ComponentName = ComponentName.DocumentationPDFs,
+                ComponentName = ComponentName.Documentation,
                 CreatedBy = "Client Legacy baseline documentation",
                 CreationDate = DateTime.Now,
                 Format = new ComponentUpdateFormat(),

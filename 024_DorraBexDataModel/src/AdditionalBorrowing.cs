@@ -4,13 +4,9 @@ namespace DorraBex.DataModel
 
     using System.Xml.Serialization;
 
-    using DorraBex.DataModel.Core;
     using DorraBex.DataModel.Enums;
     using DorraBex.DataModel.RelevanceRules.Attributes;
     using DorraBex.Framework.Model;
-    using DorraBex.Framework.Model.Attributes;
-    using DorraBex.Framework.Utility.Constants;
-    using DorraBex.Framework.Utility.Constants.Main;
     using DorraBex.Framework.Validation.Attributes;
 
     #endregion

@@ -6,11 +6,7 @@ namespace DorraBex.DataModel
 
     using Enums;
     using RelevanceRules.Attributes;
-    using DorraBex.DataModel.Core;
-    using DorraBex.Framework.Model.Attributes;
     using DorraBex.Framework.Model;
-    using DorraBex.Framework.Utility.Constants;
-    using DorraBex.Framework.Utility.Constants.Main;
     using DorraBex.Framework.Validation;
     using DorraBex.Framework.Validation.Attributes;
 

@@ -4,7 +4,6 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Shared.Utilities.Enums;
 
 namespace DorraBex.DataModel
 {
@@ -28,7 +27,7 @@ namespace DorraBex.DataModel
 
         private bool? _isUkAddress;
         /// <summary>
-        /// Mandatory, yet mapped only for contract and employer addresses on the Agreement form.
+        /// Mandatory, yet mapped only for contract and employer addresses on the FAF form.
         /// Property, residence and accountant addresses carry this flag only in the model.
         /// </summary>
         [Dip]
@@ -36,8 +35,8 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [Mandatory]
-        [LegacyXmlMappingProperty("yesNoIsUkAddressContract", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ContractAddress))]
-        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.yesNoIsUkAddress", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(EmployerAddress))]
+        [LegacyXmlMappingProperty("yesNoIsUkAddressContract", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ContractAddress))]
+        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.yesNoIsUkAddress", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(EmployerAddress))]
 
         public bool? IsUkAddress
         {
@@ -56,10 +55,10 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbFlatFloorNumberProp", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(PropertyAddress))]
-        [LegacyXmlMappingProperty("tbFlatFloorNumber2", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrent.tbFlatFloorNumber", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrentOptional.tbFlatFloorNumber", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceOptionalAddress))]
+        [LegacyXmlMappingProperty("tbFlatFloorNumberProp", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(PropertyAddress))]
+        [LegacyXmlMappingProperty("tbFlatFloorNumber2", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrent.tbFlatFloorNumber", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrentOptional.tbFlatFloorNumber", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceOptionalAddress))]
 
         public string FlatFloorNumber
         {
@@ -78,13 +77,13 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbHouseNameProp", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(PropertyAddress))]
-        [LegacyXmlMappingProperty("tbHouseName2", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrent.tbHouseName", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrentOptional.tbHouseName", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceOptionalAddress))]
-        [LegacyXmlMappingProperty("tbHouseNameContract", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ContractAddress))]
-        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.tbHouseName", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(AccountantAddress))]
-        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.tbHouseName", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(EmployerAddress))]
+        [LegacyXmlMappingProperty("tbHouseNameProp", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(PropertyAddress))]
+        [LegacyXmlMappingProperty("tbHouseName2", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrent.tbHouseName", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrentOptional.tbHouseName", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceOptionalAddress))]
+        [LegacyXmlMappingProperty("tbHouseNameContract", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ContractAddress))]
+        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.tbHouseName", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(AccountantAddress))]
+        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.tbHouseName", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(EmployerAddress))]
         [Length(0, 25)]
         [CamelCase]
         [RegEx(@"^[A-Za-z '&-]*$", "Incorrect format")]
@@ -104,13 +103,13 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbHouseNumberProp", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(PropertyAddress))]
-        [LegacyXmlMappingProperty("tbHouseNumber2", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrent.tbHouseNumber", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrentOptional.tbHouseNumber", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceOptionalAddress))]
-        [LegacyXmlMappingProperty("tbHouseNumberContract", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ContractAddress))]
-        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.tbHouseNumber", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(AccountantAddress))]
-        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.tbHouseNumber", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(EmployerAddress))]
+        [LegacyXmlMappingProperty("tbHouseNumberProp", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(PropertyAddress))]
+        [LegacyXmlMappingProperty("tbHouseNumber2", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrent.tbHouseNumber", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrentOptional.tbHouseNumber", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceOptionalAddress))]
+        [LegacyXmlMappingProperty("tbHouseNumberContract", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ContractAddress))]
+        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.tbHouseNumber", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(AccountantAddress))]
+        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.tbHouseNumber", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(EmployerAddress))]
         [Length(0, 6)]
         [CapitaliseFirstLetter]
         [RegEx(@"^[A-Za-z0-9\/-]*$", "Incorrect format")]
@@ -130,13 +129,13 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbStreetProp", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(PropertyAddress))]
-        [LegacyXmlMappingProperty("tbStreet2", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrent.tbStreet", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrentOptional.tbStreet", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceOptionalAddress))]
-        [LegacyXmlMappingProperty("tbStreetContract", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ContractAddress))]
-        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.tbStreet", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(AccountantAddress))]
-        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.tbStreet", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(EmployerAddress))]
+        [LegacyXmlMappingProperty("tbStreetProp", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(PropertyAddress))]
+        [LegacyXmlMappingProperty("tbStreet2", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrent.tbStreet", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrentOptional.tbStreet", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceOptionalAddress))]
+        [LegacyXmlMappingProperty("tbStreetContract", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ContractAddress))]
+        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.tbStreet", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(AccountantAddress))]
+        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.tbStreet", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(EmployerAddress))]
         [Length(0, 30)]
         [CamelCase]
         [RegEx(@"^[A-Za-z '&-]*$", "Incorrect format")]
@@ -152,13 +151,13 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbDistrictProp", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(PropertyAddress))]
-        [LegacyXmlMappingProperty("tbDistrict2", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrent.tbDistrict", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrentOptional.tbDistrict", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceOptionalAddress))]
-        [LegacyXmlMappingProperty("tbDistrictContract", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ContractAddress))]
-        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.tbDistrict", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(AccountantAddress))]
-        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.tbDistrict", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(EmployerAddress))]
+        [LegacyXmlMappingProperty("tbDistrictProp", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(PropertyAddress))]
+        [LegacyXmlMappingProperty("tbDistrict2", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrent.tbDistrict", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrentOptional.tbDistrict", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceOptionalAddress))]
+        [LegacyXmlMappingProperty("tbDistrictContract", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ContractAddress))]
+        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.tbDistrict", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(AccountantAddress))]
+        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.tbDistrict", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(EmployerAddress))]
         [Length(0, 30)]
         [CamelCase]
         [RegEx(@"^[A-Za-z '&-]*$", "Incorrect format")]
@@ -178,13 +177,13 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbTownProp", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(PropertyAddress))]
-        [LegacyXmlMappingProperty("tbTown2", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrent.tbTown", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrentOptional.tbTown", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceOptionalAddress))]
-        [LegacyXmlMappingProperty("tbTownContract", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ContractAddress))]
-        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.tbTown", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(AccountantAddress))]
-        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.tbTown", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(EmployerAddress))]
+        [LegacyXmlMappingProperty("tbTownProp", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(PropertyAddress))]
+        [LegacyXmlMappingProperty("tbTown2", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrent.tbTown", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrentOptional.tbTown", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceOptionalAddress))]
+        [LegacyXmlMappingProperty("tbTownContract", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ContractAddress))]
+        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.tbTown", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(AccountantAddress))]
+        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.tbTown", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(EmployerAddress))]
         [Length(0, 30)]
         [CapitaliseAllLetters]
         [RegEx(@"^[A-Za-z &-]*$", "Incorrect format")]
@@ -203,13 +202,13 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbCountyProp", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(PropertyAddress))]
-        [LegacyXmlMappingProperty("tbCounty2", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrent.tbCounty", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrentOptional.tbCounty", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceOptionalAddress))]
-        [LegacyXmlMappingProperty("tbCountyContract", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ContractAddress))]
-        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.tbCounty", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(AccountantAddress))]
-        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.tbCounty", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(EmployerAddress))]
+        [LegacyXmlMappingProperty("tbCountyProp", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(PropertyAddress))]
+        [LegacyXmlMappingProperty("tbCounty2", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrent.tbCounty", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrentOptional.tbCounty", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceOptionalAddress))]
+        [LegacyXmlMappingProperty("tbCountyContract", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ContractAddress))]
+        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.tbCounty", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(AccountantAddress))]
+        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.tbCounty", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(EmployerAddress))]
         [Length(0, 30)]
         [CamelCase]
         [RegEx(@"^[A-Za-z &-]*$", "Incorrect format")]
@@ -221,7 +220,7 @@ namespace DorraBex.DataModel
 
         private Country? _country;
         /// <summary>
-        /// Mandatory, but it has no KfiT7 attribute and no Illustration mapping. It reaches the
+        /// Mandatory, but it has no KfiT7 attribute and no DIP mapping. It reaches the
         /// legacy forms only for contract and employer addresses, written as the field's Value
         /// rather than Text.
         /// </summary>
@@ -229,8 +228,8 @@ namespace DorraBex.DataModel
         [Faf]
         [ProductTransfer]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("cmbCountryContract", LegacyXmlDataNodeType.Value, formType: FormType.Agreement, DerivedType = typeof(ContractAddress))]
-        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.cmbCountry", LegacyXmlDataNodeType.Value, formType: FormType.Agreement, DerivedType = typeof(EmployerAddress))]
+        [LegacyXmlMappingProperty("cmbCountryContract", LegacyXmlDataNodeType.Value, formType: FormType.Faf, DerivedType = typeof(ContractAddress))]
+        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.cmbCountry", LegacyXmlDataNodeType.Value, formType: FormType.Faf, DerivedType = typeof(EmployerAddress))]
         [Mandatory]
         public Country? Country
         {
@@ -248,13 +247,13 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("postcodeProp", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(PropertyAddress))]
-        [LegacyXmlMappingProperty("postcode2", LegacyXmlDataNodeType.Text, formType: FormType.Illustration, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrent.postcode1", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceAddress))]
-        [LegacyXmlMappingProperty("addressCurrentOptional.postcode1", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ResidenceOptionalAddress))]
-        [LegacyXmlMappingProperty("postcodeContract", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(ContractAddress))]
-        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.postcode1", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(AccountantAddress))]
-        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.postcode1", LegacyXmlDataNodeType.Text, formType: FormType.Agreement, DerivedType = typeof(EmployerAddress))]
+        [LegacyXmlMappingProperty("postcodeProp", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(PropertyAddress))]
+        [LegacyXmlMappingProperty("postcode2", LegacyXmlDataNodeType.Text, formType: FormType.Dip, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrent.postcode1", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceAddress))]
+        [LegacyXmlMappingProperty("addressCurrentOptional.postcode1", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ResidenceOptionalAddress))]
+        [LegacyXmlMappingProperty("postcodeContract", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(ContractAddress))]
+        [LegacyXmlMappingProperty("grpAccountant.accountantAddress.postcode1", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(AccountantAddress))]
+        [LegacyXmlMappingProperty("grpEmployerAddress.employersAddress.postcode1", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(EmployerAddress))]
         [Length(1, 8)]
         [CapitaliseAllLetters]
         [RegEx(@"[a-zA-Z0-9\- ]+", @"^([A-Z]{1,2}\d{1,2}[A-Z]?|GIR)(-| )\d{1}[^CIKMOV0-9]{2}$", "Postcode is invalid")]

@@ -8,7 +8,6 @@ using DorraBex.DataModel.ProductTransfer;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Shared.Utilities.Enums;
 
 namespace DorraBex.DataModel
 {
@@ -86,7 +85,7 @@ namespace DorraBex.DataModel
         /// Gets or sets the home telephone number.
         /// </summary>
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tnHomeTelephone2", LegacyXmlDataNodeType.Text, FormType.MortgageApplication)]
+        [LegacyXmlMappingProperty("tnHomeTelephone2", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("tbHomeTelNoApp2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Dip]
         [Faf]
@@ -106,7 +105,7 @@ namespace DorraBex.DataModel
         /// Gets or sets the mobile telephone number.
         /// </summary>
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbMobileTelephone2", LegacyXmlDataNodeType.Text, FormType.MortgageApplication)]
+        [LegacyXmlMappingProperty("tbMobileTelephone2", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("tbMobileTelNoApp2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Dip]
         [Faf]
@@ -121,7 +120,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the work telephone number.
         /// </summary>
-        [LegacyXmlMappingProperty("tnWorkTelephone2", LegacyXmlDataNodeType.Text, FormType.MortgageApplication)]
+        [LegacyXmlMappingProperty("tnWorkTelephone2", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("tbWorkTelNoApp2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Dip]
         [Faf]
@@ -136,7 +135,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the email address.
         /// </summary>
-        [LegacyXmlMappingProperty("tbEmailAddress2", LegacyXmlDataNodeType.Text, FormType.MortgageApplication)]
+        [LegacyXmlMappingProperty("tbEmailAddress2", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("tbEmailApp2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Dip]
         [Faf]
@@ -152,12 +151,12 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the no communications indicator.
         /// </summary>
-        [LegacyXmlMappingProperty("cbReceiveInfo2", LegacyXmlDataNodeType.Text, FormType.MortgageApplication)]
+        [LegacyXmlMappingProperty("cbReceiveInfo2", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [Dip]
         public Boolean? NoCommunications
         {
             get { return _noCommunications; }
-            // This is marked for Dip only and maps on MortgageApplication only.
+            // This is marked for Dip only and maps on DIP only.
             set { SetField(ref _noCommunications, value, () => NoCommunications); }
         }
 
@@ -165,7 +164,7 @@ namespace DorraBex.DataModel
         /// Gets or sets the Confirmed Middle Name indicator.
         /// </summary>
         [LegacyXmlUpdate]
-       [LegacyXmlMappingProperty("cbConfirmMiddleNames", LegacyXmlDataNodeType.Text, FormType.MortgageApplication)]
+       [LegacyXmlMappingProperty("cbConfirmMiddleNames", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("cbConfirmMiddleNames", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Dip]
         [Faf]
@@ -191,7 +190,7 @@ namespace DorraBex.DataModel
         /// Gets or sets Employments.
         /// </summary>
         [LegacyXmlMappingCollection("employment_list")]
-        [LegacyXmlMappingIgnore(FormType.IntermediaryPrint)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Dip]
         [Faf]
         [RelevanceRules.Attributes.ProductTransfer]
@@ -204,11 +203,11 @@ namespace DorraBex.DataModel
 
         /// <summary>
         /// Both forms use the same "yesNoGuarantor" key. Only the Faf mapping is limited by
-        /// IllustrationType.Guarantor.
+        /// IllustrationType.Residential.
         /// </summary>
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("yesNoGuarantor", LegacyXmlDataNodeType.Value, FormType.MortgageApplication)]
-        [LegacyXmlMappingProperty("yesNoGuarantor", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Guarantor)]
+        [LegacyXmlMappingProperty("yesNoGuarantor", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("yesNoGuarantor", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Mandatory]
         [Dip]
         [Faf]
@@ -244,8 +243,8 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [RelevanceRules.Attributes.ProductTransfer]
-        [LegacyXmlMappingIgnore(FormType.IntermediaryPrint)]
-        [LegacyXmlMappingModelBase("current_address", FormType.MortgageApplication)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
+        [LegacyXmlMappingModelBase("current_address", FormType.Dip)]
         [LegacyXmlMappingModelBase("address_from_dip", FormType.Faf)]
         public Residence Residence
         {
@@ -257,7 +256,7 @@ namespace DorraBex.DataModel
         /// Gets or sets ResidenceOptional.
         /// </summary>
         [Faf]
-        [LegacyXmlMappingIgnore(FormType.IntermediaryPrint)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [LegacyXmlMappingModelBase("current_address_optional", FormType.Faf)]
         public ResidenceOptional ResidenceOptional
         {
@@ -273,15 +272,15 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingModelBase("current_address", FormType.MortgageApplication)]
+        [LegacyXmlMappingModelBase("current_address", FormType.Dip)]
         [LegacyXmlMappingProperty("yesNoHaveExistingMortgage", LegacyXmlDataNodeType.Value,
-            FormType.MortgageApplication)]
+            FormType.Dip)]
         [LegacyXmlMappingProperty("yesNoHaveExistingMortgage", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Mandatory]
         public Boolean? HaveExistingMortgage
         {
             get { return _haveExistingMortgage; }
-            // For MortgageApplication this property carries the same "current_address" model-base
+            // For DIP this property carries the same "current_address" model-base
             // name as Residence, as well as its own yes/no key.
             set { SetField(ref _haveExistingMortgage, value, () => HaveExistingMortgage); }
         }
@@ -294,7 +293,7 @@ namespace DorraBex.DataModel
         [RelevanceRules.Attributes.ProductTransfer]
         [Mandatory]
         [LegacyXmlMappingProperty("cmbMainSourceOfIncome", LegacyXmlDataNodeType.Value, FormType.Faf)]
-        [LegacyXmlMappingProperty("cmbMainSourceOfIncome", LegacyXmlDataNodeType.Value, FormType.MortgageApplication)]
+        [LegacyXmlMappingProperty("cmbMainSourceOfIncome", LegacyXmlDataNodeType.Value, FormType.Dip)]
         public SourceOfIncome? MainSourceOfIncome
         {
             get { return _mainSourceOfIncome; }
@@ -309,7 +308,7 @@ namespace DorraBex.DataModel
         [RelevanceRules.Attributes.ProductTransfer]
         [LegacyXmlMappingProperty("tbMainSourceOfIncomeDetails", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [LegacyXmlMappingProperty("tbMainSourceOfIncomeDetails", LegacyXmlDataNodeType.Text,
-            FormType.MortgageApplication)]
+            FormType.Dip)]
         [Mandatory]
         [Length(1, 40)]
         [RegEx("[a-zA-Z0-9-' &\\.,£]+", @"^[a-zA-Z0-9-' &\.,£]*$")]
@@ -327,7 +326,7 @@ namespace DorraBex.DataModel
         /// </summary>
         [Dip]
         [Faf]
-        [LegacyXmlMappingIgnore(FormType.IntermediaryPrint)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         public ResidenceMortgage CurrentResidenceMortgage
         {
             get { return _currentResidenceMortgage; }
@@ -337,11 +336,11 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets CountryAssociations.
         /// </summary>
-        [LegacyXmlMappingIgnore(FormType.IntermediaryPrint)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         public CountryAssociations CountryAssociations
         {
             // This has no Dip or Faf marker, so only its child model's own attributes decide where
-            // it appears. It is excluded from IntermediaryPrint.
+            // it appears. It is excluded from KFI.
             get { return _countryAssociations; }
             set { SetField(ref _countryAssociations, value, () => this.CountryAssociations); }
         }
@@ -359,7 +358,7 @@ namespace DorraBex.DataModel
 
     /// <summary>
     /// One arrears record, held as an item in a model collection. Each Faf key is prefixed with
-    /// "pnlArrearsDetails."; the MortgageApplication keys are not.
+    /// "pnlArrearsDetails."; the DIP keys are not.
     /// </summary>
     [LegacyXmlMappingModelBase("Arrears")]
     public class Arrear : ModelCollectionItem
@@ -379,7 +378,7 @@ namespace DorraBex.DataModel
         #endregion
         #region Public properties
 
-        [LegacyXmlMappingProperty("app1OrApp2CheckboxesWhoseArrears", LegacyXmlDataNodeType.Text, FormType.MortgageApplication)]
+        [LegacyXmlMappingProperty("app1OrApp2CheckboxesWhoseArrears", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("pnlArrearsDetails.app1OrApp2CheckboxesWhoseArrears", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Dip]
         [Faf]
@@ -391,7 +390,7 @@ namespace DorraBex.DataModel
             set { SetField(ref _whose, value, () => Whose); }
         }
 
-        [LegacyXmlMappingProperty("tbMaximumArrearsBalance", LegacyXmlDataNodeType.Text, FormType.MortgageApplication)]
+        [LegacyXmlMappingProperty("tbMaximumArrearsBalance", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("pnlArrearsDetails.tbMaximumArrearsBalance", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [IntRange(0, 9999999)]
@@ -403,7 +402,7 @@ namespace DorraBex.DataModel
         }
 
 
-        [LegacyXmlMappingProperty("tbMonthlyPaymentArrears", LegacyXmlDataNodeType.Text, FormType.MortgageApplication)]
+        [LegacyXmlMappingProperty("tbMonthlyPaymentArrears", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("pnlArrearsDetails.tbMonthlyPaymentArrears", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [IntRange(0, 9999999)]
@@ -414,7 +413,7 @@ namespace DorraBex.DataModel
             set { SetField(ref _repayment, value, () => Repayment); }
         }
 
-        [LegacyXmlMappingProperty("dfDateArrearsCleared", LegacyXmlDataNodeType.Text, FormType.MortgageApplication)]
+        [LegacyXmlMappingProperty("dfDateArrearsCleared", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("pnlArrearsDetails.dfArrearsCleared", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [DateBeforeToday("The date must be before today")]
         public DateTime? ClearedDate
@@ -425,7 +424,7 @@ namespace DorraBex.DataModel
             set { SetField(ref _clearedDate, value, () => ClearedDate); }
         }
 
-        [LegacyXmlMappingProperty("tbArrearsDetails", LegacyXmlDataNodeType.Text, FormType.MortgageApplication)]
+        [LegacyXmlMappingProperty("tbArrearsDetails", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("pnlArrearsDetails.tbArrearsDetails", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [Length(0, 180)]

@@ -4,7 +4,6 @@ using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Shared.Utilities.Enums;
 
 namespace DorraBex.DataModel
 {
@@ -43,7 +42,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Mandatory]
-        [LegacyXmlMappingProperty("cmbCountryOfNationality1", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbCountryOfNationality1", LegacyXmlDataNodeType.Value, FormType.Dip)]
 		[LegacyXmlMappingProperty("cmbCountryOfNationality1", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfNationality1
 		{
@@ -56,7 +55,7 @@ namespace DorraBex.DataModel
         [Dip]
 		[Faf]
 		[ProductTransfer]
-        [LegacyXmlMappingProperty("cmbCountryOfNationality2", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbCountryOfNationality2", LegacyXmlDataNodeType.Value, FormType.Dip)]
 		[LegacyXmlMappingProperty("cmbCountryOfNationality2", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfNationality2
 		{
@@ -67,7 +66,7 @@ namespace DorraBex.DataModel
         [Dip]
 		[Faf]
 		[ProductTransfer]
-        [LegacyXmlMappingProperty("cmbCountryOfNationality3", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbCountryOfNationality3", LegacyXmlDataNodeType.Value, FormType.Dip)]
 		[LegacyXmlMappingProperty("cmbCountryOfNationality3", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfNationality3
 		{
@@ -83,7 +82,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Mandatory]
-        [LegacyXmlMappingProperty("cmbCountryOfCitizenship1", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbCountryOfCitizenship1", LegacyXmlDataNodeType.Value, FormType.Dip)]
 		[LegacyXmlMappingProperty("cmbCountryOfCitizenship1", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfCitizenship1
 		{
@@ -94,7 +93,7 @@ namespace DorraBex.DataModel
         [Dip]
 		[Faf]
 		[ProductTransfer]
-        [LegacyXmlMappingProperty("cmbCountryOfCitizenship2", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbCountryOfCitizenship2", LegacyXmlDataNodeType.Value, FormType.Dip)]
 		[LegacyXmlMappingProperty("cmbCountryOfCitizenship2", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfCitizenship2
 		{
@@ -105,7 +104,7 @@ namespace DorraBex.DataModel
         [Dip]
 		[Faf]
 		[ProductTransfer]
-        [LegacyXmlMappingProperty("cmbCountryOfCitizenship3", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbCountryOfCitizenship3", LegacyXmlDataNodeType.Value, FormType.Dip)]
 		[LegacyXmlMappingProperty("cmbCountryOfCitizenship3", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfCitizenship3
 		{
@@ -117,7 +116,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Mandatory]
-        [LegacyXmlMappingProperty("cmbCountryOfResidence", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbCountryOfResidence", LegacyXmlDataNodeType.Value, FormType.Dip)]
 		[LegacyXmlMappingProperty("cmbCountryOfResidence", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfResidence
 		{
@@ -129,7 +128,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Mandatory]
-        [LegacyXmlMappingProperty("cmbCountryOfBirth", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbCountryOfBirth", LegacyXmlDataNodeType.Value, FormType.Dip)]
 		[LegacyXmlMappingProperty("cmbCountryOfBirth", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfBirth
 		{
@@ -145,7 +144,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Mandatory]
-        [LegacyXmlMappingProperty("cmbCountryOfTaxResidence1", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbCountryOfTaxResidence1", LegacyXmlDataNodeType.Value, FormType.Dip)]
 		[LegacyXmlMappingProperty("cmbCountryOfTaxResidence1", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfTaxResidence1
 		{
@@ -156,7 +155,7 @@ namespace DorraBex.DataModel
 		[Dip]
 		[Faf]
 		[ProductTransfer]
-        [LegacyXmlMappingProperty("cmbCountryOfTaxResidence2", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbCountryOfTaxResidence2", LegacyXmlDataNodeType.Value, FormType.Dip)]
 		[LegacyXmlMappingProperty("cmbCountryOfTaxResidence2", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfTaxResidence2
 		{
@@ -167,7 +166,7 @@ namespace DorraBex.DataModel
 		[Dip]
 		[Faf]
 		[ProductTransfer]
-        [LegacyXmlMappingProperty("cmbCountryOfTaxResidence3", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbCountryOfTaxResidence3", LegacyXmlDataNodeType.Value, FormType.Dip)]
 		[LegacyXmlMappingProperty("cmbCountryOfTaxResidence3", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfTaxResidence3
 		{
@@ -183,7 +182,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Length(1, 30)]
-        [LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence1", LegacyXmlDataNodeType.Text, FormType.Full)]
+        [LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence1", LegacyXmlDataNodeType.Text, FormType.Dip)]
 		[LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence1", LegacyXmlDataNodeType.Text, FormType.Faf)]
 		public string TaxIdForCountryOfTaxResidence1
 		{
@@ -195,7 +194,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Length(1, 30)]
-        [LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence2", LegacyXmlDataNodeType.Text, FormType.Full)]
+        [LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence2", LegacyXmlDataNodeType.Text, FormType.Dip)]
 		[LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence2", LegacyXmlDataNodeType.Text, FormType.Faf)]
 		public string TaxIdForCountryOfTaxResidence2
 		{
@@ -207,7 +206,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Length(1, 30)]
-        [LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence3", LegacyXmlDataNodeType.Text, FormType.Full)]
+        [LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence3", LegacyXmlDataNodeType.Text, FormType.Dip)]
 		[LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence3", LegacyXmlDataNodeType.Text, FormType.Faf)]
 		public string TaxIdForCountryOfTaxResidence3
 		{

@@ -5,15 +5,14 @@ using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Shared.Utilities.Enums;
 
 namespace DorraBex.DataModel
 {
     /// <summary>
-    /// Each judgement maps to a CCJ_History entry with FormType.None, unlike the country fields,
-    /// which map separately for the Full and Faf forms.
+    /// Each judgement maps to a CCJ_History entry with FormType.Unknown, unlike the country fields,
+    /// which map separately for the DIP and FAF forms.
     /// </summary>
-    [LegacyXmlMappingModelBase("CCJ_History", FormType.None)]
+    [LegacyXmlMappingModelBase("CCJ_History", FormType.Unknown)]
 	public class CourtJudgement : ModelCollectionItem
 	{
 	    private Whose? _whose;
@@ -33,7 +32,7 @@ namespace DorraBex.DataModel
 		/// </summary>
 		[Dip]
 		[Faf]
-		[LegacyXmlMappingProperty("pnlCCJDetails.app1OrApp2CheckboxesWhoseCCJ", LegacyXmlDataNodeType.Text, FormType.None)]
+		[LegacyXmlMappingProperty("pnlCCJDetails.app1OrApp2CheckboxesWhoseCCJ", LegacyXmlDataNodeType.Text, FormType.Unknown)]
 		[Mandatory]
 		public Whose? Whose
 		{
@@ -41,7 +40,7 @@ namespace DorraBex.DataModel
 			set { SetField(ref _whose, value, () => Whose); }
 		}
 
-		[LegacyXmlMappingProperty("pnlCCJDetails.dfDateOfCCJ", LegacyXmlDataNodeType.Text, FormType.None)]
+		[LegacyXmlMappingProperty("pnlCCJDetails.dfDateOfCCJ", LegacyXmlDataNodeType.Text, FormType.Unknown)]
 		[Mandatory]
 		public DateTime? CcjDate
 		{
@@ -53,7 +52,7 @@ namespace DorraBex.DataModel
 		/// IntRange(0, 9999999) allows zero and any whole amount up to seven digits; the amount is
 		/// stored as an int.
 		/// </summary>
-		[LegacyXmlMappingProperty("pnlCCJDetails.tbAmountOfJudgement", LegacyXmlDataNodeType.Text, FormType.None)]
+		[LegacyXmlMappingProperty("pnlCCJDetails.tbAmountOfJudgement", LegacyXmlDataNodeType.Text, FormType.Unknown)]
 		[Mandatory]
 		[IntRange(0, 9999999)]
 		public int? Amount
@@ -66,7 +65,7 @@ namespace DorraBex.DataModel
 		/// ClearedDate is Mandatory like the other fields, so a judgement needs a clearance date to
 		/// pass validation. No rule here checks it against CcjDate.
 		/// </summary>
-		[LegacyXmlMappingProperty("pnlCCJDetails.dfDateOfClearance", LegacyXmlDataNodeType.Text, FormType.None)]
+		[LegacyXmlMappingProperty("pnlCCJDetails.dfDateOfClearance", LegacyXmlDataNodeType.Text, FormType.Unknown)]
 		[Mandatory]
 		public DateTime? ClearedDate
 		{
@@ -77,7 +76,7 @@ namespace DorraBex.DataModel
 		/// <summary>
 		/// Length(0, 180) allows an empty string, but the field is also Mandatory.
 		/// </summary>
-		[LegacyXmlMappingProperty("pnlCCJDetails.tbCCJDetails", LegacyXmlDataNodeType.Text, FormType.None)]
+		[LegacyXmlMappingProperty("pnlCCJDetails.tbCCJDetails", LegacyXmlDataNodeType.Text, FormType.Unknown)]
 		[Mandatory]
 		[Length(0, 180)]
 		public string Explaination

@@ -3,7 +3,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Framework.Validation.Rules;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.DataModel
 {
@@ -22,7 +22,7 @@ namespace DorraBex.DataModel
         private bool? _hasJudgements;
 
         /// <summary>
-        /// There is no AmendAdvice ignore here, unlike arrears and loans, so this flag and the list
+        /// There is no KFI ignore here, unlike arrears and loans, so this flag and the list
         /// keep their mapping on every form.
         /// </summary>
         [LegacyXmlMappingProperty("yesNoEverCCJ")]

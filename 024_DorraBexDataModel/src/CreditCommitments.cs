@@ -3,7 +3,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Framework.Validation.Rules;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.DataModel
 {
@@ -21,10 +21,10 @@ namespace DorraBex.DataModel
         private bool? _hasLoans;
 
         /// <summary>
-        /// Only the yes/no answer is ignored for AmendAdvice. The Loans collection below has no
+        /// Only the yes/no answer is ignored for KFI. The Loans collection below has no
         /// such ignore.
         /// </summary>
-        [LegacyXmlMappingIgnore(FormType.AmendAdvice)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [LegacyXmlMappingProperty("yesNoAnyLoans")]
         [Mandatory]
         public bool? HasLoans
@@ -36,11 +36,11 @@ namespace DorraBex.DataModel
         private ModelCollection<Loan> _loans;
 
         /// <summary>
-        /// Two node names are declared. Loan_list is tied to ExecutiveDecisionApplicationForm, and
+        /// Two node names are declared. Loan_list is tied to DIP, and
         /// Loan_Details_list is declared without a form type.
         /// </summary>
         [LegacyXmlMappingCollection("Loan_Details_list")]
-        [LegacyXmlMappingCollection("Loan_list", FormType.ExecutiveDecisionApplicationForm)]
+        [LegacyXmlMappingCollection("Loan_list", FormType.Dip)]
         public ModelCollection<Loan> Loans
         {
             get { return _loans; }

@@ -3,7 +3,6 @@ using DorraBex.DataModel.Enums;
 using DorraBex.DataModel.LegacyIntegration.Attributes;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Framework.Model;
-using DorraBex.Framework.Transformation.Conversion.Castables;
 using DorraBex.Framework.Validation.Attributes;
 
 namespace DorraBex.DataModel

@@ -2,13 +2,13 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.DataModel
 {
     /// <summary>
     /// Direct debit bank details for a mortgage application. Each property maps to a field of the
-    /// legacy form only for FormType.Mortgage with IllustrationType.AandCStandard.
+    /// legacy form only for FormType.Faf with IllustrationType.BuyToLet.
     /// </summary>
     public class DirectDebit : ModelBase
     {
@@ -24,7 +24,7 @@ namespace DorraBex.DataModel
         /// apostrophe, ampersand and hyphen.
         /// </summary>
         [LegacyXmlMappingProperty("pnlAccountDetails.tbDDAccountHolder", LegacyXmlDataNodeType.Text,
-                   FormType.Mortgage, IllustrationType.AandCStandard)]
+                   FormType.Faf, IllustrationType.BuyToLet)]
         [Faf]
         [Mandatory]
         [Length(1, 20)]
@@ -43,7 +43,7 @@ namespace DorraBex.DataModel
         /// number.
         /// </summary>
         [LegacyXmlMappingProperty("pnlAccountDetails.tbDDAccountNumber", LegacyXmlDataNodeType.Text,
-                   FormType.Mortgage, IllustrationType.AandCStandard)]
+                   FormType.Faf, IllustrationType.BuyToLet)]
         [Faf]
         [Mandatory]
         [Length(1, 10)]
@@ -61,7 +61,7 @@ namespace DorraBex.DataModel
         /// of 1 to 8 therefore never lets through anything the regex would refuse.
         /// </summary>
         [LegacyXmlMappingProperty("pnlAccountDetails.scDDSortCode", LegacyXmlDataNodeType.Text,
-                   FormType.Mortgage, IllustrationType.AandCStandard)]
+                   FormType.Faf, IllustrationType.BuyToLet)]
         [Faf]
         [Mandatory]
         [Length(1, 8)]
@@ -78,8 +78,8 @@ namespace DorraBex.DataModel
         /// From here to BankAddress7 the fields carry no Mandatory, length or format rule, so any
         /// text, including null, is accepted.
         /// </summary>
-        [LegacyXmlMappingProperty("tbDDCAccCode", LegacyXmlDataNodeType.Text, FormType.Mortgage,
-                   IllustrationType.AandCStandard)]
+        [LegacyXmlMappingProperty("tbDDCAccCode", LegacyXmlDataNodeType.Text, FormType.Faf,
+                   IllustrationType.BuyToLet)]
         [Faf]
         public string AccountCode
         {
@@ -89,8 +89,8 @@ namespace DorraBex.DataModel
 
         private string _institution;
 
-        [LegacyXmlMappingProperty("tbDDCInstitution", LegacyXmlDataNodeType.Text, FormType.Mortgage,
-                   IllustrationType.AandCStandard)]
+        [LegacyXmlMappingProperty("tbDDCInstitution", LegacyXmlDataNodeType.Text, FormType.Faf,
+                   IllustrationType.BuyToLet)]
         [Faf]
         public string Institution
         {
@@ -100,8 +100,8 @@ namespace DorraBex.DataModel
 
         private string _branch;
 
-        [LegacyXmlMappingProperty("tbDDCBranch", LegacyXmlDataNodeType.Text, FormType.Mortgage,
-                   IllustrationType.AandCStandard)]
+        [LegacyXmlMappingProperty("tbDDCBranch", LegacyXmlDataNodeType.Text, FormType.Faf,
+                   IllustrationType.BuyToLet)]
         [Faf]
         public string Branch
         {
@@ -111,8 +111,8 @@ namespace DorraBex.DataModel
 
         private string _bankAddress1;
 
-        [LegacyXmlMappingProperty("tbDDCBankAddress1", LegacyXmlDataNodeType.Text, FormType.Mortgage,
-                    IllustrationType.AandCStandard)]
+        [LegacyXmlMappingProperty("tbDDCBankAddress1", LegacyXmlDataNodeType.Text, FormType.Faf,
+                    IllustrationType.BuyToLet)]
         [Faf]
         public string BankAddress1
         {
@@ -122,8 +122,8 @@ namespace DorraBex.DataModel
 
         private string _bankAddress2;
 
-        [LegacyXmlMappingProperty("tbDDCBankAddress2", LegacyXmlDataNodeType.Text, FormType.Mortgage,
-                    IllustrationType.AandCStandard)]
+        [LegacyXmlMappingProperty("tbDDCBankAddress2", LegacyXmlDataNodeType.Text, FormType.Faf,
+                    IllustrationType.BuyToLet)]
         [Faf]
         public string BankAddress2
         {
@@ -133,8 +133,8 @@ namespace DorraBex.DataModel
 
         private string _bankAddress3;
 
-        [LegacyXmlMappingProperty("tbDDCBankAddress3", LegacyXmlDataNodeType.Text, FormType.Mortgage,
-                    IllustrationType.AandCStandard)]
+        [LegacyXmlMappingProperty("tbDDCBankAddress3", LegacyXmlDataNodeType.Text, FormType.Faf,
+                    IllustrationType.BuyToLet)]
         [Faf]
         public string BankAddress3
         {
@@ -144,8 +144,8 @@ namespace DorraBex.DataModel
 
         private string _bankAddress4;
 
-        [LegacyXmlMappingProperty("tbDDCBankAddress4", LegacyXmlDataNodeType.Text, FormType.Mortgage,
-                    IllustrationType.AandCStandard)]
+        [LegacyXmlMappingProperty("tbDDCBankAddress4", LegacyXmlDataNodeType.Text, FormType.Faf,
+                    IllustrationType.BuyToLet)]
         [Faf]
         public string BankAddress4
         {
@@ -155,8 +155,8 @@ namespace DorraBex.DataModel
 
         private string _bankAddress5;
 
-        [LegacyXmlMappingProperty("tbDDCBankAddress5", LegacyXmlDataNodeType.Text, FormType.Mortgage,
-                    IllustrationType.AandCStandard)]
+        [LegacyXmlMappingProperty("tbDDCBankAddress5", LegacyXmlDataNodeType.Text, FormType.Faf,
+                    IllustrationType.BuyToLet)]
         [Faf]
         public string BankAddress5
         {
@@ -166,8 +166,8 @@ namespace DorraBex.DataModel
 
         private string _bankAddress6;
 
-        [LegacyXmlMappingProperty("tbDDCBankAddress6", LegacyXmlDataNodeType.Text, FormType.Mortgage,
-                    IllustrationType.AandCStandard)]
+        [LegacyXmlMappingProperty("tbDDCBankAddress6", LegacyXmlDataNodeType.Text, FormType.Faf,
+                    IllustrationType.BuyToLet)]
         [Faf]
         public string BankAddress6
         {
@@ -177,8 +177,8 @@ namespace DorraBex.DataModel
 
         private string _bankAddress7;
 
-        [LegacyXmlMappingProperty("tbDDCBankAddress7", LegacyXmlDataNodeType.Text, FormType.Mortgage,
-                    IllustrationType.AandCStandard)]
+        [LegacyXmlMappingProperty("tbDDCBankAddress7", LegacyXmlDataNodeType.Text, FormType.Faf,
+                    IllustrationType.BuyToLet)]
         [Faf]
         public string BankAddress7
         {
@@ -191,8 +191,8 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Nullable, so null stays distinct from an explicit false.
         /// </summary>
-        [LegacyXmlMappingProperty("tbDDConfirmedDetails", LegacyXmlDataNodeType.Text, FormType.Mortgage,
-                    IllustrationType.AandCStandard)]
+        [LegacyXmlMappingProperty("tbDDConfirmedDetails", LegacyXmlDataNodeType.Text, FormType.Faf,
+                    IllustrationType.BuyToLet)]
         [Faf]
         public bool? Confirmed
         {

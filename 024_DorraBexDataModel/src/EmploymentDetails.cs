@@ -7,12 +7,11 @@ namespace DorraBex.DataModel
     using DorraBex.Framework.Model;
     using DorraBex.Framework.Validation.Attributes;
     using DorraBex.DataModel.RelevanceRules.Attributes;
-    using DorraBex.Shared.Utilities.Enums;
 
     /// <summary>
     /// Employment details for the applicant
     /// </summary>
-    [LegacyXmlMappingModelBase("employment", FormType.Full)]
+    [LegacyXmlMappingModelBase("employment", FormType.Unknown)]
     public class EmploymentDetails : ModelCollectionItem
     {
         #region Fields
@@ -78,13 +77,13 @@ namespace DorraBex.DataModel
         /// Gets or sets the current employment status
         /// </summary>
         [LegacyXmlPadValueForTransform]
-        [LegacyXmlMappingProperty("cmbEmploymentStatus2", LegacyXmlDataNodeType.Value, FormType.DipEmploymentHistory)]
-        [LegacyXmlMappingProperty("cmbEmploymentStatus", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbEmploymentStatus2", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbEmploymentStatus", LegacyXmlDataNodeType.Value, FormType.Unknown)]
         [Mandatory]
         public EmploymentStatus? EmploymentStatus
         {
             // The same value maps to a different legacy field on each form. The "2"-suffixed name
-            // is used for DipEmploymentHistory and the plain name for Full. The enum-valued
+            // is used for DIP and the plain name for the other forms. The enum-valued
             // properties carry LegacyXmlPadValueForTransform, which the text properties lack.
             get
             {
@@ -102,8 +101,8 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the employers name
         /// </summary>
-        [LegacyXmlMappingProperty("tbEmployerName2", LegacyXmlDataNodeType.Text, FormType.DipEmploymentHistory)]
-        [LegacyXmlMappingProperty("tbEmployerName", LegacyXmlDataNodeType.Text, FormType.Full)]
+        [LegacyXmlMappingProperty("tbEmployerName2", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("tbEmployerName", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         [Mandatory]
         [Length(1, 40)]
         [RegEx("([A-Za-z0-9\\- &()])+", "Incorrect format")]
@@ -144,7 +143,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the employers contact name
         /// </summary>
-        [LegacyXmlMappingProperty("grpEmployerAddress.tbEmployerContactName", LegacyXmlDataNodeType.Text, FormType.DipEmploymentHistoryContractForm)]
+        [LegacyXmlMappingProperty("grpEmployerAddress.tbEmployerContactName", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Faf]
         [ProductTransfer]
         [Length(minLength: 0, maxLength: 30)]
@@ -168,7 +167,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the employers telephone number
         /// </summary>
-        [LegacyXmlMappingProperty("grpEmployerAddress.tnEmployerTelNo", LegacyXmlDataNodeType.Text, FormType.DipEmploymentHistoryContractForm)]
+        [LegacyXmlMappingProperty("grpEmployerAddress.tnEmployerTelNo", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Faf]
         [ProductTransfer]
         [Length(minLength: 0, maxLength: 30)]
@@ -194,7 +193,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the employers email address
         /// </summary>
-        [LegacyXmlMappingProperty("grpEmployerAddress.tbEmployerEmail", LegacyXmlDataNodeType.Text, FormType.DipEmploymentHistoryContractForm)]
+        [LegacyXmlMappingProperty("grpEmployerAddress.tbEmployerEmail", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Faf]
         [ProductTransfer]
         [Length(minLength: 0, maxLength: 40)]
@@ -215,8 +214,8 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the job title
         /// </summary>
-        [LegacyXmlMappingProperty("txtJobTitle", LegacyXmlDataNodeType.Text, FormType.DipEmploymentHistory)]
-        [LegacyXmlMappingProperty("txtJobTitle", LegacyXmlDataNodeType.Text, FormType.DipEmploymentHistoryContractForm)]
+        [LegacyXmlMappingProperty("txtJobTitle", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("txtJobTitle", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [Faf]
         [Dip]
@@ -243,8 +242,8 @@ namespace DorraBex.DataModel
         /// Gets or sets the industry type
         /// </summary>
         [LegacyXmlPadValueForTransform]
-        [LegacyXmlMappingProperty("cmbIndustryType2", LegacyXmlDataNodeType.Value, FormType.DipEmploymentHistory)]
-        [LegacyXmlMappingProperty("cmbIndustryType", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbIndustryType2", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbIndustryType", LegacyXmlDataNodeType.Value, FormType.Unknown)]
         [Mandatory]
         public IndustryType? IndustryType
         {
@@ -263,8 +262,8 @@ namespace DorraBex.DataModel
         /// Gets or sets the occupation type
         /// </summary>
         [LegacyXmlPadValueForTransform]
-        [LegacyXmlMappingProperty("cmbOccupationType2", LegacyXmlDataNodeType.Value, FormType.DipEmploymentHistory)]
-        [LegacyXmlMappingProperty("cmbOccupationType", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbOccupationType2", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbOccupationType", LegacyXmlDataNodeType.Value, FormType.Unknown)]
         [Mandatory]
         public OccupationType? OccupationType
         {
@@ -282,7 +281,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the occupation type details
         /// </summary>
-        [LegacyXmlMappingProperty("tbOccupationTypeDetails", LegacyXmlDataNodeType.Text, FormType.Full)]
+        [LegacyXmlMappingProperty("tbOccupationTypeDetails", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         [Mandatory]
         [Length(minLength: 1, maxLength: 40)]
         [RegEx("[a-zA-Z0-9-' &\\.,£]+", "^[a-zA-Z0-9-' &\\.,£]*$")]
@@ -306,8 +305,8 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the date the employment started
         /// </summary>
-        [LegacyXmlMappingProperty("dfDateEmploymentStarted2", LegacyXmlDataNodeType.Text, FormType.DipEmploymentHistory)]
-        [LegacyXmlMappingProperty("dfEmploymentStarted", LegacyXmlDataNodeType.Text, FormType.Full)]
+        [LegacyXmlMappingProperty("dfDateEmploymentStarted2", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("dfEmploymentStarted", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         [Mandatory]
         [MaxAge(50, "The date started / established exceeds 50 years. Please ensure that the date is correct.")]
         [DateBeforeToday("The date must be before today")]
@@ -331,8 +330,8 @@ namespace DorraBex.DataModel
         /// Gets or sets the employment type
         /// </summary>
         [LegacyXmlPadValueForTransform]
-        [LegacyXmlMappingProperty("cmbEmploymentType2", LegacyXmlDataNodeType.Value, FormType.DipEmploymentHistory)]
-        [LegacyXmlMappingProperty("cmbEmploymentType", LegacyXmlDataNodeType.Value, FormType.Full)]
+        [LegacyXmlMappingProperty("cmbEmploymentType2", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbEmploymentType", LegacyXmlDataNodeType.Value, FormType.Unknown)]
         [Mandatory]
         public EmploymentType? EmploymentType
         {
@@ -350,7 +349,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets a value indicating whether the customer is in a probation period
         /// </summary>
-        [LegacyXmlMappingProperty("yesNoInProbationaryPeriod", LegacyXmlDataNodeType.Value, FormType.DipEmploymentHistoryContractForm)]
+        [LegacyXmlMappingProperty("yesNoInProbationaryPeriod", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Mandatory]
         [Faf]
         public bool? InProbation
@@ -369,7 +368,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the date the contract expires
         /// </summary>
-        [LegacyXmlMappingProperty("dfContractExpireDate", LegacyXmlDataNodeType.Text, FormType.DipEmploymentHistoryContractForm)]
+        [LegacyXmlMappingProperty("dfContractExpireDate", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [DateAfterToday("The date must be after today")]
         [ProductTransfer]
@@ -393,7 +392,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets a value indicating whether the contract will be renewed
         /// </summary>
-        [LegacyXmlMappingProperty("yesNoContractRenewal", LegacyXmlDataNodeType.Value, FormType.DipEmploymentHistoryContractForm)]
+        [LegacyXmlMappingProperty("yesNoContractRenewal", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Mandatory]
         [ProductTransfer]
         [KfiT7]
@@ -414,7 +413,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the contract employer name
         /// </summary>
-        [LegacyXmlMappingProperty("tbContractEmployerName", LegacyXmlDataNodeType.Text, FormType.DipEmploymentHistoryContractForm)]
+        [LegacyXmlMappingProperty("tbContractEmployerName", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [ProductTransfer]
         [Faf]
         public string ContractEmployerName
@@ -451,7 +450,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the contract contact name
         /// </summary>
-        [LegacyXmlMappingProperty("tbContractContactName", LegacyXmlDataNodeType.Text, FormType.DipEmploymentHistoryContractForm)]
+        [LegacyXmlMappingProperty("tbContractContactName", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Faf]
         [ProductTransfer]
         [Length(minLength: 1, maxLength: 30)]
@@ -473,7 +472,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the contract telephone number
         /// </summary>
-        [LegacyXmlMappingProperty("tnContractTelNo", LegacyXmlDataNodeType.Text, FormType.DipEmploymentHistoryContractForm)]
+        [LegacyXmlMappingProperty("tnContractTelNo", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Faf]
         [ProductTransfer]
         [Length(minLength: 1, maxLength: 30)]
@@ -497,7 +496,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the contract fax number
         /// </summary>
-        [LegacyXmlMappingProperty("tnContractFaxNo", LegacyXmlDataNodeType.Text, FormType.DipEmploymentHistoryContractForm)]
+        [LegacyXmlMappingProperty("tnContractFaxNo", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Faf]
         [ProductTransfer]
         [Length(minLength: 1, maxLength: 30)]
@@ -520,8 +519,8 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the percentage of shares held in the company
         /// </summary>
-        [LegacyXmlMappingProperty("tbPercentageSharesHeld2", LegacyXmlDataNodeType.Text, FormType.DipEmploymentHistory)]
-        [LegacyXmlMappingProperty("pnlIncome.tbPercentageSharesHeld", LegacyXmlDataNodeType.Text, FormType.Full)]
+        [LegacyXmlMappingProperty("tbPercentageSharesHeld2", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("pnlIncome.tbPercentageSharesHeld", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         [IntRange(20, 100)]
         public int? SharesHeldInCompany
         {
@@ -592,7 +591,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Gets or sets the details of employment
         /// </summary>
-        [LegacyXmlMappingProperty("tbDetailsOfEmployment", LegacyXmlDataNodeType.Text, FormType.Full)]
+        [LegacyXmlMappingProperty("tbDetailsOfEmployment", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         [Dip]
         [Faf]
         [ProductTransfer]

@@ -3,7 +3,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.DataModel
 {
@@ -17,8 +17,8 @@ namespace DorraBex.DataModel
         private int? _housekeeping;
 
         /// <summary>
-        /// The legacy ignore is set for AmendAdvice through the named FormType argument. The same
-        /// node name is mapped on two forms, and on the MIP form only for IllustrationType.Y10.
+        /// The legacy ignore is set for KFI through the named FormType argument. The same
+        /// node name is mapped on two forms, and on the FAF only for IllustrationType.Residential.
         /// Keep both node names in step when renaming.
         /// </summary>
         [ProductTransfer]
@@ -26,9 +26,9 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.AmendAdvice)]
-        [LegacyXmlMappingProperty("outsHousekeeping", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionApplicationForm)]
-        [LegacyXmlMappingProperty("outsHousekeeping", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionMipForm, IllustrationType.Y10)]
+        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.Kfi)]
+        [LegacyXmlMappingProperty("outsHousekeeping", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("outsHousekeeping", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Mandatory]
         [IntRange(0, 9999999)]
         public int? Housekeeping
@@ -46,9 +46,9 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.AmendAdvice)]
-        [LegacyXmlMappingProperty("outsTaxUtilities", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionApplicationForm)]
-        [LegacyXmlMappingProperty("outsTaxUtilities", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionMipForm, IllustrationType.Y10)]
+        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.Kfi)]
+        [LegacyXmlMappingProperty("outsTaxUtilities", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("outsTaxUtilities", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Mandatory]
         [IntRange(0, 9999999)]
         public int? Household
@@ -64,9 +64,9 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.AmendAdvice)]
-        [LegacyXmlMappingProperty("outsTravel", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionApplicationForm)]
-        [LegacyXmlMappingProperty("outsTravel", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionMipForm, IllustrationType.Y10)]
+        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.Kfi)]
+        [LegacyXmlMappingProperty("outsTravel", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("outsTravel", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Mandatory]
         [IntRange(0, 9999999)]
         public int? Travel
@@ -82,9 +82,9 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.AmendAdvice)]
-        [LegacyXmlMappingProperty("outsInvestInsure", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionApplicationForm)]
-        [LegacyXmlMappingProperty("outsInvestInsure", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionMipForm, IllustrationType.Y10)]
+        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.Kfi)]
+        [LegacyXmlMappingProperty("outsInvestInsure", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("outsInvestInsure", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Mandatory]
         [IntRange(0, 9999999)]
         public int? Investments
@@ -96,7 +96,7 @@ namespace DorraBex.DataModel
         private int? _childSupport;
 
         /// <summary>
-        /// Unlike the other outgoings, the MIP form mapping for this field has no illustration type
+        /// Unlike the other outgoings, the FAF mapping for this field has no illustration type
         /// argument.
         /// </summary>
         [ProductTransfer]
@@ -104,9 +104,9 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.AmendAdvice)]
-        [LegacyXmlMappingProperty("outsChildMaint", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionApplicationForm)]
-        [LegacyXmlMappingProperty("outsChildMaint", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionMipForm)]
+        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.Kfi)]
+        [LegacyXmlMappingProperty("outsChildMaint", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("outsChildMaint", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Mandatory]
         [IntRange(0, 9999999)]
         public int? ChildSupport
@@ -122,9 +122,9 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.AmendAdvice)]
-        [LegacyXmlMappingProperty("outsChildcare", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionApplicationForm)]
-        [LegacyXmlMappingProperty("outsChildcare", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionMipForm, IllustrationType.Y10)]
+        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.Kfi)]
+        [LegacyXmlMappingProperty("outsChildcare", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("outsChildcare", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Mandatory]
         [IntRange(0, 9999999)]
         public int? Childcare
@@ -143,9 +143,9 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.AmendAdvice)]
-        [LegacyXmlMappingProperty("outsSharedOwnershipRent", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionApplicationForm)]
-        [LegacyXmlMappingProperty("outsSharedOwnershipRent", LegacyXmlDataNodeType.Value, FormType.ExecutiveDecisionMipForm, IllustrationType.Y10)]
+        [LegacyXmlMappingIgnore(default(FormType), FormType = FormType.Kfi)]
+        [LegacyXmlMappingProperty("outsSharedOwnershipRent", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("outsSharedOwnershipRent", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Mandatory]
         [DecimalRange("0", "9999999.99")]
         [DecimalPrecision(2, true)]

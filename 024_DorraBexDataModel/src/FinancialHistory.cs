@@ -3,7 +3,7 @@ namespace DorraBex.DataModel
     using Framework.Model;
     using LegacyIntegration.Attributes.Mapping;
     using RelevanceRules.Attributes;
-    using Shared.Utilities.Enums;
+    using DorraBex.DataModel.Enums;
     using Framework.Validation.Attributes;
 
     /// <summary>
@@ -61,19 +61,19 @@ namespace DorraBex.DataModel
         [Faf]
         [LegacyXmlMappingProperty("grpbxHowManyBtls.yesNoHasMortgagedBtls",
             LegacyXmlDataNodeType.Value,
-                FormType.Illustration)]
+                FormType.Kfi)]
         [LegacyXmlMappingProperty("grpbxHowManyBtls.yesNoHasMortgagedBtls",
             LegacyXmlDataNodeType.Value,
-                FormType.QuickIllustration)]
+                FormType.Dip)]
         [LegacyXmlMappingProperty("grpbxHowManyBtls.yesNoHasMortgagedBtls",
             LegacyXmlDataNodeType.Value,
-                FormType.Portal,
-                IllustrationType.KfiT7)]
+                FormType.Faf,
+                IllustrationType.BuyToLet)]
         [Mandatory]
         public bool? HasMortgagedBtls
         {
-            // Mandatory, and mapped to the same legacy node for Illustration, QuickIllustration
-            // and Portal KfiT7 forms. Its relevance markers are Kfi, Dip and Faf only, so it has
+            // Mandatory, and mapped to the same legacy node for KFI, DIP
+            // and FAF buy-to-let forms. Its relevance markers are Kfi, Dip and Faf only, so it has
             // no ProductTransfer marker.
             get => _hasMortgagedBtls;
             set => SetField(ref _hasMortgagedBtls, value, () => HasMortgagedBtls);
@@ -90,14 +90,14 @@ namespace DorraBex.DataModel
         [KfiT7]
         [LegacyXmlMappingProperty("grpbxHowManyBtls.tbHowManyBtls",
             LegacyXmlDataNodeType.Value,
-                FormType.Illustration)]
+                FormType.Kfi)]
         [LegacyXmlMappingProperty("grpbxHowManyBtls.tbHowManyBtls",
             LegacyXmlDataNodeType.Value,
-                FormType.QuickIllustration)]
+                FormType.Dip)]
         [LegacyXmlMappingProperty("grpbxHowManyBtls.tbHowManyBtls",
             LegacyXmlDataNodeType.Value,
-                FormType.Portal,
-                IllustrationType.KfiT7)]
+                FormType.Faf,
+                IllustrationType.BuyToLet)]
         [Mandatory, IntRange(1, 99)]
         public int? HowManyBtls
         {
@@ -117,14 +117,14 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [LegacyXmlMappingProperty("yesNoPortfolioLandlord",
             LegacyXmlDataNodeType.Value,
-                FormType.Illustration)]
+                FormType.Kfi)]
         [LegacyXmlMappingProperty("yesNoPortfolioLandlord",
             LegacyXmlDataNodeType.Value,
-                FormType.QuickIllustration)]
+                FormType.Dip)]
         [LegacyXmlMappingProperty("yesNoPortfolioLandlord",
             LegacyXmlDataNodeType.Value,
-                FormType.Portal,
-                IllustrationType.KfiT7)]
+                FormType.Faf,
+                IllustrationType.BuyToLet)]
         public bool? IsPortfolioLandlord
         {
             // Unlike the two BTL answers, this one has no Mandatory or range marker.
@@ -140,11 +140,11 @@ namespace DorraBex.DataModel
         [Faf]
         [ProductTransfer]
         [KfiT7]
-        [LegacyXmlMappingIgnore(FormType.Illustration)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         public CreditCommitments CreditCommitments
         {
-            // This section and the ones below are skipped by legacy XML mapping for Illustration
-            // forms only. QuickIllustration and Portal are not excluded here.
+            // This section and the ones below are skipped by legacy XML mapping for KFI
+            // forms only. DIP and FAF are not excluded here.
             get => _creditCommitments;
             set => SetField(ref _creditCommitments, value, () => CreditCommitments);
         }
@@ -157,7 +157,7 @@ namespace DorraBex.DataModel
         [Faf]
         [ProductTransfer]
         [KfiT7]
-        [LegacyXmlMappingIgnore(FormType.Illustration)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         public PastArrears Arrears
         {
             get => _arrears;
@@ -170,7 +170,7 @@ namespace DorraBex.DataModel
         /// <value>The bankruptcies.</value>
         [ProductTransfer]
         [KfiT7]
-        [LegacyXmlMappingIgnore(FormType.Illustration)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         public PastBankruptcies Bankruptcies
         {
             // Bankruptcies is marked for ProductTransfer and KfiT7 only, not for Dip or Faf like
@@ -187,7 +187,7 @@ namespace DorraBex.DataModel
         [Faf]
         [ProductTransfer]
         [KfiT7]
-        [LegacyXmlMappingIgnore(FormType.Illustration)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         public CourtJudgements CourtJudgements
         {
             get => _courtJudgements;
@@ -202,7 +202,7 @@ namespace DorraBex.DataModel
         [Faf]
         [ProductTransfer]
         [KfiT7]
-        [LegacyXmlMappingIgnore(FormType.Illustration)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         public OtherProperties OtherProperties
         {
             get => _otherProperties;
@@ -216,7 +216,7 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingIgnore(FormType.Illustration)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         public Occupiers Occupiers
         {
             // Occupiers is the only section here without a KfiT7 marker.

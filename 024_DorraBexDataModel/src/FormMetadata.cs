@@ -12,7 +12,7 @@ namespace DorraBex.DataModel
     using Framework.Validation.Attributes;
     using FormType = Enums.FormType;
     using IllustrationType = Enums.IllustrationType;
-    using LegacyFormType = Shared.Utilities.Enums.FormType;
+    using LegacyFormType = Enums.FormType;
 
     /// <summary>
     /// Metadata class
@@ -23,9 +23,8 @@ namespace DorraBex.DataModel
         #region Fields
 
         /// <summary>
-        /// FormType and IllustrationType here are the Enums types. The mapping attributes use
-        /// LegacyFormType, the Shared.Utilities.Enums type, so the two must not be swapped when
-        /// attributes are added.
+        /// FormType and IllustrationType here are the Enums types; the mapping attributes name the
+        /// same FormType as LegacyFormType.
         /// </summary>
         private FormType? _formType;
         private IllustrationType? _illustrationType;
@@ -73,12 +72,12 @@ namespace DorraBex.DataModel
         /// Gets or sets the platform.
         /// </summary>
         /// <value>The platform.</value>
-        [LegacyXmlMappingIgnore(LegacyFormType.Illustration)]
+        [LegacyXmlMappingIgnore(LegacyFormType.Kfi)]
         [LegacyXmlMappingProperty("platform",
             LegacyXmlDataNodeType.Value)]
         public Platform? Platform
         {
-            // Not mapped for legacy Illustration forms. Initialise overwrites this from
+            // Not mapped for legacy KFI forms. Initialise overwrites this from
             // configuration on every call, so a value set here does not survive that call.
             get => _platform;
             set => SetField(ref _platform, value, () => Platform);
@@ -101,10 +100,10 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingModelBase("..")]
         [LegacyXmlMappingProperty("grpIllustrationType",
             LegacyXmlDataNodeType.Value,
-                LegacyFormType.Illustration)]
+                LegacyFormType.Kfi)]
         public IllustrationType? IllustrationType
         {
-            // Mapped from grpIllustrationType for legacy Illustration forms only.
+            // Mapped from grpIllustrationType for legacy KFI forms only.
             get => _illustrationType;
             set => SetField(ref _illustrationType, value, () => IllustrationType);
         }
@@ -116,17 +115,17 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingModelBase("..")]
         [LegacyXmlMappingProperty("cmbIntermediary",
             LegacyXmlDataNodeType.Value,
-                LegacyFormType.QuickIllustration)]
+                LegacyFormType.Dip)]
         [LegacyXmlMappingProperty("cboIntermediary",
             LegacyXmlDataNodeType.Value,
-                LegacyFormType.Portal)]
+                LegacyFormType.Faf)]
         [LegacyXmlMappingProperty("cboIntermediary",
             LegacyXmlDataNodeType.Value,
-                LegacyFormType.Illustration)]
+                LegacyFormType.Kfi)]
         public uint? Intermediary
         {
-            // The legacy control name differs by form: cmbIntermediary for QuickIllustration,
-            // cboIntermediary for Portal and Illustration.
+            // The legacy control name differs by form: cmbIntermediary for DIP,
+            // cboIntermediary for FAF and KFI.
             get => _intermediary;
             set => SetField(ref _intermediary, value, () => Intermediary);
         }
@@ -138,17 +137,17 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingModelBase("..")]
         [LegacyXmlMappingProperty("cmbRoute",
             LegacyXmlDataNodeType.Value,
-                LegacyFormType.QuickIllustration)]
+                LegacyFormType.Dip)]
         [LegacyXmlMappingProperty("cboNetwork",
             LegacyXmlDataNodeType.Value,
-                LegacyFormType.Portal)]
+                LegacyFormType.Faf)]
         [LegacyXmlMappingProperty("cboNetwork",
             LegacyXmlDataNodeType.Value,
-                LegacyFormType.Illustration)]
+                LegacyFormType.Kfi)]
         public uint? Route
         {
-            // Route is read from cmbRoute on QuickIllustration forms but from cboNetwork on Portal
-            // and Illustration forms.
+            // Route is read from cmbRoute on DIP forms but from cboNetwork on FAF
+            // and KFI forms.
             get => _route;
             set => SetField(ref _route, value, () => Route);
         }
@@ -349,14 +348,14 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingModelBase("..")]
         [LegacyXmlMappingProperty("grpbxJoint.yesNoJoint",
             LegacyXmlDataNodeType.Value,
-                LegacyFormType.QuickIllustration)]
+                LegacyFormType.Dip)]
         [LegacyXmlMappingProperty("grpbxJointApplication.yesNoJointApplication",
             LegacyXmlDataNodeType.Value,
-                LegacyFormType.Portal)]
+                LegacyFormType.Faf)]
         public bool? IsJoint
         {
-            // Mapped for QuickIllustration and Portal under different control names. No mapping is
-            // declared for legacy Illustration forms.
+            // Mapped for DIP and FAF under different control names. No mapping is
+            // declared for legacy KFI forms.
             get => _isJoint;
             set => SetField(ref _isJoint, value, () => IsJoint);
         }

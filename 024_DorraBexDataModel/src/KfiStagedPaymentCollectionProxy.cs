@@ -7,7 +7,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Framework.Model;
 using DorraBex.Offline.Storage;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.DataModel
@@ -44,7 +44,7 @@ namespace DorraBex.DataModel
         }
 
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbStagedPaymentAmount1", LegacyXmlDataNodeType.Value, FormType.AdditionalBorrowing, IllustrationType.AllFullIllustration)]
+        [LegacyXmlMappingProperty("tbStagedPaymentAmount1", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.Unknown)]
         public int? PaymentAmount1
         {
             // Reads and writes go straight to the collection item, so this proxy holds no copy of
@@ -54,7 +54,7 @@ namespace DorraBex.DataModel
         }
 
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbStagedPaymentAmount2", LegacyXmlDataNodeType.Value, FormType.AdditionalBorrowing, IllustrationType.AllFullIllustration)]
+        [LegacyXmlMappingProperty("tbStagedPaymentAmount2", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.Unknown)]
         public int? PaymentAmount2
         {
             get { return _stagedPaymentCollection.AllItemsForLegacy[1].Amount; }
@@ -62,7 +62,7 @@ namespace DorraBex.DataModel
         }
 
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbStagedPaymentAmount3", LegacyXmlDataNodeType.Value, FormType.AdditionalBorrowing, IllustrationType.AllFullIllustration)]
+        [LegacyXmlMappingProperty("tbStagedPaymentAmount3", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.Unknown)]
         public int? PaymentAmount3
         {
             get { return _stagedPaymentCollection.AllItemsForLegacy[2].Amount; }
@@ -70,7 +70,7 @@ namespace DorraBex.DataModel
         }
 
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbStagedPaymentAmount4", LegacyXmlDataNodeType.Value, FormType.AdditionalBorrowing, IllustrationType.AllFullIllustration)]
+        [LegacyXmlMappingProperty("tbStagedPaymentAmount4", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.Unknown)]
         public int? PaymentAmount4
         {
             get { return _stagedPaymentCollection.AllItemsForLegacy[3].Amount; }
@@ -78,7 +78,7 @@ namespace DorraBex.DataModel
         }
 
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbStagedPaymentAmount5", LegacyXmlDataNodeType.Value, FormType.AdditionalBorrowing, IllustrationType.AllFullIllustration)]
+        [LegacyXmlMappingProperty("tbStagedPaymentAmount5", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.Unknown)]
         public int? PaymentAmount5
         {
             get { return _stagedPaymentCollection.AllItemsForLegacy[4].Amount; }
@@ -86,7 +86,7 @@ namespace DorraBex.DataModel
         }
 
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbStagedPaymentAmount6", LegacyXmlDataNodeType.Value, FormType.AdditionalBorrowing, IllustrationType.AllFullIllustration)]
+        [LegacyXmlMappingProperty("tbStagedPaymentAmount6", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.Unknown)]
         public int? PaymentAmount6
         {
             get { return _stagedPaymentCollection.AllItemsForLegacy[5].Amount; }
@@ -94,7 +94,7 @@ namespace DorraBex.DataModel
         }
 
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbStagedPaymentAmount7", LegacyXmlDataNodeType.Value, FormType.AdditionalBorrowing, IllustrationType.AllFullIllustration)]
+        [LegacyXmlMappingProperty("tbStagedPaymentAmount7", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.Unknown)]
         public int? PaymentAmount7
         {
             get { return _stagedPaymentCollection.AllItemsForLegacy[6].Amount; }
@@ -102,7 +102,7 @@ namespace DorraBex.DataModel
         }
 
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbStagedPaymentAmount8", LegacyXmlDataNodeType.Value, FormType.AdditionalBorrowing, IllustrationType.AllFullIllustration)]
+        [LegacyXmlMappingProperty("tbStagedPaymentAmount8", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.Unknown)]
         public int? PaymentAmount8
         {
             get { return _stagedPaymentCollection.AllItemsForLegacy[7].Amount; }
@@ -110,7 +110,7 @@ namespace DorraBex.DataModel
         }
 
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbStagedPaymentAmount9", LegacyXmlDataNodeType.Value, FormType.AdditionalBorrowing, IllustrationType.AllFullIllustration)]
+        [LegacyXmlMappingProperty("tbStagedPaymentAmount9", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.Unknown)]
         public int? PaymentAmount9
         {
             get { return _stagedPaymentCollection.AllItemsForLegacy[8].Amount; }

@@ -6,16 +6,15 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using FormType = DorraBex.Shared.Utilities.Enums.FormType;
 
 namespace DorraBex.DataModel
 {
     /// <summary>
     /// Each class-level attribute names the legacy XML node for one form: the default form, the
-    /// product transfer other-properties form, and the OtherProperty subclass.
+    /// DIP, and the OtherProperty subclass.
     /// </summary>
     [LegacyXmlMappingModelBase("Loan_Details")]
-    [LegacyXmlMappingModelBase("Loan", formType: FormType.ProductTransferOtherProperties)]
+    [LegacyXmlMappingModelBase("Loan", formType: FormType.Dip)]
     [LegacyXmlMappingModelBase("OtherProperty", DerivedType = typeof(OtherProperty))]
     public class Loan : ModelCollectionItem
     {
@@ -32,9 +31,9 @@ namespace DorraBex.DataModel
 
         /// <summary>
         /// Mappings are per form and per derived type, so a property can sit under a panel prefix
-        /// on the product transfer loans form and without it elsewhere.
+        /// on the FAF and without it elsewhere.
         /// </summary>
-        [LegacyXmlMappingProperty("pnlLoanDetails.app1OrApp2CheckboxesWhoseLoan", LegacyXmlDataNodeType.Text, formType: FormType.ProductTransferLoans)]
+        [LegacyXmlMappingProperty("pnlLoanDetails.app1OrApp2CheckboxesWhoseLoan", LegacyXmlDataNodeType.Text, formType: FormType.Faf)]
         [LegacyXmlMappingProperty("app1OrApp2CheckboxesWhoseProperty", LegacyXmlDataNodeType.Text, DerivedType = typeof(OtherProperty))]
         [LegacyXmlMappingProperty("app1OrApp2CheckboxesWhoseLoan", LegacyXmlDataNodeType.Text)]
         [Mandatory()]
@@ -50,7 +49,7 @@ namespace DorraBex.DataModel
         /// Both mappings are limited to DerivedType Loan, so an OtherProperty instance has no
         /// legacy node for loan type.
         /// </summary>
-        [LegacyXmlMappingProperty("pnlLoanDetails.cmbLoanType", LegacyXmlDataNodeType.Value, formType: FormType.ProductTransferLoans, DerivedType = typeof(Loan)), LegacyXmlMappingProperty("cmbLoanType", LegacyXmlDataNodeType.Value, DerivedType = typeof(Loan))]
+        [LegacyXmlMappingProperty("pnlLoanDetails.cmbLoanType", LegacyXmlDataNodeType.Value, formType: FormType.Faf, DerivedType = typeof(Loan)), LegacyXmlMappingProperty("cmbLoanType", LegacyXmlDataNodeType.Value, DerivedType = typeof(Loan))]
         [Mandatory()]
         public ThirdPartyLoanType? LoanType
         {
@@ -58,7 +57,7 @@ namespace DorraBex.DataModel
             set { SetField(ref _loanType, value, () => LoanType); }
         }
 
-        [LegacyXmlMappingProperty("pnlLoanDetails.tbAmountOutstanding", LegacyXmlDataNodeType.Text, formType: FormType.ProductTransferLoans)]
+        [LegacyXmlMappingProperty("pnlLoanDetails.tbAmountOutstanding", LegacyXmlDataNodeType.Text, formType: FormType.Faf)]
         [LegacyXmlMappingProperty("tbAmountOutstanding", LegacyXmlDataNodeType.Text, DerivedType = typeof(OtherProperty))]
         [LegacyXmlMappingProperty("tbAmountOutstanding", LegacyXmlDataNodeType.Text)]
         [Mandatory()]
@@ -70,7 +69,7 @@ namespace DorraBex.DataModel
             set { SetField(ref _amountOutstanding, value, () => AmountOutstanding); }
         }
 
-        [LegacyXmlMappingProperty("pnlLoanDetails.tbMonthlyPayment", LegacyXmlDataNodeType.Text, formType: FormType.ProductTransferLoans)]
+        [LegacyXmlMappingProperty("pnlLoanDetails.tbMonthlyPayment", LegacyXmlDataNodeType.Text, formType: FormType.Faf)]
         [LegacyXmlMappingProperty("tbMonthlyPayment", LegacyXmlDataNodeType.Text, DerivedType = typeof(OtherProperty))]
         [LegacyXmlMappingProperty("tbMonthlyPayment", LegacyXmlDataNodeType.Text)]
         [Mandatory()]
@@ -82,7 +81,7 @@ namespace DorraBex.DataModel
             set { SetField(ref _monthlyRepayment, value, () => MonthlyRepayment); }
         }
 
-        [LegacyXmlMappingProperty("pnlLoanDetails.dfExistingLoanRepaymentDate", LegacyXmlDataNodeType.Text, formType: FormType.ProductTransferLoans)]
+        [LegacyXmlMappingProperty("pnlLoanDetails.dfExistingLoanRepaymentDate", LegacyXmlDataNodeType.Text, formType: FormType.Faf)]
         [LegacyXmlMappingProperty("dfRepayDate", LegacyXmlDataNodeType.Text, DerivedType = typeof(OtherProperty))]
         [LegacyXmlMappingProperty("dfRepayDate", LegacyXmlDataNodeType.Text)]
         [Mandatory()]
@@ -93,7 +92,7 @@ namespace DorraBex.DataModel
             set { SetField(ref _repaymentDate, value, () => RepaymentDate); }
         }
 
-        [LegacyXmlMappingProperty("pnlLoanDetails.yesNoLoanRepaid", LegacyXmlDataNodeType.Value, formType: FormType.ProductTransferLoans)]
+        [LegacyXmlMappingProperty("pnlLoanDetails.yesNoLoanRepaid", LegacyXmlDataNodeType.Value, formType: FormType.Faf)]
         [LegacyXmlMappingProperty("yesNoLoanRepaid", LegacyXmlDataNodeType.Text, DerivedType = typeof(OtherProperty))]
         [LegacyXmlMappingProperty("yesNoLoanRepaid", LegacyXmlDataNodeType.Value)]
         [Mandatory()]
@@ -104,12 +103,12 @@ namespace DorraBex.DataModel
         }
 
         /// <summary>
-        /// Unlike the other properties, Lender has no mapping outside the product transfer loans
-        /// form, for either type.
+        /// Unlike the other properties, Lender has no mapping outside the FAF, for either
+        /// type.
         /// </summary>
         [LegacyXmlPadValueForTransform]
-        [LegacyXmlMappingProperty("pnlLoanDetails.cmbLoanLender", LegacyXmlDataNodeType.Text, formType: FormType.ProductTransferLoans)]
-        [LegacyXmlMappingProperty("cmbLoanLender", LegacyXmlDataNodeType.Text, formType: FormType.ProductTransferLoans, DerivedType = typeof(OtherProperty))]
+        [LegacyXmlMappingProperty("pnlLoanDetails.cmbLoanLender", LegacyXmlDataNodeType.Text, formType: FormType.Faf)]
+        [LegacyXmlMappingProperty("cmbLoanLender", LegacyXmlDataNodeType.Text, formType: FormType.Faf, DerivedType = typeof(OtherProperty))]
         [Faf]
         [ProductTransfer]
         [KfiT7]

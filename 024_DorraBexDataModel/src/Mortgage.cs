@@ -9,14 +9,13 @@ namespace DorraBex.DataModel
     using DorraBex.Framework.Extensions;
     using DorraBex.Framework.Model;
     using DorraBex.Framework.Validation.Attributes;
-    using DorraBex.Shared.Utilities.Enums;
 
     /// <summary>
     /// The Mortgage definition. There are 2 of these possible within an LKFI.
     /// </summary>
     [LegacyXmlMappingModelBase("Property", FormType.Dip)]
-    [LegacyXmlMappingModelBase("Property", FormType.Kfi, IllustrationType.BuyToLet)]
-    [LegacyXmlMappingModelBase(@"", FormType.Kfi, IllustrationType.Main)]
+    [LegacyXmlMappingModelBase("Property", FormType.Faf, IllustrationType.BuyToLet)]
+    [LegacyXmlMappingModelBase(@"", FormType.Faf, IllustrationType.Residential)]
     public class Mortgage : ModelCollectionItem
     {
         /// <summary>
@@ -265,24 +264,24 @@ namespace DorraBex.DataModel
             // The constructor creates every child model and collection, so none of them is null
             // once construction finishes. The two numbers are the bounds each list is created
             // with. Repayment vehicles start with at least one and allow up to ten.
-            this.RepaymentVehicles = ModelCollection<RepaymentVehicle>.CreateAndPopulate(this, minOccurs: 1, maxOccurs: 10);
+            this.RepaymentVehicles = ModelCollection<RepaymentVehicle>.CreateAndPopulate(this, minCount: 1, maxCount: 10);
             // Sources of funding allow between one and six entries.
-            this.SourcesOfFunding = ModelCollection<SourceOfFunding>.CreateAndPopulate(this, minOccurs: 1, maxOccurs: 6);
+            this.SourcesOfFunding = ModelCollection<SourceOfFunding>.CreateAndPopulate(this, minCount: 1, maxCount: 6);
             // Deleted repayment vehicles have a minimum of zero, so this list may start empty. Its
             // maximum of ten matches RepaymentVehicles.
-            this.DeletedIibRepaymentVehicles = ModelCollection<DeletedIibRepaymentVehicle>.CreateAndPopulate(this, minOccurs: 0, maxOccurs: 10);
+            this.DeletedIibRepaymentVehicles = ModelCollection<DeletedIibRepaymentVehicle>.CreateAndPopulate(this, minCount: 0, maxCount: 10);
             this.Fees = new Fees(this);
             this.AdditionalBorrowing = new AdditionalBorrowing(this);
             this.Property = new PropertyDetails(this);
             // Loan elements also have a minimum of zero, so code reading them must handle an empty
             // list.
-            this.LoanElements = ModelCollection<LoanElement>.CreateAndPopulate(this, minOccurs: 0, maxOccurs: 10);
+            this.LoanElements = ModelCollection<LoanElement>.CreateAndPopulate(this, minCount: 0, maxCount: 10);
             // Deposits allow between one and five entries.
-            this.Deposits = ModelCollection<Deposit>.CreateAndPopulate(this, minOccurs: 1, maxOccurs: 5);
+            this.Deposits = ModelCollection<Deposit>.CreateAndPopulate(this, minCount: 1, maxCount: 5);
             // Both bounds are 9 here, unlike every other list in this constructor.
             // TotalStagedPayments is a separate stored value and is not derived from this
             // collection.
-            this.StagedPayments = ModelCollection<StagedPayment>.CreateAndPopulate(this, minOccurs: 9, maxOccurs: 9);
+            this.StagedPayments = ModelCollection<StagedPayment>.CreateAndPopulate(this, minCount: 9, maxCount: 9);
             // This line must stay after StagedPayments is assigned. The proxy is built from
             // this.StagedPayments, and that value would still be null if this line ran earlier.
             this.KfiStagedPaymentCollectionProxy = new KfiStagedPaymentCollectionProxy(this, this.StagedPayments);
@@ -296,10 +295,10 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [Kfi]
         [KfiT7]
-        [LegacyXmlMappingSkipCollection(FormType.None)]
+        [LegacyXmlMappingSkipCollection(FormType.Unknown)]
         public ModelCollection<LoanElement> LoanElements
         {
-            // Legacy mapping skips this collection under FormType.None.
+            // Legacy mapping skips this collection under FormType.Unknown.
             get
             {
                 return this._loanElements;
@@ -364,10 +363,10 @@ namespace DorraBex.DataModel
         /// </summary>
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("dfDateOfExchange", LegacyXmlDataNodeType.Text, FormType.Kfi)]
+        [LegacyXmlMappingProperty("dfDateOfExchange", LegacyXmlDataNodeType.Text, FormType.Faf)]
         public DateTime? DateOfExchange
         {
-            // This carries the Faf attribute, but its legacy field is mapped for Kfi.
+            // This carries the Faf attribute, and its legacy field is mapped for FAF.
             get
             {
                 return this._dateOfExchange;
@@ -411,13 +410,13 @@ namespace DorraBex.DataModel
         [Faf]
         [Kfi]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("grpbxLoanType.newLoanOrRemortgage", LegacyXmlDataNodeType.Value, FormType.Application)]
-        [LegacyXmlMappingProperty("newLoanOrRemortgageBtl", LegacyXmlDataNodeType.Value, FormType.None, IllustrationType.BuyToLet)]
+        [LegacyXmlMappingProperty("grpbxLoanType.newLoanOrRemortgage", LegacyXmlDataNodeType.Value, FormType.Kfi)]
+        [LegacyXmlMappingProperty("newLoanOrRemortgageBtl", LegacyXmlDataNodeType.Value, FormType.Unknown, IllustrationType.BuyToLet)]
         [Mandatory]
         public MortgageType? MortgageType
         {
-            // This value is mandatory. It maps to a grouped field on Application forms and to a
-            // separate buy-to-let field under FormType.None.
+            // This value is mandatory. It maps to a grouped field on KFI forms and to a
+            // separate buy-to-let field under FormType.Unknown.
             get
             {
                 return this._mortgageType;
@@ -436,13 +435,13 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("txtSecuredLoanTerm", LegacyXmlDataNodeType.Text, FormType.Application)]
+        [LegacyXmlMappingProperty("txtSecuredLoanTerm", LegacyXmlDataNodeType.Text, FormType.Kfi)]
         [LegacyXmlMappingProperty("tbTermOfLoan", LegacyXmlDataNodeType.Text, FormType.Dip)]
-        [LegacyXmlMappingProperty("tbSecuredTerm", LegacyXmlDataNodeType.Text, FormType.Kfi)]
+        [LegacyXmlMappingProperty("tbSecuredTerm", LegacyXmlDataNodeType.Text, FormType.Faf)]
         public int? TermInYears
         {
             // This is the only term mapped to legacy form data, and it uses a different text field
-            // for Application, Dip and Kfi. The other term properties do not feed these fields.
+            // for KFI, Dip and FAF. The other term properties do not feed these fields.
             get
             {
                 return this._termInYears;
@@ -555,12 +554,12 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(FormType.Application)]
-        [LegacyXmlMappingProperty("tbOutstandingMortgageBalance", LegacyXmlDataNodeType.Text, FormType.None)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
+        [LegacyXmlMappingProperty("tbOutstandingMortgageBalance", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         public decimal? OutstandingMortgageBalance
         {
-            // This value is excluded from legacy mapping for Application forms, even though a
-            // FormType.None mapping is declared.
+            // This value is excluded from legacy mapping for KFI forms, even though a
+            // FormType.Unknown mapping is declared.
             get
             {
                 return this._outstandingMortgageBalance;
@@ -605,12 +604,12 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(FormType.Application)]
-        [LegacyXmlMappingProperty("txtAdditionalAmount", LegacyXmlDataNodeType.Value, FormType.None)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
+        [LegacyXmlMappingProperty("txtAdditionalAmount", LegacyXmlDataNodeType.Value, FormType.Unknown)]
         public decimal? AdditionalAmount
         {
-            // The same split applies here: ignored for Application forms, mapped through
-            // FormType.None otherwise.
+            // The same split applies here: ignored for KFI forms, mapped through
+            // FormType.Unknown otherwise.
             get
             {
                 return this._additionalAmount;
@@ -631,11 +630,11 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(FormType.Application)]
-        [LegacyXmlMappingProperty("txtExplainedAmount", LegacyXmlDataNodeType.Value, FormType.None)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
+        [LegacyXmlMappingProperty("txtExplainedAmount", LegacyXmlDataNodeType.Value, FormType.Unknown)]
         public decimal? ExplainedAmount
         {
-            // The Application exclusion and FormType.None mapping follow the same pattern as
+            // The KFI exclusion and FormType.Unknown mapping follow the same pattern as
             // AdditionalAmount.
             get
             {
@@ -656,10 +655,10 @@ namespace DorraBex.DataModel
         /// </value>
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbSecuredAmountAllowed", LegacyXmlDataNodeType.Text, FormType.Kfi)]
+        [LegacyXmlMappingProperty("tbSecuredAmountAllowed", LegacyXmlDataNodeType.Text, FormType.Faf)]
         public decimal? SecuredAmountAllowed
         {
-            // This value is mapped only for Kfi. It carries the Faf attribute and not Dip.
+            // This value is mapped only for FAF. It carries the Faf attribute and not Dip.
             get
             {
                 return this._securedAmountAllowed;
@@ -679,10 +678,10 @@ namespace DorraBex.DataModel
         /// </value>
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbUnsecuredAmountAllowed", LegacyXmlDataNodeType.Text, FormType.Kfi)]
+        [LegacyXmlMappingProperty("tbUnsecuredAmountAllowed", LegacyXmlDataNodeType.Text, FormType.Faf)]
         public decimal? UnsecuredAmountAllowed
         {
-            // This mirrors SecuredAmountAllowed: it is Kfi-mapped and Faf only.
+            // This mirrors SecuredAmountAllowed: it is FAF-mapped and Faf only.
             get
             {
                 return this._unsecuredAmountAllowed;
@@ -702,10 +701,10 @@ namespace DorraBex.DataModel
         [Faf]
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("cmbPurposeOfLoan", LegacyXmlDataNodeType.Value, FormType.Dip)]
-        [LegacyXmlMappingProperty("cmbPurposeOfLoan", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.Main)]
+        [LegacyXmlMappingProperty("cmbPurposeOfLoan", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         public LoanPurpose? LoanPurpose
         {
-            // Legacy mapping covers Dip and Main Kfi only. Buy-to-let Kfi does not read or write
+            // Legacy mapping covers Dip and residential FAF only. Buy-to-let FAF does not read or write
             // this value.
             get
             {
@@ -846,10 +845,10 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlMappingProperty("cmbProductInterestRate", LegacyXmlDataNodeType.Value, FormType.Dip)]
-        [LegacyXmlMappingProperty("cmbProductInterestRate", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.BuyToLet)]
+        [LegacyXmlMappingProperty("cmbProductInterestRate", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.BuyToLet)]
         public decimal? ProductInterestRate
         {
-            // The same legacy field name serves Dip and buy-to-let Kfi. Main Kfi has no mapping
+            // The same legacy field name serves Dip and buy-to-let FAF. Residential FAF has no mapping
             // for this value.
             get
             {
@@ -891,7 +890,7 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [XmlIgnore]
-        [LegacyXmlMappingProperty("loanToValue", LegacyXmlDataNodeType.Value, FormType.None)]
+        [LegacyXmlMappingProperty("loanToValue", LegacyXmlDataNodeType.Value, FormType.Unknown)]
         public decimal? LoanToValue
         {
             // XmlIgnore keeps this value out of System.Xml serialization. The legacy "loanToValue"
@@ -1015,11 +1014,11 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(FormType.Application)]
-        [LegacyXmlMappingProperty("ynConsumerBuyToLet", LegacyXmlDataNodeType.Value, FormType.None, IllustrationType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
+        [LegacyXmlMappingProperty("ynConsumerBuyToLet", LegacyXmlDataNodeType.Value, FormType.Unknown, IllustrationType.BuyToLet)]
         public bool? IsConsumerBuyToLet
         {
-            // This value is excluded for Application forms. The declared mapping applies to
+            // This value is excluded for KFI forms. The declared mapping applies to
             // buy-to-let illustrations.
             get
             {
@@ -1040,10 +1039,10 @@ namespace DorraBex.DataModel
         [Faf]
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("yesNoLast6monthsPurchase", LegacyXmlDataNodeType.Value, FormType.Dip)]
-        [LegacyXmlMappingProperty("yesNoPurchasedInLast6Months", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.BuyToLet)]
+        [LegacyXmlMappingProperty("yesNoPurchasedInLast6Months", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.BuyToLet)]
         public bool? IsLastSixMonthPurchase
         {
-            // Dip and buy-to-let Kfi each use a differently named legacy field for this value.
+            // Dip and buy-to-let FAF each use a differently named legacy field for this value.
             get
             {
                 return this._isLastSixMonthPurchase;
@@ -1061,10 +1060,10 @@ namespace DorraBex.DataModel
         [BuyToLet]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("ynLetToBuy", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.BuyToLet)]
+        [LegacyXmlMappingProperty("ynLetToBuy", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.BuyToLet)]
         public bool? IsLetToBuy
         {
-            // Legacy mapping exists only for buy-to-let Kfi.
+            // Legacy mapping exists only for buy-to-let FAF.
             get
             {
                 return this._isLetToBuy;
@@ -1081,7 +1080,7 @@ namespace DorraBex.DataModel
         /// </summary>
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("ynCashbackIncentive", LegacyXmlDataNodeType.Value, FormType.Kfi)]
+        [LegacyXmlMappingProperty("ynCashbackIncentive", LegacyXmlDataNodeType.Value, FormType.Faf)]
         public bool? CashbackIncentive
         {
             get
@@ -1100,7 +1099,7 @@ namespace DorraBex.DataModel
         /// </summary>
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("ynFreeLegalService", LegacyXmlDataNodeType.Value, FormType.Kfi)]
+        [LegacyXmlMappingProperty("ynFreeLegalService", LegacyXmlDataNodeType.Value, FormType.Faf)]
         public bool? FreeLegalService
         {
             get
@@ -1123,10 +1122,10 @@ namespace DorraBex.DataModel
         [Residential]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("yesNoAppDeclined", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.Main)]
+        [LegacyXmlMappingProperty("yesNoAppDeclined", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         public bool? PreviousApplicationDeclined
         {
-            // Legacy mapping exists only for Main Kfi.
+            // Legacy mapping exists only for residential FAF.
             get
             {
                 return this._previousApplicationDeclined;
@@ -1145,11 +1144,11 @@ namespace DorraBex.DataModel
         [Faf]
         [ProductTransfer]
         [KfiT7]
-        [LegacyXmlMappingIgnore(FormType.Application)]
-        [LegacyXmlMappingCollection("RepaymentVehicle_List", FormType.None)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
+        [LegacyXmlMappingCollection("RepaymentVehicle_List", FormType.Unknown)]
         public ModelCollection<RepaymentVehicle> RepaymentVehicles
         {
-            // Repayment vehicles are mapped to "RepaymentVehicle_List" except on Application
+            // Repayment vehicles are mapped to "RepaymentVehicle_List" except on KFI
             // forms, which are ignored.
             get
             {
@@ -1167,10 +1166,10 @@ namespace DorraBex.DataModel
         /// </summary>
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingCollection("SourceOfFunding_list", FormType.Kfi)]
+        [LegacyXmlMappingCollection("SourceOfFunding_list", FormType.Faf)]
         public ModelCollection<SourceOfFunding> SourcesOfFunding
         {
-            // Legacy mapping exists only for Kfi, under "SourceOfFunding_list".
+            // Legacy mapping exists only for FAF, under "SourceOfFunding_list".
             get
             {
                 return this._sourcesOfFunding;
@@ -1219,11 +1218,11 @@ namespace DorraBex.DataModel
         [Faf]
         [LegacyXmlUpdate]
         [LegacyXmlIgnoreCollectionEvents]
-        [LegacyXmlMappingIgnore(FormType.Application)]
-        [LegacyXmlMappingCollection("Deposit_list", FormType.None)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
+        [LegacyXmlMappingCollection("Deposit_list", FormType.Unknown)]
         public ModelCollection<Deposit> Deposits
         {
-            // Legacy collection events are ignored for this list. It is excluded for Application
+            // Legacy collection events are ignored for this list. It is excluded for KFI
             // forms and otherwise mapped to "Deposit_list".
             get
             {
@@ -1245,13 +1244,13 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(FormType.Application)]
-        [LegacyXmlMappingProperty("tbTotalDeposit", LegacyXmlDataNodeType.Text, FormType.None)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
+        [LegacyXmlMappingProperty("tbTotalDeposit", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         public decimal? TotalDepositAmount
         {
             // This total is held, not computed. Nothing here sums Deposits into it, so it has to
             // be updated together with the deposit list. It is excluded from legacy mapping for
-            // Application forms, even though a FormType.None mapping is declared.
+            // KFI forms, even though a FormType.Unknown mapping is declared.
             get
             {
                 return this._totalDepositAmount;
@@ -1289,13 +1288,13 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [Kfi]
-        [LegacyXmlMappingIgnore(FormType.Application)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [LegacyXmlMappingCollection("StagedPayment_list", FormType.Dip)]
-        [LegacyXmlMappingCollection("StagedPayment_list", FormType.Kfi, IllustrationType = IllustrationType.Main)]
+        [LegacyXmlMappingCollection("StagedPayment_list", FormType.Faf, IllustrationType = IllustrationType.Residential)]
         public ModelCollection<StagedPayment> StagedPayments
         {
             // Unlike the other collections, this setter is public. The legacy list mapping exists
-            // only for Dip and for Main Kfi, and Application forms are ignored.
+            // only for Dip and for residential FAF, and KFI forms are ignored.
             get
             {
                 return this._stagedPayments;
@@ -1333,13 +1332,13 @@ namespace DorraBex.DataModel
         [Faf]
         [Kfi]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(FormType.Kfi, IllustrationType = IllustrationType.BuyToLet)]
-        [LegacyXmlMappingProperty("tbTotalStagedPayments", LegacyXmlDataNodeType.Value, FormType.None)]
+        [LegacyXmlMappingIgnore(FormType.Faf, IllustrationType = IllustrationType.BuyToLet)]
+        [LegacyXmlMappingProperty("tbTotalStagedPayments", LegacyXmlDataNodeType.Value, FormType.Unknown)]
         public int? TotalStagedPayments
         {
             // This count is stored separately from StagedPayments and is not derived from it. Its
-            // legacy mapping is skipped for buy-to-let Kfi, just as StagedPayments has no
-            // buy-to-let Kfi mapping.
+            // legacy mapping is skipped for buy-to-let FAF, just as StagedPayments has no
+            // buy-to-let FAF mapping.
             get
             {
                 return this._totalStagedPayments;

@@ -6,7 +6,6 @@ using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
 using System.Xml.Serialization;
-using DorraBex.Shared.Utilities.Enums;
 
 namespace DorraBex.DataModel
 {
@@ -81,15 +80,15 @@ namespace DorraBex.DataModel
         private bool? _isSharedOwnership;
         /// <summary>
         /// The same legacy node is used for DIP, illustration and FAF. For FAF it is mapped only
-        /// for transfer of equity.
+        /// for residential.
         /// </summary>
         [Kfi]
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("grpbxSharedOwnership.yesNoSharedOwnership", LegacyXmlDataNodeType.Value, FormType.Illustration)]
-        [LegacyXmlMappingProperty("grpbxSharedOwnership.yesNoSharedOwnership", LegacyXmlDataNodeType.Value, FormType.DIP)]
-        [LegacyXmlMappingProperty("grpbxSharedOwnership.yesNoSharedOwnership", LegacyXmlDataNodeType.Value, FormType.FAF, IllustrationType.TransferOfEquity)]
+        [LegacyXmlMappingProperty("grpbxSharedOwnership.yesNoSharedOwnership", LegacyXmlDataNodeType.Value, FormType.Kfi)]
+        [LegacyXmlMappingProperty("grpbxSharedOwnership.yesNoSharedOwnership", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("grpbxSharedOwnership.yesNoSharedOwnership", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         public bool? IsSharedOwnership 
         { 
             get { return _isSharedOwnership; }
@@ -115,9 +114,9 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("grpbxCustomBuild.yesNoCustomBuild", LegacyXmlDataNodeType.Value, FormType.DIP)]
-        [LegacyXmlMappingProperty("grpbxCustomBuild.yesNoCustomBuild", LegacyXmlDataNodeType.Value, FormType.FAF, IllustrationType.TransferOfEquity)]
-        [LegacyXmlMappingProperty("grpbxCustomBuild.yesNoCustomBuild", LegacyXmlDataNodeType.Value, FormType.Illustration)]
+        [LegacyXmlMappingProperty("grpbxCustomBuild.yesNoCustomBuild", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("grpbxCustomBuild.yesNoCustomBuild", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
+        [LegacyXmlMappingProperty("grpbxCustomBuild.yesNoCustomBuild", LegacyXmlDataNodeType.Value, FormType.Kfi)]
         public bool? IsCustomBuild 
         { 
             get { return _isCustomBuild; }
@@ -143,7 +142,7 @@ namespace DorraBex.DataModel
         [Residential]
         [Dip]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("grpbxEitherAppIsGuarantor.yesNoEitherAppIsGuarantor", LegacyXmlDataNodeType.Value, FormType.DIP)]
+        [LegacyXmlMappingProperty("grpbxEitherAppIsGuarantor.yesNoEitherAppIsGuarantor", LegacyXmlDataNodeType.Value, FormType.Dip)]
         [Mandatory]
         public bool? IsEitherApplicantGuarantor 
         { 
@@ -155,7 +154,7 @@ namespace DorraBex.DataModel
         [Residential]
         [Dip]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("grpbxUpfrontPrimaryResidence.yesNoUpfrontPrimaryResidence", LegacyXmlDataNodeType.Value, FormType.DIP)]
+        [LegacyXmlMappingProperty("grpbxUpfrontPrimaryResidence.yesNoUpfrontPrimaryResidence", LegacyXmlDataNodeType.Value, FormType.Dip)]
         [Mandatory]
         public bool? IsUpfrontPrimaryResidence 
         { 
@@ -171,9 +170,9 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [Kfi]
-        [LegacyXmlMappingProperty("grpbxLoanType.newLoanOrRemortgage1", LegacyXmlDataNodeType.Value, FormType.DIP, IllustrationType.TransferOfEquity)]
-        [LegacyXmlMappingProperty("grpbxLoanType.newLoanOrRemortgage", LegacyXmlDataNodeType.Value, FormType.FAF, IllustrationType.TransferOfEquity)]
-        [LegacyXmlMappingProperty("grpbxLoanType.newLoanOrRemortgage", LegacyXmlDataNodeType.Value, FormType.Illustration)]
+        [LegacyXmlMappingProperty("grpbxLoanType.newLoanOrRemortgage1", LegacyXmlDataNodeType.Value, FormType.Dip, IllustrationType.Residential)]
+        [LegacyXmlMappingProperty("grpbxLoanType.newLoanOrRemortgage", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
+        [LegacyXmlMappingProperty("grpbxLoanType.newLoanOrRemortgage", LegacyXmlDataNodeType.Value, FormType.Kfi)]
         public MortgageType? ResidentialMortgageTypeProxy
         {
             // Reads and writes the first mortgage. This relies on Mortgages being non-empty, and
@@ -232,7 +231,7 @@ namespace DorraBex.DataModel
         /// </summary>
         [Dip]
         [Faf]
-        [LegacyXmlMappingIgnore(FormType.Illustration)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         public Expenditure MonthlyOutgoings
         {
             get { return _monthlyOutgoings; }
@@ -244,7 +243,7 @@ namespace DorraBex.DataModel
         private DirectDebit _directDebit;
         [Dip]
         [Faf]
-        [LegacyXmlMappingIgnore(FormType.Illustration)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         public DirectDebit DirectDebit
         {
             get { return _directDebit; }
@@ -256,17 +255,17 @@ namespace DorraBex.DataModel
 
         private ModelCollection<Mortgage> _mortgages;
         /// <summary>
-        /// Mapped as Property_list for DIP and for FAF Renegade. For FAF transfer of equity and for
+        /// Mapped as Property_list for DIP and for FAF buy-to-let. For residential FAF and for
         /// illustrations the collection is skipped. There, mortgage type reaches the root through
         /// ResidentialMortgageTypeProxy.
         /// </summary>
         [Kfi]
         [Dip]
         [Faf]
-        [LegacyXmlMappingCollection("Property_list", FormType.DIP)]
-        [LegacyXmlMappingCollection("Property_list", FormType.FAF, IllustrationType.Renegade)]
-        [LegacyXmlMappingSkipCollection(FormType.FAF, IllustrationType.TransferOfEquity)]
-        [LegacyXmlMappingSkipCollection(FormType.Illustration)]
+        [LegacyXmlMappingCollection("Property_list", FormType.Dip)]
+        [LegacyXmlMappingCollection("Property_list", FormType.Faf, IllustrationType.BuyToLet)]
+        [LegacyXmlMappingSkipCollection(FormType.Faf, IllustrationType.Residential)]
+        [LegacyXmlMappingSkipCollection(FormType.Kfi)]
         public ModelCollection<Mortgage> Mortgages
         {
             get { return _mortgages; }

@@ -10,7 +10,7 @@ namespace DorraBex.DataModel
     /// <summary>
     /// Mapped under the Dependants node for FAF only.
     /// </summary>
-    [LegacyXmlMappingModelBase("Dependants", Shared.Utilities.Enums.FormType.FAF)]
+    [LegacyXmlMappingModelBase("Dependants", FormType.Faf)]
     public class Occupier : ModelCollectionItem
     {
         public Occupier(ModelBase parent) : base(parent)
@@ -23,7 +23,7 @@ namespace DorraBex.DataModel
         /// </summary>
         private string _surname;
         [Faf]
-        [LegacyXmlMappingProperty("tbDependantSurname", LegacyXmlDataNodeType.Text, Shared.Utilities.Enums.FormType.FAF)]
+        [LegacyXmlMappingProperty("tbDependantSurname", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [Length(2, 32)]
         [CapitaliseFirstLetter]
@@ -40,7 +40,7 @@ namespace DorraBex.DataModel
         /// </summary>
         private string _forename;
         [Faf]
-        [LegacyXmlMappingProperty("tbDependantForename", LegacyXmlDataNodeType.Text, Shared.Utilities.Enums.FormType.FAF)]
+        [LegacyXmlMappingProperty("tbDependantForename", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [Length(2, 15)]
         [CamelCase]
@@ -56,7 +56,7 @@ namespace DorraBex.DataModel
         /// </summary>
         private DateTime? _dateOfBirth;
         [Faf]
-        [LegacyXmlMappingProperty("dfDependantDOB", LegacyXmlDataNodeType.Text, Shared.Utilities.Enums.FormType.FAF)]
+        [LegacyXmlMappingProperty("dfDependantDOB", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [DateBeforeToday("The date must be before today")]
         public DateTime? DateOfBirth
@@ -73,7 +73,7 @@ namespace DorraBex.DataModel
 
         private Relationship? _relationship;
         [Faf]
-        [LegacyXmlMappingProperty("cmbDependantRelationship", LegacyXmlDataNodeType.Value, Shared.Utilities.Enums.FormType.FAF)]
+        [LegacyXmlMappingProperty("cmbDependantRelationship", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Mandatory]
         public Relationship? Relationship
         {
@@ -88,7 +88,7 @@ namespace DorraBex.DataModel
         private bool? _liveInProperty;
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("yesNoDependantLiveInProperty", LegacyXmlDataNodeType.Value, Shared.Utilities.Enums.FormType.FAF)]
+        [LegacyXmlMappingProperty("yesNoDependantLiveInProperty", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Mandatory]
         public bool? LiveInProperty
         {
@@ -99,7 +99,7 @@ namespace DorraBex.DataModel
         private bool? _isDependant;
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("isOccupierDependant", LegacyXmlDataNodeType.Value, Shared.Utilities.Enums.FormType.FAF)]
+        [LegacyXmlMappingProperty("isOccupierDependant", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Mandatory]
         public bool? IsDependant
         {
@@ -111,7 +111,7 @@ namespace DorraBex.DataModel
 
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("cmbWhoseDependant", LegacyXmlDataNodeType.Value, Shared.Utilities.Enums.FormType.FAF)]
+        [LegacyXmlMappingProperty("cmbWhoseDependant", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Mandatory]
         public Whose? Whose
         {

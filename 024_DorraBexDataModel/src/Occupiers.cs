@@ -4,7 +4,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities.ServiceLocation;
 
 namespace DorraBex.DataModel
@@ -39,7 +39,7 @@ namespace DorraBex.DataModel
         [Mandatory()]
         [Dip()]
         [LegacyXmlUpdate()]
-        [LegacyXmlMappingProperty("cmbNumberOfOccupiers", LegacyXmlDataNodeType.Value, FormType.Dip, IllustrationType.AllFullIllustration)]
+        [LegacyXmlMappingProperty("cmbNumberOfOccupiers", LegacyXmlDataNodeType.Value, FormType.Dip, IllustrationType.Unknown)]
         public int? NumberOfOccupiers
         {
             get
@@ -56,7 +56,7 @@ namespace DorraBex.DataModel
         [Mandatory()]
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("yesNoAreThereAnyOccupiers", LegacyXmlDataNodeType.Value, FormType.Notes, IllustrationType.AllFullIllustration)]
+        [LegacyXmlMappingProperty("yesNoAreThereAnyOccupiers", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Unknown)]
         public bool? HasOccupiers
         {
             get
@@ -72,7 +72,7 @@ namespace DorraBex.DataModel
 
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingCollection("Dependants_list", FormType.Notes, IllustrationType.AllFullIllustration)]
+        [LegacyXmlMappingCollection("Dependants_list", FormType.Faf, IllustrationType.Unknown)]
         public ModelCollection<Occupier> List
         {
             get

@@ -1,18 +1,12 @@
 using System;
-using DorraBex.DataModel.Collections;
 using DorraBex.DataModel.Enums;
-using DorraBex.DataModel.Helpers;
 using DorraBex.DataModel.LegacyIntegration.Attributes;
-using DorraBex.DataModel.LegacyIntegration.Attributes.Export.ModelMap;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
-using DorraBex.DataModel.Validation;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Products;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.Enums;
-using DorraBex.Utilities.DataObfuscation;
 
 namespace DorraBex.DataModel
 {
@@ -72,7 +66,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbMonthlyRentalIncome", LegacyXmlDataNodeType.Text)]
         [Mandatory]
         [IntRange(0, 9999999)]
-        [Unit(UnitType.Pounds)]
+        [Unit(UnitType.Currency)]
         public int? MonthlyRentalIncome
         {
             get { return _monthlyRentalIncome; }
@@ -82,14 +76,14 @@ namespace DorraBex.DataModel
         private DateTime? _firstLetDate;
 
         /// <summary>
-        /// Tagged Dip but excluded from the Dip XML mapping, so it maps only at the other stages.
+        /// Excluded from the KFI XML mapping, so it maps only at the other stages.
         /// Accepted dates run from 1 Jan 1800 up to the day before today.
         /// </summary>
         [Dip]
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("dfFirstLetDate", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.Industry)]
-        [LegacyXmlMappingIgnore(FormType.Dip)]
+        [LegacyXmlMappingProperty("dfFirstLetDate", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Mandatory]
         [DateBeforeToday("The date must be before today")]
         [DateAfter(1799, 12, 31)]
@@ -104,11 +98,11 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("tbOtherPropertyPropertyValue", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.Industry)]
-        [LegacyXmlMappingIgnore(FormType.Dip)]
+        [LegacyXmlMappingProperty("tbOtherPropertyPropertyValue", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Mandatory]
         [IntRange(0, 9999999)]
-        [Unit(UnitType.Pounds)]
+        [Unit(UnitType.Currency)]
         public int? PropertyValue
         {
             get { return _propertyValue; }
@@ -118,14 +112,14 @@ namespace DorraBex.DataModel
         private RepaymentMethod? _repaymentMethod;
 
         /// <summary>
-        /// Unlike the neighbouring fields, this one has no Dip exclusion, so it is mapped at the
-        /// Dip stage as well. It is the only field in this class with
+        /// Unlike the neighbouring fields, this one has no KFI exclusion, so it is mapped at the
+        /// KFI stage as well. It is the only field in this class with
         /// LegacyXmlPadValueForTransform.
         /// </summary>
         [Dip]
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("cmbOtherPropertyRepaymentMethod", LegacyXmlDataNodeType.Text, IllustrationType=IllustrationType.Industry)]
+        [LegacyXmlMappingProperty("cmbOtherPropertyRepaymentMethod", LegacyXmlDataNodeType.Text, IllustrationType=IllustrationType.BuyToLet)]
         [Mandatory]
         [LegacyXmlPadValueForTransform]
         public RepaymentMethod? RepaymentMethod
@@ -139,8 +133,8 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("cmbOtherPropertyTenure", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.Industry)]
-        [LegacyXmlMappingIgnore(FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbOtherPropertyTenure", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Mandatory]
         public PropertyTenure? Tenure
         {
@@ -157,11 +151,11 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("tbOtherPropertyAnnualGroundRent", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.Industry)]
-        [LegacyXmlMappingIgnore(FormType.Dip)]
+        [LegacyXmlMappingProperty("tbOtherPropertyAnnualGroundRent", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Mandatory("Please enter the yearly ground rent of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
         [IntRange(0, 9999999)]
-        [Unit(UnitType.Pounds)]
+        [Unit(UnitType.Currency)]
         public int? AnnualGroundRent
         {
             get { return _annualGroundRent; }
@@ -173,11 +167,11 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("tbOtherPropertyAnnualServiceCharges", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.Industry)]
-        [LegacyXmlMappingIgnore(FormType.Dip)]
+        [LegacyXmlMappingProperty("tbOtherPropertyAnnualServiceCharges", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Mandatory("Please enter the yearly service charge of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
         [IntRange(0, 9999999)]
-        [Unit(UnitType.Pounds)]
+        [Unit(UnitType.Currency)]
         public int? AnnualServiceCharges
         {
             get { return _annualServiceCharges; }
@@ -194,8 +188,8 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("tbOtherPropertyPostcode", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.Industry)]
-        [LegacyXmlMappingIgnore(FormType.Dip)]
+        [LegacyXmlMappingProperty("tbOtherPropertyPostcode", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Mandatory]
         [RegEx("[a-zA-Z0-9\\- ]+", "^([A-Z]{1,2}\\d{1,2}[A-Z]?|GIR)(-| )\\d{1}[^CIKMOV0-9]{2}$", "Postcode is invalid")]
         public string Postcode

@@ -3,7 +3,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Framework.Validation.Rules;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
 using DorraBex.Utilities.ServiceLocation;
 
@@ -26,9 +26,9 @@ namespace DorraBex.DataModel
         private bool? _hasArrears;
 
         /// <summary>
-        /// The yes/no answer and its list are both ignored for AmendAdvice.
+        /// The yes/no answer and its list are both ignored for KFI.
         /// </summary>
-        [LegacyXmlMappingIgnore(FormType.AmendAdvice)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [LegacyXmlMappingProperty("yesNoBeenInArrears")]
         [Mandatory]
         public bool? HasArrears
@@ -39,7 +39,7 @@ namespace DorraBex.DataModel
 
         private ModelCollection<Arrear> _arrears;
 
-        [LegacyXmlMappingIgnore(FormType.AmendAdvice)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [LegacyXmlMappingCollection("Arrears_list")]
         public ModelCollection<Arrear> Arrears
         {

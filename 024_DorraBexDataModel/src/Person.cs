@@ -4,11 +4,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
-using DorraBex.Framework.Model.Enums;
-using DorraBex.Framework.PropertyChanged.Attributes;
-using DorraBex.Framework.Serialisation.Attributes;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Shared.Utilities.Enums;
 
 namespace DorraBex.DataModel
 {
@@ -51,9 +47,9 @@ namespace DorraBex.DataModel
         #region Public members
 
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("cboTitle", LegacyXmlDataNodeType.Value, FormType.Direct)]
+        [LegacyXmlMappingProperty("cboTitle", LegacyXmlDataNodeType.Value, FormType.Kfi)]
         [LegacyXmlMappingProperty("cmbTitle2", LegacyXmlDataNodeType.Value, FormType.Dip)]
-        [LegacyXmlMappingProperty("cmbTitleApp2", LegacyXmlDataNodeType.Value, FormType.Salaried)]
+        [LegacyXmlMappingProperty("cmbTitleApp2", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Mandatory]
         public Title? Title
         {
@@ -62,9 +58,9 @@ namespace DorraBex.DataModel
         }
 
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("txtForename", LegacyXmlDataNodeType.Text, FormType.Direct)]
+        [LegacyXmlMappingProperty("txtForename", LegacyXmlDataNodeType.Text, FormType.Kfi)]
         [LegacyXmlMappingProperty("tbForename12", LegacyXmlDataNodeType.Text, FormType.Dip)]
-        [LegacyXmlMappingProperty("tbForenameApp2", LegacyXmlDataNodeType.Text, FormType.Salaried)]
+        [LegacyXmlMappingProperty("tbForenameApp2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [Length(2, 15)]
         [CapitaliseFirstLetter]
@@ -77,7 +73,7 @@ namespace DorraBex.DataModel
 
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("tbForename22", LegacyXmlDataNodeType.Text, FormType.Dip)]
-        [LegacyXmlMappingProperty("tbForename2App2", LegacyXmlDataNodeType.Text, FormType.Salaried)]
+        [LegacyXmlMappingProperty("tbForename2App2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Length(2, 30)]
         [CapitaliseFirstLetter]
         [RegEx(@"[A-Za-z'-]+", @"^[A-Za-z'-]*")]
@@ -93,7 +89,7 @@ namespace DorraBex.DataModel
 
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("tbForename32", LegacyXmlDataNodeType.Text, FormType.Dip)]
-        [LegacyXmlMappingProperty("tbForename3App2", LegacyXmlDataNodeType.Text, FormType.Salaried)]
+        [LegacyXmlMappingProperty("tbForename3App2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Length(2, 30)]
         [CapitaliseFirstLetter]
         [RegEx(@"[A-Za-z'-]+", @"^[A-Za-z'-]*")]
@@ -108,9 +104,9 @@ namespace DorraBex.DataModel
         }
 
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("txtSurname", LegacyXmlDataNodeType.Text, FormType.Direct)]
+        [LegacyXmlMappingProperty("txtSurname", LegacyXmlDataNodeType.Text, FormType.Kfi)]
         [LegacyXmlMappingProperty("tbSurname2", LegacyXmlDataNodeType.Text, FormType.Dip)]
-        [LegacyXmlMappingProperty("tbSurnameApp2", LegacyXmlDataNodeType.Text, FormType.Salaried)]
+        [LegacyXmlMappingProperty("tbSurnameApp2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [Length(2, 32)]
         [CapitaliseFirstLetter]
@@ -126,7 +122,7 @@ namespace DorraBex.DataModel
         /// a true answer here does not by itself require them.
         /// </summary>
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("yesNoPreviousOtherName2", LegacyXmlDataNodeType.Value, FormType.Salaried)]
+        [LegacyXmlMappingProperty("yesNoPreviousOtherName2", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Mandatory]
         [Faf]
         [ProductTransfer]
@@ -138,7 +134,7 @@ namespace DorraBex.DataModel
 
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("cmbOtherTitle2", LegacyXmlDataNodeType.Value, FormType.Dip)]
-        [LegacyXmlMappingProperty("pnlOtherName2.cmbOtherTitleApp2", LegacyXmlDataNodeType.Value, FormType.Salaried)]
+        [LegacyXmlMappingProperty("pnlOtherName2.cmbOtherTitleApp2", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Dip]
         [Faf]
         [ProductTransfer]
@@ -150,7 +146,7 @@ namespace DorraBex.DataModel
 
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("tbOtherForename2", LegacyXmlDataNodeType.Text, FormType.Dip)]
-        [LegacyXmlMappingProperty("pnlOtherName2.tbOtherForenameApp2", LegacyXmlDataNodeType.Text, FormType.Salaried)]
+        [LegacyXmlMappingProperty("pnlOtherName2.tbOtherForenameApp2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Length(2, 15)]
         [CapitaliseFirstLetter]
         [RegEx(@"[A-Za-z'-]+", @"^[A-Za-z'-]*")]
@@ -165,7 +161,7 @@ namespace DorraBex.DataModel
 
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("tbOtherSurname2", LegacyXmlDataNodeType.Text, FormType.Dip)]
-        [LegacyXmlMappingProperty("pnlOtherName2.tbOtherSurnameApp2", LegacyXmlDataNodeType.Text, FormType.Salaried)]
+        [LegacyXmlMappingProperty("pnlOtherName2.tbOtherSurnameApp2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Length(2, 32)]
         [CapitaliseFirstLetter]
         [RegEx(@"[A-Za-z '-]+", @"^[A-Za-z '-]*")]
@@ -179,9 +175,9 @@ namespace DorraBex.DataModel
         }
 
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("dteDOB", LegacyXmlDataNodeType.Text, FormType.Direct)]
+        [LegacyXmlMappingProperty("dteDOB", LegacyXmlDataNodeType.Text, FormType.Kfi)]
         [LegacyXmlMappingProperty("dfDOB2", LegacyXmlDataNodeType.Text, FormType.Dip)]
-        [LegacyXmlMappingProperty("dfDOBApp2", LegacyXmlDataNodeType.Text, FormType.Salaried)]
+        [LegacyXmlMappingProperty("dfDOBApp2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [DateBeforeToday(@"The date must be before today")]
         public DateTime? DateOfBirth
@@ -192,7 +188,7 @@ namespace DorraBex.DataModel
 
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("cmbGender", LegacyXmlDataNodeType.Value, FormType.Dip)]
-        [LegacyXmlMappingProperty("cmbGender", LegacyXmlDataNodeType.Value, FormType.Salaried)]
+        [LegacyXmlMappingProperty("cmbGender", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Mandatory]
         [Dip]
         [Faf]
@@ -205,7 +201,7 @@ namespace DorraBex.DataModel
 
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("cmbMaritalStatus2", LegacyXmlDataNodeType.Value, FormType.Dip)]
-        [LegacyXmlMappingProperty("cmbMaritalStatusApp2", LegacyXmlDataNodeType.Value, FormType.Salaried)]
+        [LegacyXmlMappingProperty("cmbMaritalStatusApp2", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Mandatory]
         [Dip]
         [Faf]

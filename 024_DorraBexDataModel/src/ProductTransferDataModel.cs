@@ -517,9 +517,9 @@ namespace DorraBex.DataModel
 
         private void NewMortgageElementOnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // The property name comes from an expression, so renaming RepaymentMethod keeps this
-            // comparison in step. The new Mortgage is built only to supply that name.
-            if (e.PropertyName == StringFrom.Expr(() => new Mortgage().RepaymentMethod))
+            // The property name comes from nameof, so renaming RepaymentMethod keeps this
+            // comparison in step.
+            if (e.PropertyName == nameof(LoanElement.RepaymentMethod))
             {
                 InterestOnlyFeeApplicable = IsInterestOnlyFeeApplicable();
             }

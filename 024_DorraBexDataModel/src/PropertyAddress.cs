@@ -3,12 +3,10 @@ namespace DorraBex.DataModel
     #region Using Directives
 
 
-    using Core;
     using DorraBex.Framework.Utility;
     using Enums;
     using RelevanceRules.Attributes;
     using Framework.Model;
-    using Framework.Model.Attributes;
     using LegacyIntegration.Attributes;
     using LegacyIntegration.Attributes.Mapping;
 
@@ -46,11 +44,11 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("cmbPropertyIn", LegacyXmlDataNodeType.Value, Shared.Utilities.Enums.FormType.CommDIP, Shared.Utilities.Enums.IllustrationType.None)]
-        [LegacyXmlMappingProperty("cmbPropertyIn", LegacyXmlDataNodeType.Value, Shared.Utilities.Enums.FormType.CommFAF, Shared.Utilities.Enums.IllustrationType.None)]
+        [LegacyXmlMappingProperty("cmbPropertyIn", LegacyXmlDataNodeType.Value, FormType.Dip, IllustrationType.Unknown)]
+        [LegacyXmlMappingProperty("cmbPropertyIn", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Unknown)]
         public PropertyLocation? Location
         {
-            // Location maps to the legacy "cmbPropertyIn" field on both the CommDIP and CommFAF
+            // Location maps to the legacy "cmbPropertyIn" field on both the DIP and FAF
             // forms, so a change here reaches both.
             get { return this._location; }
             // Setting Location does not update KfiLocation; the two are stored separately and must
@@ -63,11 +61,11 @@ namespace DorraBex.DataModel
         /// </summary>
         [Kfi]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("cboCountryOfProperty", LegacyXmlDataNodeType.Value, Shared.Utilities.Enums.FormType.CommMortOffer, Shared.Utilities.Enums.IllustrationType.None)]
+        [LegacyXmlMappingProperty("cboCountryOfProperty", LegacyXmlDataNodeType.Value, FormType.Kfi, IllustrationType.Unknown)]
         public KfiPropertyLocation? KfiLocation
         {
             // KfiLocation uses its own enum and feeds "cboCountryOfProperty" only on the
-            // CommMortOffer form, so the offer form never reads Location.
+            // KFI form, so the offer form never reads Location.
             get { return this._kfiLocation; }
             // SetField goes through the model base, so a change here follows the same path as the
             // other model properties.

@@ -5,7 +5,6 @@ using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.DataModel.Enums;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Shared.Utilities.Enums;
 
 namespace DorraBex.DataModel
 {
@@ -68,14 +67,14 @@ namespace DorraBex.DataModel
         /// <summary>
         /// Property value.
         /// </summary>
-        [LegacyXmlMappingProperty("txtPurchasePrice", LegacyXmlDataNodeType.Text, FormType.BuyToLet)]
-        [LegacyXmlMappingProperty("tbPurchasePrice", LegacyXmlDataNodeType.Text, FormType.Residential)]
+        [LegacyXmlMappingProperty("txtPurchasePrice", LegacyXmlDataNodeType.Text, FormType.Kfi)]
+        [LegacyXmlMappingProperty("tbPurchasePrice", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         [LegacyXmlUpdate]
         [IntRange(0, 9999999)]
         public int? PropertyValue
         {
-            // The same value goes to txtPurchasePrice on BuyToLet forms and to tbPurchasePrice on
-            // Residential forms. It carries no stage tag, and IntRange limits it to whole numbers
+            // The same value goes to txtPurchasePrice on KFI forms and to tbPurchasePrice on
+            // the other forms. It carries no stage tag, and IntRange limits it to whole numbers
             // of at most seven digits, so 9999999 passes and 10000000 fails.
             get { return _propertyValue; }
             // Each setter passes the property as a lambda rather than a string, so a rename keeps
@@ -89,9 +88,9 @@ namespace DorraBex.DataModel
         /// KFI, DIP, FAF, PT
         /// 
         /// </summary>
-        [LegacyXmlMappingProperty("tbPurchasePricePercentage", LegacyXmlDataNodeType.Text, FormType.BuyToLet)]
-        [LegacyXmlMappingProperty("tbPurchasePricePercentage", LegacyXmlDataNodeType.Text, FormType.FirstTimeBuyer)]
-        [LegacyXmlMappingProperty("tbPurchasePricePercentage", LegacyXmlDataNodeType.Text, FormType.RemortgageBuyToLet, IllustrationType.Switcher)]
+        [LegacyXmlMappingProperty("tbPurchasePricePercentage", LegacyXmlDataNodeType.Text, FormType.Kfi)]
+        [LegacyXmlMappingProperty("tbPurchasePricePercentage", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("tbPurchasePricePercentage", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Residential)]
         [LegacyXmlUpdate]
         [DecimalRange("25", "75")]
         [DecimalPrecisionRange(0, 2)]
@@ -114,9 +113,9 @@ namespace DorraBex.DataModel
         /// KFI, DIP, FAF, PT
         /// 
         /// </summary>
-        [LegacyXmlMappingProperty("tbPurchasePricePortion", LegacyXmlDataNodeType.Text, FormType.BuyToLet)]
-        [LegacyXmlMappingProperty("tbPurchasePricePortion", LegacyXmlDataNodeType.Text, FormType.FirstTimeBuyer)]
-        [LegacyXmlMappingProperty("tbPurchasePricePortion", LegacyXmlDataNodeType.Text, FormType.RemortgageBuyToLet, IllustrationType.Switcher)]
+        [LegacyXmlMappingProperty("tbPurchasePricePortion", LegacyXmlDataNodeType.Text, FormType.Kfi)]
+        [LegacyXmlMappingProperty("tbPurchasePricePortion", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("tbPurchasePricePortion", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Residential)]
         [LegacyXmlUpdate]
         [DecimalRange("0", "9999999")]
         [DecimalPrecision(2, false)]
@@ -136,8 +135,8 @@ namespace DorraBex.DataModel
         /// KFI, DIP, FAF
         /// 
         /// </summary>
-        [LegacyXmlMappingProperty("tbLandPurchasePrice", LegacyXmlDataNodeType.Text, FormType.FirstTimeBuyer)]
-        [LegacyXmlMappingProperty("tbLandPurchasePrice", LegacyXmlDataNodeType.Text, FormType.RemortgageBuyToLet, IllustrationType.Switcher)]
+        [LegacyXmlMappingProperty("tbLandPurchasePrice", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("tbLandPurchasePrice", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Residential)]
         [LegacyXmlUpdate]
         [IntRange(0, 9999999)]
         [Residential]
@@ -145,8 +144,8 @@ namespace DorraBex.DataModel
         [Faf]
         public int? LandPurchasePrice
         {
-            // This property is tagged Residential, yet it maps to FirstTimeBuyer forms and to
-            // RemortgageBuyToLet forms only for the Switcher illustration. BuildCost follows the
+            // This property is tagged Residential, and it maps to DIP forms and to
+            // FAF forms only for the residential illustration. BuildCost follows the
             // same pattern.
             get { return _landPurchasePrice; }
             set { SetField(ref _landPurchasePrice, value, () => LandPurchasePrice); }
@@ -157,8 +156,8 @@ namespace DorraBex.DataModel
         /// KFI, DIP, FAF
         /// 
         /// </summary>
-        [LegacyXmlMappingProperty("tbBuildCost", LegacyXmlDataNodeType.Text, FormType.FirstTimeBuyer)]
-        [LegacyXmlMappingProperty("tbBuildCost", LegacyXmlDataNodeType.Text, FormType.RemortgageBuyToLet, IllustrationType.Switcher)]
+        [LegacyXmlMappingProperty("tbBuildCost", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("tbBuildCost", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Residential)]
         [LegacyXmlUpdate]
         [IntRange(0, 9999999)]
         [Residential]
@@ -174,14 +173,14 @@ namespace DorraBex.DataModel
         /// 060
         ///
         /// </summary>
-        [LegacyXmlMappingProperty("tbPurchaseEquity", LegacyXmlDataNodeType.Text, FormType.Residential)]
+        [LegacyXmlMappingProperty("tbPurchaseEquity", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         [LegacyXmlUpdate]
         [DecimalRange("0", "9999999")]
         [DecimalPrecision(2, false)]
-        [LegacyXmlMappingIgnore(FormType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         public decimal? PurchaseEquity
         {
-            // This value maps to Residential forms, and the explicit ignore keeps it off BuyToLet
+            // This value maps to the DIP and FAF, and the explicit ignore keeps it off KFI
             // forms. It carries no stage tag.
             get { return _purchaseEquity; }
             set { SetField(ref _purchaseEquity, value, () => PurchaseEquity); }
@@ -210,8 +209,8 @@ namespace DorraBex.DataModel
         /// 080
         /// KFI, DIP, FAF
         /// </summary>
-        [LegacyXmlMappingProperty("txtRTBDiscount", LegacyXmlDataNodeType.Text, FormType.FirstTimeBuyer)]
-        [LegacyXmlMappingProperty("txtRTBDiscount", LegacyXmlDataNodeType.Text, FormType.RemortgageBuyToLet, IllustrationType.Switcher)]
+        [LegacyXmlMappingProperty("txtRTBDiscount", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("txtRTBDiscount", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Residential)]
         [LegacyXmlUpdate]
         [Residential]
         [Dip]
@@ -242,9 +241,9 @@ namespace DorraBex.DataModel
         /// KFI, DIP, FAF, PT
         /// 
         /// </summary>
-        [LegacyXmlMappingProperty("cmbTenure", LegacyXmlDataNodeType.Value, FormType.Residential)]
+        [LegacyXmlMappingProperty("cmbTenure", LegacyXmlDataNodeType.Value, FormType.Unknown)]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(FormType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Dip]
         [Faf]
         [ProductTransfer]
@@ -252,7 +251,7 @@ namespace DorraBex.DataModel
         public PropertyTenure? Tenure
         {
             // Tenure and the leasehold values after it (ground rent, service charges and remaining
-            // term) map to Residential forms only, and BuyToLet forms ignore them. Tenure is
+            // term) map to the DIP and FAF only, and KFI forms ignore them. Tenure is
             // written as the selected Value, not as text.
             get { return _tenure; }
             set { SetField(ref _tenure, value, () => Tenure); }
@@ -262,8 +261,8 @@ namespace DorraBex.DataModel
         /// 160
         /// KFI, DIP, FAF, PT
         /// </summary>
-        [LegacyXmlMappingProperty("ynPrimaryResidence", LegacyXmlDataNodeType.Value, FormType.FirstTimeBuyer)]
-        [LegacyXmlMappingProperty("yesNoPropertyMainResidence", LegacyXmlDataNodeType.Value, FormType.RemortgageBuyToLet, IllustrationType.Switcher)]
+        [LegacyXmlMappingProperty("ynPrimaryResidence", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("yesNoPropertyMainResidence", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [LegacyXmlUpdate]
         [Dip]
         [Faf]
@@ -271,8 +270,8 @@ namespace DorraBex.DataModel
         [KfiT7]
         public bool? IsPrimaryResidence
         {
-            // The legacy field name differs by form: ynPrimaryResidence for FirstTimeBuyer and
-            // yesNoPropertyMainResidence for RemortgageBuyToLet under Switcher.
+            // The legacy field name differs by form: ynPrimaryResidence for DIP and
+            // yesNoPropertyMainResidence for FAF under residential.
             get { return _isPrimaryResidence; }
             set { SetField(ref _isPrimaryResidence, value, () => IsPrimaryResidence); }
         }
@@ -281,10 +280,10 @@ namespace DorraBex.DataModel
         /// 220
         /// DIP, FAF
         /// </summary>
-        [LegacyXmlMappingProperty("txtAnnualGroundRent", LegacyXmlDataNodeType.Text, FormType.Residential)]
+        [LegacyXmlMappingProperty("txtAnnualGroundRent", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         [LegacyXmlUpdate]
         [Mandatory("Please enter the yearly ground rent of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
-        [LegacyXmlMappingIgnore(FormType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [DecimalRange("0", "9999999")]
         [Dip]
         [Faf]
@@ -298,10 +297,10 @@ namespace DorraBex.DataModel
         /// 230
         /// DIP, FAF
         /// </summary>
-        [LegacyXmlMappingProperty("txtAnnualServiceCharges", LegacyXmlDataNodeType.Text, FormType.Residential)]
+        [LegacyXmlMappingProperty("txtAnnualServiceCharges", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         [LegacyXmlUpdate]
         [Mandatory("Please enter the yearly service charge of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
-        [LegacyXmlMappingIgnore(FormType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [DecimalRange("0", "9999999")]
         [Dip]
         [Faf]
@@ -315,9 +314,9 @@ namespace DorraBex.DataModel
         /// 250
         /// DIP, FAF
         /// </summary>
-        [LegacyXmlMappingProperty("tbRemainingTerm", LegacyXmlDataNodeType.Text, FormType.Residential)]
+        [LegacyXmlMappingProperty("tbRemainingTerm", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(FormType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Dip]
         [Faf]
         public int? LeaseholdRemainingTerm
@@ -329,8 +328,8 @@ namespace DorraBex.DataModel
         /// <summary>
         /// 260
         /// </summary>
-        [LegacyXmlMappingProperty("ynIsLeaseBasedOnPost2010HCA", LegacyXmlDataNodeType.Text, FormType.FirstTimeBuyer)]
-        [LegacyXmlMappingProperty("ynIsLeaseBasedOnPost2010HCA", LegacyXmlDataNodeType.Text, FormType.RemortgageBuyToLet, IllustrationType.Switcher)]
+        [LegacyXmlMappingProperty("ynIsLeaseBasedOnPost2010HCA", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("ynIsLeaseBasedOnPost2010HCA", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Residential)]
         [LegacyXmlUpdate]
         [Dip]
         [Faf]
@@ -347,9 +346,9 @@ namespace DorraBex.DataModel
         /// 270
         /// DIP, FAF
         /// </summary>
-        [LegacyXmlMappingProperty("cbSelfBuild", LegacyXmlDataNodeType.Text, FormType.Residential)]
+        [LegacyXmlMappingProperty("cbSelfBuild", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(FormType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Dip]
         [Faf]
         public bool? IsSelfBuild
@@ -362,9 +361,9 @@ namespace DorraBex.DataModel
         /// 280
         /// DIP, FAF
         /// </summary>
-        [LegacyXmlMappingProperty("cbPrivateSale", LegacyXmlDataNodeType.Text, FormType.Residential)]
+        [LegacyXmlMappingProperty("cbPrivateSale", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(FormType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Dip]
         [Faf]
         public bool? IsPrivateSale
@@ -377,12 +376,12 @@ namespace DorraBex.DataModel
         /// 290
         /// DIP
         /// </summary>
-        [LegacyXmlMappingProperty("cbExLocalAuthority", LegacyXmlDataNodeType.Text, FormType.FirstTimeBuyer)]
+        [LegacyXmlMappingProperty("cbExLocalAuthority", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlUpdate]
         [Dip]
         public bool? IsExLocalAuthority
         {
-            // The value maps only to FirstTimeBuyer forms and is tagged for Dip alone.
+            // The value maps only to DIP forms and is tagged for Dip alone.
             get { return _isExLocalAuthority; }
             set { SetField(ref _isExLocalAuthority, value, () => IsExLocalAuthority); }
         }
@@ -391,12 +390,12 @@ namespace DorraBex.DataModel
         /// 300
         /// FAF
         /// </summary>
-        [LegacyXmlMappingProperty("yesNoPropertyFormerMODOrHA", LegacyXmlDataNodeType.Value, FormType.RemortgageBuyToLet)]
+        [LegacyXmlMappingProperty("yesNoPropertyFormerMODOrHA", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Faf]
         public bool? IsExMinistryOfDefenceOrHousingAssociation
         {
             // This is the only mapped property without LegacyXmlUpdate. It maps solely to
-            // RemortgageBuyToLet forms, as a Value node.
+            // FAF forms, as a Value node.
             get { return _isExMinistryOfDefenceOrHousingAssociation; }
             set { SetField(ref _isExMinistryOfDefenceOrHousingAssociation, value, () => IsExMinistryOfDefenceOrHousingAssociation); }
         }
@@ -405,16 +404,16 @@ namespace DorraBex.DataModel
         /// 310
         /// KFI, DIP, FAF
         /// </summary>
-        [LegacyXmlMappingProperty("cbSharedOwnership", LegacyXmlDataNodeType.Text, FormType.Residential, IllustrationType.Btl1)]
+        [LegacyXmlMappingProperty("cbSharedOwnership", LegacyXmlDataNodeType.Text, FormType.Unknown, IllustrationType.BuyToLet)]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(FormType.BuyToLet)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Dip]
         [Faf]
         [BuyToLet]
         public bool? IsSharedOwnership
         {
-            // The legacy mapping applies only to Residential forms under the Btl1 illustration,
-            // and BuyToLet forms skip it. The value is still tagged for the BuyToLet, Dip and Faf
+            // The legacy mapping applies only under the buy-to-let illustration,
+            // and KFI forms skip it. The value is still tagged for the BuyToLet, Dip and Faf
             // stages.
             get { return _isSharedOwnership; }
             set { SetField(ref _isSharedOwnership, value, () => IsSharedOwnership); }
@@ -425,15 +424,15 @@ namespace DorraBex.DataModel
         /// DIP, FAF
         /// </summary>
 
-        [LegacyXmlMappingProperty("tbPropertyYearBuilt", LegacyXmlDataNodeType.Text, FormType.RemortgageBuyToLet)]
+        [LegacyXmlMappingProperty("tbPropertyYearBuilt", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [LegacyXmlUpdate]
         [IntRange(0, 9999999)]
         [Dip]
         [Faf]
         public int? YearBuilt
         {
-            // This mapping has no IllustrationType argument, so it covers every RemortgageBuyToLet
-            // illustration. The mappings above that pass Switcher are limited to that
+            // This mapping has no IllustrationType argument, so it covers every FAF
+            // illustration. The mappings above that pass residential are limited to that
             // illustration.
             get { return _yearBuilt; }
             set { SetField(ref _yearBuilt, value, () => YearBuilt); }
@@ -442,15 +441,15 @@ namespace DorraBex.DataModel
         /// <summary>
         /// 330
         /// </summary>
-        [LegacyXmlMappingProperty("yesNoBuiltWithin6Months", LegacyXmlDataNodeType.Value, FormType.Residential, FormType=FormType.RemortgageBuyToLet)]
+        [LegacyXmlMappingProperty("yesNoBuiltWithin6Months", LegacyXmlDataNodeType.Value, FormType.Unknown, FormType=FormType.Faf)]
         [LegacyXmlUpdate]
         [Mandatory]
         [Faf]
         public bool? BuiltWithinSixMonths
         {
             // Each builder and incentive value from here to PropertyDiscountDetails is Mandatory
-            // and tagged only for Faf. Each mapping names Residential positionally and
-            // RemortgageBuyToLet through the named FormType property.
+            // and tagged only for Faf. Each mapping names Unknown positionally and
+            // FAF through the named FormType property.
             get { return _builtWithinSixMonths; }
             set { SetField(ref _builtWithinSixMonths, value, () => BuiltWithinSixMonths); }
         }
@@ -458,7 +457,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// 340
         /// </summary>
-        [LegacyXmlMappingProperty("yesNoBuilderRegistered", LegacyXmlDataNodeType.Value, FormType.Residential, FormType=FormType.RemortgageBuyToLet)]
+        [LegacyXmlMappingProperty("yesNoBuilderRegistered", LegacyXmlDataNodeType.Value, FormType.Unknown, FormType=FormType.Faf)]
         [LegacyXmlUpdate]
         [Mandatory]
         [Faf]
@@ -471,7 +470,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// 350
         /// </summary>
-        [LegacyXmlMappingProperty("tbBuilderName", LegacyXmlDataNodeType.Text, FormType.Residential, FormType=FormType.RemortgageBuyToLet)]
+        [LegacyXmlMappingProperty("tbBuilderName", LegacyXmlDataNodeType.Text, FormType.Unknown, FormType=FormType.Faf)]
         [LegacyXmlUpdate]
         [Mandatory]
         [Faf]
@@ -485,7 +484,7 @@ namespace DorraBex.DataModel
         /// 360
         /// FAF
         /// </summary>
-        [LegacyXmlMappingProperty("yesNoPropertyCustomerReceiveDiscounts", LegacyXmlDataNodeType.Value, FormType.Residential, FormType= FormType.RemortgageBuyToLet)]
+        [LegacyXmlMappingProperty("yesNoPropertyCustomerReceiveDiscounts", LegacyXmlDataNodeType.Value, FormType.Unknown, FormType= FormType.Faf)]
         [LegacyXmlUpdate]
         [Mandatory]
         [Faf]
@@ -498,7 +497,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// 370
         /// </summary>
-        [LegacyXmlMappingProperty("tbIncentivesAmount", LegacyXmlDataNodeType.Text, FormType.Residential, FormType=FormType.RemortgageBuyToLet)]
+        [LegacyXmlMappingProperty("tbIncentivesAmount", LegacyXmlDataNodeType.Text, FormType.Unknown, FormType=FormType.Faf)]
         [LegacyXmlUpdate]
         [Mandatory]
         [Faf]
@@ -511,7 +510,7 @@ namespace DorraBex.DataModel
         /// <summary>
         /// 380
         /// </summary>
-        [LegacyXmlMappingProperty("tbPropertyDiscountDetails", LegacyXmlDataNodeType.Text, FormType.Residential, FormType=FormType.RemortgageBuyToLet)]
+        [LegacyXmlMappingProperty("tbPropertyDiscountDetails", LegacyXmlDataNodeType.Text, FormType.Unknown, FormType=FormType.Faf)]
         [LegacyXmlUpdate]
         [Mandatory]
         [Faf]

@@ -5,17 +5,16 @@ using DorraBex.Framework.Model;
 using System;
 using DorraBex.DataModel.Enums;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
-using DorraBex.Shared.Utilities.Enums;
 using DorraBex.Utilities;
 
 
 namespace DorraBex.DataModel
 {
     /// <summary>
-    /// Maps one repayment vehicle item to the standard illustration form; each mapped property
+    /// Maps one repayment vehicle item on every form; each mapped property
     /// names the legacy form field it reads and writes.
     /// </summary>
-    [LegacyXmlMappingModelBase("RepaymentVehicle", FormType.Illustration, IllustrationType.Standard)]
+    [LegacyXmlMappingModelBase("RepaymentVehicle", FormType.Unknown, IllustrationType.Unknown)]
     public class RepaymentVehicle : ModelCollectionItem
     {
 

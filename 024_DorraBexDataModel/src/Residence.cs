@@ -8,7 +8,6 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Shared.Utilities.Enums;
 
 #endregion
 
@@ -54,7 +53,7 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [Mandatory]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("cmbNatureOfOccupancy", LegacyXmlDataNodeType.Value, FormType.Standard, IllustrationType.Mortgage)]
+        [LegacyXmlMappingProperty("cmbNatureOfOccupancy", LegacyXmlDataNodeType.Value, FormType.Unknown, IllustrationType.Unknown)]
         public NatureOfOccupancy? NatureOfOccupancy
         {
             get { return _natureOfOccupancy; }
@@ -70,8 +69,8 @@ namespace DorraBex.DataModel
         /// stop, comma and the pound sign. The anchored pattern also matches an empty string, so
         /// only Length(1, 40) rejects blank input.
         /// </summary>
-        [LegacyXmlMappingProperty("tbResidentialStatusDetail", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Mortgage)]
-        [LegacyXmlMappingProperty("addressCurrent.tbResidentialStatusDetail", LegacyXmlDataNodeType.Text, FormType.FlexibleContent, IllustrationType.Mortgage)]
+        [LegacyXmlMappingProperty("tbResidentialStatusDetail", LegacyXmlDataNodeType.Text, FormType.Dip, IllustrationType.Unknown)]
+        [LegacyXmlMappingProperty("addressCurrent.tbResidentialStatusDetail", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Unknown)]
         [Dip]
         [Faf]
         [ProductTransfer]
@@ -93,8 +92,8 @@ namespace DorraBex.DataModel
         [Faf]
         [Mandatory]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("yesNoResidenceSharedWithApplicant2", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Mortgage)]
-        [LegacyXmlMappingProperty("addressCurrent.yesNoResidenceSharedWithApplicant2", LegacyXmlDataNodeType.Value, FormType.FlexibleContent, IllustrationType.Mortgage)]
+        [LegacyXmlMappingProperty("yesNoResidenceSharedWithApplicant2", LegacyXmlDataNodeType.Value, FormType.Dip, IllustrationType.Unknown)]
+        [LegacyXmlMappingProperty("addressCurrent.yesNoResidenceSharedWithApplicant2", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Unknown)]
         public bool? IsSharedWithApplicant2
         {
             get { return _isSharedWithApplicant2; }
@@ -111,10 +110,10 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [DecimalRange("0", "9999999.99")]
         [DecimalPrecision(2, true)]
-        [Unit(UnitType.Money)]
+        [Unit(UnitType.Currency)]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("tbExistingMortgageMonthlyRent", LegacyXmlDataNodeType.Value, FormType.Standard, IllustrationType.Mortgage, FormType = FormType.Faf)]
-        [LegacyXmlMappingProperty("tbExistingMortgageMonthlyRent", LegacyXmlDataNodeType.Value, FormType.Standard, IllustrationType.Mortgage, FormType = FormType.FlexibleContent)]
+        [LegacyXmlMappingProperty("tbExistingMortgageMonthlyRent", LegacyXmlDataNodeType.Value, FormType.Unknown, IllustrationType.Unknown, FormType = FormType.Dip)]
+        [LegacyXmlMappingProperty("tbExistingMortgageMonthlyRent", LegacyXmlDataNodeType.Value, FormType.Unknown, IllustrationType.Unknown, FormType = FormType.Faf)]
         public decimal? MonthlyRent
         {
             get { return _monthlyRent; }
@@ -128,7 +127,7 @@ namespace DorraBex.DataModel
         [Faf]
         [Mandatory]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("yesNoCurrentAddress", LegacyXmlDataNodeType.Value, FormType.FlexibleContent, IllustrationType.Mortgage)]
+        [LegacyXmlMappingProperty("yesNoCurrentAddress", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Unknown)]
         public bool? IsCurrentAddress
         {
             get { return _isCurrentAddress; }
@@ -143,8 +142,8 @@ namespace DorraBex.DataModel
         [Faf]
         [Mandatory]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("dfDateMoved2", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Mortgage)]
-        [LegacyXmlMappingProperty("dfDateMovedIn", LegacyXmlDataNodeType.Text, FormType.FlexibleContent, IllustrationType.Mortgage)]
+        [LegacyXmlMappingProperty("dfDateMoved2", LegacyXmlDataNodeType.Text, FormType.Dip, IllustrationType.Unknown)]
+        [LegacyXmlMappingProperty("dfDateMovedIn", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Unknown)]
         public DateTime? DateMovedIn
         {
             get { return _dateMovedIn; }
@@ -158,7 +157,7 @@ namespace DorraBex.DataModel
         [Faf]
         [Mandatory]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("dfDateMovedOut", LegacyXmlDataNodeType.Text, FormType.FlexibleContent, IllustrationType.Mortgage)]
+        [LegacyXmlMappingProperty("dfDateMovedOut", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Unknown)]
         [DateBeforeToday("The date must be before today")]
         [DateAfter(1799, 12, 31)]
         public DateTime? DateMovedOut
@@ -173,9 +172,9 @@ namespace DorraBex.DataModel
 
         [Dip]
         [Faf]
-        [LegacyXmlMappingIgnore(FormType.Dip, IllustrationType.Mortgage)]
-        [LegacyXmlMappingProperty("cmbExistingMortgageTenure", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BridgingLoan)]
-        [LegacyXmlMappingProperty("addressCurrent.cmbExistingMortgageTenure", LegacyXmlDataNodeType.Text, FormType.FlexibleContent, IllustrationType.BridgingLoan)]
+        [LegacyXmlMappingIgnore(FormType.Kfi, IllustrationType.Unknown)]
+        [LegacyXmlMappingProperty("cmbExistingMortgageTenure", LegacyXmlDataNodeType.Text, FormType.Dip, IllustrationType.BuyToLet)]
+        [LegacyXmlMappingProperty("addressCurrent.cmbExistingMortgageTenure", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BuyToLet)]
         [Mandatory]
         public PropertyTenure? Tenure
         {
@@ -194,12 +193,12 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(FormType.Dip, IllustrationType.Mortgage)]
-        [LegacyXmlMappingProperty("tbExistingMortgageAnnualGroundRent", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BridgingLoan)]
-        [LegacyXmlMappingProperty("addressCurrent.tbExistingMortgageAnnualGroundRent", LegacyXmlDataNodeType.Text, FormType.FlexibleContent, IllustrationType.BridgingLoan)]
+        [LegacyXmlMappingIgnore(FormType.Kfi, IllustrationType.Unknown)]
+        [LegacyXmlMappingProperty("tbExistingMortgageAnnualGroundRent", LegacyXmlDataNodeType.Text, FormType.Dip, IllustrationType.BuyToLet)]
+        [LegacyXmlMappingProperty("addressCurrent.tbExistingMortgageAnnualGroundRent", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BuyToLet)]
         [Mandatory("Please enter the yearly ground rent of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
         [IntRange(0, 9999999)]
-        [Unit(UnitType.Money)]
+        [Unit(UnitType.Currency)]
         public int? AnnualGroundRent
         {
             get { return _annualGroundRent; }
@@ -216,12 +215,12 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [LegacyXmlUpdate]
-        [LegacyXmlMappingIgnore(FormType.Dip, IllustrationType.Mortgage)]
-        [LegacyXmlMappingProperty("tbExistingMortgageAnnualServiceCharges", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BridgingLoan)]
-        [LegacyXmlMappingProperty("addressCurrent.tbExistingMortgageAnnualServiceCharges", LegacyXmlDataNodeType.Text, FormType.FlexibleContent, IllustrationType.BridgingLoan)]
+        [LegacyXmlMappingIgnore(FormType.Kfi, IllustrationType.Unknown)]
+        [LegacyXmlMappingProperty("tbExistingMortgageAnnualServiceCharges", LegacyXmlDataNodeType.Text, FormType.Dip, IllustrationType.BuyToLet)]
+        [LegacyXmlMappingProperty("addressCurrent.tbExistingMortgageAnnualServiceCharges", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BuyToLet)]
         [Mandatory("Please enter the yearly service charge of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
         [IntRange(0, 9999999)]
-        [Unit(UnitType.Money)]
+        [Unit(UnitType.Currency)]
         public int? AnnualServiceCharges
         {
             get { return _annualServiceCharges; }

@@ -5,9 +5,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
-using DorraBex.Framework.Transformation.Conversion.Castables;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Shared.Utilities.Enums;
 
 namespace DorraBex.DataModel
 {
@@ -22,7 +20,7 @@ namespace DorraBex.DataModel
         }
 
         private MortgageLenders? _lender;
-        [LegacyXmlMappingIgnore(FormType.IIB)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [LegacyXmlMappingProperty("cmbExistingMortgageLenderName", LegacyXmlDataNodeType.Value)]
         [LegacyXmlPadValueForTransform]
         [Mandatory]
@@ -36,14 +34,14 @@ namespace DorraBex.DataModel
 
         private bool? _portExisting;
         /// <summary>
-        /// The node differs by form. DiP uses the top-level node; FaF uses the node inside
-        /// pnlMortgageDetailsConf, and only for the SimpleGapFunder illustration.
+        /// The node differs by form. DIP uses the top-level node; FAF uses the node inside
+        /// pnlMortgageDetailsConf, and only for the residential illustration.
         /// </summary>
         [Residential]
         [Dip]
         [Faf]
-        [LegacyXmlMappingProperty("yesNoPortExistingMortgage", LegacyXmlDataNodeType.Value, FormType = FormType.DiP)]
-        [LegacyXmlMappingProperty("pnlMortgageDetailsConf.yesNoPortExistingMortgage", LegacyXmlDataNodeType.Value, FormType = FormType.FaF, IllustrationType = IllustrationType.SimpleGapFunder)]
+        [LegacyXmlMappingProperty("yesNoPortExistingMortgage", LegacyXmlDataNodeType.Value, FormType = FormType.Dip)]
+        [LegacyXmlMappingProperty("pnlMortgageDetailsConf.yesNoPortExistingMortgage", LegacyXmlDataNodeType.Value, FormType = FormType.Faf, IllustrationType = IllustrationType.Residential)]
         [Mandatory]
         public bool? PortExisting
         {
@@ -53,11 +51,11 @@ namespace DorraBex.DataModel
 
         private ApplicantOneOrBoth? _whoseMortgage;
         /// <summary>
-        /// Same split as PortExisting, but with no illustration filter: the DiP node is top-level
-        /// and the FaF node is inside pnlMortgageDetailsConf.
+        /// Same split as PortExisting, but with no illustration filter: the DIP node is top-level
+        /// and the FAF node is inside pnlMortgageDetailsConf.
         /// </summary>
-        [LegacyXmlMappingProperty("app1OrApp2CheckboxesWhoseMortgage", LegacyXmlDataNodeType.Text, FormType.DiP)]
-        [LegacyXmlMappingProperty("pnlMortgageDetailsConf.app1OrApp2CheckboxesWhoseMortgage", LegacyXmlDataNodeType.Text, FormType.FaF)]
+        [LegacyXmlMappingProperty("app1OrApp2CheckboxesWhoseMortgage", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("pnlMortgageDetailsConf.app1OrApp2CheckboxesWhoseMortgage", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         public ApplicantOneOrBoth? WhoseMortgage
         {
@@ -73,8 +71,8 @@ namespace DorraBex.DataModel
         /// </summary>
         [Dip]
         [Faf]
-        [LegacyXmlMappingProperty("tbMortgageNRAccountNum", LegacyXmlDataNodeType.Text, FormType.DiP)]
-        [LegacyXmlMappingProperty("pnlMortgageDetailsConf.tbMortgageNRAccountNum", LegacyXmlDataNodeType.Text, FormType.FaF)]
+        [LegacyXmlMappingProperty("tbMortgageNRAccountNum", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("pnlMortgageDetailsConf.tbMortgageNRAccountNum", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [RegEx("[adfjklntuwyADFJKLNTUWY0-9-_]+", @"^[0-9]{3}[56][0][ADFJKLNTUWY]-[0-9]{5}$", "Please specify an account number in the format nnnnnX-nnnnn")]
         public string DorraBexAccountNumber
         {
@@ -85,13 +83,12 @@ namespace DorraBex.DataModel
         private string _dorraBexApplicationNumber;
         /// <summary>
         /// The anchored pattern and Length(8) both require exactly eight digits, such as 12345678.
-        /// The FaF node name is matched as written, so it must keep its exact spelling.
         /// </summary>
         [Dip]
         [BuyToLet]
         [Faf]
-        [LegacyXmlMappingProperty("txtMortgageApplicationNumber", LegacyXmlDataNodeType.Text, FormType.DiP)]
-        [LegacyXmlMappingProperty("pnlMortgageDetailsConf.txtExistingMortgagrApplicationNumber", LegacyXmlDataNodeType.Text, FormType.FaF, IllustrationType.BuyToLet)]
+        [LegacyXmlMappingProperty("txtMortgageApplicationNumber", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("pnlMortgageDetailsConf.txtExistingMortgagrApplicationNumber", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BuyToLet)]
         [RegEx(@"\d+", @"^[0-9]{8}$", "Please specify an 8 digit application number")]
         [Length(8)]
         public string DorraBexApplicationNumber
@@ -102,11 +99,11 @@ namespace DorraBex.DataModel
 
         private string _lenderAccountNumber;
         /// <summary>
-        /// This field is mapped only for FaF. It takes 1 to 12 characters from the listed set,
+        /// This field is mapped only for FAF. It takes 1 to 12 characters from the listed set,
         /// spaces and punctuation included.
         /// </summary>
         [Faf]
-        [LegacyXmlMappingProperty("tbExistingMortgageAccountNo", LegacyXmlDataNodeType.Text, FormType.FaF)]
+        [LegacyXmlMappingProperty("tbExistingMortgageAccountNo", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [Length(1, 12)]
         [RegEx("[a-zA-Z0-9-' &/.@]+", @"^[a-zA-Z0-9-' &/.@]*$")]
@@ -118,10 +115,10 @@ namespace DorraBex.DataModel
 
         private int? _balanceRemaining;
         /// <summary>
-        /// IIB is excluded from mapping. With no form type given, the node applies to the other
+        /// KFI is excluded from mapping. With no form type given, the node applies to the other
         /// forms.
         /// </summary>
-        [LegacyXmlMappingIgnore(FormType.IIB)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
         [LegacyXmlMappingProperty("tbExistingMortgageBalance", LegacyXmlDataNodeType.Text)]
         [Dip]
         [Faf]
@@ -135,8 +132,8 @@ namespace DorraBex.DataModel
 
         private RepaymentMethod? _repaymentMethod;
         /// <summary>
-        /// Mapping is limited to the BuyToLet illustration, although the field is marked for DiP
-        /// and FaF as well.
+        /// Mapping is limited to the BuyToLet illustration, although the field is marked for DIP
+        /// and FAF as well.
         /// </summary>
         [LegacyXmlMappingProperty("cmbExistingMortgageRepaymentMethod", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.BuyToLet)]
         [BuyToLet]
@@ -151,7 +148,7 @@ namespace DorraBex.DataModel
 
         private int? _propertyValue;
         [Faf]
-        [LegacyXmlMappingProperty("tbEstValueOfProperty", LegacyXmlDataNodeType.Text, FormType.FaF)]
+        [LegacyXmlMappingProperty("tbEstValueOfProperty", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [IntRange(0, 9999999)]
         public int? PropertyValue
@@ -162,7 +159,7 @@ namespace DorraBex.DataModel
 
         private MortgageOptions? _mortgagePlans;
         [Residential]
-        [LegacyXmlMappingProperty("cmbExistingMortgagePlans", LegacyXmlDataNodeType.Value, FormType.FaF, IllustrationType.SimpleGapFunder)]
+        [LegacyXmlMappingProperty("cmbExistingMortgagePlans", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [LegacyXmlPadValueForTransform]
         [Faf]
         [Mandatory]
@@ -174,7 +171,7 @@ namespace DorraBex.DataModel
 
         private bool? _letting;
         [Residential]
-        [LegacyXmlMappingProperty("ynLetExistingProperty", LegacyXmlDataNodeType.Value, FormType.FaF, IllustrationType.SimpleGapFunder)]
+        [LegacyXmlMappingProperty("ynLetExistingProperty", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Faf]
         [Mandatory]
         public bool? Letting
@@ -185,8 +182,8 @@ namespace DorraBex.DataModel
 
         private int? _monthlyRepayment;
         [Residential]
-        [LegacyXmlMappingIgnore(FormType.IIB)]
-        [LegacyXmlMappingProperty("tbMonthlyRepayment", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.SimpleGapFunder)]
+        [LegacyXmlMappingIgnore(FormType.Kfi)]
+        [LegacyXmlMappingProperty("tbMonthlyRepayment", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.Residential)]
         [Dip]
         [Faf]
         [Mandatory]
@@ -240,9 +237,9 @@ namespace DorraBex.DataModel
 
         private string _occupierDetails;
         /// <summary>
-        /// The FaF node is used only for the SimpleGapFunder illustration.
+        /// The FAF node is used only for the residential illustration.
         /// </summary>
-        [LegacyXmlMappingProperty("txtExistingPropertyOccupierDetails", LegacyXmlDataNodeType.Text, FormType.FaF, IllustrationType.SimpleGapFunder)]
+        [LegacyXmlMappingProperty("txtExistingPropertyOccupierDetails", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Residential)]
         [Residential]
         [Faf]
         [Mandatory]

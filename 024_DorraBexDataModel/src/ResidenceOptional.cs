@@ -7,8 +7,6 @@ using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Products;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.Enums;
-using DorraBex.Utilities.DataObfuscation;
 
 namespace DorraBex.DataModel
 {
@@ -90,7 +88,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbExistingMortgageMonthlyRentOptional", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [DecimalRange("0", "9999999.99")]
         [DecimalPrecision(2, true)]
-        [Unit(UnitType.Pounds)]
+        [Unit(UnitType.Currency)]
         public decimal? MonthlyRent
         {
             get { return _monthlyRent; }
@@ -122,7 +120,7 @@ namespace DorraBex.DataModel
         /// </summary>
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("addressCurrentOptional.cmbExistingMortgageTenure", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Industry)]
+        [LegacyXmlMappingProperty("addressCurrentOptional.cmbExistingMortgageTenure", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BuyToLet)]
         [LegacyXmlMappingIgnore(FormType.Dip)]
         [Mandatory]
         public PropertyTenure? Tenure
@@ -138,11 +136,11 @@ namespace DorraBex.DataModel
         /// </summary>
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("addressCurrentOptional.tbExistingMortgageAnnualGroundRent", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Industry)]
+        [LegacyXmlMappingProperty("addressCurrentOptional.tbExistingMortgageAnnualGroundRent", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BuyToLet)]
         [LegacyXmlMappingIgnore(FormType.Dip)]
         [Mandatory("Please enter the yearly ground rent of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
         [IntRange(0, 9999999)]
-        [Unit(UnitType.Pounds)]
+        [Unit(UnitType.Currency)]
         public int? AnnualGroundRent
         {
             get { return _annualGroundRent; }
@@ -153,11 +151,11 @@ namespace DorraBex.DataModel
 
         [Faf]
         [ProductTransfer]
-        [LegacyXmlMappingProperty("addressCurrentOptional.tbExistingMortgageAnnualServiceCharges", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Industry)]
+        [LegacyXmlMappingProperty("addressCurrentOptional.tbExistingMortgageAnnualServiceCharges", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BuyToLet)]
         [LegacyXmlMappingIgnore(FormType.Dip)]
         [Mandatory("Please enter the yearly service charge of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
         [IntRange(0, 9999999)]
-        [Unit(UnitType.Pounds)]
+        [Unit(UnitType.Currency)]
         public int? AnnualServiceCharges
         {
             get { return _annualServiceCharges; }

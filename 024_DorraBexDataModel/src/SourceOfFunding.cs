@@ -24,7 +24,7 @@ namespace DorraBex.DataModel
         private TypeOfFunding? _typeOfFunding;
 
         [Mandatory]
-        [LegacyXmlMappingProperty("cboTypeOfFunding", LegacyXmlDataNodeType.Text, DorraBex.Shared.Utilities.Enums.FormType.Faf)]
+        [LegacyXmlMappingProperty("cboTypeOfFunding", LegacyXmlDataNodeType.Text, FormType.Faf)]
         public TypeOfFunding? TypeOfFunding
         {
             get { return _typeOfFunding; }
@@ -44,7 +44,7 @@ namespace DorraBex.DataModel
         [Length(1, 40)]
         [RegEx("[a-zA-Z0-9-' &\\.,£]+", "^[a-zA-Z0-9-' &\\.,£]*$")]
         [CapitaliseFirstLetter]
-        [LegacyXmlMappingProperty("tbFundingDetails", LegacyXmlDataNodeType.Text, DorraBex.Shared.Utilities.Enums.FormType.Faf)]
+        [LegacyXmlMappingProperty("tbFundingDetails", LegacyXmlDataNodeType.Text, FormType.Faf)]
         public string Details
         {
             get { return _details; }

@@ -3,7 +3,6 @@ using DorraBex.DataModel.Enums;
 using DorraBex.DataModel.LegacyIntegration.Attributes;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Framework.Model;
-using DorraBex.Shared.Utilities.Enums;
 
 
 namespace DorraBex.DataModel
@@ -20,8 +19,8 @@ namespace DorraBex.DataModel
         /// on the mortgage form.
         /// </summary>
         [LegacyXmlUpdate]
-        [LegacyXmlMappingProperty("cboValuationType", LegacyXmlDataNodeType.Value, FormType.Fees)]
-        [LegacyXmlMappingProperty("cmbPropertyValuation", LegacyXmlDataNodeType.Value, FormType.Mortgage)]
+        [LegacyXmlMappingProperty("cboValuationType", LegacyXmlDataNodeType.Value, FormType.Kfi)]
+        [LegacyXmlMappingProperty("cmbPropertyValuation", LegacyXmlDataNodeType.Value, FormType.Faf)]
         public ValuationType? Type
         {
             get { return _type; }

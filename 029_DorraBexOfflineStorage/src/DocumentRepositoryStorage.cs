@@ -8,7 +8,6 @@ using DorraBex.Offline.Storage.DataProtection;
 using DorraBex.Offline.Storage.StorageProviders;
 using DorraBex.Shared.Encryption;
 using DorraBex.Shared.Utilities;
-using DorraBex.Utilities.Persistence;
 
 namespace DorraBex.Offline.Storage
 {
@@ -81,8 +80,9 @@ namespace DorraBex.Offline.Storage
             foreach (string file in Directory.GetFiles(directory))
             {
                 // The key is the path relative to the data folder, e.g. "C:\\Data\\a\\b.bin" gives
-                // "a\\b.bin", which matches how the element rebuilds its file name.
-                string key = file.Replace(this.dataDirectory + "\\", "");
+                // "a\\b.bin", which matches how the element rebuilds its file name; on systems with
+                // '/' separators they are turned into '\\' the same way.
+                string key = file.Replace(this.dataDirectory + Path.DirectorySeparatorChar, "").Replace(Path.DirectorySeparatorChar, '\\');
                 try
                 {
                     // A file that cannot be indexed is logged and skipped so one bad file does not

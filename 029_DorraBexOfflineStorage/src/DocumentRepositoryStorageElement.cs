@@ -5,7 +5,6 @@ using DorraBex.Offline.Storage.DataCompression;
 using DorraBex.Offline.Storage.DataProtection;
 using DorraBex.Offline.Storage.StorageProviders;
 using DorraBex.Shared.Utilities;
-using DorraBex.Utilities.Persistence;
 
 namespace DorraBex.Offline.Storage
 {
@@ -62,7 +61,7 @@ namespace DorraBex.Offline.Storage
                 if (!_isSkipEncryptDecryptData)
                 {
                     newFile = DefaultDataProtection.Instance.Decrypt(newFile);
-                    newFile = new DefaultCompression().Decompress(newFile);
+                    newFile = new DefaultDataCompression().Decompress(newFile);
                     newFile = DefaultDataProtection.Instance.RemoveMAC(newFile);
                 }
 

@@ -3,7 +3,7 @@ using System.Xml;
 using DorraBex.Offline.Storage.FormIllustration;
 using DorraBex.Offline.Storage.FormIllustration.Types;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
 
 namespace DorraBex.Offline.Storage
@@ -43,9 +43,9 @@ namespace DorraBex.Offline.Storage
             var illustrationType = FormIllustrationUtils.GetIllustrationTypeFromFormData(formData);
             switch (illustrationType)
             {
-                case IllustrationType.Resi:
+                case IllustrationType.Residential:
                     return new ResiKfi();
-                case IllustrationType.Btl:
+                case IllustrationType.BuyToLet:
                     return new BtlKfi();
                 default:
                     return new Kfi();
@@ -139,9 +139,9 @@ namespace DorraBex.Offline.Storage
                     var illustration = GetFormIllustration(sourceFormCase);
                     switch (illustration.IllustrationType)
                     {
-                        case IllustrationType.Resi:
+                        case IllustrationType.Residential:
                             return new ResiKfi();
-                        case IllustrationType.Btl:
+                        case IllustrationType.BuyToLet:
                             return new BtlKfi();
                     }
                     break;
@@ -220,21 +220,21 @@ namespace DorraBex.Offline.Storage
         }
 
         /// <summary>
-        /// Case-sensitive exact match, so "btlfaf", "AIP" and "KFI" all give None.
+        /// Case-sensitive exact match, so "btlfaf", "AIP" and "KFI" all give Unknown.
         /// </summary>
         [Obsolete("Use FormIllustration.IllustrationType instead")]
         public static IllustrationType IllustrationTypeFromFormType(string formType)
         {
-            var result = IllustrationType.None;
+            var result = IllustrationType.Unknown;
             switch (formType)
             {
                 case "BTLFAF":
                 case "BTLDIP":
-                    result = IllustrationType.Btl;
+                    result = IllustrationType.BuyToLet;
                     break;
                 case "FAF":
                 case "DIP":
-                    result = IllustrationType.Resi;
+                    result = IllustrationType.Residential;
                     break;
             }
 
@@ -248,19 +248,19 @@ namespace DorraBex.Offline.Storage
         [Obsolete("Test against FormIllustration FormType")]
         public static bool IsKFI(raldaroFormType sourceFormType)
         {
-            return GetFormIllustration(sourceFormType).FormType == Shared.Utilities.Enums.FormType.Kfi;
+            return GetFormIllustration(sourceFormType).FormType == FormType.Kfi;
         }
 
         [Obsolete("Test against FormIllustration FormType")]
         public static bool IsDIP(raldaroFormType sourceFormType)
         {
-            return GetFormIllustration(sourceFormType).FormType == Shared.Utilities.Enums.FormType.Dip;
+            return GetFormIllustration(sourceFormType).FormType == FormType.Dip;
         }
 
         [Obsolete("Test against FormIllustration FormType")]
         public static bool IsFAF(raldaroFormType sourceFormType)
         {
-            return GetFormIllustration(sourceFormType).FormType == Shared.Utilities.Enums.FormType.Faf;
+            return GetFormIllustration(sourceFormType).FormType == FormType.Faf;
         }
 
         [Obsolete("Test against FormIllustration IllustrationType")]

@@ -3,9 +3,6 @@ using System.Xml;
 using System.Collections.Specialized;
 using System.Windows.Forms;
 
-using DorraBex.Utilities.Errors;
-using DorraBex.Utilities.Xml;
-using DorraBex.Utilities.Collections;
 using DorraBex.Utilities;
 using DorraBex.Utilities.Logging;
 using DorraBex.Offline.Storage.SystemParameters;
@@ -406,7 +403,7 @@ namespace DorraBex.Offline.Storage
 				string constLookup = data.Substring(startConstant, endConstant - startConstant);
 				string match = constLookup.Substring(2);
 				string substitution = ObsoleteGetSystemParameter(match);
-				if (StringUtils.StringIs.Integer(substitution))
+				if (DorraBex.Utilities.StringUtils.StringIs.Integer(substitution))
 				{
 					// Integer values are formatted with group separators for the current culture.
 					// For example, "250000" becomes "250,000".

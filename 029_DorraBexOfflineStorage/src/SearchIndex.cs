@@ -9,6 +9,7 @@ using DorraBex.Utilities.ServiceLocation;
 using DorraBex.Security;
 using DorraBex.Shared.Utilities;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Storage
 {
@@ -35,9 +36,9 @@ namespace DorraBex.Offline.Storage
 
         private static XmlDocument FetchOrCreateSearchIndexFromStorage()
         {
-            if (StorageManager.Contains(StorageManager.SEARCH_INDEX_KEY))
+            if (StorageManager.NewInstance.Contains(StorageManager.SEARCH_INDEX_KEY))
             {
-                return StorageManager.GetData(StorageManager.SEARCH_INDEX_KEY) as XmlDocument;
+                return StorageManager.NewInstance.GetData(StorageManager.SEARCH_INDEX_KEY) as XmlDocument;
             }
             else
             {
@@ -46,7 +47,7 @@ namespace DorraBex.Offline.Storage
                 // root.
                 _doc.CreateDocumentFragment();
                 _doc.AppendChild(_doc.CreateElement("index"));
-                StorageManager.Add(StorageManager.SEARCH_INDEX_KEY, _doc);
+                StorageManager.NewInstance.Add(StorageManager.SEARCH_INDEX_KEY, _doc);
                 return _doc;
             }
         }
@@ -100,7 +101,7 @@ namespace DorraBex.Offline.Storage
             {
                 xpath = string.Format("/index/document[(caseID='{0}' or caseID='{1}') and ( not(isBuyToLetKFI) )]", refNum, refNum.Replace("-", ""));
             }
-            else if (type == IllustrationType.Property)
+            else if (type == IllustrationType.BuyToLet)
             {
                 xpath = string.Format("/index/document[(caseID='{0}' or caseID='{1}') and isBuyToLetKFI='true']", refNum, refNum.Replace("-", ""));
             }
@@ -296,9 +297,9 @@ namespace DorraBex.Offline.Storage
             XmlUtils.CreateOrUpdateNode(offerNode, "PdfLocation", onlineOfferToUpdate.OfferPdfFilePath);
             XmlUtils.CreateOrUpdateNode(offerNode, "TimeStamp", onlineOfferToUpdate.TimeStamp.ToString("s"));
             // DoesCaseHaveOutstandingOffers returns true when no offer is still waiting for
-            // download. The entry is Pending only if this offer is downloaded and none remain
+            // download. The entry goes back to ReadyToCaseTrack only if this offer is downloaded and none remain
             // outstanding.
-            var newFormStatus = (onlineOfferToUpdate.Downloaded && DoesCaseHaveOutstandingOffers(entryToUpdate))?FormStatus.Pending:FormStatus.SubmittedOnline;
+            var newFormStatus = (onlineOfferToUpdate.Downloaded && DoesCaseHaveOutstandingOffers(entryToUpdate))?FormStatus.ReadyToCaseTrack:FormStatus.OfferAvailable;
 
             UpdateFAFStatusXml(entryToUpdate, newFormStatus);
 
@@ -306,12 +307,12 @@ namespace DorraBex.Offline.Storage
             {
                 XmlNode parentNode = entryToUpdate.SelectSingleNode("ancestor::document");
 
-                // parentNode is dereferenced before the null check below. The parent is Pending
+                // parentNode is dereferenced before the null check below. The parent is ReadyToCaseTrack
                 // only when none of its properties have status 5.
                 newFormStatus =
                     (parentNode.SelectNodes("child::properties/property/status[text()='5']").Count == 0)
-                        ? FormStatus.Pending
-                        : FormStatus.SubmittedOnline;
+                        ? FormStatus.ReadyToCaseTrack
+                        : FormStatus.OfferAvailable;
 
                 if (parentNode != null)
                     UpdateFAFStatusXml(parentNode, newFormStatus);

@@ -1,7 +1,5 @@
 using System;
 
-using DorraBex.Utilities.Errors;
-
 namespace DorraBex.Offline.Storage
 {
 	/// <summary>

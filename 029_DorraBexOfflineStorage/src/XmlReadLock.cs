@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using DorraBex.Utilities.Persistence;
 
 namespace DorraBex.Offline.Storage
 {

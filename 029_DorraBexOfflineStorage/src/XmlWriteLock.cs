@@ -1,5 +1,4 @@
 using System.Xml;
-using DorraBex.Utilities.Persistence;
 
 namespace DorraBex.Offline.Storage
 {

@@ -21,6 +21,9 @@ namespace DorraBex.Products{
         internal ProductViewException( string message) : base(message) { }
         internal ProductViewException( string message, Exception cause) : base(message, cause) { }
     }
+    public class ProductReaderException : ProductException {
+        internal ProductReaderException( string message) : base(message) { }
+    }
     /// <summary>
     /// Internal, so code outside this assembly can only catch this error as ProductException.
     /// </summary>

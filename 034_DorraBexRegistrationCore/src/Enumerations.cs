@@ -11,7 +11,19 @@ namespace DorraBex.Registration.Core
         IMPIMismatch,
         UserAlreadyExists,
         UserNotFound,
-        UnexpectedFailure
+        UnexpectedFailure,
+
+        /// <summary>
+        /// The names the registration services and forms use for the codes above, and the failed
+        /// database operation.
+        /// </summary>
+        OK = Success,
+        InvalidInputs = MalformedRequest,
+        PermissionDenied = InsufficientPrivileges,
+        Registered = UserAlreadyExists,
+        CannotFind = UserNotFound,
+        SystemError = UnexpectedFailure,
+        DBOperationFailed
     }
 
     /// <summary>
@@ -35,6 +47,11 @@ namespace DorraBex.Registration.Core
         PerformCasetrack = 7,
         ReceiveParentCaseEmails = 8,
         ReceiveSubordinateCaseEmails = 9,
+        ViewCompanySubmittedCases = 10,
+        ViewCompanyDraftCases = 11,
+        CreateCompanyParentCases = 12,
+        EditCompanyParentCases = 13,
+        EnableSubordinateAdminDetail = 14,
     }
 
     public enum RoutePermission

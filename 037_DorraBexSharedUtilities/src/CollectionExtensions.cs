@@ -12,5 +12,13 @@ namespace DorraBex.Shared.Utilities
         {
             return !source.Any();
         }
+
+        /// <summary>
+        /// The strings joined with the separator between them, e.g. "a/b/c".
+        /// </summary>
+        public static string ConcatenateWith(this IEnumerable<string> source, string separator)
+        {
+            return string.Join(separator, source);
+        }
     }
 }

@@ -29,6 +29,39 @@ namespace DorraBex.Shared.Utilities
         public static bool ShowDebugRules { get; set; }
 
         /// <summary>
+        /// When the "AddValidationLabels" application setting is true, each validation message is
+        /// also put on a hidden label beside its control (control name plus error level), so
+        /// automated tests can read it.
+        /// </summary>
+        public static bool AddValidationLabels
+        {
+            get
+            {
+                bool enabled;
+                return bool.TryParse(System.Configuration.ConfigurationManager.AppSettings["AddValidationLabels"], out enabled) && enabled;
+            }
+        }
+
+        /// <summary>
+        /// The application setting named key converted to T (invariant culture); defaultValue when
+        /// it is unset or does not convert.
+        /// </summary>
+        public static T TryGet<T>(string key, T defaultValue)
+        {
+            string value = System.Configuration.ConfigurationManager.AppSettings[key];
+            if (value == null)
+                return defaultValue;
+            try
+            {
+                return (T)System.Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+            }
+            catch (System.FormatException)
+            {
+                return defaultValue;
+            }
+        }
+
+        /// <summary>
         /// Seconds between two uploads of the audit trail (AuditManager).
         /// </summary>
         public static int AuditPollInterval { get; set; } = 60;
@@ -52,6 +85,49 @@ namespace DorraBex.Shared.Utilities
         public static string DebugLoginMigrationApplicableVersion
         {
             get { return System.Configuration.ConfigurationManager.AppSettings["Debug.Login.MigrationApplicableVersion"]; }
+        }
+
+        /// <summary>
+        /// The version of the running application (its assembly version).
+        /// </summary>
+        public static System.Version ProductVersion
+        {
+            get { return typeof(SystemOptions).Assembly.GetName().Version; }
+        }
+
+        /// <summary>
+        /// The "Client.Platform" application setting, the name of the platform the client runs as; null when unset.
+        /// </summary>
+        public static string Platform
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["Client.Platform"]; }
+        }
+
+        /// <summary>
+        /// For testing: when the "BypassBankSearchWebService" application setting is true, bank
+        /// account lookups answer with fixed test data instead of calling the address service.
+        /// </summary>
+        public static bool BypassBankSearchWebService
+        {
+            get { return TryGet("BypassBankSearchWebService", false); }
+        }
+
+        /// <summary>
+        /// For testing: when the "BypassQuickAddress" application setting is true, addresses are
+        /// taken as entered without calling the address service.
+        /// </summary>
+        public static bool BypassQuickAddress
+        {
+            get { return TryGet("BypassQuickAddress", false); }
+        }
+
+        /// <summary>
+        /// When the "ShowControlNamesInContextualInformation" application setting is true, each
+        /// field's contextual information popup shows the field's name instead of its help text.
+        /// </summary>
+        public static bool ShowControlNamesInContextualInformation
+        {
+            get { return TryGet("ShowControlNamesInContextualInformation", false); }
         }
     }
 }

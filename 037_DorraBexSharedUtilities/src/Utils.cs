@@ -160,7 +160,7 @@ namespace DorraBex.Shared.Utilities
         /// </summary>
         /// <param name="input">the numeric input string</param>
         /// <returns>an integer representation fo the input string</returns>
-        public static int ConvertToInt(string input)
+        public static int ConvertToInt(this string input)
         {
             int intVal = 0;
             ConvertToInt(input, 0, out intVal);
@@ -173,7 +173,7 @@ namespace DorraBex.Shared.Utilities
         /// </summary>
         /// <param name="input">the numeric input string</param>
         /// <returns>an integer representation of the input string</returns>
-        public static int ConvertToInt(string input, int defaultValue)
+        public static int ConvertToInt(this string input, int defaultValue)
         {
             int intVal = 0;
             ConvertToInt(input, defaultValue, out intVal);

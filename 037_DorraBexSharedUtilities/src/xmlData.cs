@@ -24,7 +24,7 @@ namespace DorraBex.Shared.Utilities
         /// </summary>
         /// <param name="theValue">input string</param>
         /// <returns>true if input is a null value</returns>
-        public static bool isNull(string theValue)
+        public static bool isNull(this string theValue)
         {
             return theValue == NULLVAL;
         }
@@ -34,7 +34,7 @@ namespace DorraBex.Shared.Utilities
             return String.IsNullOrEmpty(theValue) || theValue == NULLVAL;
         }
 
-        public static bool IsNotNullOrEmpty(string theValue)
+        public static bool IsNotNullOrEmpty(this string theValue)
         {
             return !IsNullOrEmpty(theValue);
         }

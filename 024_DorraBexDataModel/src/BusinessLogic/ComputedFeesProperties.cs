@@ -1,6 +1,7 @@
 using System.Linq;
 using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.DataModel.BusinessLogic
 {

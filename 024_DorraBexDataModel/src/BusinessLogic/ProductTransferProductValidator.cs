@@ -4,6 +4,7 @@ using DorraBex.DataModel.Enums;
 using DorraBex.Products;
 using DorraBex.Utilities;
 using DorraBex.Utilities.ServiceLocation;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.DataModel.BusinessLogic
 {

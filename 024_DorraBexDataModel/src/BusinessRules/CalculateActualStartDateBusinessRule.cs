@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using DorraBex.Framework.RuleEngine;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.DataModel.BusinessRules
 {

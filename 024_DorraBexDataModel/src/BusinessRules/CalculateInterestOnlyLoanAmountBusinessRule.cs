@@ -3,6 +3,7 @@ using DorraBex.DataModel.Enums;
 using DorraBex.Framework.RuleEngine;
 using DorraBex.Utilities;
 using System.Collections.Generic;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.DataModel.BusinessRules
 {

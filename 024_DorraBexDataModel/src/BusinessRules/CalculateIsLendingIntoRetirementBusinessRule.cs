@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DorraBex.DataModel.Enums;
 using Policy = DorraBex.DataModel.ValidationRules.Constants.Policy;
-using DorraBex.Framework.Property;
 using DorraBex.Framework.RuleEngine;
 
 namespace DorraBex.DataModel.BusinessRules

@@ -1,6 +1,7 @@
 using System.Linq;
 using DorraBex.Framework.RuleEngine;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.DataModel.BusinessRules
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DorraBex.Framework.RuleEngine;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.DataModel.BusinessRules
 {

@@ -1,7 +1,7 @@
-using DorraBex.Framework.Property;
 using DorraBex.Framework.RuleEngine;
 using DorraBex.Utilities;
 using DorraBex.Framework.Validation.Attributes;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.DataModel.BusinessRules
 {

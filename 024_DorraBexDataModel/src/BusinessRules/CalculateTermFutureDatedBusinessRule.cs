@@ -3,7 +3,7 @@ namespace DorraBex.DataModel.BusinessRules;
 using System;
 using Framework.RuleEngine;
 using Framework.Services;
-using Model.ProductTransfer;
+using ProductTransfer;
 using Utilities;
 
 /// <summary>

@@ -1,7 +1,7 @@
 namespace DorraBex.DataModel.BusinessRules;
 
 using Framework.RuleEngine;
-using Model.ProductTransfer;
+using ProductTransfer;
 using Utilities;
 
 /// <summary>

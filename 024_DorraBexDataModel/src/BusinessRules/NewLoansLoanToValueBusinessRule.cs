@@ -1,8 +1,6 @@
 namespace DorraBex.DataModel.BusinessRules;
 
 using Framework.RuleEngine;
-using Framework.Utilities.Base.ExtensionMethods;
-using Model;
 using Utilities;
 using DorraBex.DataModel.BusinessLogic;
 

@@ -1,7 +1,7 @@
 namespace DorraBex.DataModel.BusinessRules;
 
 using Framework.RuleEngine;
-using Model.ProductTransfer;
+using ProductTransfer;
 
 /// <summary>
 /// Updates the <see cref="ProductTransferDataModel.IsStraightBalanceSwap"/> property based on <see cref="ProductTransferDataModel.RequiresAdditionalBorrowing"/>, <see cref="ProductTransferDataModel.IsTermChanging"/> and <see cref="ProductTransferDataModel.IsRepaymentMethodChanging"/>.

@@ -1,7 +1,6 @@
 namespace DorraBex.DataModel.BusinessRules;
 
 using Framework.RuleEngine;
-using Model;
 using Utilities;
 
 /// <summary>

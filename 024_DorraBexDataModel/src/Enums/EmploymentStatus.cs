@@ -33,5 +33,10 @@ namespace DorraBex.DataModel.Enums
         /// </summary>
         [Order(10), Description("Other")]
         Other = 99,
+        /// <summary>
+        /// For an employment whose income is not needed (an over-budget straight balance swap).
+        /// </summary>
+        [Order(11), Description("Not applicable")]
+        NotApplicable = 15,
     }
 }

@@ -5,11 +5,13 @@ namespace DorraBex.DataModel.Enums
 {
     /// <summary>
     /// Values are powers of two so several form types can be combined; 8 is unused, and KfiT7 (32)
-    /// has the same label as Kfi.
+    /// has the same label as Kfi. Unknown (0) is no form type.
     /// </summary>
     [Flags]
     public enum FormType
     {
+        [Description("Unknown")]
+        Unknown = 0,
         [Description("Illustration")]
         Kfi = 1,
         [Description("Decision in Principle")]

@@ -6,7 +6,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes;
 using DorraBex.Framework.Extensions;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Utility;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.DataModel.LegacyIntegration
 {

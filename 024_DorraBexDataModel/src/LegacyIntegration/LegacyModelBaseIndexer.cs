@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Framework.Extensions;
 using DorraBex.Framework.Model;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.DataModel.LegacyIntegration
 {
@@ -127,7 +127,7 @@ namespace DorraBex.DataModel.LegacyIntegration
 
                 // Delegates were gathered leaf to root, so they are reversed to run from the root
                 // down during lookup.
-                _lookups.Add(legacyXmlPathKey, new ModelBaseAccessor(delegates.ToArray().Reverse().ToArray(), propertyInfo));
+                _lookups.Add(legacyXmlPathKey, new ModelBaseAccessor(Enumerable.Reverse(delegates).ToArray(), propertyInfo));
             }, true);
         }
 

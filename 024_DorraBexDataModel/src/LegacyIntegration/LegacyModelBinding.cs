@@ -9,7 +9,7 @@ using DorraBex.Framework.Utility;
 using DorraBex.DataModel.LegacyIntegration.Attributes;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
 
 namespace DorraBex.DataModel.LegacyIntegration
@@ -43,7 +43,7 @@ namespace DorraBex.DataModel.LegacyIntegration
 
                                             // if the property has legacy mapping attributes, size the collection to the legacy nodes
                                             var mappingAttribute = LegacyModelXPathGenerator
-                                                .GetLegacyXmlMappingAttribute<LegacyXmlMappingCollectionAttribute>(propertyInfo, formType, illustrationType);
+                                                .GetLegacyXmlMappingAttribute<LegacyXmlMappingCollectionAttribute>(propertyInfo, formType, illustrationType, ((ModelBase)collection).Parent.GetType());
 
                                             // Sizing only happens when the property carries a
                                             // collection mapping attribute that is not marked
@@ -92,7 +92,7 @@ namespace DorraBex.DataModel.LegacyIntegration
                                                 {
                                                     switch (args.Action)
                                                     {
-                                                        case NotifyCollectionChangingAction.Adding:
+                                                        case NotifyCollectionChangingAction.Add:
                                                             // The first item's node is always the clone source.
                                                             // The copy is appended after the last sibling, with
                                                             // its values cleared.
@@ -101,7 +101,8 @@ namespace DorraBex.DataModel.LegacyIntegration
                                                             CloneLegacyXmlNode(xpath, legacyXmlModel);
                                                             break;
 
-                                                        case NotifyCollectionChangingAction.Removing:
+                                                        case NotifyCollectionChangingAction.Move:
+                                                            // Move announces a removal (the item then goes to the end).
                                                             // The XPath of the item being removed is resolved
                                                             // while the item is still in the collection, so its
                                                             // position-based path still points at its own node.

@@ -3,20 +3,15 @@ using System.Reflection;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Utility;
 using DorraBex.DataModel.Enums;
-using DorraBex.DataModel.Form;
 using DorraBex.DataModel.LegacyIntegration.Attributes;
-using DorraBex.DataModel.Mortgage;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.Enums;
 using DorraBex.Utilities;
-using IllustrationType = DorraBex.Shared.Utilities.Enums.IllustrationType;
-using FormType = DorraBex.Shared.Utilities.Enums.FormType;
 
 namespace DorraBex.DataModel.LegacyIntegration
 {
     /// <summary>
-    /// Converts framework values to legacy strings and maps framework metadata enums to the shared
-    /// FormType and IllustrationType enums.
+    /// Converts framework values to legacy strings and passes on the metadata's FormType and
+    /// IllustrationType when they are ones the legacy forms have.
     /// </summary>
     public class LegacyModelBindingHelpers
     {

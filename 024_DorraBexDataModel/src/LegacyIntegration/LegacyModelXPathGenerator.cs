@@ -5,7 +5,7 @@ using System.Reflection;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Framework.Extensions;
 using DorraBex.Framework.Model;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using System.Text;
 
 namespace DorraBex.DataModel.LegacyIntegration
@@ -115,7 +115,7 @@ namespace DorraBex.DataModel.LegacyIntegration
 
             // An ignore attribute makes the whole path null, which CombineXPath carries up to the
             // caller.
-            var mapping = GetLegacyXmlMappingAttribute<LegacyXmlMappingIgnore>(prop, formType, illustrationType, model.GetType());
+            LegacyXmlMappingAttribute mapping = GetLegacyXmlMappingAttribute<LegacyXmlMappingIgnore>(prop, formType, illustrationType, model.GetType());
             if (mapping != null)
                 return null;
 

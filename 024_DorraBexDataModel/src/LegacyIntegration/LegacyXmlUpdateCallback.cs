@@ -3,7 +3,7 @@ using System.Xml;
 using DorraBex.Framework.Extensions;
 using DorraBex.Framework.Model;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.DataModel.LegacyIntegration
 {

@@ -1,4 +1,5 @@
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
+using DorraBex.DataModel.Enums;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
 
@@ -19,11 +20,11 @@ namespace DorraBex.DataModel.ProductTransfer
         private int? _annualIncome;
 
         /// <summary>
-        /// Each mapping names the matching field on one older form type, Radius or Sod. The Sod
+        /// Each mapping names the matching field on one older form type, DIP or FAF. The FAF
         /// names carry a panel prefix.
         /// </summary>
-        [LegacyXmlMappingProperty("tbBasicSalary2", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, Shared.Utilities.Enums.FormType.Radius, default(Shared.Utilities.Enums.IllustrationType))]
-        [LegacyXmlMappingProperty("pnlIncome.tbGrossBasicSalary", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, Shared.Utilities.Enums.FormType.Sod, default(Shared.Utilities.Enums.IllustrationType))]
+        [LegacyXmlMappingProperty("tbBasicSalary2", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Dip, default(IllustrationType))]
+        [LegacyXmlMappingProperty("pnlIncome.tbGrossBasicSalary", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Faf, default(IllustrationType))]
         [Mandatory]
         [IntRange(0, 9999999)]
         public int? AnnualIncome
@@ -38,8 +39,8 @@ namespace DorraBex.DataModel.ProductTransfer
         /// Declared mandatory like AnnualIncome, so a borrower with no pension still needs an
         /// explicit value such as 0.
         /// </summary>
-        [LegacyXmlMappingProperty("tbRetiredIncome", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, Shared.Utilities.Enums.FormType.Radius, default(Shared.Utilities.Enums.IllustrationType))]
-        [LegacyXmlMappingProperty("pnlRetired.tbRetiredIncome", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, Shared.Utilities.Enums.FormType.Sod, default(Shared.Utilities.Enums.IllustrationType))]
+        [LegacyXmlMappingProperty("tbRetiredIncome", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Dip, default(IllustrationType))]
+        [LegacyXmlMappingProperty("pnlRetired.tbRetiredIncome", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Faf, default(IllustrationType))]
         [Mandatory]
         [IntRange(0, 9999999)]
         public int? PensionIncome
@@ -54,8 +55,8 @@ namespace DorraBex.DataModel.ProductTransfer
         /// Overtime, Bonus and Benefits carry no Mandatory, so null is allowed and stands for not
         /// given.
         /// </summary>
-        [LegacyXmlMappingProperty("tbGuaranteedOvertime2", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, Shared.Utilities.Enums.FormType.Radius, default(Shared.Utilities.Enums.IllustrationType))]
-        [LegacyXmlMappingProperty("pnlIncome.tbGuaranteedOvertime", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, Shared.Utilities.Enums.FormType.Sod, default(Shared.Utilities.Enums.IllustrationType))]
+        [LegacyXmlMappingProperty("tbGuaranteedOvertime2", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Dip, default(IllustrationType))]
+        [LegacyXmlMappingProperty("pnlIncome.tbGuaranteedOvertime", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Faf, default(IllustrationType))]
         [IntRange(0, 9999999)]
         public int? Overtime
         {
@@ -65,8 +66,8 @@ namespace DorraBex.DataModel.ProductTransfer
 
         private int? _bonus;
 
-        [LegacyXmlMappingProperty("tbBonusAndCommission2", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, Shared.Utilities.Enums.FormType.Radius, default(Shared.Utilities.Enums.IllustrationType))]
-        [LegacyXmlMappingProperty("pnlIncome.tbBonusAndCommission", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, Shared.Utilities.Enums.FormType.Sod, default(Shared.Utilities.Enums.IllustrationType))]
+        [LegacyXmlMappingProperty("tbBonusAndCommission2", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Dip, default(IllustrationType))]
+        [LegacyXmlMappingProperty("pnlIncome.tbBonusAndCommission", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Faf, default(IllustrationType))]
         [IntRange(0, 9999999)]
         public int? Bonus
         {
@@ -80,8 +81,8 @@ namespace DorraBex.DataModel.ProductTransfer
         /// Only Benefits declares a unit, a year, marking it as an annual figure. The other amounts
         /// carry no unit.
         /// </summary>
-        [LegacyXmlMappingProperty("tbStateBenefits2", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, Shared.Utilities.Enums.FormType.Radius, default(Shared.Utilities.Enums.IllustrationType))]
-        [LegacyXmlMappingProperty("pnlIncome.tbStateBenefits", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, Shared.Utilities.Enums.FormType.Sod, default(Shared.Utilities.Enums.IllustrationType))]
+        [LegacyXmlMappingProperty("tbStateBenefits2", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Dip, default(IllustrationType))]
+        [LegacyXmlMappingProperty("pnlIncome.tbStateBenefits", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Faf, default(IllustrationType))]
         [IntRange(0, 9999999), Unit(UnitType.Year)]
         public int? Benefits
         {

@@ -8,7 +8,6 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Shared.Utilities.Enums;
 
 #endregion
 
@@ -40,7 +39,7 @@ namespace DorraBex.DataModel.ProductTransfer
             this._accountantAddress = new AccountantAddress(this);
         }
 
-        [LegacyXmlMappingProperty("cmbBasisOfTrading", LegacyXmlDataNodeType.Value, FormType.AcceptanceForm, IllustrationType.None)]
+        [LegacyXmlMappingProperty("cmbBasisOfTrading", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Unknown)]
         [LegacyXmlPadValueForTransform]
         [Mandatory]
         [Faf]
@@ -58,7 +57,7 @@ namespace DorraBex.DataModel.ProductTransfer
         /// Otherwise it needs eight digits, optionally after two upper-case letters: "AB12345678"
         /// and "12345678" match, "AB1234567" does not.
         /// </summary>
-        [LegacyXmlMappingProperty("tbRegistrationNumber", LegacyXmlDataNodeType.Text, FormType.AcceptanceForm, IllustrationType.None)]
+        [LegacyXmlMappingProperty("tbRegistrationNumber", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Unknown)]
         [Faf]
         [ProductTransfer]
         [Length(0, 30)]
@@ -73,7 +72,7 @@ namespace DorraBex.DataModel.ProductTransfer
             set => this.SetField(ref this._registrationNumber, value, (Expression<Func<string>>)(() => this.RegistrationNumber));
         }
 
-        [LegacyXmlMappingProperty("yesNoSelfAssessed", LegacyXmlDataNodeType.Value, FormType.AcceptanceForm, IllustrationType.None)]
+        [LegacyXmlMappingProperty("yesNoSelfAssessed", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Unknown)]
         [Mandatory]
         [Faf]
         public bool? SelfAssessed
@@ -82,7 +81,7 @@ namespace DorraBex.DataModel.ProductTransfer
             set => this.SetField(ref this._selfAssessed, value, (Expression<Func<bool?>>)(() => this.SelfAssessed));
         }
 
-        [LegacyXmlMappingProperty("grpAccountant.tbAccountantName", LegacyXmlDataNodeType.Text, FormType.AcceptanceForm, IllustrationType.None)]
+        [LegacyXmlMappingProperty("grpAccountant.tbAccountantName", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Unknown)]
         [Mandatory]
         [Faf]
         [Length(0, 32)]
@@ -103,7 +102,7 @@ namespace DorraBex.DataModel.ProductTransfer
         /// Not mandatory, unlike the name and email. The pattern needs one to ten digits, then an
         /// optional space and hyphen, then one to eight digits: "01234 567890" matches.
         /// </summary>
-        [LegacyXmlMappingProperty("grpAccountant.tnAccountant", LegacyXmlDataNodeType.Text, FormType.AcceptanceForm, IllustrationType.None)]
+        [LegacyXmlMappingProperty("grpAccountant.tnAccountant", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Unknown)]
         [Faf]
         [Length(0, 30)]
         [RegEx("[0-9\\s\\-]+", "^[0-9]{1,10}\\s?-?[0-9]{1,8}$", "Accountant telephone number is invalid")]
@@ -113,7 +112,7 @@ namespace DorraBex.DataModel.ProductTransfer
             set => this.SetField(ref this._accountantTelephoneNumber, value, (Expression<Func<string>>)(() => this.AccountantTelephoneNumber));
         }
 
-        [LegacyXmlMappingProperty("grpAccountant.tbEmailAddress", LegacyXmlDataNodeType.Text, FormType.AcceptanceForm, IllustrationType.None)]
+        [LegacyXmlMappingProperty("grpAccountant.tbEmailAddress", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Unknown)]
         [Mandatory]
         [Faf]
         [Length(0, 40)]
@@ -126,10 +125,10 @@ namespace DorraBex.DataModel.ProductTransfer
 
         /// <summary>
         /// The same value maps to dfShareDate12 on illustrations and to dfShareDate1 for
-        /// FormType.None.
+        /// FormType.Unknown.
         /// </summary>
-        [LegacyXmlMappingProperty("dfShareDate12", LegacyXmlDataNodeType.Text, FormType.Illustration, IllustrationType.None)]
-        [LegacyXmlMappingProperty("dfShareDate1", LegacyXmlDataNodeType.Text, FormType.None, IllustrationType.None)]
+        [LegacyXmlMappingProperty("dfShareDate12", LegacyXmlDataNodeType.Text, FormType.Dip, IllustrationType.Unknown)]
+        [LegacyXmlMappingProperty("dfShareDate1", LegacyXmlDataNodeType.Text, FormType.Unknown, IllustrationType.Unknown)]
         [Mandatory]
         [DateBeforeToday("The date must be before today")]
         public DateTime? YearEnd1
@@ -141,8 +140,8 @@ namespace DorraBex.DataModel.ProductTransfer
         /// <summary>
         /// Unlike YearEnd1, this has no before-today rule.
         /// </summary>
-        [LegacyXmlMappingProperty("dfShareDate22", LegacyXmlDataNodeType.Text, FormType.Illustration, IllustrationType.None)]
-        [LegacyXmlMappingProperty("dfShareDate2", LegacyXmlDataNodeType.Text, FormType.None, IllustrationType.None)]
+        [LegacyXmlMappingProperty("dfShareDate22", LegacyXmlDataNodeType.Text, FormType.Dip, IllustrationType.Unknown)]
+        [LegacyXmlMappingProperty("dfShareDate2", LegacyXmlDataNodeType.Text, FormType.Unknown, IllustrationType.Unknown)]
         [Mandatory]
         public DateTime? YearEnd2
         {
@@ -153,8 +152,8 @@ namespace DorraBex.DataModel.ProductTransfer
         /// <summary>
         /// Whole amounts from 0 to 9999999, so at most seven digits and never negative.
         /// </summary>
-        [LegacyXmlMappingProperty("tbShareAmount12", LegacyXmlDataNodeType.Text, FormType.Illustration, IllustrationType.None)]
-        [LegacyXmlMappingProperty("tbShareAmount1", LegacyXmlDataNodeType.Text, FormType.None, IllustrationType.None)]
+        [LegacyXmlMappingProperty("tbShareAmount12", LegacyXmlDataNodeType.Text, FormType.Dip, IllustrationType.Unknown)]
+        [LegacyXmlMappingProperty("tbShareAmount1", LegacyXmlDataNodeType.Text, FormType.Unknown, IllustrationType.Unknown)]
         [Mandatory]
         [IntRange(0,9999999)]
         public int? ProfitShare1
@@ -163,8 +162,8 @@ namespace DorraBex.DataModel.ProductTransfer
             set => this.SetField(ref this._profitShare1, value, (Expression<Func<int?>>)(() => this.ProfitShare1));
         }
 
-        [LegacyXmlMappingProperty("tbShareAmount22", LegacyXmlDataNodeType.Text, FormType.Illustration, IllustrationType.None)]
-        [LegacyXmlMappingProperty("tbShareAmount2", LegacyXmlDataNodeType.Text, FormType.None, IllustrationType.None)]
+        [LegacyXmlMappingProperty("tbShareAmount22", LegacyXmlDataNodeType.Text, FormType.Dip, IllustrationType.Unknown)]
+        [LegacyXmlMappingProperty("tbShareAmount2", LegacyXmlDataNodeType.Text, FormType.Unknown, IllustrationType.Unknown)]
         [Mandatory]
         [IntRange(0, 9999999)]
         public int? ProfitShare2

@@ -2,6 +2,7 @@ using DorraBex.DataModel.Enums;
 using DorraBex.Framework.Relevance.Rules;
 using DorraBex.Utilities;
 using DorraBex.Utilities.ServiceLocation;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.DataModel.RelevanceRules
 {

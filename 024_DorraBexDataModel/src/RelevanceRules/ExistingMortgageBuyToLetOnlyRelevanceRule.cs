@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DorraBex.DataModel.Enums;
-using DorraBex.DataModel.Model.Sections;
 using DorraBex.Framework.Relevance;
 using DorraBex.Framework.Relevance.Rules;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using DorraBex.DataModel.ModelPartials;
 using DorraBex.Framework.Relevance;
 using DorraBex.Framework.Relevance.Rules;
 

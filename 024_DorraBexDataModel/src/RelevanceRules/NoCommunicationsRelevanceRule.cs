@@ -1,6 +1,5 @@
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Relevance;
-using DorraBex.Framework.Relevance.RelevancePredirectives;
 using DorraBex.Framework.Relevance.Rules;
 
 namespace DorraBex.DataModel.RelevanceRules

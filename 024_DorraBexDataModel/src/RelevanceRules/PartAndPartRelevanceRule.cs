@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DorraBex.DataModel.Enums;
+using DorraBex.Framework.Relevance;
 using DorraBex.Framework.Relevance.Rules;
 
 namespace DorraBex.DataModel.RelevanceRules

@@ -1,3 +1,4 @@
+using DorraBex.DataModel.Enums;
 using DorraBex.Framework.Relevance;
 using DorraBex.Framework.Relevance.Rules;
 using System.Collections.Generic;

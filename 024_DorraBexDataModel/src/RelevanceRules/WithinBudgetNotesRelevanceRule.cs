@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DorraBex.Framework.Relevance;
 using DorraBex.Framework.Relevance.Rules;
 
 namespace DorraBex.DataModel.RelevanceRules

@@ -3,8 +3,6 @@ using DorraBex.DataModel.Enums;
 using DorraBex.DataModel;
 using DorraBex.Framework.Validation;
 using DorraBex.Framework.Validation.Rules;
-using DorraBex.DataModel.Validated;
-using DorraBex.DataModel.Extensions;
 using DorraBex.Utilities;
 
 namespace DorraBex.DataModel.ValidationRules

@@ -32,10 +32,10 @@ namespace DorraBex.DataModel.ValidationRules
 
         public override IEnumerable<ValidationResult> Validate()
         {
-            yield return CreateResult("Street", !string.IsNullOrEmpty(Street), message: "Warning: Street is invalid");
-            yield return CreateResult("Town", !string.IsNullOrEmpty(Town), message: "Warning: Town is invalid");
+            yield return CreateResult("Street", !string.IsNullOrEmpty(Street), errorMessage: "Warning: Street is invalid");
+            yield return CreateResult("Town", !string.IsNullOrEmpty(Town), errorMessage: "Warning: Town is invalid");
             // There is no UK flag here, so a postcode is always required.
-            yield return CreateResult("PostalCode", !string.IsNullOrEmpty(PostalCode), message: "Warning: Postcode is invalid");
+            yield return CreateResult("PostalCode", !string.IsNullOrEmpty(PostalCode), errorMessage: "Warning: Postcode is invalid");
         }
 
         public override string ErrorMessage

@@ -33,11 +33,11 @@ namespace DorraBex.DataModel.ValidationRules
 
         public override IEnumerable<ValidationResult> Validate()
         {
-            yield return CreateResult("Street", !string.IsNullOrEmpty(Street), message: "Warning: Street is invalid");
-            yield return CreateResult("Town", !string.IsNullOrEmpty(Town), message: "Warning: Town is invalid");
+            yield return CreateResult("Street", !string.IsNullOrEmpty(Street), errorMessage: "Warning: Street is invalid");
+            yield return CreateResult("Town", !string.IsNullOrEmpty(Town), errorMessage: "Warning: Town is invalid");
             // The postcode may be empty only when the address is explicitly marked as not in the
             // UK. A null UK flag still requires a postcode.
-            yield return CreateResult("PostalCode", IsUkAddress == false || !string.IsNullOrEmpty(PostalCode), message: "Warning: Postcode is invalid");
+            yield return CreateResult("PostalCode", IsUkAddress == false || !string.IsNullOrEmpty(PostalCode), errorMessage: "Warning: Postcode is invalid");
         }
 
         public override string ErrorMessage

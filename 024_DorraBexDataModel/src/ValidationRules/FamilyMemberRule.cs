@@ -4,7 +4,7 @@ using DorraBex.Framework.Validation.Rules;
 
 namespace DorraBex.DataModel.ValidationRules
 {
-    public class FamilyMemberRule : ValidationRule<ProductTransfer.BtlDetails>
+    public class FamilyMemberRule : ValidationRule<DataModel.ProductTransfer.BtlDetails>
     {
         public bool? LivedIn;
 

@@ -78,7 +78,7 @@ namespace DorraBex.DataModel.ValidationRules
                 // income below the minimum; an unset repayment method or income never fails here.
                 // Example: with a minimum of 50000, an income of 49999 fails and 50000 passes.
                 var showMessage = repaymentMethod != null && model.CombinedIncome != null &&
-                                  (repaymentMethod == RepaymentMethod.InterestOnly || repaymentMethod == RepaymentMethod.PartAndPart) &&
+                                  (repaymentMethod == Enums.RepaymentMethod.InterestOnly || repaymentMethod == Enums.RepaymentMethod.PartAndPart) &&
                                   model.CombinedIncome.Value < _minResidentialIncome;
 
                 // A missing illustration type counts as buy-to-let, so the income check only

@@ -7,7 +7,7 @@ namespace DorraBex.DataModel.ValidationRules
     using DorraBex.Framework.Validation;
     using DorraBex.Framework.Validation.Rules;
     using DorraBex.Utilities;
-    using DorraBex.Utilities.ExpressionExtensions;
+    using StringUtils = DorraBex.Utilities.StringUtils;
 
     #endregion
 

@@ -8,6 +8,7 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using DorraBex.Framework.Extensions;
 using DorraBex.Utilities.NumberUtils;
+using DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.Framework.Model
 {
@@ -123,6 +124,14 @@ namespace DorraBex.Framework.Model
         public bool IsRelevant(string propertyName)
         {
             return(CombineParentRelevance(_relevanceState.IsRelevant(propertyName)));
+        }
+
+        /// <summary>
+        /// Relevance of the property named by the expression, e.g. IsRelevant(() => item.Amount).
+        /// </summary>
+        public bool IsRelevant<TProperty>(Expression<Func<TProperty>> propertyExpression)
+        {
+            return IsRelevant(StringFrom.Expr(propertyExpression));
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Linq.Expressions;
 using DorraBex.Framework.Model;
+using DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.Framework.RuleEngine
 {
@@ -28,6 +29,14 @@ namespace DorraBex.Framework.RuleEngine
             // The typed form makes every input path start at the anchor T, so a bad path fails at
             // compile time. The expression then goes to RuleBase as given.
             base.AddInput(inputKey, inputExpr);
+        }
+
+        /// <summary>
+        /// Adds an input keyed by the rule field the expression names, e.g. AddInput(() => Amounts, m => ...).
+        /// </summary>
+        protected void AddInput<TField, T1>(Expression<Func<TField>> inputKeyExpr, Expression<Func<T, T1>> inputExpr)
+        {
+            AddInput(StringFrom.Expr(inputKeyExpr), inputExpr);
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace DorraBex.Framework.RuleEngine
         /// relevant reaches the rule as null instead of its stale value.
         /// </summary>
         private static readonly MethodInfo ModelBaseIsRelevantMethodInfo =
-            typeof(ModelBase).GetMethod("IsRelevant");
+            typeof(ModelBase).GetMethod("IsRelevant", new[] { typeof(string) });
 
         private static readonly PropertyInfo ModelCollectionInnerListPropertyInfo =
             typeof(IModelCollection).GetProperty("InnerList");

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using DorraBex.Registration.Core;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Storage.FormIllustration
 {

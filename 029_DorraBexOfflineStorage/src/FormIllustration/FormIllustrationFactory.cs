@@ -1,6 +1,6 @@
 using System;
 using DorraBex.Offline.Storage.FormIllustration.Types;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
 
 namespace DorraBex.Offline.Storage.FormIllustration

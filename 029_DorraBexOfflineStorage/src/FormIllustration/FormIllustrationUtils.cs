@@ -5,7 +5,7 @@ using System.Linq;
 using System.Xml;
 using DorraBex.Offline.Storage.FormIllustration.Types;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
 
 namespace DorraBex.Offline.Storage.FormIllustration

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using System.Xml.XPath;
+using DorraBex.DataModel.Enums;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities;
 using DorraBex.Utilities.Logging;

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Storage.Migrations
 {

@@ -6,6 +6,7 @@ namespace DorraBex.Offline.Storage.Migrations
     using System.Xml.Linq;
     using System.Xml.XPath;
 
+    using DorraBex.DataModel.Enums;
     using DorraBex.Shared.Utilities;
 
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Xml;
 using DorraBex.Offline.Storage.FormIllustration;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
 
 namespace DorraBex.Offline.Storage.StorageIndex

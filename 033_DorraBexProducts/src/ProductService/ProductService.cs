@@ -18,12 +18,12 @@ namespace DorraBex.Products.ProductService
         string IProductService.getProducts()
         {
             // The first result element holds the returned string.
-            return (string)base.Invoke("getProducts")[0];
+            return (string)base.Invoke("getProducts", new object[0])[0];
         }
 
         string IProductService.getExclusiveProducts(System.DateTime lastUpdated)
         {
-            return (string)base.Invoke("getExclusiveProducts", lastUpdated)[0];
+            return (string)base.Invoke("getExclusiveProducts", new object[] { lastUpdated })[0];
         }
 
         #endregion

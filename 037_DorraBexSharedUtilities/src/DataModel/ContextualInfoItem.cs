@@ -1,5 +1,6 @@
 using System;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Shared.Utilities.DataModel
 {

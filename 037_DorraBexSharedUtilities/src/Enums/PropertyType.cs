@@ -3,6 +3,10 @@ namespace DorraBex.Shared.Utilities.Enums
     // NB this must match the lookup data in the DB as our reports depend on it...
     public enum PropertyType
     {
+        /// <summary>
+        /// No property type given on the form.
+        /// </summary>
+        Unspecified = 0,
         House = 1,
         Flat = 2,
         Bungalow = 3,

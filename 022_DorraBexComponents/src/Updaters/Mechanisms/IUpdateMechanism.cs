@@ -1,5 +1,4 @@
 using System.IO;
-using DorraBex.Utilities.Xml;
 
 namespace DorraBex.Components.Updaters.Mechanisms
 {

@@ -1,14 +1,9 @@
 namespace DorraBex.DataModel.BusinessRules.Factories;
 
 using System.Collections.Generic;
-using Dip.BusinessRules;
 using Enums;
-using Faf.BusinessRules;
 using Framework.Services;
-using Framework.Utilities.Base.ExtensionMethods;
-using Kfi.BusinessRules;
-using Model.ProductTransfer;
-using Protection.NewLoansRules;
+using ProductTransfer;
 using Utilities;
 using DorraBex.Framework.RuleEngine;
 using DorraBex.Utilities.ServiceLocation;

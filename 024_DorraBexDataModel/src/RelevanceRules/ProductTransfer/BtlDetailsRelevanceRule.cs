@@ -1,7 +1,6 @@
 using DorraBex.DataModel.Enums;
 using DorraBex.DataModel.ProductTransfer;
 using DorraBex.DataModel.ValidationRules;
-using DorraBex.Framework.Property;
 using DorraBex.Framework.Relevance;
 using DorraBex.Framework.Relevance.Rules;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using DorraBex.DataModel.Constants;
 using DorraBex.DataModel.Enums;
 using DorraBex.DataModel.ProductTransfer;
 using DorraBex.Framework.Model;

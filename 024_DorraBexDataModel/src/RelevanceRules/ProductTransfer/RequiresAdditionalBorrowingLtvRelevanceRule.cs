@@ -4,7 +4,7 @@ using System.Linq;
 using DorraBex.DataModel.BusinessLogic;
 using DorraBex.DataModel.Enums;
 using DorraBex.DataModel.ValidationRules;
-using DorraBex.DataModel.ValidationRules.Constants;
+using static DorraBex.DataModel.ValidationRules.Constants;
 using DorraBex.Framework.Relevance;
 using DorraBex.Framework.Relevance.Rules;
 

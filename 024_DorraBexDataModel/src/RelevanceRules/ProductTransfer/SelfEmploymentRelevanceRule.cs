@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using DorraBex.DataModel.ProductTransfer;
 using DorraBex.DataModel.Enums;
-using DorraBex.DataModel.ValidationRules.Constants;
+using static DorraBex.DataModel.ValidationRules.Constants;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Relevance;
 using DorraBex.Framework.Relevance.Rules;

@@ -20,7 +20,7 @@ namespace DorraBex.DataModel.ValidationRules.ProductTransfer
             AddInput<decimal?>("LoanToValue", model => model.NewMortgage.LoanToValue);
             AddInput<RepaymentMethod?>("RepaymentMethod", model => model.NewMortgage.AdditionalBorrowing.RepaymentMethod);
             AddInput<IllustrationType?>("IllustrationType", model => model.Metadata.IllustrationType);
-            AddInput<RepaymentVehicleType?[]>("RepaymentVehicleTypes", model => model.NewMortgage.RepaymentVehicles.AnyInstance.Type);
+            AddInput<RepaymentVehicleType?>("RepaymentVehicleTypes", model => model.NewMortgage.RepaymentVehicles.AnyInstance.Type);
         }
 
         protected override void AddOutputs() 

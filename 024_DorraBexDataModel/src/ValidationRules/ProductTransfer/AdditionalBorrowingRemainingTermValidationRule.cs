@@ -13,7 +13,7 @@ namespace DorraBex.DataModel.ValidationRules.ProductTransfer
     {
         protected override void AddInputs() 
         {
-            AddInput<Nullable<int>[]>("RemainingTerm", m => m.NewMortgage.LoanElements.AnyInstance.Term);
+            AddInput<Nullable<int>>("RemainingTerm", m => m.NewMortgage.LoanElements.AnyInstance.Term);
             AddInput<int?>("Term", m => m.NewMortgage.AdditionalBorrowing.Term);
         }
 

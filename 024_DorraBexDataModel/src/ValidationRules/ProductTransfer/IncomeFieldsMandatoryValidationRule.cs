@@ -17,14 +17,14 @@ namespace DorraBex.DataModel.ValidationRules.ProductTransfer
         {
             AddInput<bool?>("IsStraightBalanceSwap", m => m.IsStraightBalanceSwap);
             AddInput<bool?>("WithinBudget", m => m.FinancialSituation.WithinBudget);
-            AddInput<int?[]>("Overtime", m => m.Applicants.AnyInstance.Employments.AnyInstance.Income.Overtime);
-            AddInput<int?[]>("Bonus", m => m.Applicants.AnyInstance.Employments.AnyInstance.Income.Bonus);
+            AddInput<int?>("Overtime", m => m.Applicants.AnyInstance.Employments.AnyInstance.Income.Overtime);
+            AddInput<int?>("Bonus", m => m.Applicants.AnyInstance.Employments.AnyInstance.Income.Bonus);
         }
 
         protected override void AddOutputs()
         {
-            AddOutput<int?[]>("Overtime", m => m.Applicants.AnyInstance.Employments.AnyInstance.Income.Overtime);
-            AddOutput<int?[]>("Bonus", m => m.Applicants.AnyInstance.Employments.AnyInstance.Income.Bonus);
+            AddOutput<int?>("Overtime", m => m.Applicants.AnyInstance.Employments.AnyInstance.Income.Overtime);
+            AddOutput<int?>("Bonus", m => m.Applicants.AnyInstance.Employments.AnyInstance.Income.Bonus);
         }
 
         public Nullable<bool> IsStraightBalanceSwap = null;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DorraBex.DataModel.Enums;
-using DorraBex.DataModel.Model.Sections;
 using DorraBex.Framework.Validation;
 using DorraBex.Framework.Validation.Rules;
 using DorraBex.Utilities.ServiceLocation;

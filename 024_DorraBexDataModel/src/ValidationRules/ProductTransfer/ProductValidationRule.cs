@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using DorraBex.DataModel.BusinessLogic;
 using DorraBex.DataModel.Enums;
-using DorraBex.DataModel.Model;
-using DorraBex.DataModel.Model.Sections;
 using DorraBex.Framework.Validation;
 using DorraBex.Framework.Validation.Rules;
 
@@ -114,18 +112,18 @@ namespace DorraBex.DataModel.ValidationRules.ProductTransfer
             // wording, so a new type needs a case only if it wants its own text.
             switch (validationResult.ResultType)
             {
-                case ProductValidationResultType.None:
-                    // None means the product is valid, so asking for an error message for it is a
+                case ProductValidationResultType.Valid:
+                    // Valid means the product is valid, so asking for an error message for it is a
                     // caller error.
                     throw new ArgumentException("Cannot get error message for valid productValidationResult");
 
-                case ProductValidationResultType.NoCurrentProduct:
-                case ProductValidationResultType.NotAvailable:
-                case ProductValidationResultType.Withdrawn:
+                case ProductValidationResultType.InvalidNotFound:
+                case ProductValidationResultType.InvalidNotAvailableToIntermediary:
+                case ProductValidationResultType.InvalidWithdrawn:
                     return "Your current product is unavailable or has been withdrawn.";
 
-                case ProductValidationResultType.LtvChanged:
-                case ProductValidationResultType.LtvSignificantlyChanged:
+                case ProductValidationResultType.InvalidLoanToValueGreaterThanMaxLtv:
+                case ProductValidationResultType.InvalidLoanToValueLessThanOrEqualMinLtv:
                     return "Another selection has changed your LTV. Your current product is no longer valid";
 
                 default:

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DorraBex.DataModel.Model.Sections;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation;
 using DorraBex.Framework.Validation.Rules;

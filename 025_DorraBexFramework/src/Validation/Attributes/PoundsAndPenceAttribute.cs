@@ -12,6 +12,13 @@ namespace DorraBex.Framework.Validation.Attributes
         readonly Pence _penceOptions;
 
         /// <summary>
+        /// Pence are optional.
+        /// </summary>
+        public PoundsAndPenceAttribute() : this(Pence.Optional)
+        {
+        }
+
+        /// <summary>
         /// Allows specification of options (as to whether zero pence are expected or otherwise)
         /// </summary>
         /// <param name="penceOptions">Providing zero pence is mandatory, not allowed or optional</param>

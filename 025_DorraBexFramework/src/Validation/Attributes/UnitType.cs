@@ -11,6 +11,10 @@ namespace DorraBex.Framework.Validation.Attributes
         /// Values are shown and entered as percentages.
         /// </summary>
         Percentage,
-        Currency
+        Currency,
+        /// <summary>
+        /// An amount per year.
+        /// </summary>
+        Year
     }
 }

@@ -1,5 +1,5 @@
 using DorraBex.Registration.Core;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Storage.FormIllustration.Types
 {
@@ -12,8 +12,8 @@ namespace DorraBex.Offline.Storage.FormIllustration.Types
 		public BtlDip() 
             : base() 
         {
-            this.RequiredPermissions.Add(UserPermission.BuyToLet);
-            this.RequiredPermissions.Add(UserPermission.Dip);           
+            this.RequiredPermissions.Add(UserPermission.SubmitBuyToLet);
+            this.RequiredPermissions.Add(UserPermission.SubmitDecisionInPrinciple);           
         }
 
 		#region IFormIllustration Members
@@ -37,7 +37,7 @@ namespace DorraBex.Offline.Storage.FormIllustration.Types
 		{
 			// Buy-to-let kinds require Fsa level, whereas the residential kinds accept
 			// CaseManager.
-			get { return FsaPermissionLevel.Fsa; }
+			get { return FsaPermissionLevel.Level0; }
 		}
 
 		public override string CaseTrackingDisplayText

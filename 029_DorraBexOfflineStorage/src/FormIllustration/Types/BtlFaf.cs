@@ -1,5 +1,5 @@
 using DorraBex.Registration.Core;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Storage.FormIllustration.Types
 {
@@ -12,8 +12,8 @@ namespace DorraBex.Offline.Storage.FormIllustration.Types
 		public BtlFaf() 
 			: base()
 		{
-            this.RequiredPermissions.Add(UserPermission.BuyToLet);
-            this.RequiredPermissions.Add(UserPermission.Faf);            
+            this.RequiredPermissions.Add(UserPermission.SubmitBuyToLet);
+            this.RequiredPermissions.Add(UserPermission.SubmitFullApplicationForm);            
 		}
 
 		#region IFormIllustration Members
@@ -36,7 +36,7 @@ namespace DorraBex.Offline.Storage.FormIllustration.Types
 
 		public override FsaPermissionLevel MinimumFsaPermissionLevel
 		{
-			get { return FsaPermissionLevel.Fsa; }
+			get { return FsaPermissionLevel.Level0; }
 		}
 
 		public override string CaseTrackingDisplayText

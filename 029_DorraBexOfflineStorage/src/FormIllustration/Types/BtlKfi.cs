@@ -1,5 +1,5 @@
 using DorraBex.Registration.Core;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Storage.FormIllustration.Types
 {
@@ -12,8 +12,8 @@ namespace DorraBex.Offline.Storage.FormIllustration.Types
 		public BtlKfi() 
 			: base()
 		{
-			this.RequiredPermissions.Add( UserPermission.BuyToLet );
-			this.RequiredPermissions.Add( UserPermission.Kfi );
+			this.RequiredPermissions.Add( UserPermission.SubmitBuyToLet );
+			this.RequiredPermissions.Add( UserPermission.SubmitKeyFeaturesIllustration );
 		}
 
 		#region IFormIllustration Members
@@ -37,7 +37,7 @@ namespace DorraBex.Offline.Storage.FormIllustration.Types
 
 		public override FsaPermissionLevel MinimumFsaPermissionLevel
 		{
-            get { return FsaPermissionLevel.Fsa; }
+            get { return FsaPermissionLevel.Level0; }
 		}
 
 		public override string CaseTrackingDisplayText

@@ -1,5 +1,5 @@
 using DorraBex.Registration.Core;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Storage.FormIllustration.Types
 {
@@ -35,7 +35,7 @@ namespace DorraBex.Offline.Storage.FormIllustration.Types
 		public override FsaPermissionLevel MinimumFsaPermissionLevel
 		{
             // No required permissions are added, so access rests on the permission level alone.
-            get { return FsaPermissionLevel.Fsa; }
+            get { return FsaPermissionLevel.Level0; }
 		}
 
 		public override string CaseTrackingDisplayText

@@ -1,5 +1,5 @@
 using DorraBex.Registration.Core;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Storage.FormIllustration.Types
 {
@@ -13,7 +13,7 @@ namespace DorraBex.Offline.Storage.FormIllustration.Types
 		public ResiDip() 
             : base() 
 		{
-            this.RequiredPermissions.Add(UserPermission.Dip);		            
+            this.RequiredPermissions.Add(UserPermission.SubmitDecisionInPrinciple);		            
 		}
 
 		#region IFormIllustration Members
@@ -37,7 +37,7 @@ namespace DorraBex.Offline.Storage.FormIllustration.Types
 		{
             // Residential kinds accept CaseManager level, below the Fsa level that buy-to-let
             // kinds require.
-            get { return FsaPermissionLevel.CaseManager; }
+            get { return FsaPermissionLevel.Level1; }
 		}
 
 		public override string CaseTrackingDisplayText

@@ -1,5 +1,5 @@
 using DorraBex.Registration.Core;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Storage.FormIllustration.Types
 {
@@ -12,7 +12,7 @@ namespace DorraBex.Offline.Storage.FormIllustration.Types
 		public ResiFaf() 
 			: base()
 		{
-            this.RequiredPermissions.Add(UserPermission.Faf);
+            this.RequiredPermissions.Add(UserPermission.SubmitFullApplicationForm);
 		}
 
 		#region IFormIllustration Members
@@ -34,7 +34,7 @@ namespace DorraBex.Offline.Storage.FormIllustration.Types
 
 		public override FsaPermissionLevel MinimumFsaPermissionLevel
 		{
-            get { return FsaPermissionLevel.CaseManager; }
+            get { return FsaPermissionLevel.Level1; }
 		}
 
 		public override string CaseTrackingDisplayText

@@ -1,5 +1,5 @@
 using DorraBex.Registration.Core;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Storage.FormIllustration.Types
 {
@@ -18,7 +18,7 @@ namespace DorraBex.Offline.Storage.FormIllustration.Types
 
 		public override IllustrationType IllustrationType
 		{
-			get { return IllustrationType.None; }
+			get { return IllustrationType.Unknown; }
 		}
 
 		public override raldaroFormType RaldaroFormType

@@ -1,12 +1,12 @@
 using System;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.DataModel.LegacyIntegration.Attributes.Mapping
 {
 
     /// <summary>
     /// Base mapping from a model member to a legacy XML element, scoped by form and illustration
-    /// type; None is the default for both.
+    /// type; Unknown is the default for both.
     /// </summary>
     public abstract class LegacyXmlMappingAttribute : Attribute
     {
@@ -37,8 +37,8 @@ namespace DorraBex.DataModel.LegacyIntegration.Attributes.Mapping
     [AttributeUsage(AttributeTargets.Property, AllowMultiple = true)]
     public class LegacyXmlMappingCollectionAttribute : LegacyXmlMappingModelBaseAttribute
     {
-        public LegacyXmlMappingCollectionAttribute(string elementName, FormType formType = FormType.None,
-                                                   IllustrationType illustrationType = IllustrationType.None)
+        public LegacyXmlMappingCollectionAttribute(string elementName, FormType formType = FormType.Unknown,
+                                                   IllustrationType illustrationType = IllustrationType.Unknown)
             : base(elementName, formType, illustrationType)
         {
         }
@@ -58,8 +58,8 @@ namespace DorraBex.DataModel.LegacyIntegration.Attributes.Mapping
     /// </summary>
     public class LegacyXmlMappingIgnore : LegacyXmlMappingAttribute
     {
-        public LegacyXmlMappingIgnore(FormType formType = FormType.None,
-                                      IllustrationType illustrationType = IllustrationType.None) : base("", formType, illustrationType)
+        public LegacyXmlMappingIgnore(FormType formType = FormType.Unknown,
+                                      IllustrationType illustrationType = IllustrationType.Unknown) : base("", formType, illustrationType)
         {
         }
     }
@@ -67,8 +67,8 @@ namespace DorraBex.DataModel.LegacyIntegration.Attributes.Mapping
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Class, AllowMultiple = true)]
     public class LegacyXmlMappingModelBaseAttribute : LegacyXmlMappingAttribute
     {
-        public LegacyXmlMappingModelBaseAttribute(string elementName, FormType formType = FormType.None,
-                                                  IllustrationType illustrationType = IllustrationType.None)
+        public LegacyXmlMappingModelBaseAttribute(string elementName, FormType formType = FormType.Unknown,
+                                                  IllustrationType illustrationType = IllustrationType.Unknown)
             : base(elementName, formType, illustrationType)
         {
         }
@@ -82,8 +82,8 @@ namespace DorraBex.DataModel.LegacyIntegration.Attributes.Mapping
         /// DataNodeType comes before the form and illustration types, so callers who set those
         /// usually also pass it or use named arguments.
         /// </summary>
-        public LegacyXmlMappingPropertyAttribute(string elementName, LegacyXmlDataNodeType dataNodeType = LegacyXmlDataNodeType.None, FormType formType = FormType.None,
-                                                 IllustrationType illustrationType = IllustrationType.None)
+        public LegacyXmlMappingPropertyAttribute(string elementName, LegacyXmlDataNodeType dataNodeType = LegacyXmlDataNodeType.None, FormType formType = FormType.Unknown,
+                                                 IllustrationType illustrationType = IllustrationType.Unknown)
             : base(elementName, formType, illustrationType)
         {
             DataNodeType = dataNodeType;
@@ -102,8 +102,8 @@ namespace DorraBex.DataModel.LegacyIntegration.Attributes.Mapping
     /// </summary>
     public class LegacyXmlMappingSkipCollectionAttribute : LegacyXmlMappingCollectionAttribute
     {
-        public LegacyXmlMappingSkipCollectionAttribute(FormType formType = FormType.None,
-                                                       IllustrationType illustrationType = IllustrationType.None)
+        public LegacyXmlMappingSkipCollectionAttribute(FormType formType = FormType.Unknown,
+                                                       IllustrationType illustrationType = IllustrationType.Unknown)
             : base(string.Empty, formType, illustrationType)
         {
         }

@@ -1,6 +1,10 @@
 using System;
+using System.Collections;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using System.Xml;
+using DorraBex.Offline.TabControl;
 
 namespace DorraBex.Client.Utilities
 {
@@ -24,6 +28,91 @@ namespace DorraBex.Client.Utilities
         public static void InvokeValidated(Control control)
         {
             InvokeControlEvent(control, "OnValidated");
+        }
+
+        /// <summary>
+        /// Fills the combo box with the items, showing each item's Text and giving its Value.
+        /// </summary>
+        public static void BindArrayListToComboBox(ComboBox comboBox, ArrayList items)
+        {
+            comboBox.DisplayMember = "Text";
+            comboBox.ValueMember = "Value";
+            comboBox.DataSource = items;
+        }
+
+        /// <summary>
+        /// The key the form config knows the control by: its name prefixed with its parents'
+        /// names, e.g. "grpbxPanel.txtName", up to the first nameless container or tab page.
+        /// </summary>
+        public static string GetControlKey(this Control control)
+        {
+            string key = control.Name;
+            Control parent = control.Parent;
+            while (parent != null && !(parent is INamelessContainer || parent is BriterioTabPageControl))
+            {
+                key = parent.Name + "." + key;
+                parent = parent.Parent;
+            }
+
+            return key;
+        }
+
+        /// <summary>
+        /// Sets the named field under parent, adding a field element when there is none. The value
+        /// goes into its value attribute, or into its text when asValueAttribute is false.
+        /// </summary>
+        public static XmlElement CreateOrUpdateField(string fieldName, string value, XmlNode parent, bool asValueAttribute)
+        {
+            var field = (XmlElement)parent.SelectSingleNode(string.Format("field[@name='{0}']", fieldName));
+            if (field == null)
+            {
+                field = parent.OwnerDocument.CreateElement("field");
+                field.SetAttribute("name", fieldName);
+                parent.AppendChild(field);
+            }
+
+            if (asValueAttribute)
+            {
+                field.SetAttribute("value", value);
+            }
+            else
+            {
+                field.InnerText = value;
+            }
+            return field;
+        }
+
+        /// <summary>
+        /// The key of an applicant main tab in a context: "mainTab1stApp" for context 1,
+        /// "mainTab2ndApp" for context 2, and so on.
+        /// </summary>
+        public static string GetApplicantMainTabKey(string tabName, int context)
+        {
+            if (context <= 1)
+            {
+                return tabName;
+            }
+            int tens = context % 100;
+            string suffix = tens >= 11 && tens <= 13 ? "th"
+                : context % 10 == 1 ? "st" : context % 10 == 2 ? "nd" : context % 10 == 3 ? "rd" : "th";
+            return tabName.Replace("1st", context + suffix);
+        }
+
+        /// <summary>
+        /// The key of a property main tab in a context: "tabProperty1", "tabProperty2" and so on.
+        /// </summary>
+        public static string GetPropertyMainTabKey(string tabName, int context)
+        {
+            return Regex.Replace(tabName, @"\d+$", string.Empty) + context;
+        }
+
+        /// <summary>
+        /// The key of a sub tab in a context: its name in context 1, the name and the context
+        /// number after that, e.g. "tabEmployment2".
+        /// </summary>
+        public static string GetSubTabKey(string tabName, int context)
+        {
+            return context > 1 ? tabName + context : tabName;
         }
 
         private static void InvokeControlEvent(Control control, string onMethodName)

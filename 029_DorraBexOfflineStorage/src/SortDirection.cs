@@ -1,0 +1,8 @@
+namespace DorraBex.Offline.Storage
+{
+    public enum SortDirection
+    {
+        Ascending,
+        Descending
+    }
+}

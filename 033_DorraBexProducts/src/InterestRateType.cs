@@ -1,0 +1,8 @@
+namespace DorraBex.Products
+{
+    public enum InterestRateType
+    {
+        Fixed,
+        Variable
+    }
+}

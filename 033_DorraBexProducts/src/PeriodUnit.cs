@@ -1,0 +1,7 @@
+namespace DorraBex.Products
+{
+    public enum PeriodUnit
+    {
+        Year
+    }
+}
