@@ -21,7 +21,7 @@ namespace DorraBex.RemoteServices.Mapping
         {
             public LoanElementValueObject(LoanElement toCopy)
             {
-                Id = toCopy.Id;
+                Id = new Guid(toCopy.Id);
                 AccountNumber = toCopy.AccountNumber;
                 StartDate = toCopy.StartDate;
                 Term = toCopy.Term;
@@ -157,11 +157,11 @@ namespace DorraBex.RemoteServices.Mapping
             {
                 switch (repaymentMethod.Value)
                 {
-                    case DataModel.Enums.RepaymentMethod.INTEREST_ONLY:
+                    case DataModel.Enums.RepaymentMethod.InterestOnly:
                         return LoanRepaymentBasisType.INTEREST_ONLY;
-                    case DataModel.Enums.RepaymentMethod.CAPITAL_AND_INTEREST:
+                    case DataModel.Enums.RepaymentMethod.CapitalAndInterest:
                         return LoanRepaymentBasisType.CAPITAL_INTEREST;
-                    case DataModel.Enums.RepaymentMethod.PART_AND_PART:
+                    case DataModel.Enums.RepaymentMethod.PartAndPart:
                         return LoanRepaymentBasisType.PART_PART;
                 }
             }
@@ -174,9 +174,9 @@ namespace DorraBex.RemoteServices.Mapping
         {
             switch (illustrationType)
             {
-                case IllustrationType.Affordability:
+                case IllustrationType.Residential:
                     return LoanContextType.RESIDENTIAL;
-                case IllustrationType.Investment:
+                case IllustrationType.BuyToLet:
                     return LoanContextType.BUY_TO_LET;
             }
             // Any illustration type other than these two is rejected.

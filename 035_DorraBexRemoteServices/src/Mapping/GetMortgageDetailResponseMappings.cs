@@ -58,7 +58,7 @@ namespace DorraBex.RemoteServices.Mapping
                 if (dataModel.NewMortgage.RepaymentVehiclesEdited == null ||
                     !dataModel.NewMortgage.RepaymentVehiclesEdited.GetValueOrDefault())
                 {
-                    // Reorder repayment vehicles to have CAS (20) first, if it exists.
+                    // Reorder repayment vehicles to have code 20 (SaleOfThisProperty in this data model) first, if it exists.
                     var repaymentVehicleDetails = payload.repaymentVehicleDetails.ToList();
 
                     // Preserve the repayment vehicle order from the Intermediary Platform. This list will be used later.
@@ -78,9 +78,9 @@ namespace DorraBex.RemoteServices.Mapping
                     var cashAlternativeSavings =
                         orderedRepaymentVehicleDetails.FirstOrDefault(
                             rv => (RepaymentVehicleType) rv.repaymentVehicleType ==
-                                  RepaymentVehicleType.CashAlternativeSavings);
+                                  RepaymentVehicleType.SaleOfThisProperty);
 
-                    // Cash alternative savings moves to the front even if it is read-only; with
+                    // Code 20 moves to the front even if it is read-only; with
                     // only one vehicle there is nothing to reorder.
                     if (cashAlternativeSavings != null && orderedRepaymentVehicleDetails.Count > 1)
                     {
@@ -195,15 +195,15 @@ namespace DorraBex.RemoteServices.Mapping
             // When neither applicant flag is set, Whose is left unchanged.
             if (repaymentVehicleDetail.isApplicant1 && repaymentVehicleDetail.isApplicant2)
             {
-                repaymentVehicle.Whose = Whose.JOINT;
+                repaymentVehicle.Whose = Whose.Both;
             }
             else if (repaymentVehicleDetail.isApplicant1)
             {
-                repaymentVehicle.Whose = Whose.APP1;
+                repaymentVehicle.Whose = Whose.Primary;
             }
             else if (repaymentVehicleDetail.isApplicant2)
             {
-                repaymentVehicle.Whose = Whose.APP2;
+                repaymentVehicle.Whose = Whose.Secondary;
             }
         }
 

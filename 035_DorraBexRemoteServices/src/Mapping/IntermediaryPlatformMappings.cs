@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using DorraBex.DataModel;
-using DorraBex.DataModel.DataMappers;
-using DorraBex.DataModel.Serialisation;
 using DorraBex.RemoteServices.IntermediaryPlatform;
 using DorraBex.Utilities.StringUtils;
 
@@ -33,7 +31,7 @@ namespace DorraBex.RemoteServices.Mapping
 
    
     /// <summary>
-    /// Part-and-part repayment maps to Both. Any value not listed here throws instead of falling
+    /// Part-and-part repayment maps to PartAndPart. Any value not listed here throws instead of falling
     /// back to a default.
     /// </summary>
     public static DM.Enums.RepaymentMethod MapRepaymentMethod(IP.LoanRepaymentBasisType repaymentBasis)
@@ -47,7 +45,7 @@ namespace DorraBex.RemoteServices.Mapping
           return DM.Enums.RepaymentMethod.InterestOnly;
 
         case LoanRepaymentBasisType.PART_PART:
-          return DM.Enums.RepaymentMethod.Both;
+          return DM.Enums.RepaymentMethod.PartAndPart;
 
         default:
           throw new ArgumentOutOfRangeException("repaymentBasis", repaymentBasis, null);
@@ -65,7 +63,7 @@ namespace DorraBex.RemoteServices.Mapping
           return DM.Enums.IllustrationType.Residential;
 
         case IP.LoanContextType.BUY_TO_LET:
-          return DM.Enums.IllustrationType.Btl;
+          return DM.Enums.IllustrationType.BuyToLet;
 
         default:
           throw new ArgumentOutOfRangeException("loanType", loanType, null);
@@ -73,53 +71,53 @@ namespace DorraBex.RemoteServices.Mapping
     }
 
     /// <summary>
-    /// Several service codes share one title, for example DR, DR1 and DOCTOR all give Doctor. Codes
+    /// Several service codes share one title, for example DR, DR1 and DOCTOR all give Dr. Codes
     /// mapped to null, such as DAME, LT and OTHER, leave the title unset.
     /// </summary>
     private static readonly IDictionary<IP.TitleType, DM.Enums.Title?> TitleMap = new Dictionary<IP.TitleType, DM.Enums.Title?>
     {
       { TitleType.DAME,     null },
-      { TitleType.CAPT,     DM.Enums.Title.Captain },
-      { TitleType.BRIG,     DM.Enums.Title.Brigadier },
-      { TitleType.DOCTOR,   DM.Enums.Title.Doctor },
-      { TitleType.DR,       DM.Enums.Title.Doctor },
-      { TitleType.DR1,      DM.Enums.Title.Doctor },
+      { TitleType.CAPT,     DM.Enums.Title.Capt },
+      { TitleType.BRIG,     DM.Enums.Title.Brig },
+      { TitleType.DOCTOR,   DM.Enums.Title.Dr },
+      { TitleType.DR,       DM.Enums.Title.Dr },
+      { TitleType.DR1,      DM.Enums.Title.Dr },
       { TitleType.SIR,      DM.Enums.Title.Sir },
-      { TitleType.BISH,     DM.Enums.Title.Bishop },
+      { TitleType.BISH,     DM.Enums.Title.Bish },
       { TitleType.OTHER,    null },
       { TitleType.LIEUTENANT, null },
       { TitleType.LT,       null },
       { TitleType.LT1,      null },
-      { TitleType.GEN,      DM.Enums.Title.General },
-      { TitleType.GEN1,     DM.Enums.Title.General },
-      { TitleType.GENERAL,  DM.Enums.Title.General },
-      { TitleType.FLT,      DM.Enums.Title.Flight },
-      { TitleType.VIS,      DM.Enums.Title.Viscount },
-      { TitleType.VIS1,     DM.Enums.Title.Viscount },
-      { TitleType.VISCOUNT, DM.Enums.Title.Viscount },
-      { TitleType.JDGE,     DM.Enums.Title.Judge },
+      { TitleType.GEN,      DM.Enums.Title.Gen },
+      { TitleType.GEN1,     DM.Enums.Title.Gen },
+      { TitleType.GENERAL,  DM.Enums.Title.Gen },
+      { TitleType.FLT,      DM.Enums.Title.Flt },
+      { TitleType.VIS,      DM.Enums.Title.Vis },
+      { TitleType.VIS1,     DM.Enums.Title.Vis },
+      { TitleType.VISCOUNT, DM.Enums.Title.Vis },
+      { TitleType.JDGE,     DM.Enums.Title.Jdge },
       { TitleType.LORD,     DM.Enums.Title.Lord },
       { TitleType.MR,       DM.Enums.Title.Mr },
       { TitleType.MRS,      DM.Enums.Title.Mrs },
       { TitleType.LADY,     DM.Enums.Title.Lady },
       { TitleType.MISS,     DM.Enums.Title.Miss },
-      { TitleType.MAST,     DM.Enums.Title.Master },
-      { TitleType.MASTER,   DM.Enums.Title.Master },
-      { TitleType.MSTR,     DM.Enums.Title.Master },
+      { TitleType.MAST,     DM.Enums.Title.Mstr },
+      { TitleType.MASTER,   DM.Enums.Title.Mstr },
+      { TitleType.MSTR,     DM.Enums.Title.Mstr },
       { TitleType.MS,       DM.Enums.Title.Ms },
-      { TitleType.PROF,     DM.Enums.Title.Professor },
-      { TitleType.PROF1,    DM.Enums.Title.Professor },
-      { TitleType.PROFESSOR, DM.Enums.Title.Professor },
-      { TitleType.REV,      DM.Enums.Title.Reverend },
-      { TitleType.REV1,     DM.Enums.Title.Reverend },
-      { TitleType.REVEREND, DM.Enums.Title.Reverend },
-      { TitleType.CLLR,     DM.Enums.Title.Councillor },
-      { TitleType.COL,      DM.Enums.Title.Colonel },
-      { TitleType.COL1,     DM.Enums.Title.Colonel },
-      { TitleType.COLONEL,  DM.Enums.Title.Colonel },
-      { TitleType.COMM,     DM.Enums.Title.Commander },
+      { TitleType.PROF,     DM.Enums.Title.Prof },
+      { TitleType.PROF1,    DM.Enums.Title.Prof },
+      { TitleType.PROFESSOR, DM.Enums.Title.Prof },
+      { TitleType.REV,      DM.Enums.Title.Rev },
+      { TitleType.REV1,     DM.Enums.Title.Rev },
+      { TitleType.REVEREND, DM.Enums.Title.Rev },
+      { TitleType.CLLR,     DM.Enums.Title.Cllr },
+      { TitleType.COL,      DM.Enums.Title.Col },
+      { TitleType.COL1,     DM.Enums.Title.Col },
+      { TitleType.COLONEL,  DM.Enums.Title.Col },
+      { TitleType.COMM,     DM.Enums.Title.Comm },
       { TitleType.UNKNOWN,  null },
-      { TitleType.SGT,      DM.Enums.Title.Sergeant }
+      { TitleType.SGT,      DM.Enums.Title.Sgt }
     };
 
     /// <summary>

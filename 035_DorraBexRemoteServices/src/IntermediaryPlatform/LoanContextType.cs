@@ -1,0 +1,12 @@
+namespace DorraBex.RemoteServices.IntermediaryPlatform
+{
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3190.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.dorrabex.uk/xmlns/core/2015-02-25")]
+    public enum LoanContextType
+    {
+        RESIDENTIAL,
+        BUY_TO_LET,
+        REMORTGAGE
+    }
+}

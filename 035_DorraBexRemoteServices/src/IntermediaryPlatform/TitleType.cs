@@ -1,0 +1,51 @@
+namespace DorraBex.RemoteServices.IntermediaryPlatform
+{
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3190.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.dorrabex.uk/xmlns/core/2015-02-25")]
+    public enum TitleType
+    {
+        DAME,
+        CAPT,
+        BRIG,
+        DOCTOR,
+        DR,
+        DR1,
+        SIR,
+        BISH,
+        OTHER,
+        LIEUTENANT,
+        LT,
+        LT1,
+        GEN,
+        GEN1,
+        GENERAL,
+        FLT,
+        VIS,
+        VIS1,
+        VISCOUNT,
+        JDGE,
+        LORD,
+        MR,
+        MRS,
+        LADY,
+        MISS,
+        MAST,
+        MASTER,
+        MSTR,
+        MS,
+        PROF,
+        PROF1,
+        PROFESSOR,
+        REV,
+        REV1,
+        REVEREND,
+        CLLR,
+        COL,
+        COL1,
+        COLONEL,
+        COMM,
+        UNKNOWN,
+        SGT
+    }
+}

@@ -1,0 +1,55 @@
+using System.Xml;
+using DorraBex.RemoteServices.FormSubmission;
+using DorraBex.Utilities.Exceptions;
+using Xunit;
+
+namespace Enterprise.Tests.RemoteServices
+{
+    public class FormSubmissionServiceTests
+    {
+        private static XmlDocument Doc(string xml)
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml(xml);
+            return doc;
+        }
+
+        [Fact]
+        public void CheckAndRaiseErrors_AcceptsAReplyThatIsNotAnError()
+        {
+            FormSubmissionService.CheckAndRaiseErrors(Doc("<response><message>WITHDRAWN PRODUCT</message></response>"));
+        }
+
+        [Fact]
+        public void CheckAndRaiseErrors_MinimumVersionAsksForAClientUpdate()
+        {
+            var ex = Assert.Throws<InvalidFormVersionException>(() => FormSubmissionService.CheckAndRaiseErrors(
+                Doc("<error><minimumVersion>4.2</minimumVersion><reference>R1</reference><message>old</message></error>")));
+
+            Assert.Equal("4.2", ex.MinimumVersion);
+            Assert.Contains("update your client to 4.2", ex.Message);
+        }
+
+        [Fact]
+        public void CheckAndRaiseErrors_ServerReferenceComesBeforeTheMessage()
+        {
+            var ex = Assert.Throws<ServerReferenceException>(() => FormSubmissionService.CheckAndRaiseErrors(
+                Doc("<error><reference>R-77</reference><message>WITHDRAWN PRODUCT</message></error>")));
+
+            Assert.Equal("R-77", ex.Reference);
+        }
+
+        [Fact]
+        public void CheckAndRaiseErrors_JoinsTheMessagesAndSinglesOutWithdrawnProducts()
+        {
+            var withdrawn = Assert.Throws<WithdrawnProductException>(() => FormSubmissionService.CheckAndRaiseErrors(
+                Doc("<error><message>WITHDRAWN PRODUCT</message><message> 04DA</message></error>")));
+            Assert.Equal("WITHDRAWN PRODUCT 04DA", withdrawn.Message);
+            Assert.IsType<FormProcessingException>(withdrawn.InnerException);
+
+            var other = Assert.Throws<FormProcessingException>(() => FormSubmissionService.CheckAndRaiseErrors(
+                Doc("<error><message>Bad </message><message>income</message></error>")));
+            Assert.Equal("Bad income", other.Message);
+        }
+    }
+}
