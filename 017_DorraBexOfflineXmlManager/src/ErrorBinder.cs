@@ -122,7 +122,7 @@ namespace DorraBex.Offline.XmlManager
             }
 
             // get error level and error text
-            int errorLevel = dataNode.SelectSingleNodeAsInt("errors/error/@error_level");
+            int errorLevel = dataNode.SelectSingleNodeAsInt("errors/error/@error_level", 0);
             string errorText = DorraBex.Shared.Utilities.XmlUtils.GetAttribute(dataNode, "error_text", "errors/error").Replace("\\n", "\n");
 
             // Levels 2 and 3 are shown as level3 problems. Level 1 carries on to the
@@ -131,7 +131,7 @@ namespace DorraBex.Offline.XmlManager
             {
                 case 2:
                 case 3:
-                    UpdateErrorProviders(DorraBex.Offline.Validation.errorLevel.level3, control, errorText);
+                    UpdateErrorProviders(DorraBex.Offline.Validation.errorLevel.PROBLEM, control, errorText);
                     return;
                 case 1:
                     break;
@@ -160,7 +160,7 @@ namespace DorraBex.Offline.XmlManager
             }
 
             // A mandatory field that is still empty is raised to level3; a filled one gets level1.
-            UpdateErrorProviders(xmlData.IsNullOrEmpty(nodeValue) ? DorraBex.Offline.Validation.errorLevel.level3 : DorraBex.Offline.Validation.errorLevel.level1, control, errorText);
+            UpdateErrorProviders(xmlData.IsNullOrEmpty(nodeValue) ? DorraBex.Offline.Validation.errorLevel.PROBLEM : DorraBex.Offline.Validation.errorLevel.MANDATORY, control, errorText);
         }
 
         /// <summary>
@@ -171,9 +171,9 @@ namespace DorraBex.Offline.XmlManager
         /// <param name="control"></param>
         private void ClearErrorInformation(Control control)
         {
-            UpdateErrorProviders(errorLevel.level3, control, string.Empty);
+            UpdateErrorProviders(errorLevel.PROBLEM, control, string.Empty);
 
-            UpdateErrorProviders(errorLevel.level1, control, string.Empty);
+            UpdateErrorProviders(errorLevel.MANDATORY, control, string.Empty);
         }
 
         /// <summary>
@@ -190,10 +190,10 @@ namespace DorraBex.Offline.XmlManager
 
             switch (level)
             {
-                case errorLevel.level0:
+                case errorLevel.NONE:
                     ClearErrorInformation(control);
                     break;
-                case errorLevel.level3:
+                case errorLevel.PROBLEM:
                     _problemErrorProvider.SetError(control, message);
                     break;
             }

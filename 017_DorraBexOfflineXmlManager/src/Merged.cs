@@ -1514,10 +1514,11 @@ namespace DorraBex.Offline.XmlManager
                             try
                             {
                               
-                                // The instance is made by name with Activator, so the assembly has
-                                // to be loadable from the application's probing path; any load or
-                                // cast failure is wrapped in one exception with that hint.
-                                System.Runtime.Remoting.ObjectHandle handle = Activator.CreateInstance(evaluatorAssembly, evaluatorClass);
+                                // The instance is made by name with Activator. The evaluators'
+                                // former assemblies are built into this program's assembly, so the
+                                // class is made from it whatever assembly the attribute names; any
+                                // load or cast failure is wrapped in one exception.
+                                System.Runtime.Remoting.ObjectHandle handle = Activator.CreateInstance(typeof(xmlDataManager).Assembly.FullName, evaluatorClass);
                                  evaluator = (ICollaborationEvaluator)handle.Unwrap();
                             }
                             catch (Exception e)

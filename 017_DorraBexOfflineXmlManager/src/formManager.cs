@@ -351,7 +351,7 @@ public class formManager
 
                                         // The new value is dropped on purpose: the event manager
                                         // is only told that validation happened.
-                                        theControlManager.SubscribeFieldValidated((newVal) => mgrEvents.OnFieldValidated()); // call it without the val, we don't want to do a comparison
+                                        theControlManager.SubscribeFieldValidated((newVal) => mgrEvents.OnFieldValidated(null)); // call it without the val, we don't want to do a comparison
                                     }
                                 }
                             }
@@ -493,7 +493,7 @@ public class formManager
         try
         {
             IFormIllustration formData = FormTypeUtils.ObsoleteGetFormIllustrationFromFormData(this._formMgr.GetFormData());
-            if (formData.IllustrationType == DorraBex.Shared.Utilities.Enums.IllustrationType.Unknown)
+            if (formData.IllustrationType == DorraBex.DataModel.Enums.IllustrationType.Unknown)
             {
                 return;
             }

@@ -89,7 +89,7 @@ namespace DorraBex.Offline.XmlManager
 
             // Only the first error element under the field is read, so when a field has several
             // errors, the first one decides the level and the text.
-            int errorLevelValue = dataNode.SelectSingleNodeAsInt("errors/error/@error_level");
+            int errorLevelValue = dataNode.SelectSingleNodeAsInt("errors/error/@error_level", 0);
             // The config stores line breaks as the two characters backslash and n. They are turned
             // into real newlines here so the message shows on several lines.
             String errorText = dataNode.GetAttribute("error_text", "errors/error").Replace("\\n", "\n");

@@ -33,6 +33,7 @@ namespace DorraBex.Offline.XmlManager
         private XPathExpression _compiledValueSearchXpath;
         private XPathExpression _compiledSearchPath;
 	    private bool _preventButtonChangedEvent;
+	    private cxSelectorSearchHandler _valueChange;
 		
 		/// <summary>
 		/// Setup failures are logged and swallowed, which leaves the manager partly built.
@@ -122,7 +123,19 @@ namespace DorraBex.Offline.XmlManager
 		    // The context is switched first, then validation is reported for the same index.
 		    onContextChange(index);
             onDataValidated(index);
+
+		    // Subscribers are told the display text of the button the user picked.
+		    if (_valueChange != null)
+		    {
+		        _valueChange(displayText);
+		    }
 		}
+
+        public bool SubscribeFieldValidated(cxSelectorSearchHandler subscriberEventHandler)
+        {
+            _valueChange += subscriberEventHandler;
+            return true;
+        }
 
         public void SetValueSearchPath(string searchPath)
         {

@@ -31,10 +31,10 @@ namespace DorraBex.Offline.Forms.Shared
                     {
                         if (instance == null)
                         {
-                            var component = ComponentCache.GetComponent(ComponentName.BaseValuationFees);
+                            var component = ComponentCache.GetComponent(ComponentName.ValuationFeeScales);
                             if (component == null || !component.IsValid())
                             {
-                                throw new ComponentValidityException(string.Format("The component '{0}' is invalid.", ComponentName.BaseValuationFees));
+                                throw new ComponentValidityException(string.Format("The component '{0}' is invalid.", ComponentName.ValuationFeeScales));
                             }
 
                             var xmlDoc = new XmlDocument();

@@ -3,6 +3,7 @@ using System.Xml;
 using DorraBex.Offline.Forms.Shared.Model;
 using DorraBex.Offline.Forms.Shared.Model.Enums;
 using DorraBex.Offline.Forms.Shared.Model.Helpers;
+using FeePaymentMethod = DorraBex.Offline.Forms.Shared.Model.Enums.FeePaymentMethod;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities.XmlUtils;
 

@@ -7,7 +7,7 @@ using DorraBex.Framework.RuleEngine;
 using DorraBex.Offline.Forms.Shared.Model;
 using DorraBex.Offline.Forms.Shared.Popup;
 using DorraBex.Offline.TabControl;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Forms.Shared
 {

@@ -38,9 +38,9 @@ namespace DorraBex.Offline.Forms.Shared
             ResidentialRemortgage
         }
 
-        private static LtvScale ResidentialNewLoan => GetTable(ScaleTypes.ResidentialNewLoan, ComponentName.ResidentialNewLoanLtvScale);
+        private static LtvScale ResidentialNewLoan => GetTable(ScaleTypes.ResidentialNewLoan, ComponentName.ResiNewLoanLTVScale);
 
-        private static LtvScale ResidentialRemortgage => GetTable(ScaleTypes.ResidentialRemortgage, ComponentName.ResidentialRemortgageLtvScale);
+        private static LtvScale ResidentialRemortgage => GetTable(ScaleTypes.ResidentialRemortgage, ComponentName.ResiRemtgLTVScale);
 
         private static LtvScale GetTable(ScaleTypes type, ComponentName componentName)
         {
@@ -101,7 +101,7 @@ namespace DorraBex.Offline.Forms.Shared
             // Default column for non-repayment methods.
             int ltvValueColumn = 3;
 
-            if (RepaymentMethod.Repayment.Equals(determinants.RepaymentMethod))
+            if (DorraBex.DataModel.Enums.RepaymentMethod.CapitalAndInterest.Equals(determinants.RepaymentMethod))
             {
                 ltvValueColumn = determinants.IsPorting ? 5 : 4;
             }
@@ -126,9 +126,10 @@ namespace DorraBex.Offline.Forms.Shared
 
         private int GetMaxLTVForDwellingType(PropertyType propertyType, int purchasePrice)
         {
-            bool isTwoPlusWithPointFive = PropertyType.TwoPlusWithPointFive.Equals(propertyType) || PropertyType.FourPlusWithPointFive.Equals(propertyType) || PropertyType.OtherPlusWithPointFive.Equals(propertyType);
+            bool isTwoPlusWithPointFive = PropertyType.House.Equals(propertyType) || PropertyType.Bungalow.Equals(propertyType) || PropertyType.Other.Equals(propertyType);
 
-            // Column 6 for the three "PlusWithPointFive" property types, 7 for all others.
+            // Column 6 for houses, bungalows and other dwellings, 7 for flats, maisonettes and an
+            // unspecified type.
             int ltvValueColumn = isTwoPlusWithPointFive ? 6 : 7;
 
             int ltv = ConvertToInt(GetLTVValueNodeFromColumn(ltvValueColumn, purchasePrice));

@@ -1,5 +1,6 @@
 using DorraBex.Shared.Utilities;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Forms.Shared
 {

@@ -9,7 +9,7 @@ namespace DorraBex.Offline.Forms.Shared
 	/// Two-option choice whose ControlText is "1" for Confirmed, "2" for Projected and empty when
 	/// neither is selected.
 	/// </summary>
-	public class RentalIncomeStatus : System.Windows.Forms.UserControl, DorraBex.Offline.Forms.Shared.IRadioControl, DorraBex.Offline.Forms.ITextControl
+	public class RentalIncomeStatus : System.Windows.Forms.UserControl, DorraBex.Offline.Forms.Shared.IRadioControl, ITextControl
 	{
 		public delegate void Clicked ();
 		public event DorraBex.Offline.Forms.Shared.Clicked NothingClicked;

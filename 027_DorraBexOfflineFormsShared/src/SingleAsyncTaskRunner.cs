@@ -58,10 +58,10 @@ namespace DorraBex.Offline.Forms.Shared
 		{
 			switch (taskRunner.State)
 			{
-				case TaskRunnerState.Starting :
+				case TaskRunnerState.Busy :
 					this.MessageBoxVisible = true;
 					break;
-				case TaskRunnerState.Finished :
+				case TaskRunnerState.Idle :
 					this.MessageBoxVisible = false;
 					break;
 			}

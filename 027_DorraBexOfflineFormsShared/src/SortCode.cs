@@ -2,14 +2,13 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using DorraBex.Raldaro.UIControls;
 
 namespace DorraBex.Offline.Forms.Shared
 {
 	/// <summary>
 	/// UK-style sort code as three two-character boxes, stored as "aa-bb-cc".
 	/// </summary>
-	public class SortCode : System.Windows.Forms.UserControl, DorraBex.Offline.Forms.ITextControl
+	public class SortCode : System.Windows.Forms.UserControl, ITextControl
 	{
 		public System.Windows.Forms.TextBox tbPartOne;
         private System.Windows.Forms.Label label1;

@@ -1,5 +1,4 @@
 using System;
-using DorraBex.Raldaro.UIControls;
 using DorraBex.Offline.Storage.Configuration;
 using System.Windows.Forms;
 using System.Drawing;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using DorraBex.Raldaro.UIControls;
 using DorraBex.Utilities.Logging;
 
 namespace DorraBex.Offline.Forms.Shared

@@ -5,7 +5,7 @@ namespace DorraBex.Offline.Forms.Shared
     /// <summary>
     /// Represents a list item wrapping an XML node
     /// </summary>
-    public class XmlListItem : DorraBex.Offline.TabControl.ListItem
+    public class XmlListItem : ListItem
     {
         /// <summary>
         /// The XmlNode instance representing this list item

@@ -26,7 +26,7 @@ namespace DorraBex.Offline.Validation
 			_fieldControl = fieldControl;
 		}
 
-		public void SetValidation(errorLevel warningLevel, string errorMessage, int dataChangeToken,bool mandatoryOverride)
+		public void SetValidation(errorLevel warningLevel, string errorMessage, int dataChangeToken,bool mandatoryOverride = false)
 		{
 			// When legacy validation is turned off, the XML errors are never written or cleared.
 			if (attributes.IsLegacyValdidationDisabled)
@@ -124,10 +124,10 @@ namespace DorraBex.Offline.Validation
 			#region Apply Mandatory Logic
 
 			//If the warning level is set to NONE and the required "flag" is set as mandatory (or mandatory is overridden)
-			//overwrite the warning value with either WARNING if the field is non empty or ERROR if the field is empty
+			//overwrite the warning value with either MANDATORY if the field is non empty or MANDATORY_NULL if the field is empty
 			if (warningLevel == errorLevel.NONE && (attributes["required"] == "mandatory" || mandatoryOverride))
 			{
-				warningLevel = (xmlData.isNull(_dataNode.InnerText)) ? errorLevel.ERROR : errorLevel.WARNING;
+				warningLevel = (xmlData.isNull(_dataNode.InnerText)) ? errorLevel.MANDATORY_NULL : errorLevel.MANDATORY;
 			}
 
 			#endregion Apply Mandatory Logic

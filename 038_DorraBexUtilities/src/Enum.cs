@@ -67,5 +67,23 @@ namespace DorraBex.Utilities
         {
             return value != null && System.Enum.IsDefined(typeof(T), System.Enum.ToObject(typeof(T), value));
         }
+
+        /// <summary>
+        /// The text of the member's [Description], or its name when it has none.
+        /// </summary>
+        public static string Description(T value)
+        {
+            return EnumHelpers.GetEnumDescription((System.Enum)(object)value);
+        }
+
+        /// <summary>
+        /// The member's [Shortname], or its description when it has none.
+        /// </summary>
+        public static string Shortname(T value)
+        {
+            var field = typeof(T).GetField(value.ToString());
+            var attribute = field == null ? null : (Attributes.ShortnameAttribute)Attribute.GetCustomAttribute(field, typeof(Attributes.ShortnameAttribute));
+            return attribute == null ? Description(value) : attribute.Shortname;
+        }
     }
 }

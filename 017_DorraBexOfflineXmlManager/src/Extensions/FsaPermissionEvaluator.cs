@@ -36,7 +36,7 @@ namespace DorraBex.Offline.XmlManager.Extensions
             // properties are unset.
             var userData = UserManager.ObsoleteCurrentUser;
             var impiRoutes = userData.ImpiRoutes;
-            var currentPermissionLevel = FsaPermissionLevel.None;
+            var currentPermissionLevel = FsaPermissionLevel.Unknown;
             var result = string.Empty;
             if (mXmlDataManager != null && mDataPath != null && mDataPath.Length > 0)
             {
@@ -58,7 +58,7 @@ namespace DorraBex.Offline.XmlManager.Extensions
             }
             if (!xmlData.IsNullOrEmpty(result))
             {
-                // An id with no matching route leaves the level at None.
+                // An id with no matching route leaves the level at Unknown.
                 var impirIndex = Utils.ConvertToInt(result);
                 var impiRoute = impiRoutes.GetImpiRouteById(impirIndex);
                 if (impiRoute != null)
@@ -67,8 +67,7 @@ namespace DorraBex.Offline.XmlManager.Extensions
                 }
             }
 
-            // Returns the numeric value of the enum as a string, e.g. None becomes its integer
-            // value.
+            // Returns the numeric value of the enum as a string, e.g. Unknown becomes "-1".
             return ((int)currentPermissionLevel).ToString();
         }
 

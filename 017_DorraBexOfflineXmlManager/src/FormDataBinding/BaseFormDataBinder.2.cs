@@ -1,58 +1,14 @@
 using System;
-using System.Linq;
-using DorraBex.Offline.FormDataModel;
 using System.Xml;
-using DorraBex.Offline.Storage.FormIllustration;
+using DorraBex.Utilities.XmlUtils;
 
 namespace DorraBex.Offline.XmlManager.FormDataBinding
 {
     /// <summary>
-    /// Holds config, form type and illustration set by Initialise; BindFormData must not be called
-    /// before it.
+    /// Reading of the data source document named by a field's data_ref_path.
     /// </summary>
-    public abstract class BaseFormDataBinder : IFormDataBinder
+    public abstract partial class BaseFormDataBinder
     {
-        protected XmlNode configNode;
-        protected Type formType;
-        protected IFormIllustration fi;
-        #region IFormDataBinder Members
-
-        public void Initialise(Type formType, IFormIllustration fi, XmlNode configNode)
-        {
-            this.configNode = configNode;
-            this.formType = formType;
-            this.fi = fi;
-        }
-
-        public abstract void BindFormData(FieldContext context, IFormControlProvider controlProvider, IFormDataProvider dataProvider);
-
-        #endregion
-
-        protected string GetDataValue(FieldContext context, IFormDataProvider dataProvider)
-        {
-            // given a config node and a context we should be able to return the data we need
-
-            string value = string.Empty;
-
-            XmlDocument document = dataProvider.GetFormData();
-            // The data XPath comes from the config document, so field names are resolved against
-            // the full config.
-            XmlNode node = document.SelectSingleNode(XPathBuilder.Instance.GetDataXPath(context, this.configNode.OwnerDocument));
-
-            try
-            {
-                // A missing node makes node null; the exception is swallowed and the field gets an
-                // empty string.
-                value = node.InnerText;
-            }
-            catch (Exception)
-            {
-                //data not supplied
-            }
-
-            return value;
-        }
-
         /// <summary>
         /// Gets the XML document that was passed with the xmlNode
         /// </summary>

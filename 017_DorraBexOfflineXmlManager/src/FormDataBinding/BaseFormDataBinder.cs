@@ -10,7 +10,7 @@ namespace DorraBex.Offline.XmlManager.FormDataBinding
     /// <summary>
     /// Provides handling for standard data mappings, like form binding, setting enable state and mandatory state.
     /// </summary>
-    public abstract class BaseFormDataBinder :
+    public abstract partial class BaseFormDataBinder :
         IFormDataBinder
     {
         protected Type formType;

@@ -3,6 +3,7 @@ namespace DorraBex.Offline.XmlManager.Products
     using System;
     using System.Xml;
     using DorraBex.Shared.Utilities;
+    using Enums = DorraBex.DataModel.Enums;
     using DorraBex.Utilities.StringUtils;
     using DorraBex.Utilities.XmlUtils;
     
@@ -109,7 +110,7 @@ namespace DorraBex.Offline.XmlManager.Products
             set { m_HasGuarantor = value; }
         }
 
-        public DorraBex.Shared.Utilities.Enums.RepaymentMethod RepaymentBasisMethod
+        public Enums.RepaymentMethod RepaymentBasisMethod
         {
             get { return m_RepaymentBasisMethod; }
         }
@@ -186,13 +187,13 @@ namespace DorraBex.Offline.XmlManager.Products
                     m_RepaymentBasisMethod = Enums.RepaymentMethod.InterestOnly;
                     break;
                 case "2":
-                    m_RepaymentBasisMethod = Enums.RepaymentMethod.Capital;
+                    m_RepaymentBasisMethod = Enums.RepaymentMethod.CapitalAndInterest;
                     break;
                 case "3":
-                    m_RepaymentBasisMethod = Enums.RepaymentMethod.Combination;
+                    m_RepaymentBasisMethod = Enums.RepaymentMethod.PartAndPart;
                     break;
                 default:
-                    m_RepaymentBasisMethod = Enums.RepaymentMethod.NoRequirement;
+                    m_RepaymentBasisMethod = default(Enums.RepaymentMethod);
                     break;
             }
         }        

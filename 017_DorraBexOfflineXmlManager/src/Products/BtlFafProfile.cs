@@ -147,7 +147,7 @@ namespace DorraBex.Offline.XmlManager.Products
             this.m_UseFreeLegalService = (XmlUtils.GetInnerText(currentProperty, "field[@name='{0}']/@value", freeLegal) == "1");
 
             this.PropertyValue = currentProperty.ObsoleteSelectSingleNodeAsIntNoScope(string.Format("field[@name='{0}']/text()", propertyValue));
-            this.LoanTerm = currentProperty.SelectSingleNodeAsInt(string.Format("field[@name='{0}']/text()", secTerm));
+            this.LoanTerm = currentProperty.SelectSingleNodeAsInt(string.Format("field[@name='{0}']/text()", secTerm), 0);
             this.SecuredLoanAmount = currentProperty.ObsoleteSelectSingleNodeAsIntNoScope(string.Format("field[@name='{0}']/text()", secLoanAmount));
             // Form holds a ratio, scaled to a percentage, e.g. 0.8 becomes 80.
             this.SecuredLtv = currentProperty.SelectSingleNodeAsDecimal("field[@name='loanToValue']/@value") * 100;

@@ -1,5 +1,4 @@
 using System;
-using DorraBex.Shared.Utilities.PropertyList;
 
 namespace DorraBex.Offline.XmlManager.Products
 {

@@ -1,5 +1,5 @@
 using System;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.XmlManager.Products
 {
@@ -10,7 +10,7 @@ namespace DorraBex.Offline.XmlManager.Products
 	public class FilterRepaymentMethodRule : FilterRule
 	{
 		/// <summary>
-		/// Kept so IsValid and ToString can detect RepaymentMethod.None.
+		/// Kept so IsValid and ToString can detect no method (0).
 		/// </summary>
 		private RepaymentMethod m_method;
 		private string m_Match;
@@ -26,19 +26,19 @@ namespace DorraBex.Offline.XmlManager.Products
 			m_Name = name;
 			m_method = method;
 
-			// RepaymentMethod.None and any unlisted method leave m_Match empty.
+			// No method (0) and any unlisted method leave m_Match empty.
 			m_Match = string.Empty;
 			switch (method)
 			{
-				case RepaymentMethod.Interest:
+				case RepaymentMethod.InterestOnly:
 					// The surrounding tildes delimit whole tokens so that "~INTEREST~" is not
 					// found inside "~CAPITAL&INTEREST~".
 					m_Match = "~INTEREST~";
 					break;
-				case RepaymentMethod.Repayment:
+				case RepaymentMethod.CapitalAndInterest:
 					m_Match = "~CAPITAL&INTEREST~";
 					break;
-				case RepaymentMethod.Combination:
+				case RepaymentMethod.PartAndPart:
 					m_Match = "~CAPITAL&INTEREST+INTEREST~";
 					break;
 
@@ -55,9 +55,9 @@ namespace DorraBex.Offline.XmlManager.Products
 		/// <returns>Does the Product Data DataSet have the correct repayment method</returns>
 		public override bool IsValid(object valueToTest)
 		{
-			// None accepts every product, which also stops an empty m_Match from being searched
+			// No method accepts every product, which also stops an empty m_Match from being searched
 			// for.
-			if (m_method == RepaymentMethod.None)
+			if (m_method == default(RepaymentMethod))
 			{
 				return true;
 			}
@@ -65,7 +65,7 @@ namespace DorraBex.Offline.XmlManager.Products
 			// add tilde to end of fieldtext
 			string fieldText = string.Format("~{0}~", valueToTest.ToString().ToUpper());
 			// The field is wrapped as "~VALUE~" and upper-cased, e.g. "Interest" becomes
-			// "~INTEREST~" and matches the Interest rule; valueToTest must not be null here.
+			// "~INTEREST~" and matches the InterestOnly rule; valueToTest must not be null here.
 			int index = fieldText.IndexOf(m_Match);
 			return index > -1;
 		}
@@ -76,7 +76,7 @@ namespace DorraBex.Offline.XmlManager.Products
 		/// <returns>indicion of what it's meant to be checking</returns>
 		public override string ToString()
 		{
-			if (m_method == RepaymentMethod.None)
+			if (m_method == default(RepaymentMethod))
 			{
 				return string.Format("Repayment Rule is skipped because method is '{0}'", m_method);
 			}

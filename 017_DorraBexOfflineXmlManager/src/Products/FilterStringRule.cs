@@ -7,7 +7,7 @@ namespace DorraBex.Offline.XmlManager.Products
         private string m_Match;
         private bool m_matchCase;
 
-        public FilterStringRule(string name, bool matchCase, string match, bool isGood)
+        public FilterStringRule(string name, bool matchCase, string match, bool isGood = true)
         {
             m_Name = name;
             m_IsGood = isGood;

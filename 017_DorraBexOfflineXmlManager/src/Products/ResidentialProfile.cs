@@ -1,7 +1,7 @@
 using System;
 using System.Xml;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities.StringUtils;
 using DorraBex.Utilities.XmlUtils;
 
@@ -152,7 +152,7 @@ namespace DorraBex.Offline.XmlManager.Products
 
             // The repayment method and product type are reset first so values from a previous
             // update do not carry over.
-            m_RepaymentBasisMethod = RepaymentMethod.None;
+            m_RepaymentBasisMethod = default(RepaymentMethod);
             m_ProductType = ProductType.Unknown;
             string manager = XmlUtils.GetInnerText(FormData, "data/@mgr_name").ToLower();
             // The manager name is lowered so the KFI check ignores case; the KFI form uses
@@ -266,8 +266,8 @@ namespace DorraBex.Offline.XmlManager.Products
                 SetRepaymentMethodFromString(repaymentMetho);
 
                 // For KFI combination loans the total secured amount is used instead of the
-                // secured loan field, compared as the numeric code of Combination.
-                if (isKFI && repaymentMetho == ((int)RepaymentMethod.Combination).ToString())
+                // secured loan field, compared as the numeric code of PartAndPart.
+                if (isKFI && repaymentMetho == ((int)RepaymentMethod.PartAndPart).ToString())
                 {
                     //Determines the amount of Loan that is Secured.
                     SecuredLoanAmount = data.SelectSingleNodeAsInt(string.Format("field[@name='{0}']/text()", aivoTotalSecure), 0);

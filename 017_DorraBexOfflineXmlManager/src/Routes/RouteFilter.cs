@@ -11,6 +11,7 @@ namespace DorraBex.Offline.XmlManager.Routes
     using DorraBex.Registration.Core;
     using DorraBex.Client.Utilities;
     using DorraBex.Shared.Utilities;
+    using Enums = DorraBex.DataModel.Enums;
 
     /// <summary>
     /// Fills the intermediary and route drop-downs for the registered user, listing only entries

@@ -20,12 +20,12 @@ namespace DorraBex.Offline.Forms.Shared.FAF
             if (userInfo is IntermediaryInfo)
             {
                 var intermediaryInfo = userInfo as IntermediaryInfo;
-                // Only subordinates with the case work permission take a slot, in list order, so
+                // Only subordinates who receive the parent's case emails take a slot, in list order, so
                 // slot numbers skip users without it.
                 int subordinatePosition = 1;
                 foreach (SubordinateUser user in intermediaryInfo.Subordinates)
                 {
-                    if (user.HasPermission(UserPermission.CasWork))
+                    if (user.HasPermission(UserPermission.ReceiveParentCaseEmails))
                     {
                         switch (subordinatePosition)
                         {

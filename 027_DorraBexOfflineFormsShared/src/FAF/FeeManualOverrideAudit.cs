@@ -1,6 +1,6 @@
 using DorraBex.Offline.Auditing;
 using DorraBex.Offline.Registration;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Forms.Shared.FAF
 {
@@ -29,8 +29,8 @@ namespace DorraBex.Offline.Forms.Shared.FAF
         public static void WriteEntry(string applicationNumber, string manualOverrideCode, IllustrationType illustrationType)
         {
             string aetarget;
-            // Any illustration other than BTLResi is audited against the plain FAF target.
-            if(illustrationType == IllustrationType.BTLResi)
+            // Any illustration other than BuyToLet is audited against the plain FAF target.
+            if(illustrationType == IllustrationType.BuyToLet)
             {
                 aetarget = AETARGET_BTLFAF;
             }

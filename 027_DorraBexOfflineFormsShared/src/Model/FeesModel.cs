@@ -1,6 +1,5 @@
 using System;
 using DorraBex.Offline.Registration;
-using DorraBex.Offline.Storage.BaseConfiguration;
 using DorraBex.Products;
 using DorraBex.Registration.Core;
 using DorraBex.Shared.Utilities;
@@ -143,7 +142,7 @@ namespace DorraBex.Offline.Forms.Shared.Model
             }
             catch(ArgumentOutOfRangeException)
             {
-                Utilities.Logging.Logging.Log.InfoFormat("No valuation fee found for valuation type {0} with purchase price {1}", valType, propertyPrice);
+                DorraBex.Utilities.Logging.Logging.Log.InfoFormat("No valuation fee found for valuation type {0} with purchase price {1}", valType, propertyPrice);
             }
 
             return defaultValFee;

@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using DorraBex.Offline.Storage.FormIllustration;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities.XmlUtils;
 
 namespace DorraBex.Offline.Forms.Shared.Model
@@ -143,13 +143,13 @@ namespace DorraBex.Offline.Forms.Shared.Model
                 {
                     mortgageTypeNode = _propertyData.SelectSingleNode("field[@name='newLoanOrRemortgageBtl']/@value");
                 }
-                else if (form.IllustrationType == IllustrationType.RegularMortgage && form.FormType == FormType.InitailDisclosure)
+                else if (form.IllustrationType == IllustrationType.Residential && form.FormType == FormType.Faf)
                 {
                     // The ancestor-or-self axis finds the loan type on the enclosing data element,
                     // so it works when this node is nested inside it.
                     mortgageTypeNode = _propertyData.SelectSingleNode("ancestor-or-self::data/field[@name='grpbxLoanType.newLoanOrRemortgage']/@value");
                 }
-                else if (form.IllustrationType == IllustrationType.RegularMortgage && form.FormType == FormType.Quickquote)
+                else if (form.IllustrationType == IllustrationType.Residential && form.FormType == FormType.Dip)
                 {
                     mortgageTypeNode = _propertyData.SelectSingleNode("ancestor-or-self::data/field[@name='grpbxLoanType.newLoanOrRemortgage1']/@value");
                 }
@@ -159,7 +159,7 @@ namespace DorraBex.Offline.Forms.Shared.Model
                 if (mortgageTypeNode != null && !string.IsNullOrEmpty(mortgageTypeNode.InnerText))
                 {
                     //(1=Remortgage, 2=New Loan)
-                    mortgageType = (MortgageType)(("1".Equals(mortgageTypeNode.InnerText)) ? (int)MortgageType.Remorgage : (int)MortgageType.NewLoan);
+                    mortgageType = (MortgageType)(("1".Equals(mortgageTypeNode.InnerText)) ? (int)MortgageType.Remortgage : (int)MortgageType.NewLoan);
                 }
 
                 return mortgageType;

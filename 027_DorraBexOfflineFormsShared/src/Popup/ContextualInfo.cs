@@ -58,7 +58,7 @@ namespace DorraBex.Offline.Forms.Shared.Popup
             {
                 // ToDictionary throws on duplicate type names. Two IViewModel types with the same
                 // simple name in different namespaces would stop every later lookup.
-                return _viewModelNamespaces ?? (_viewModelNamespaces = Assembly.Load("DorraBex.ViewModels").GetTypes()
+                return _viewModelNamespaces ?? (_viewModelNamespaces = typeof(IViewModel).Assembly.GetTypes()
                     .Where(type => typeof(IViewModel).IsAssignableFrom(type))
                     .ToDictionary(type => type.Name, type => type));
             }

@@ -3,6 +3,7 @@ using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Data;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 #nullable enable
 

@@ -10,6 +10,8 @@ using System.Collections.ObjectModel;
 using Microsoft.CSharp.RuntimeBinder;
 
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
+using NumberUtils = DorraBex.Utilities.NumberUtils;
 using DorraBex.Client.Utilities;
 using DorraBex.Framework.Utility;
 using DorraBex.Framework.Model;

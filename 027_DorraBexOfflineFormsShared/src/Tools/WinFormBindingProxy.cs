@@ -67,7 +67,7 @@ namespace DorraBex.Offline.Forms.Shared.Tools
 
             // Validation errors raised on the proxy are copied to the ErrorProvider next to the
             // control.
-            Validation.AddErrorHandler(proxy, (sender, args) => { proxy.UpdateErrors(); });
+            System.Windows.Controls.Validation.AddErrorHandler(proxy, (sender, args) => { proxy.UpdateErrors(); });
 
             return proxy;
         }

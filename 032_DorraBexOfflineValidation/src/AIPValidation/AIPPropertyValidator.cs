@@ -104,7 +104,7 @@ namespace DorraBex.Offline.Validation.AIPValidation
 
             if (repm.HasValue)
             {
-                if (repm.Value.Equals(DorraBex.Offline.Forms.Shared.Model.RepaymentMethod.partPartRepayment))
+                if (repm.Value.Equals(DorraBex.Offline.Forms.Shared.Model.RepaymentMethod.PartAndPart))
                 {
                     int securedLoanAmountParse;
                     int.TryParse(SecuredLoan, out securedLoanAmountParse);
@@ -146,7 +146,7 @@ namespace DorraBex.Offline.Validation.AIPValidation
             // The secured-amount limits and the LTV checks run only when the secured loan converts
             // to an integer. If it does not convert, mortgageAmount stays 0 for the combined-limit
             // and interest-only checks further down.
-            if (Utils.ConvertToInt(securedLoan, 0, ref mortgageAmount))
+            if (Utils.ConvertToInt(securedLoan, 0, out mortgageAmount))
             {
                 // Buy-to-let applications skip the residential secured limits but still get the
                 // LTV checks below.
@@ -176,7 +176,7 @@ namespace DorraBex.Offline.Validation.AIPValidation
 
                 if (ltvValidator != null && repm.HasValue)
                 {
-                    if (repm.Value.Equals(DorraBex.Offline.Forms.Shared.Model.RepaymentMethod.partPartRepayment))
+                    if (repm.Value.Equals(DorraBex.Offline.Forms.Shared.Model.RepaymentMethod.PartAndPart))
                     {
                         if (!ltvValidator.ValidLtv(this))
                         {
@@ -197,7 +197,7 @@ namespace DorraBex.Offline.Validation.AIPValidation
                             // Despite the variable name, an interest-only breach reports AIP0019
                             // and every other non-split method reports E0129. Part-and-part is
                             // handled above and is never reached here.
-                            string e0129OrAip0019 = repm.Value.Equals(DorraBex.Offline.Forms.Shared.Model.RepaymentMethod.interestOnlyRepayment) ? "AIP0019" : "E0129";
+                            string e0129OrAip0019 = repm.Value.Equals(DorraBex.Offline.Forms.Shared.Model.RepaymentMethod.InterestOnly) ? "AIP0019" : "E0129";
                             Utils.AddToHash(results, prefix + "SecuredLoan", new[] { e0129OrAip0019, ltvValidator.MaxLtv.ToString() });
                             Utils.AddToHash(results, prefix + "HomePurchasePrice", new[] { e0129OrAip0019, ltvValidator.MaxLtv.ToString() });
                         }

@@ -7,7 +7,6 @@ using System.Xml;
 using System.Collections;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Validation.Generic;
-using DorraBex.Diagnostics;
 using DorraBex.Shared.Utilities;
 
 namespace DorraBex.Offline.Validation.BTLFAFValidation

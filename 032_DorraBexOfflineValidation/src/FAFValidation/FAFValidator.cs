@@ -11,6 +11,8 @@ namespace DorraBex.Offline.Validation.FAFValidation
 	using Offline.Storage.FormIllustration;
 	using Offline.Storage.FormIllustration.Types;
     using Utilities;
+    using StringUtils = DorraBex.Utilities.StringUtils;
+    using Logging = DorraBex.Utilities.Logging;
 	
 	using Generic;
 
@@ -384,7 +386,7 @@ namespace DorraBex.Offline.Validation.FAFValidation
 				// keep this step before them.
 				if (xmlData.IsNullOrEmpty(productType)) // If product type is empty (meaning the product didn't need to be selected) then derive the product type
 				{
-					// With a scheme code, the product's range decides: Login gives "6" and
+					// With a scheme code, the product's range decides: Together gives "6" and
 					// anything else "4". An unknown scheme only logs a warning and leaves the
 					// product type empty.
 					if (xmlData.IsNullOrEmpty(schemeCode) == false)
@@ -395,7 +397,7 @@ namespace DorraBex.Offline.Validation.FAFValidation
                             product = ProductManager.Instance.GetProduct(schemeCode);
                             ProductRange productRange = product.Range;
 
-                            if (productRange.Equals(ProductRange.Login))
+                            if (productRange.Equals(ProductRange.Together))
                             {
                                 productType = "6";
                             }

@@ -7,6 +7,7 @@ using DorraBex.Offline.Validation.FAFValidation;
 using DorraBex.Offline.Validation.KFIValidation;
 using DorraBex.Shared.Utilities;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using StringUtils = DorraBex.Utilities.StringUtils;
 using MortgageType = DorraBex.Offline.Forms.Shared.Model.MortgageType;
 
@@ -231,11 +232,11 @@ namespace DorraBex.Offline.Validation.Generic
             if (!string.IsNullOrEmpty(repaymentValue))
             {
                 // Enum.Parse throws on a value that is not a RepaymentMethod member name or
-                // number, so a bad stored value surfaces as an exception rather than Unspecified.
+                // number, so a bad stored value surfaces as an exception rather than no method (0).
                 return (RepaymentMethod)Enum.Parse(typeof(RepaymentMethod), repaymentValue);
             }
 
-            return RepaymentMethod.Unspecified;
+            return default(RepaymentMethod);
         }
 
         protected static bool IsNewBuild(object validator)
@@ -290,14 +291,14 @@ namespace DorraBex.Offline.Validation.Generic
                 mortgageType = (validator as BTLFAFValidation.PropertyValidator).LoanType;
             }
 
-            // An absent loan type is treated as mortgage only; an unrecognised one makes
+            // An absent loan type is treated as a new loan; an unrecognised one makes
             // Enum.Parse throw.
             if (!string.IsNullOrEmpty(mortgageType))
             {
                 return (MortgageType)Enum.Parse(typeof(MortgageType), mortgageType);
             }
 
-            return MortgageType.MortgageOnly;
+            return MortgageType.NewLoan;
         }
 
         protected static bool GetIsSharedOwnership(object validator)

@@ -1,6 +1,7 @@
 using DorraBex.DataModel;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using ServiceLocator = DorraBex.Utilities.ServiceLocation.ServiceLocator;
 
 namespace DorraBex.Offline.Validation.Generic
@@ -45,7 +46,7 @@ namespace DorraBex.Offline.Validation.Generic
         {
             // The interest-only part is capped by the capital-repayment scale entry rather than by
             // the case's own repayment method.
-            return GetMaxLtv(validator, RepaymentMethod.CapitalRepayment);
+            return GetMaxLtv(validator, RepaymentMethod.CapitalAndInterest);
         }
 
         private int GetMaxLtv(object validator, RepaymentMethod repaymentMethod)

@@ -183,7 +183,7 @@ namespace DorraBex.Offline.Validation.KFIValidation
 
 
             int unsecuredAmountInt = 0;
-            Utils.ConvertToInt(unsecuredLoan, 0, ref unsecuredAmountInt);
+            Utils.ConvertToInt(unsecuredLoan, 0, out unsecuredAmountInt);
             bool togetherProduct = false;
             Product product = null;
 
@@ -305,7 +305,7 @@ namespace DorraBex.Offline.Validation.KFIValidation
             // and each limit has its own error code. If the term does not parse, securedTermInt
             // stays 0, and the unsecured-versus-secured term check further down uses that 0.
             int securedTermInt = 0;
-            if (Utils.ConvertToInt(SecuredLoanTerm, 0, ref securedTermInt))
+            if (Utils.ConvertToInt(SecuredLoanTerm, 0, out securedTermInt))
             {
                 if (securedTermInt > maxAllowedTermPermitted)
                 {
@@ -319,7 +319,7 @@ namespace DorraBex.Offline.Validation.KFIValidation
 
             // Records whether an unsecured term was entered and parsed. All the unsecured term
             // range checks below depend on it.
-            bool twoUnsecuredTermsSet = Utils.ConvertToInt(UnsecuredLoanTerm, 0, ref unsecuredLoanTermInt);
+            bool twoUnsecuredTermsSet = Utils.ConvertToInt(UnsecuredLoanTerm, 0, out unsecuredLoanTermInt);
             bool allowsUnsecuredBool = false;
             // The original unsecured term is in months and is converted to whole years. Math.Round
             // on a decimal rounds halves to the even number, so 18 months (1.5) becomes 2 years
@@ -393,7 +393,7 @@ namespace DorraBex.Offline.Validation.KFIValidation
             int purchasePriceInt = 0;
             // The purchase price defaults to 0 when it is missing or does not parse. A price of 0
             // turns off both LTV checks below and the residential unsecured LTV check.
-            Utils.ConvertToInt(PurchasePrice, 0, ref purchasePriceInt);
+            Utils.ConvertToInt(PurchasePrice, 0, out purchasePriceInt);
             if (isBtl)
             {
                 int minPropertyValue = isBtl ? ReferenceDataManager.ObsoleteGetSystemParameterAsInt("BTL_MIN_PROPERTY_VALUE") : 60000;
@@ -418,7 +418,7 @@ namespace DorraBex.Offline.Validation.KFIValidation
             int securedLoanAmountInt = 0;
             // The secured amount checks run only if the amount parses. Otherwise
             // securedLoanAmountInt stays 0 in the totals below.
-            if (Utils.ConvertToInt(SecuredLoanAmount, 0, ref securedLoanAmountInt))
+            if (Utils.ConvertToInt(SecuredLoanAmount, 0, out securedLoanAmountInt))
             {
                 if (securedLoanAmountInt < minSecuredAmount)
                 {
@@ -506,7 +506,7 @@ namespace DorraBex.Offline.Validation.KFIValidation
                     double maxUnsecuredLoanTermAllowed = ReferenceDataManager.ObsoleteGetSystemParameterAsInt("RESI_MAX_UNSECURED_TERM_MONTHS") / 12;
                     double minUnsecuredLoanTermAllowed = ReferenceDataManager.ObsoleteGetSystemParameterAsInt("RESI_MIN_UNSECURED_TERM_MONTHS") / 12;
                     int maxLtvPercentage = ReferenceDataManager.ObsoleteGetSystemParameterAsInt("RESI_MAX_UNSECURED_LTV_PERCENTAGE");
-                    if (Utils.ConvertToInt(UnsecuredLoan, 0, ref resiUnsecuredLoanInt))
+                    if (Utils.ConvertToInt(UnsecuredLoan, 0, out resiUnsecuredLoanInt))
                     {
                         if (resiUnsecuredLoanInt < minUnsecuredLoanulation || resiUnsecuredLoanInt > maxUnsecuredLoanulation)
                         {
@@ -522,14 +522,14 @@ namespace DorraBex.Offline.Validation.KFIValidation
                     }
                     // This re-parses the unsecured term into unsecuredLoanTermInt. The result is
                     // compared in whole years, with limits taken from truncated month parameters.
-                    if (Utils.ConvertToInt(UnsecuredLoanTerm, 0, ref unsecuredLoanTermInt) && (unsecuredLoanTermInt < minUnsecuredLoanTermAllowed || unsecuredLoanTermInt > maxUnsecuredLoanTermAllowed))
+                    if (Utils.ConvertToInt(UnsecuredLoanTerm, 0, out unsecuredLoanTermInt) && (unsecuredLoanTermInt < minUnsecuredLoanTermAllowed || unsecuredLoanTermInt > maxUnsecuredLoanTermAllowed))
                     {
                         Utils.AddToHash(results, "UnsecuredTerm", new[] { "RESI004", minUnsecuredLoanTermAllowed.ToString(), maxUnsecuredLoanTermAllowed.ToString() });
                     }
                 }
                 else
                 {
-                    if (Utils.ConvertToInt(UnsecuredLoan, 0, ref unsecuredLoanInt))
+                    if (Utils.ConvertToInt(UnsecuredLoan, 0, out unsecuredLoanInt))
                     {
                         // The filter rule node and its max_pc attribute must be present in the
                         // reference data, because neither is checked for null before use.

@@ -65,6 +65,7 @@ namespace Enterprise.Tests.Security
 
         public void Dispose()
         {
+            com.ixveLor.ServiceModel.Configuration.ServiceConfiguration.ActiveFactory = null;
             try { Directory.Delete(Folder, true); } catch (IOException) { }
         }
     }

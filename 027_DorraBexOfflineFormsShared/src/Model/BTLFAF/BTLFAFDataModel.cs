@@ -1,7 +1,7 @@
 using System.Xml;
 using DorraBex.Offline.Forms.Shared.FAF;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
 using DorraBex.Utilities.XmlUtils;
 
@@ -13,7 +13,7 @@ namespace DorraBex.Offline.Forms.Shared.Model.BTLFAF
     /// </summary>
     public class BTLFAFDataModel : IBTLFAFDataModel
     {
-        private readonly FormType _formType = FormType.BTLFAF;
+        private readonly FormType _formType = FormType.Faf;
         protected internal readonly XmlDocument FormData;
 
         public BTLFAFDataModel(XmlDocument formData)
@@ -23,8 +23,8 @@ namespace DorraBex.Offline.Forms.Shared.Model.BTLFAF
 
         public IllustrationType IllustrationType
         {
-            // Always BTLResi, unlike the DIP form, which derives it from a yes/no field.
-            get { return IllustrationType.BTLResi; }
+            // Always BuyToLet, unlike the DIP form, which derives it from a yes/no field.
+            get { return IllustrationType.BuyToLet; }
         }
 
         public FormType FormType

@@ -6,6 +6,8 @@ using DorraBex.Utilities.XmlUtils;
 
 namespace DorraBex.Offline.Forms.Shared.Model.BTLFAF
 {
+    using FeePaymentMethod = DorraBex.Offline.Forms.Shared.Model.Enums.FeePaymentMethod;
+
     /// <summary>
     /// Computed fees come from the properties; stored, collected and override values are fields on
     /// the form's data node.

@@ -1,5 +1,5 @@
 using System.Xml;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Forms.Shared.Model.BTLFAF
 {
@@ -27,6 +27,11 @@ namespace DorraBex.Offline.Forms.Shared.Model.BTLFAF
         public bool HasFutureCredit
         {
             get { return _formData.SelectSingleNode("field[@name='ynFutureCredit']/@value").Value == "1"; }
+        }
+
+        public IOutgoings Outgoings
+        {
+            get { return new Outgoings(_formData); }
         }
     }
 }

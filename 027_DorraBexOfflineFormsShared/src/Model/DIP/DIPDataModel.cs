@@ -1,7 +1,7 @@
 using System.Xml;
 using DorraBex.Offline.Forms.Shared.FAF;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Forms.Shared.Model.DIP
 {
@@ -11,7 +11,7 @@ namespace DorraBex.Offline.Forms.Shared.Model.DIP
     /// </summary>
     public class DIPDataModel : IDIPDataModel
     {
-        private readonly FormType _formType = FormType.DIP;
+        private readonly FormType _formType = FormType.Dip;
         private readonly XmlDocument _formData;
 
         public DIPDataModel(XmlDocument formData)
@@ -58,15 +58,15 @@ namespace DorraBex.Offline.Forms.Shared.Model.DIP
                 bool isInScope = ModelUtils.ObsoleteIsInScope(yesNoElement);
                 bool yesSelected = yesNoElement.Attributes["value"].Value == "1";
 
-                // Anything other than an in-scope "1" falls back to Owner, including an
+                // Anything other than an in-scope "1" falls back to Residential, including an
                 // out-of-scope or unanswered field.
-                return (isInScope && yesSelected) ? IllustrationType.BTLResi : IllustrationType.Owner;
+                return (isInScope && yesSelected) ? IllustrationType.BuyToLet : IllustrationType.Residential;
             }
         }
 
         public FormType FormType
         {
-            get { return FormType.DIP; }
+            get { return FormType.Dip; }
         }
     }
 }

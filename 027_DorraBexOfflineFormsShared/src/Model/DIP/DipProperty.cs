@@ -59,6 +59,12 @@ namespace DorraBex.Offline.Forms.Shared.Model.DIP
             set { _propertyData.SelectSingleNode("field[@name='yesNoRelativeOccupy']/@value").Value = value ? "1" : "2"; }
         }
 
+        public string Location
+        {
+            get { return _propertyData.SelectSingleNodeAsString("field[@name='cmbPropertyIn']/@value"); }
+            set { _propertyData.SetInnerText("field[@name='cmbPropertyIn']/@value", value); }
+        }
+
         public IMortgageDetails MortgageDetails
         {
             get { return new MortgageDetails(_propertyData); }

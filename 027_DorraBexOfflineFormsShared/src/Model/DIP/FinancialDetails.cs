@@ -1,5 +1,5 @@
 using System.Xml;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Forms.Shared.Model.DIP
 {

@@ -1,5 +1,5 @@
 using DorraBex.Offline.Forms.Shared.Model;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Forms.Shared.Model.DIP
 {

@@ -1,4 +1,6 @@
+using System;
 using System.Xml;
+using DorraBex.Offline.Forms.Shared.FAF;
 using DorraBex.Shared.Utilities;
 
 namespace DorraBex.Offline.Forms.Shared.Model.FAF
@@ -6,8 +8,7 @@ namespace DorraBex.Offline.Forms.Shared.Model.FAF
     internal partial class Applicant : IFAFApplicant
     {
         /// <summary>
-        /// All data access goes through the helper. DateOfBirth, used by Age, is declared in
-        /// another part of this partial class.
+        /// All data access goes through the helper.
         /// </summary>
         private readonly FafApplicantHelper _fafApplicantHelper;
 
@@ -24,6 +25,11 @@ namespace DorraBex.Offline.Forms.Shared.Model.FAF
         // Properties
 
         #region IFAFApplicant Members
+
+        public DateTime DateOfBirth
+        {
+            get { return _fafApplicantHelper.PersonalDetails.DateOfBirth; }
+        }
 
         public int Age
         {

@@ -2,7 +2,7 @@ using System.Xml;
 using DorraBex.Offline.Forms.Shared.FAF;
 using DorraBex.Offline.Forms.Shared.Model.Enums;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities.XmlUtils;
 
 namespace DorraBex.Offline.Forms.Shared.Model.FAF
@@ -18,14 +18,14 @@ namespace DorraBex.Offline.Forms.Shared.Model.FAF
         {
             // FormType is fixed to FAF and passed into FinancialDetails, so every model built here
             // sees the same form type.
-            _formType = FormType.FAF;
+            _formType = FormType.Faf;
             _formData = formData;
         }
 
         public IllustrationType IllustrationType
         {
-            // FAF forms always report a loan illustration, whatever the form data holds.
-            get { return IllustrationType.LOAN; }
+            // FAF forms always report a residential illustration, whatever the form data holds.
+            get { return IllustrationType.Residential; }
         }
 
         public FormType FormType

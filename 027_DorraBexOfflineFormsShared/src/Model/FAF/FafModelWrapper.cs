@@ -70,9 +70,9 @@ namespace DorraBex.Offline.Forms.Shared.Model.FAF
             string contactHeaderText = RefDataModel.GetValuationTypeDetail(vds, _refData);  
 
             PaymentTabState pts = PaymentTabState.Shown;
-            // The payment tab is hidden only for DVAS valuations on a form that is not a pseudo
+            // The payment tab is hidden only for a valuation already carried out (no fee) on a form that is not a pseudo
             // KFI. Every other case keeps it shown.
-            if (!isPseudoKfi && valType == (int)ValuationType.DVAS)
+            if (!isPseudoKfi && valType == (int)ValuationType.VALCOT)
             {
                 // Hide the payment tab if we are not using the PseudoKFI
                 pts = PaymentTabState.Hidden; 

@@ -8,6 +8,8 @@ using System.Xml;
 
 namespace DorraBex.Offline.Forms.Shared.Model.FAF
 {
+    using FeePaymentMethod = DorraBex.Offline.Forms.Shared.Model.Enums.FeePaymentMethod;
+
     /// <summary>
     /// 
     /// Represents the fees of the FAF application.

@@ -1,4 +1,4 @@
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using System.Xml;
 
 namespace DorraBex.Offline.Forms.Shared.Model.FAF

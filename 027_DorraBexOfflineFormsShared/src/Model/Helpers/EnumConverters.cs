@@ -3,6 +3,8 @@ using DorraBex.Offline.Forms.Shared.Model.Enums;
 
 namespace DorraBex.Offline.Forms.Shared.Model.Helpers
 {
+    using FeePaymentMethod = DorraBex.Offline.Forms.Shared.Model.Enums.FeePaymentMethod;
+
     public class EnumConverters
     {
         public static FeePaymentMethod ConvertToFeePaymentMethodEnum(string paymentMethod)

@@ -1,6 +1,6 @@
 using System.Xml;
 using DorraBex.Offline.Storage.FormIllustration;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities.XmlUtils;
 
 namespace DorraBex.Offline.Forms.Shared.Model.KFI;
@@ -17,7 +17,7 @@ public class KfiDataModel : IDataModel
     public IllustrationType IllustrationType => 
         FormIllustrationUtils.GetIllustrationTypeFromFormData(_formData.SelectSingleNode("data"));
 
-    public FormType FormType => FormType.KFI;
+    public FormType FormType => FormType.Kfi;
 
     /// <summary>
     /// Each property re-reads the form XML on every access, so values reflect the latest edits.

@@ -41,14 +41,36 @@ namespace DorraBex.Client.Utilities
         }
 
         /// <summary>
+        /// The first control named name among controls or, failing that, among their children at
+        /// any depth; null when there is none.
+        /// </summary>
+        public static Control GetControl(this IEnumerable controls, string name)
+        {
+            foreach (object item in controls)
+            {
+                var control = item as Control;
+                if (control != null && control.Name == name)
+                    return control;
+            }
+            foreach (object item in controls)
+            {
+                var control = item as Control;
+                Control found = control == null ? null : GetControl(control.Controls, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
         /// The key the form config knows the control by: its name prefixed with its parents'
-        /// names, e.g. "grpbxPanel.txtName", up to the first nameless container or tab page.
+        /// names, e.g. "grpbxPanel.txtName", up to the first nameless container, tab page or form.
         /// </summary>
         public static string GetControlKey(this Control control)
         {
             string key = control.Name;
             Control parent = control.Parent;
-            while (parent != null && !(parent is INamelessContainer || parent is BriterioTabPageControl))
+            while (parent != null && !(parent is INamelessContainer || parent is BriterioTabPageControl || parent is Form))
             {
                 key = parent.Name + "." + key;
                 parent = parent.Parent;
