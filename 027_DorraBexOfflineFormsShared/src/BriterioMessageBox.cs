@@ -28,6 +28,31 @@ namespace DorraBex.Offline.Forms.Shared
 		}
 
 		/// <summary>
+		/// The program's dialog with its first layout flag (the other two false).
+		/// </summary>
+		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, bool layoutFlag1)
+		{
+			return Show(text, caption, buttons, icon, layoutFlag1, false, false);
+		}
+
+		/// <summary>
+		/// The program's dialog with its first two layout flags (the third false).
+		/// </summary>
+		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, bool layoutFlag1, bool layoutFlag2)
+		{
+			return Show(text, caption, buttons, icon, layoutFlag1, layoutFlag2, false);
+		}
+
+		/// <summary>
+		/// The program's dialog placed over a window with the given bounds; the plain message box
+		/// cannot be placed, so it is shown where the system puts it.
+		/// </summary>
+		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, bool layoutFlag1, bool layoutFlag2, bool layoutFlag3, System.Drawing.Rectangle ownerBounds)
+		{
+			return Show(text, caption, buttons, icon, layoutFlag1, layoutFlag2, layoutFlag3);
+		}
+
+		/// <summary>
 		/// The form used by messages written for the program's own dialog, whose three layout
 		/// flags the plain message box does not have. Rich text (RTF) is shown as its plain text.
 		/// </summary>

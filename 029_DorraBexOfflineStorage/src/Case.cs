@@ -127,6 +127,14 @@ namespace DorraBex.Offline.Storage
         }
 
         /// <summary>
+        /// True when an offer on the case has not been downloaded yet.
+        /// </summary>
+        public bool ContainsOffersAvailableForDownload
+        {
+            get { return _associatedOnlineOffers.Exists(offer => !offer.Downloaded); }
+        }
+
+        /// <summary>
         /// Cases that are archived or restored together with this one.
         /// </summary>
         public List<Case> AssociatedCases

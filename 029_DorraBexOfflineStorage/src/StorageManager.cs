@@ -333,6 +333,15 @@ namespace DorraBex.Offline.Storage
             return migrated;
         }
 
+        /// <summary>
+        /// A form's data is valid when none of its fields in scope (in_scope "1" or none) holds an
+        /// error above warning level (error_level over 1).
+        /// </summary>
+        public bool IsFormDataValid(XmlNode data)
+        {
+            return data.SelectSingleNode("descendant-or-self::field[@in_scope = '1' or not(@in_scope)][errors[@error_level > 1]]") == null;
+        }
+
         public void AddForm(string formName, ref string formID, string sourceFormId, XmlNode data, bool updateSearchIndex)
         {
             AddForm(formName, ref formID, sourceFormId, data, updateSearchIndex, false);

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -11,6 +12,14 @@ namespace DorraBex.Shared.Utilities
         public static bool IsEmpty<T>(this IEnumerable<T> source)
         {
             return !source.Any();
+        }
+
+        /// <summary>
+        /// True when the untyped sequence has no elements.
+        /// </summary>
+        public static bool IsEmpty(this IEnumerable source)
+        {
+            return !source.GetEnumerator().MoveNext();
         }
 
         /// <summary>

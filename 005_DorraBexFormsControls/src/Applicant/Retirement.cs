@@ -214,8 +214,6 @@ namespace DorraBex.Forms.Controls.Applicant
 				&& ageNow != 0
 				// loan term included in field information check
 				&& loanTerm != 0
-				// when illustration is product match, do not show warning (there is no additional affordability calc)
-				&& _illustrationType != IllustrationType.ProductMatch
 				// when age at end of term falls within the policy age range we should show the warning
 				&&
 				(

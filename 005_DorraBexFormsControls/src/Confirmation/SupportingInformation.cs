@@ -7,7 +7,7 @@ namespace DorraBex.Forms.Controls.Confirmation
     /// <summary>
     /// Summary description for SupportingInformation.
     /// </summary>
-    public class SupportingInformation : DorraBex.Offline.Forms.Shared.SubTabNamelessContainer
+    public class SupportingInformation : DorraBex.Forms.Controls.SubTabNamelessContainer
     {
         private System.Windows.Forms.Label lblSupportingInformation;
         private System.Windows.Forms.TextBox tbSupportingInformation;

@@ -1,10 +1,8 @@
-using DorraBex.DataModel.Main;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DorraBex.Offline.Forms.Shared;
-using DorraBex.DataModel.Adaptors;
 using DorraBex.Offline.Registration;
 using DorraBex.Utilities;
 
@@ -13,7 +11,7 @@ namespace DorraBex.Forms.Controls.Employment
     /// <summary>
     /// Summary description for EmploymentHistory.
     /// </summary>
-    public class EmploymentHistory : DorraBex.Offline.Forms.Shared.SubTabNamelessContainer
+    public class EmploymentHistory : DorraBex.Forms.Controls.SubTabNamelessContainer
     {
 
         /// <summary>

@@ -137,16 +137,16 @@ namespace DorraBex.Forms.Controls.Financial
                 case ExpenditureType.HouseholdAndCommunications:
                     lblHeading.Text += "Household & Communications";
                     break;
-                case ExpenditureType.House:
+                case ExpenditureType.Housekeeping:
                     lblHeading.Text += "Housekeeping";
                     break;
                 case ExpenditureType.ChildcareAndEducation:
                     lblHeading.Text += "Childcare & Education";
                     break;
-                case ExpenditureType.Car:
+                case ExpenditureType.CarAndTravel:
                     lblHeading.Text += "Car & Travel";
                     break;
-                case ExpenditureType.Insurance:
+                case ExpenditureType.InsurancePensionsAndInvestments:
                     lblHeading.Text += "Insurance, Pensions & Investments";
                     break;
             }
@@ -346,7 +346,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // Food
             // 
-            this.Food.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.House;
+            this.Food.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Housekeeping;
             this.Food.Label = "Food";
             this.Food.Location = new System.Drawing.Point(0, 104);
             this.Food.Margin = new System.Windows.Forms.Padding(0);
@@ -356,7 +356,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // Drink
             // 
-            this.Drink.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.House;
+            this.Drink.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Housekeeping;
             this.Drink.Label = "Drink";
             this.Drink.Location = new System.Drawing.Point(0, 130);
             this.Drink.Margin = new System.Windows.Forms.Padding(0);
@@ -366,7 +366,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // Tobacco
             // 
-            this.Tobacco.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.House;
+            this.Tobacco.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Housekeeping;
             this.Tobacco.Label = "Tobacco";
             this.Tobacco.Location = new System.Drawing.Point(0, 156);
             this.Tobacco.Margin = new System.Windows.Forms.Padding(0);
@@ -376,7 +376,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // ClothingAndFootwear
             // 
-            this.ClothingAndFootwear.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.House;
+            this.ClothingAndFootwear.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Housekeeping;
             this.ClothingAndFootwear.Label = "Clothing & Footwear";
             this.ClothingAndFootwear.Location = new System.Drawing.Point(0, 182);
             this.ClothingAndFootwear.Margin = new System.Windows.Forms.Padding(0);
@@ -426,7 +426,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // VehicleTax
             // 
-            this.VehicleTax.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Car;
+            this.VehicleTax.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.CarAndTravel;
             this.VehicleTax.Label = "Vehicle Tax";
             this.VehicleTax.Location = new System.Drawing.Point(0, 312);
             this.VehicleTax.Margin = new System.Windows.Forms.Padding(0);
@@ -436,7 +436,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // Insurance
             // 
-            this.Insurance.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Car;
+            this.Insurance.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.CarAndTravel;
             this.Insurance.Label = "Insurance";
             this.Insurance.Location = new System.Drawing.Point(0, 338);
             this.Insurance.Margin = new System.Windows.Forms.Padding(0);
@@ -446,7 +446,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // MaintenanceCosts
             // 
-            this.MaintenanceCosts.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Car;
+            this.MaintenanceCosts.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.CarAndTravel;
             this.MaintenanceCosts.Label = "Maintenance costs";
             this.MaintenanceCosts.Location = new System.Drawing.Point(0, 364);
             this.MaintenanceCosts.Margin = new System.Windows.Forms.Padding(0);
@@ -456,7 +456,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // Fuel
             // 
-            this.Fuel.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Car;
+            this.Fuel.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.CarAndTravel;
             this.Fuel.Label = "Fuel";
             this.Fuel.Location = new System.Drawing.Point(0, 390);
             this.Fuel.Margin = new System.Windows.Forms.Padding(0);
@@ -466,7 +466,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // PublicTransport
             // 
-            this.PublicTransport.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Car;
+            this.PublicTransport.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.CarAndTravel;
             this.PublicTransport.Label = "Public transport";
             this.PublicTransport.Location = new System.Drawing.Point(0, 416);
             this.PublicTransport.Margin = new System.Windows.Forms.Padding(0);
@@ -476,7 +476,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // TravelSeasonTicket
             // 
-            this.TravelSeasonTicket.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Car;
+            this.TravelSeasonTicket.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.CarAndTravel;
             this.TravelSeasonTicket.Label = "Travel season ticket";
             this.TravelSeasonTicket.Location = new System.Drawing.Point(0, 442);
             this.TravelSeasonTicket.Margin = new System.Windows.Forms.Padding(0);
@@ -486,7 +486,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // Pensions
             // 
-            this.Pensions.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Insurance;
+            this.Pensions.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.InsurancePensionsAndInvestments;
             this.Pensions.Label = "Pensions";
             this.Pensions.Location = new System.Drawing.Point(0, 468);
             this.Pensions.Margin = new System.Windows.Forms.Padding(0);
@@ -496,7 +496,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // Investments
             // 
-            this.Investments.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Insurance;
+            this.Investments.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.InsurancePensionsAndInvestments;
             this.Investments.Label = "Investments";
             this.Investments.Location = new System.Drawing.Point(0, 494);
             this.Investments.Margin = new System.Windows.Forms.Padding(0);
@@ -506,7 +506,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // LifeAndHealthInsurance
             // 
-            this.LifeAndHealthInsurance.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Insurance;
+            this.LifeAndHealthInsurance.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.InsurancePensionsAndInvestments;
             this.LifeAndHealthInsurance.Label = "Life & Health Insurance";
             this.LifeAndHealthInsurance.Location = new System.Drawing.Point(0, 520);
             this.LifeAndHealthInsurance.Margin = new System.Windows.Forms.Padding(0);
@@ -516,7 +516,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // HouseholdInsurances
             // 
-            this.HouseholdInsurances.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Insurance;
+            this.HouseholdInsurances.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.InsurancePensionsAndInvestments;
             this.HouseholdInsurances.Label = "Household Insurances (boiler, pet etc)";
             this.HouseholdInsurances.Location = new System.Drawing.Point(0, 546);
             this.HouseholdInsurances.Margin = new System.Windows.Forms.Padding(0);
@@ -526,7 +526,7 @@ namespace DorraBex.Forms.Controls.Financial
             // 
             // BuildingsAndContentsInsurance
             // 
-            this.BuildingsAndContentsInsurance.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Insurance;
+            this.BuildingsAndContentsInsurance.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.InsurancePensionsAndInvestments;
             this.BuildingsAndContentsInsurance.Label = "Buildings & Contents Insurance";
             this.BuildingsAndContentsInsurance.Location = new System.Drawing.Point(0, 572);
             this.BuildingsAndContentsInsurance.Margin = new System.Windows.Forms.Padding(0);

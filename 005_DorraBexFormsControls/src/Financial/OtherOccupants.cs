@@ -10,7 +10,7 @@ namespace DorraBex.Forms.Controls.Financial {
 /// <summary>
 /// Summary description for OtherOccupants.
 /// </summary>
-public class OtherOccupants : DorraBex.Offline.Forms.TabControlLib.SubTabNamelessContainer {
+public class OtherOccupants : DorraBex.Forms.Controls.SubTabNamelessContainer {
 
     #region Private Members
 
@@ -58,10 +58,10 @@ public class OtherOccupants : DorraBex.Offline.Forms.TabControlLib.SubTabNameles
         //We wish to show between 1-4 sets of controls, which,
         //when showing, will say "Occupier" or "Occupiers"
         oneOfXOccupiers.SetItems (
-            strSingular: "Occupier", 
-            strPlural: "Occupiers", 
-            iMin: 1, 
-            iMax: 4
+            "Occupier", 
+            "Occupiers", 
+            1, 
+            4
         );
     }
 

@@ -6,7 +6,6 @@ using DorraBex.Client.Utilities;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Offline.Registration;
-using DorraBex.ViewModels;
 
 namespace DorraBex.Forms.Controls.Financial
 {

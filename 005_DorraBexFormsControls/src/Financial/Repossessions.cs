@@ -4,8 +4,6 @@ using DorraBex.Framework;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Utilities;
-using DorraBex.ViewModels;
-using DorraBex.Views;
 
 namespace DorraBex.Forms.Controls.Financial
 {

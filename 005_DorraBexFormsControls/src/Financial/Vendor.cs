@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DorraBex.Offline.Forms.Shared;
 
-using DorraBex.Offline.Registration.Customers.Borrowers;
 using DorraBex.Offline.XmlManager;
 using DorraBex.Offline.Storage;
 
@@ -11,7 +10,7 @@ namespace DorraBex.Forms.Controls.Financial {
 /// <summary>
 /// Summary description for Vendor.
 /// </summary>
-public class Vendor : DorraBex.Offline.Forms.TabControlLib.SubTabNamelessContainer {
+public class Vendor : DorraBex.Forms.Controls.SubTabNamelessContainer {
     #region Private Members
 
     private System.Windows.Forms.Label lblVendorRelationship;

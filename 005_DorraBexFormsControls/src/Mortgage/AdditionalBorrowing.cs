@@ -195,8 +195,8 @@ namespace DorraBex.Forms.Controls.Mortgage
 
             // Buy-to-let applications keep the loan under a different manager, so only one of
             // these two is listened to.
-            if (this._formIllustration.FormType == DorraBex.Shared.Utilities.Enums.FormType.Application
-                && this._formIllustration.IllustrationType == DorraBex.Shared.Utilities.Enums.IllustrationType.BuyToLet)
+            if (this._formIllustration.FormType == DorraBex.DataModel.Enums.FormType.Faf
+                && this._formIllustration.IllustrationType == DorraBex.DataModel.Enums.IllustrationType.BuyToLet)
             {
                 mgrDictionary.getXmlManager("new_loan_or_remortgage_btl").FieldValidated += (System.Xml.XmlNode data) => this.UpdateCurrentContext();
             }
@@ -246,10 +246,10 @@ namespace DorraBex.Forms.Controls.Mortgage
         {
             get
             {
-                // A residential remortgage always uses the first property, whatever the property
+                // A residential full application always uses the first property, whatever the property
                 // manager has selected.
-                if (this._formIllustration.FormType == DorraBex.Shared.Utilities.Enums.FormType.Remortgage
-                    && this._formIllustration.IllustrationType == DorraBex.Shared.Utilities.Enums.IllustrationType.Residential)
+                if (this._formIllustration.FormType == DorraBex.DataModel.Enums.FormType.Faf
+                    && this._formIllustration.IllustrationType == DorraBex.DataModel.Enums.IllustrationType.Residential)
                 {
                     return 0;
                 }
@@ -309,9 +309,9 @@ namespace DorraBex.Forms.Controls.Mortgage
             int? existingMortgageBalance = this._properties[index].MortgageDetails.ExistingMortgageBalance;
             int? mortgageOrLoan = this._properties[index].MortgageDetails.TotalLoan;
             MortgageType? mortgageType = this._properties[index].MortgageDetails.TypeOfMortgage;
-            // Shown only for a further advance with all three values present and the loan strictly
+            // Shown only for a remortgage with all three values present and the loan strictly
             // above the balance; 150000 against 150000 stays hidden.
-            bool visibility = mortgageOrLoan.HasValue && existingMortgageBalance.HasValue && mortgageType.HasValue && mortgageType == MortgageType.Further && mortgageOrLoan.Value > existingMortgageBalance.Value;
+            bool visibility = mortgageOrLoan.HasValue && existingMortgageBalance.HasValue && mortgageType.HasValue && mortgageType == MortgageType.Remortgage && mortgageOrLoan.Value > existingMortgageBalance.Value;
             this._properties[index].MortgageDetails.AdditionalBorrowing.Scope.Amount = visibility;
             this._properties[index].MortgageDetails.AdditionalBorrowing.Scope.ExplainedAmount = visibility;
             this._properties[index].MortgageDetails.AdditionalBorrowing.Scope.Purposes = visibility;

@@ -5,7 +5,7 @@ using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.Shared.Model;
 using DorraBex.Offline.Storage.FormIllustration;
 using DorraBex.Offline.XmlManager;
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Forms.Controls.Mortgage
 {
@@ -47,7 +47,7 @@ namespace DorraBex.Forms.Controls.Mortgage
 
             // Hiding the panel is not enough on its own. The field's scope is also set to false,
             // so the coordinator stops treating the hidden answer as part of the form.
-            if (_formIllustration.IllustrationType != IllustrationType.ConsumerBuyToLet)
+            if (_formIllustration.IllustrationType != IllustrationType.BuyToLet)
             {
                 pnlConsumerBuyToLet.Visible = false;
                 _validationCoordinator.ObsoleteSetFieldScope(ynConsumerBuyToLet, false);
@@ -62,7 +62,7 @@ namespace DorraBex.Forms.Controls.Mortgage
         }
 
         /// <summary>
-        /// Outside a FAF consumer buy-to-let this leaves the Let to Buy scope untouched for all
+        /// Outside a buy-to-let FAF this leaves the Let to Buy scope untouched for all
         /// properties.
         /// </summary>
         private void SetFieldScopeForAllProperties()
@@ -100,23 +100,23 @@ namespace DorraBex.Forms.Controls.Mortgage
         }
 
         /// <summary>
-        /// Both conditions must hold. A consumer buy-to-let on any other form type, or a FAF of any
+        /// Both conditions must hold. A buy-to-let on any other form type, or a FAF of any
         /// other illustration type, gives false.
         /// </summary>
         private bool IsBuyToLetFaf()
         {
-            return _formIllustration.FormType == FormType.FAF
-                && _formIllustration.IllustrationType == IllustrationType.ConsumerBuyToLet;
+            return _formIllustration.FormType == FormType.Faf
+                && _formIllustration.IllustrationType == IllustrationType.BuyToLet;
         }
 
         /// <summary>
-        /// A null mortgage type counts as Normal, so an unset type never makes the question
-        /// relevant. Only a BridgingLoan on a FAF consumer buy-to-let does.
+        /// A null mortgage type counts as a new loan, so an unset type never makes the question
+        /// relevant. Only a remortgage on a buy-to-let FAF does.
         /// </summary>
         private bool IsLetToBuyRelevant(int propertyIndex)
         {
             IProperty property = _properties[propertyIndex];
-            return property.MortgageDetails.TypeOfMortgage.GetValueOrDefault(MortgageType.Normal) == MortgageType.BridgingLoan
+            return property.MortgageDetails.TypeOfMortgage.GetValueOrDefault(Offline.Forms.Shared.Model.MortgageType.NewLoan) == Offline.Forms.Shared.Model.MortgageType.Remortgage
                 && IsBuyToLetFaf();
         }
 

@@ -26,6 +26,28 @@ namespace DorraBex.Shared.Utilities.Enums
         Error = 3,
 
         [Description("Unknown")]
-        Unknown = 4
+        Unknown = 4,
+
+        // The stages of a product transfer's submission and illustration.
+        [Description("Submission Pending")]
+        SubmissionPending = 5,
+
+        [Description("Submission Failed")]
+        SubmittedFailed = 6,
+
+        [Description("Submitted")]
+        SubmittedSuccess = 7,
+
+        [Description("New Case")]
+        SubmittedNewCase = 8,
+
+        [Description("Illustration")]
+        KFI = 9,
+
+        [Description("Lost")]
+        Lost = 10,
+
+        [Description("Awaiting Permission To Submit")]
+        AwaitingSecondarySubmitPermission = 11
     }
 }

@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using DorraBex.Offline.TabControlLib;
 using DorraBex.Offline.Forms.Shared;
 
 namespace DorraBex.Forms.Controls.Forms.BtlFaf

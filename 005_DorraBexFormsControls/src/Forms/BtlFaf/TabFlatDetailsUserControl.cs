@@ -7,7 +7,6 @@ namespace DorraBex.Forms.Controls.Forms.BtlFaf
     using DorraBex.Offline.Forms.TabControlLib;
     using DorraBex.Shared.Utilities;
     using DorraBex.Utilities;
-    using DorraBex.ViewModels;
 
     /// <summary>
     /// TabFlatDetails Class Description.

@@ -1,7 +1,5 @@
 using DorraBex.DataModel;
-using DorraBex.Forms.Extensions;
 using DorraBex.Offline.Forms.Shared;
-using DorraBex.ViewModels;
 
 namespace DorraBex.Forms.Controls.Forms.BtlFaf
 {

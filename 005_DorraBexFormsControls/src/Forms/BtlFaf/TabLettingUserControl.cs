@@ -7,7 +7,7 @@ namespace DorraBex.Forms.Controls.Forms.BtlFaf
     /// <summary>
     /// Summary description for TabLettingUserControl.
     /// </summary>
-    public class TabLettingUserControl : DorraBex.Offline.Forms.Shared.SubTabNamelessContainer
+    public class TabLettingUserControl : DorraBex.Forms.Controls.SubTabNamelessContainer
      {
         /// <summary>
         /// Fields are public so the owning form can read and set each answer directly rather than

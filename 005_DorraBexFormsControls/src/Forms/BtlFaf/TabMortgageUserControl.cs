@@ -8,7 +8,7 @@ namespace DorraBex.Forms.Controls.Forms.BtlFaf
     /// <summary>
     /// Summary description for TabMortgageUserControl.
     /// </summary>
-    public class TabMortgageUserControl : DorraBex.Offline.Forms.Shared.SubTabNamelessContainer
+    public class TabMortgageUserControl : DorraBex.Forms.Controls.SubTabNamelessContainer
      {
         public System.Windows.Forms.Label lblHeadingMortgage;
         public DorraBex.Offline.Forms.Shared.YesNo ynFreeLegalServiceBtl;

@@ -4,7 +4,6 @@ namespace DorraBex.Forms.Controls.Forms.BtlFaf
 
     using DorraBex.Offline.Forms.Shared;
     using DorraBex.Client.Utilities;
-    using DorraBex.ViewModels;
 
     /// <summary>
     /// Personal-details tab for one applicant. Fields are public so the hosting form can read and

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using DorraBex.Framework;
 using DorraBex.Offline.Forms.Shared;
-using DorraBex.Views;
 
 namespace DorraBex.Forms.Controls.Forms.BtlFaf
 {

@@ -4,16 +4,10 @@ using System.Drawing;
 using System.Windows.Interop;
 using System.Windows.Forms;
 using DorraBex.DataModel;
-using DorraBex.DataModel.DomainObjectInterfaces;
 using DorraBex.Offline.Forms.Shared;
-using ConveyancingTermDO = DorraBex.DataModel.DomainObjects.ConveyancingTermDO;
-using DorraBex.DataModel.DomainObjects;
-using DorraBex.Client.Forms.Shared;
-using DorraBex.Validation.DataModel;
 
 using DorraBex.Framework;
 
-using DorraBex.Views.Controls;
 
 namespace DorraBex.Forms.Controls.Forms.BtlFaf
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using DorraBex.Forms.Controls.Shared;
 using DorraBex.Offline.Forms.Shared;
 
 

@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
-using DorraBex.CommonControls.Controls;
-using DorraBex.CommonControls.Forms;
 using DorraBex.Offline.Forms.Shared;
 
 namespace DorraBex.Forms.Controls.Forms.Dip

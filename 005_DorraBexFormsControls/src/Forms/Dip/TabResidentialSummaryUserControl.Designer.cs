@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using DorraBex.Forms.Controls.CustomControls.Repeaters;
 using DorraBex.Views.CustomControls;
 
 namespace DorraBex.Forms.Controls.Forms.Dip

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DorraBex.Forms;
 using DorraBex.DataModel;
-using DorraBex.Offline.TabControlLib;
-using DorraBex.ViewModel;
 using DorraBex.Offline.Forms.Shared;
 
 namespace DorraBex.Forms.Controls.Forms.Dip

@@ -1,11 +1,5 @@
 using System.Windows.Forms;
-using DorraBex.ViewModels;
-using DorraBex.Utilities.Helpers;
-using DorraBex.DataModel.UKMortgages;
-using DorraBex.DataModel.Shared;
-using DorraBex.DataModel.UKMortgages.Application;
 using DorraBex.Utilities;
-using DorraBex.DataModel.UKMortgages.Enums;
 
 namespace DorraBex.Forms.Controls.Forms.Faf
 {

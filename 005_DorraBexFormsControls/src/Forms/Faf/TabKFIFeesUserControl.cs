@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DorraBex.Client.Utilities;
-using DorraBex.Views;
-using DorraBex.ViewModels;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.DataModel;
 
@@ -268,7 +266,7 @@ namespace DorraBex.Forms.Controls.Forms.Faf
 			this.paymentMethod_application.NAChecked = false;
 			this.paymentMethod_application.Name = "paymentMethod_application";
 			this.paymentMethod_application.PaySeparatelyChecked = false;
-			this.paymentMethod_application.SelectedOption = DorraBex.Offline.Forms.Shared.PaymentMethods.Pay_Now;
+			this.paymentMethod_application.SelectedOption = DorraBex.Offline.Forms.Shared.PaymentMethods.PaySeparately;
 			this.paymentMethod_application.Size = new System.Drawing.Size(336, 21);
 			this.paymentMethod_application.TabIndex = 2;
 			// 
@@ -281,7 +279,7 @@ namespace DorraBex.Forms.Controls.Forms.Faf
 			this.paymentMethod_arrange.NAChecked = false;
 			this.paymentMethod_arrange.Name = "paymentMethod_arrange";
 			this.paymentMethod_arrange.PaySeparatelyChecked = false;
-			this.paymentMethod_arrange.SelectedOption = DorraBex.Offline.Forms.Shared.PaymentMethods.Pay_Now;
+			this.paymentMethod_arrange.SelectedOption = DorraBex.Offline.Forms.Shared.PaymentMethods.PaySeparately;
 			this.paymentMethod_arrange.Size = new System.Drawing.Size(336, 21);
 			this.paymentMethod_arrange.TabIndex = 3;
 			// 
@@ -294,7 +292,7 @@ namespace DorraBex.Forms.Controls.Forms.Faf
 			this.paymentMethod_valuation.NAChecked = false;
 			this.paymentMethod_valuation.Name = "paymentMethod_valuation";
 			this.paymentMethod_valuation.PaySeparatelyChecked = false;
-			this.paymentMethod_valuation.SelectedOption = DorraBex.Offline.Forms.Shared.PaymentMethods.Pay_Now;
+			this.paymentMethod_valuation.SelectedOption = DorraBex.Offline.Forms.Shared.PaymentMethods.PaySeparately;
 			this.paymentMethod_valuation.Size = new System.Drawing.Size(336, 21);
 			this.paymentMethod_valuation.TabIndex = 1;
 			// 

@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DorraBex.Client.Utilities;
-using DorraBex.Views;
-using DorraBex.ViewModels;
 using DorraBex.Offline.Forms.Shared;
 
 namespace DorraBex.Forms.Controls.Forms.Faf

@@ -3,11 +3,8 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using DorraBex.Offline.Forms.Common;
-using DorraBex.Offline.Forms.Controls;
 using DorraBex.Offline.Forms.Shared;
 
-using DorraBex.ViewModels;
 
 
 #endregion

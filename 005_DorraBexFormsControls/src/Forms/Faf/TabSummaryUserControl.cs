@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DorraBex.ViewModels;
 using DorraBex.Forms;
-using DorraBex.Forms.Controls.ControlData;
-using DorraBex.Forms.Controls.Shared;
 using DorraBex.Views;
 
 namespace DorraBex.Forms.Controls.Forms.Faf

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using DorraBex.Forms.Controls.Forms.MainForm;
 using DorraBex.DataModel;
-using DorraBex.DataModel.Router;
 
 namespace DorraBex.Forms.Controls.Forms.Kfi
 {

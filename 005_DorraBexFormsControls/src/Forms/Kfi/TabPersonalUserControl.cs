@@ -1,12 +1,8 @@
-using DorraBex.DataModel.Message.Enums;
-using DorraBex.DataModel.Message.Ml;
-using DorraBex.Forms.Core;
 using DorraBex.Framework.Extensions;
 using DorraBex.Offline.Forms.Shared;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DorraBex.ViewModels.Controls.Kfi;
 using DorraBex.Utilities;
 using System.Collections.Generic;
 

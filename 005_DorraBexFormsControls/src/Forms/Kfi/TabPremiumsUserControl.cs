@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Registration;
-using DorraBex.ViewModels;
 using DorraBex.Client.Utilities;
 using DorraBex.Offline.Forms.TabControlLib;
 

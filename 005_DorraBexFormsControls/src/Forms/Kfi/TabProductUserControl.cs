@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Registration;
-using DorraBex.ViewModels;
 using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Client.Utilities;
 

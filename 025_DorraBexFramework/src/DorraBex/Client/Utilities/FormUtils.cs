@@ -137,6 +137,50 @@ namespace DorraBex.Client.Utilities
             return context > 1 ? tabName + context : tabName;
         }
 
+        /// <summary>
+        /// Adds every named control under controls, at any depth, keyed as GetControlKey keys it
+        /// (prefix, then the names of the containers between, e.g. "grpPaymentMethod.txtFee").
+        /// A key already present keeps its first control.
+        /// </summary>
+        public static void AddControlsToDictionary(this Hashtable dictionary, Control.ControlCollection controls, string prefix = "")
+        {
+            foreach (Control control in controls)
+            {
+                if (!string.IsNullOrEmpty(control.Name) && !dictionary.ContainsKey(prefix + control.Name))
+                {
+                    dictionary.Add(prefix + control.Name, control);
+                }
+
+                bool nameless = control is INamelessContainer || control is BriterioTabPageControl || control is Form;
+                AddControlsToDictionary(dictionary, control.Controls, nameless ? prefix : prefix + control.Name + ".");
+            }
+        }
+
+        /// <summary>
+        /// Disposes every WPF element host under controls, at any depth, so the hosted views are
+        /// released with the form. The host type is matched by name, so screens without WPF run
+        /// where WPF is missing.
+        /// </summary>
+        public static void DisposeAllElementHosts(Control.ControlCollection controls)
+        {
+            foreach (Control control in new ArrayList(controls))
+            {
+                for (Type type = control.GetType(); type != null; type = type.BaseType)
+                {
+                    if (type.FullName == "System.Windows.Forms.Integration.ElementHost")
+                    {
+                        control.Dispose();
+                        break;
+                    }
+                }
+
+                if (!control.IsDisposed)
+                {
+                    DisposeAllElementHosts(control.Controls);
+                }
+            }
+        }
+
         private static void InvokeControlEvent(Control control, string onMethodName)
         {
             // The On... methods are protected, so they are reached through reflection; the

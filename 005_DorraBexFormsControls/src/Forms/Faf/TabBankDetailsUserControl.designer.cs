@@ -1,4 +1,4 @@
-namespace Acme.Forms.Controls.Forms.Faf
+namespace DorraBex.Forms.Controls.Forms.Faf
 {
     using Offline.Forms.Shared;
     
@@ -41,8 +41,8 @@ namespace Acme.Forms.Controls.Forms.Faf
         {
 			this.lblBankIntro = new System.Windows.Forms.Label();
 			this.label116 = new System.Windows.Forms.Label();
-			this.btnValidateBankAddress = new Acme.Offline.Forms.Shared.BriterioButton();
-			this.postcodeBank = new Acme.Offline.Forms.Shared.Postcode();
+			this.btnValidateBankAddress = new DorraBex.Offline.Forms.Shared.BriterioButton();
+			this.postcodeBank = new DorraBex.Offline.Forms.Shared.Postcode();
 			this.label4 = new System.Windows.Forms.Label();
 			this.label6 = new System.Windows.Forms.Label();
 			this.tbBankCounty = new System.Windows.Forms.TextBox();
@@ -59,7 +59,7 @@ namespace Acme.Forms.Controls.Forms.Faf
 			this.lblHeadingBankDetails = new System.Windows.Forms.Label();
 			this.tbAccountHolderName = new System.Windows.Forms.TextBox();
 			this.label86 = new System.Windows.Forms.Label();
-			this.sortCode = new Acme.Offline.Forms.Shared.SortCode();
+			this.sortCode = new DorraBex.Offline.Forms.Shared.SortCode();
 			this.label85 = new System.Windows.Forms.Label();
 			this.tbAccountNumber = new System.Windows.Forms.TextBox();
 			this.label84 = new System.Windows.Forms.Label();

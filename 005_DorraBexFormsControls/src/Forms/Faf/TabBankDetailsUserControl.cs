@@ -1,8 +1,8 @@
-namespace Acme.Forms.Controls.Forms.Faf
+namespace DorraBex.Forms.Controls.Forms.Faf
 {
     using System.Windows.Forms;
-    using Acme.DataModel;
-    using Acme.Shared.Utilities;
+    using DorraBex.DataModel;
+    using DorraBex.Shared.Utilities;
     
     /// <summary>
     /// Bank Details User Control class.

@@ -1,0 +1,335 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Xml;
+using DorraBex.DataModel.Enums;
+using DorraBex.Offline.Storage.FormIllustration;
+using DorraBex.Offline.UserData;
+using DorraBex.Registration.Core;
+
+namespace DorraBex.Offline.Storage
+{
+    /// <summary>
+    /// Generates a new form from a stored one (pre-population). A form of the same type is a copy
+    /// of the source's data. A form of another type starts from its blank template and takes the
+    /// data the two forms share: each template field with a field of the same name at the same
+    /// place in the source gets the source's value, and each list (an "X_list" element) gets one
+    /// item per source item. (The DIP types share one form, so one is copied to another whole.)
+    /// The new form is saved (and indexed) with the source recorded as the
+    /// form it was made from.
+    /// </summary>
+    public static class PrePopulation
+    {
+        private const string DecisionDeclined = "1";
+
+        /// <summary>
+        /// Generates a form of the target type from the form stored under sourceFormKey (e.g.
+        /// "DIP12"). On success newFormId is the new form's id; otherwise it holds the reason.
+        /// </summary>
+        /// <exception cref="FsaPermissionPrePopException">The user may not create the target form.</exception>
+        public static formLoadResult GenerateForm(IStorageManager storageManager, raldaroFormType sourceFormType, raldaroFormType targetFormType, string sourceFormKey, out string newFormId, User user)
+        {
+            XmlElement data;
+            formLoadResult result = CreateFormData(storageManager, sourceFormType, targetFormType, sourceFormKey, user, out data, out newFormId);
+            if (result == formLoadResult.Success)
+            {
+                newFormId = Save(storageManager, targetFormType, sourceFormKey, data);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// A decision in principle (buy-to-let when btl) made from the stored form; the new form's
+        /// id, or empty when it could not be made.
+        /// </summary>
+        public static string GenerateDip(IStorageManager storageManager, string sourceFormKey, User user, bool btl)
+        {
+            string newFormId;
+            raldaroFormType target = btl ? raldaroFormType.BTLDIP : raldaroFormType.DIP;
+            return GenerateForm(storageManager, GetSourceFormType(sourceFormKey), target, sourceFormKey, out newFormId, user) == formLoadResult.Success
+                ? newFormId
+                : string.Empty;
+        }
+
+        /// <summary>
+        /// The full application for a decision in principle: a FAF from a DIP, a BTL FAF from a BTL
+        /// DIP (without the properties that were declined). The new form's index entry names the
+        /// DIP as its dipSource. Empty when it could not be made.
+        /// </summary>
+        public static string GenerateFaf(IStorageManager storageManager, string sourceFormKey, User user)
+        {
+            raldaroFormType source = GetSourceFormType(sourceFormKey);
+            raldaroFormType target = source == raldaroFormType.BTLDIP ? raldaroFormType.BTLFAF : raldaroFormType.FAF;
+
+            XmlElement data;
+            string message;
+            if (CreateFormData(storageManager, source, target, sourceFormKey, user, out data, out message) != formLoadResult.Success)
+            {
+                return string.Empty;
+            }
+
+            string sourceId = GetFormId(sourceFormKey);
+            if (source == raldaroFormType.BTLDIP)
+            {
+                RemoveDeclinedProperties(data, sourceId);
+            }
+
+            string newFormId = Save(storageManager, target, sourceFormKey, data);
+
+            using (XmlWriteLock writeLock = SearchIndex.Instance.CheckOut(true))
+            {
+                XmlElement entry = writeLock.Data.SelectSingleNode(string.Format("/index/document[type='{0}' and formID='{1}']", target, newFormId)) as XmlElement;
+                if (entry != null)
+                {
+                    XmlNode dipSource = entry.SelectSingleNode("dipSource") ?? entry.AppendChild(writeLock.Data.CreateElement("dipSource"));
+                    dipSource.InnerText = sourceId;
+                }
+            }
+            return newFormId;
+        }
+
+        /// <summary>
+        /// An illustration made from a decision in principle. For a buy-to-let DIP the property
+        /// with the given record number (1 for the first) supplies the property details and the
+        /// illustration is a buy-to-let one. Empty when it could not be made.
+        /// </summary>
+        public static string GenerateKfi(IStorageManager storageManager, string sourceFormKey, User user, int propertyRecordNumber, raldaroFormType sourceFormType)
+        {
+            XmlElement data;
+            string message;
+            if (CreateFormData(storageManager, sourceFormType, raldaroFormType.KFI, sourceFormKey, user, out data, out message) != formLoadResult.Success)
+            {
+                return string.Empty;
+            }
+
+            XmlDocument source = storageManager.GetDataWithoutConfig(sourceFormKey) as XmlDocument;
+            XmlNode property = source.DocumentElement.SelectSingleNode(string.Format("Property_list/Property[{0}]", propertyRecordNumber));
+            if (property != null)
+            {
+                CopySharedFields(property, data);
+            }
+
+            IllustrationType illustrationType = sourceFormType == raldaroFormType.BTLDIP || sourceFormType == raldaroFormType.BTLFAF
+                ? IllustrationType.BuyToLet
+                : IllustrationType.Residential;
+            XmlElement illustrationField = data.SelectSingleNode("field[@name='grpIllustrationType']") as XmlElement;
+            if (illustrationField != null)
+            {
+                illustrationField.SetAttribute("value", ((int)illustrationType).ToString(CultureInfo.InvariantCulture));
+            }
+
+            return Save(storageManager, raldaroFormType.KFI, sourceFormKey, data);
+        }
+
+        /// <summary>
+        /// The form type named by the leading capitals of a form key, e.g. BTLDIP for "BTLDIP12".
+        /// </summary>
+        public static raldaroFormType GetSourceFormType(string formKey)
+        {
+            return FormTypeUtils.GetRaldaroFormTypeFromString(formKey.Substring(0, formKey.Length - GetFormId(formKey).Length));
+        }
+
+        /// <summary>
+        /// The id part of a form key: what follows its leading capitals, e.g. "12" of "BTLDIP12".
+        /// </summary>
+        public static string GetFormId(string formKey)
+        {
+            int length = 0;
+            while (length < formKey.Length && formKey[length] >= 'A' && formKey[length] <= 'Z')
+            {
+                length++;
+            }
+            return formKey.Substring(length);
+        }
+
+        /// <summary>
+        /// Builds the new form's data element without saving it.
+        /// </summary>
+        public static formLoadResult CreateFormData(IStorageManager storageManager, raldaroFormType sourceFormType, raldaroFormType targetFormType, string sourceFormKey, User user, out XmlElement data, out string message)
+        {
+            data = null;
+            message = string.Empty;
+
+            if (targetFormType == raldaroFormType.Unknown || sourceFormType == raldaroFormType.Unknown)
+            {
+                message = string.Format("A {0} cannot be made from a {1}.", targetFormType, sourceFormType);
+                return formLoadResult.InvalidFormType;
+            }
+
+            IFormIllustration target = FormTypeUtils.GetFormIllustration(targetFormType);
+            if (user != null && user.MaximumFsaPermissionLevel < target.MinimumFsaPermissionLevel)
+            {
+                throw new FsaPermissionPrePopException(string.Format("Your FSA permission level does not allow you to create a {0}.", target.CaseTrackingDisplayText));
+            }
+
+            XmlDocument source = storageManager.GetDataWithoutConfig(sourceFormKey) as XmlDocument;
+            if (source == null || source.DocumentElement == null)
+            {
+                message = string.Format("The form {0} could not be found.", sourceFormKey);
+                return formLoadResult.LoadFailure;
+            }
+
+            XmlDocument newForm = new XmlDocument();
+            if (sourceFormType == targetFormType || (IsDip(sourceFormType) && IsDip(targetFormType)))
+            {
+                newForm.AppendChild(newForm.ImportNode(source.DocumentElement, true));
+            }
+            else
+            {
+                XmlNode blankData = GetBlankData(storageManager, targetFormType);
+                if (blankData == null)
+                {
+                    message = string.Format("There is no {0} template.", targetFormType);
+                    return formLoadResult.TransformationFailure;
+                }
+                newForm.AppendChild(newForm.ImportNode(blankData, true));
+                CopySharedFields(source.DocumentElement, newForm.DocumentElement);
+            }
+
+            XmlElement sourceFormId = newForm.DocumentElement.SelectSingleNode("formids/sourceformid") as XmlElement;
+            if (sourceFormId != null)
+            {
+                sourceFormId.SetAttribute("value", sourceFormKey);
+            }
+
+            data = newForm.DocumentElement;
+            return formLoadResult.Success;
+        }
+
+        /// <summary>
+        /// Copies into target each field of source with the same name at the same place, and
+        /// rebuilds each of target's lists with one item per item of source's list of that name
+        /// (each a copy of target's first, blank item filled from the source item). Fields and
+        /// lists the source lacks keep the template's values.
+        /// </summary>
+        public static void CopySharedFields(XmlNode source, XmlNode target)
+        {
+            foreach (XmlNode child in new List<XmlNode>(EnumerateElements(target)))
+            {
+                XmlElement targetChild = (XmlElement)child;
+                if (targetChild.Name == "field")
+                {
+                    XmlElement sourceField = source.SelectSingleNode(string.Format("field[@name={0}]", XPathLiteral(targetChild.GetAttribute("name")))) as XmlElement;
+                    if (sourceField != null)
+                    {
+                        if (sourceField.HasAttribute("value"))
+                        {
+                            targetChild.SetAttribute("value", sourceField.GetAttribute("value"));
+                        }
+                        targetChild.InnerText = sourceField.InnerText;
+                    }
+                }
+                else if (targetChild.Name.EndsWith("_list", StringComparison.Ordinal))
+                {
+                    XmlNode sourceList = source.SelectSingleNode(targetChild.Name);
+                    XmlElement blankItem = FirstElement(targetChild);
+                    if (sourceList == null || blankItem == null)
+                    {
+                        continue;
+                    }
+
+                    foreach (XmlNode item in new List<XmlNode>(EnumerateElements(targetChild)))
+                    {
+                        targetChild.RemoveChild(item);
+                    }
+                    foreach (XmlNode sourceItem in sourceList.SelectNodes(blankItem.Name))
+                    {
+                        XmlElement newItem = (XmlElement)blankItem.CloneNode(true);
+                        foreach (XmlAttribute attribute in sourceItem.Attributes)
+                        {
+                            newItem.SetAttribute(attribute.Name, attribute.Value);
+                        }
+                        CopySharedFields(sourceItem, newItem);
+                        targetChild.AppendChild(newItem);
+                    }
+                }
+                else if (targetChild.Name != "formids")
+                {
+                    XmlNode sourceChild = source.SelectSingleNode(targetChild.Name);
+                    if (sourceChild != null)
+                    {
+                        CopySharedFields(sourceChild, targetChild);
+                    }
+                }
+            }
+        }
+
+        private static bool IsDip(raldaroFormType formType)
+        {
+            return formType == raldaroFormType.AIP || formType == raldaroFormType.DIP || formType == raldaroFormType.BTLDIP;
+        }
+
+        private static XmlNode GetBlankData(IStorageManager storageManager, raldaroFormType formType)
+        {
+            StorageManager manager = storageManager as StorageManager ?? new StorageManager();
+            XmlDocument template = manager.GetFormConfigData(formType.ToString());
+            if (template == null || template.DocumentElement == null)
+            {
+                return null;
+            }
+            string dataPath = template.DocumentElement.GetAttribute("data_path");
+            return template.DocumentElement.SelectSingleNode(string.IsNullOrEmpty(dataPath) ? "data" : dataPath);
+        }
+
+        private static string Save(IStorageManager storageManager, raldaroFormType targetFormType, string sourceFormKey, XmlElement data)
+        {
+            string formName = targetFormType == raldaroFormType.AIP ? raldaroFormType.DIP.ToString() : targetFormType.ToString();
+            string newFormId = string.Empty;
+            storageManager.AddForm(formName, ref newFormId, sourceFormKey, data, true);
+            return newFormId;
+        }
+
+        /// <summary>
+        /// Drops the properties whose decision in the BTL DIP's index entry is a decline.
+        /// </summary>
+        private static void RemoveDeclinedProperties(XmlElement data, string dipFormId)
+        {
+            List<string> declined = new List<string>();
+            using (XmlReadLock readLock = SearchIndex.Instance.Read())
+            {
+                foreach (XmlNode id in readLock.Data.SelectNodes(string.Format("/index/document[type='BTLDIP' and formID='{0}']/properties/property[decision='{1}']/id", dipFormId, DecisionDeclined)))
+                {
+                    declined.Add(id.InnerText);
+                }
+            }
+
+            foreach (string id in declined)
+            {
+                XmlNode property = data.SelectSingleNode(string.Format("Property_list/Property[@id={0}]", XPathLiteral(id)));
+                if (property != null)
+                {
+                    property.ParentNode.RemoveChild(property);
+                }
+            }
+        }
+
+        private static IEnumerable<XmlNode> EnumerateElements(XmlNode parent)
+        {
+            foreach (XmlNode child in parent.ChildNodes)
+            {
+                if (child.NodeType == XmlNodeType.Element)
+                {
+                    yield return child;
+                }
+            }
+        }
+
+        private static XmlElement FirstElement(XmlNode parent)
+        {
+            foreach (XmlNode child in EnumerateElements(parent))
+            {
+                return (XmlElement)child;
+            }
+            return null;
+        }
+
+        private static string XPathLiteral(string value)
+        {
+            if (value.IndexOf('\'') < 0)
+            {
+                return "'" + value + "'";
+            }
+            return "\"" + value + "\"";
+        }
+    }
+}
