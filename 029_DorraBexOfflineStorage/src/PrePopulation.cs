@@ -261,8 +261,7 @@ namespace DorraBex.Offline.Storage
 
         private static XmlNode GetBlankData(IStorageManager storageManager, raldaroFormType formType)
         {
-            StorageManager manager = storageManager as StorageManager ?? new StorageManager();
-            XmlDocument template = manager.GetFormConfigData(formType.ToString());
+            XmlDocument template = storageManager.GetFormConfigData(formType.ToString());
             if (template == null || template.DocumentElement == null)
             {
                 return null;

@@ -127,7 +127,120 @@ namespace DorraBex.Shared.Utilities
         /// </summary>
         public static bool ShowControlNamesInContextualInformation
         {
-            get { return TryGet("ShowControlNamesInContextualInformation", false); }
+            get { return showControlNamesInContextualInformation ?? TryGet("ShowControlNamesInContextualInformation", false); }
+            // Set from the frame's Debug menu; holds for the rest of the run.
+            set { showControlNamesInContextualInformation = value; }
+        }
+
+        private static bool? showControlNamesInContextualInformation;
+
+        /// <summary>
+        /// The name shown as the caption of application-wide messages.
+        /// </summary>
+        public static string ProductName
+        {
+            get { return "DorraBex Online"; }
+        }
+
+        /// <summary>
+        /// When the "ShowDebugMenu" application setting is true, the frame shows its Debug menu.
+        /// </summary>
+        public static bool ShowDebugMenu
+        {
+            get { return TryGet("ShowDebugMenu", false); }
+        }
+
+        /// <summary>
+        /// Products are downloaded at logon unless the "ProductDownloadEnabled" application
+        /// setting is false.
+        /// </summary>
+        public static bool IsProductDownloadEnabled
+        {
+            get { return TryGet("ProductDownloadEnabled", true); }
+        }
+
+        /// <summary>
+        /// Product information is shown from the downloaded brochureware unless the
+        /// "BrochurewareEnabled" application setting is false (a folder of PDFs is listed then).
+        /// </summary>
+        public static bool IsBrochurewareEnabled
+        {
+            get { return TryGet("BrochurewareEnabled", true); }
+        }
+
+        /// <summary>
+        /// For testing: the "Debug.Login.*" application settings answer the login workflow
+        /// (user name, password and the three security answers); null when unset.
+        /// </summary>
+        public static string DebugLoginUsername
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["Debug.Login.Username"]; }
+        }
+
+        public static string DebugLoginPassword
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["Debug.Login.Password"]; }
+        }
+
+        public static string DebugLoginAnswer1
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["Debug.Login.Answer1"]; }
+        }
+
+        public static string DebugLoginAnswer2
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["Debug.Login.Answer2"]; }
+        }
+
+        public static string DebugLoginAnswer3
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["Debug.Login.Answer3"]; }
+        }
+
+        /// <summary>
+        /// For testing: when the "Debug.Login.DisableTimers" application setting is true, the
+        /// session and user timeouts are not started.
+        /// </summary>
+        public static bool DebugLoginDisableTimers
+        {
+            get { return TryGet("Debug.Login.DisableTimers", false); }
+        }
+
+        /// <summary>
+        /// Sets the appSettings entry named key in the given configuration file to value, adding
+        /// the entry (and the appSettings section) when missing.
+        /// </summary>
+        public static void UpdateConfigKey(string configFile, string key, string value)
+        {
+            System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+            document.Load(configFile);
+
+            System.Xml.XmlElement configuration = document.DocumentElement;
+            System.Xml.XmlElement appSettings = (System.Xml.XmlElement)configuration.SelectSingleNode("appSettings");
+            if (appSettings == null)
+            {
+                appSettings = document.CreateElement("appSettings");
+                configuration.AppendChild(appSettings);
+            }
+
+            System.Xml.XmlElement entry = null;
+            foreach (System.Xml.XmlElement add in appSettings.SelectNodes("add"))
+            {
+                if (add.GetAttribute("key") == key)
+                {
+                    entry = add;
+                    break;
+                }
+            }
+            if (entry == null)
+            {
+                entry = document.CreateElement("add");
+                entry.SetAttribute("key", key);
+                appSettings.AppendChild(entry);
+            }
+            entry.SetAttribute("value", value);
+
+            document.Save(configFile);
         }
     }
 }

@@ -69,6 +69,25 @@ namespace DorraBex.Utilities
         }
 
         /// <summary>
+        /// Returns the member with the given number. T may be a nullable enumeration, whose members are
+        /// those of the enumeration it wraps. With no number, or one no member has, this returns null
+        /// when allowNull is true and throws ArgumentException otherwise.
+        /// </summary>
+        public static T ParseValue(int? value, bool allowNull)
+        {
+            Type enumType = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+            if (value.HasValue && System.Enum.IsDefined(enumType, System.Enum.ToObject(enumType, value.Value)))
+            {
+                return (T)System.Enum.ToObject(enumType, value.Value);
+            }
+            if (allowNull)
+            {
+                return default(T);
+            }
+            throw new ArgumentException(string.Format("'{0}' is not a value of {1}", value, enumType.Name), "value");
+        }
+
+        /// <summary>
         /// The text of the member's [Description], or its name when it has none.
         /// </summary>
         public static string Description(T value)

@@ -2,6 +2,7 @@ using System.Linq.Expressions;
 using DorraBex.DataModel;
 using DorraBex.Utilities;
 using DorraBex.ViewModels.Tabs;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels
 {

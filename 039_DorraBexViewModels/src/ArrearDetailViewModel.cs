@@ -5,6 +5,7 @@ using DorraBex.ViewModels.Shared;
 using System.ComponentModel;
 using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels
 {

@@ -8,6 +8,7 @@ using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Utilities;
 using DorraBex.Utilities.StringUtils;
 using DorraBex.ViewModels.Attributes;
+using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
 
 namespace DorraBex.ViewModels
@@ -75,7 +76,7 @@ namespace DorraBex.ViewModels
 	/// </summary>
 	public class DebugCreditCommitmentsViewModel : CreditCommitmentsViewModel
 	{
-		public DebugCreditCommitmentsViewModel() : base(new DebugModel(), new FormMetadata(null) { FormType = FormType.ApplicantActualPersonal, IllustrationType = IllustrationType.Standard })
+		public DebugCreditCommitmentsViewModel() : base(new DebugModel(), new FormMetadata(null) { FormType = FormType.Faf, IllustrationType = IllustrationType.Residential })
 		{
 		}
 

@@ -10,6 +10,7 @@ using DorraBex.ViewModels.Services;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
 using DorraBex.Utilities.ServiceLocation;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels
 {

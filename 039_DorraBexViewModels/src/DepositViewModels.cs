@@ -7,6 +7,7 @@ using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Utilities;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using DorraBex.DataModel;
 using DorraBex.DataModel.BusinessRules.Factories;
 using DorraBex.DataModel.Enums;
-using DorraBex.DataModel.FinancialDetails;
 using DorraBex.DataModel.RelevanceRules.Factories;
 using DorraBex.DataModel.ValidationRules.Factories;
 using DorraBex.Framework.Model;
@@ -16,13 +15,11 @@ using DorraBex.Utilities;
 using DorraBex.ViewModels.Applicants;
 using DorraBex.ViewModels.ComputedProperties;
 using DorraBex.ViewModels.FinancialDetails;
-using DorraBex.ViewModels.FinancialHistoryViewModels;
 using DorraBex.ViewModels.LegacyIntegration;
 using DorraBex.ViewModels.MortgageViewModels;
 using DorraBex.ViewModels.PropertyViewModels;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
-using DorraBex.Framework.ViewModel;
 using DorraBex.Framework.Validation.Attributes;
 
 namespace DorraBex.ViewModels

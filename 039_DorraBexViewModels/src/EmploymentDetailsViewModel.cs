@@ -6,14 +6,11 @@ using System.Windows.Input;
 using DorraBex.DataModel;
 using DorraBex.DataModel.Enums;
 using DorraBex.DataModel.ProductTransfer;
-using DorraBex.Framework.Commands;
 using DorraBex.Framework.Interfaces;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Utilities;
-using DorraBex.Utilities.Extensions;
 using DorraBex.ViewModels.Attributes;
 using DorraBex.ViewModels.Shared;
-using DorraBex.ViewModels.Navigation;
 using DorraBex.ViewModels.Commands;
 using DorraBex.ViewModels.Tabs;
 using StringFrom = DorraBex.Utilities.StringUtils.StringFrom;
@@ -149,11 +146,9 @@ namespace DorraBex.ViewModels
 			if (propertyName == StringFrom.Expr(() => EmploymentStatus) ||
 				propertyName == StringFrom.Expr(() => nullEmployerAddress.IsUkAddress))
 			{
-				// Only business owners and the self-employed kinds with a UK address get the
+				// Only the self-employed with a UK address get the
 				// search; a null IsUkAddress counts as not UK.
-				_addressSearch.Visible = ((Employment.EmploymentStatus == EmploymentStatus.BusinessOwner ||
-											Employment.EmploymentStatus == EmploymentStatus.SelfEmployed ||
-											Employment.EmploymentStatus == EmploymentStatus.SelfEmployedFreelance) &&
+				_addressSearch.Visible = ((Employment.EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.SelfEmployed) &&
 											Employment.EmployerAddress.IsUkAddress == true);
 			}
 		}
@@ -173,7 +168,7 @@ namespace DorraBex.ViewModels
 		{
 			get
 			{
-				if (EmploymentStatus == EmploymentStatus.BusinessOwner)
+				if (EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.SelfEmployed)
 				{
 					return "Trading Address";
 				}
@@ -185,7 +180,7 @@ namespace DorraBex.ViewModels
 		{
 			get
 			{
-				if (EmploymentStatus == EmploymentStatus.BusinessOwner)
+				if (EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.SelfEmployed)
 				{
 					return "Is the trading address a UK address?";
 				}
@@ -395,7 +390,7 @@ namespace DorraBex.ViewModels
 			{
 				if (EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.Student)
 					return "Date Started as a Student";
-				if (EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.BusinessOwner)
+				if (EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.SelfEmployed)
 					return "Date Business Established";
 				return "Date Employment Started";
 			}

@@ -56,7 +56,7 @@ namespace DorraBex.ViewModels
             {
                 // The conditional operator binds loosest, so the whole OR chain decides between
                 // the outgoings' own relevance and false.
-                return (_model.Metadata.IllustrationType == IllustrationType.ProductTransfer &&
+                return (_model.Metadata.FormType == FormType.ProductTransfer &&
                         _model.RequiresAdditionalBorrowing == true) ||
                        _model.IsStraightBalanceSwap == false ||
                        _model.IsTermChanging == true ||

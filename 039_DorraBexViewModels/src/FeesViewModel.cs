@@ -1,8 +1,6 @@
-using DorraBex.Client.Utilities.General;
 using DorraBex.DataModel;
 using DorraBex.DataModel.Enums;
 using DorraBex.Framework.Interfaces;
-using DorraBex.Framework.Validation.Base;
 using DorraBex.Offline.Storage.Configuration;
 using DorraBex.Products;
 using DorraBex.ViewModels.Commands;
@@ -347,7 +345,7 @@ namespace DorraBex.ViewModels
                 // relevant, or is not paid upfront, leaves the base at the loan amount.
                 if (_feesModel.Erc.HasRelevance)
                 {
-                    if (_feesModel.Erc.PaymentOption != null && _feesModel.Erc.PaymentOption == FeePaymentOption.Upfront)
+                    if (_feesModel.Erc.PaymentOption != null && _feesModel.Erc.PaymentOption == FeePaymentOption.PaySeparately)
                     {
                         // A null ERC amount counts as zero. A null secured loan amount stays null,
                         // because the addition is lifted.

@@ -7,6 +7,7 @@ using System.ComponentModel;
 using ViewModel_EmployedBasicSalary = DorraBex.DataModel.ProductTransfer.Income;
 using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels
 {

@@ -148,7 +148,7 @@ namespace DorraBex.ViewModels
         {
             get
             {
-                if (_model.EmploymentStatus == EmploymentStatus.Pensioner ||
+                if (_model.EmploymentStatus == EmploymentStatus.Retired ||
                     _model.EmploymentStatus == EmploymentStatus.Benefits)
                 {
                     return Visibility.Hidden;
@@ -165,7 +165,7 @@ namespace DorraBex.ViewModels
         {
             get
             {
-                if (_model.EmploymentStatus == EmploymentStatus.Pensioner)
+                if (_model.EmploymentStatus == EmploymentStatus.Retired)
                 {
                     return Visibility.Visible;
                 }
@@ -213,7 +213,7 @@ namespace DorraBex.ViewModels
                     Income.BenefitsVisible && _model.EmploymentStatus != EmploymentStatus.Benefits ||
                     Income.BonusVisible ||
                     Income.OvertimeVisible ||
-                    Income.PensionIncomeVisible && _model.EmploymentStatus != EmploymentStatus.Pensioner);
+                    Income.PensionIncomeVisible && _model.EmploymentStatus != EmploymentStatus.Retired);
             }
         }
 

@@ -47,7 +47,7 @@ namespace DorraBex.ViewModels
             // Both borrowing pages bind to the first mortgage only, so the model must hold at
             // least one mortgage or this indexer throws.
             borrowingTab.AddSubTab(new BorrowingOneViewModel(newLoanDataModel, newLoanDataModel.Mortgages[0].Property) { Id = "Borrowing1", Text = "Borrowing I"});
-            borrowingTab.AddSubTab(new StagedPaymentsViewModel(newLoanDataModel.Mortgages[0], FormType.Illustration) { Id = "Borrowing3", Text="Borrowing III" });
+            borrowingTab.AddSubTab(new StagedPaymentsViewModel(newLoanDataModel.Mortgages[0], FormType.Kfi) { Id = "Borrowing3", Text="Borrowing III" });
 
 
             foreach (var subTab in MainTabs.MainTabs.SelectMany(mt => mt.SubTabs))

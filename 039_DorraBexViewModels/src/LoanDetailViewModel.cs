@@ -4,6 +4,7 @@ using DorraBex.DataModel;
 using DorraBex.DataModel.Enums;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.ViewModels.Shared;
+using DorraBex.ViewModels.Attributes;
 
 namespace DorraBex.ViewModels
 {
@@ -33,7 +34,7 @@ namespace DorraBex.ViewModels
             {
                 // Product transfer forms ask about repayment before the transfer completes. Every
                 // other form, or no metadata at all, asks about repayment before any mortgage.
-                return (_metadata != null && _metadata.FormType == FormType.Form500E) ?
+                return (_metadata != null && _metadata.FormType == FormType.ProductTransfer) ?
                     "Will this be repaid prior to or on completion of product transfer?" :
                     "Will this be repaid prior to or on completion of the client taking out any mortgage?";
             }

@@ -1,7 +1,6 @@
 using System.Collections.Specialized;
 using DorraBex.DataModel;
 using DorraBex.Framework.Model;
-using DorraBex.Framework.Types;
 using DorraBex.ViewModels.Shared;
 
 namespace DorraBex.ViewModels

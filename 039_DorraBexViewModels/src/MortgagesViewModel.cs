@@ -5,13 +5,9 @@ using DorraBex.Framework.Interfaces;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.ViewModels.Employment;
-using DorraBex.ViewModels.Interfaces;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
-using DorraBex.ViewModels.Utilities;
 using DorraBex.Framework.Extensions;
-using DorraBex.Security.Interfaces;
-using DorraBex.Framework.Types;
 using DorraBex.ViewModels.Attributes;
 
 namespace DorraBex.ViewModels

@@ -7,7 +7,6 @@ using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Utilities;
-using DorraBex.Utilities.TaggedUnion.Exceptions;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
 
@@ -83,8 +82,8 @@ namespace DorraBex.ViewModels
 		public DebugOtherPropertiesViewModel()
 			: base(new DebugModel(), new FormMetadata(null)
 			{
-				FormType = DataModel.Enums.FormType.Proposal,
-				IllustrationType = IllustrationType.Standard
+				FormType = DataModel.Enums.FormType.Faf,
+				IllustrationType = IllustrationType.Residential
 			})
 		{
 

@@ -7,6 +7,7 @@ using DorraBex.ViewModels;
 using ViewModel_OtherPropertyDetails = DorraBex.DataModel.OtherProperty;
 using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels
 {

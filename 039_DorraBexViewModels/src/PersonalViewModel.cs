@@ -28,7 +28,7 @@ namespace DorraBex.ViewModels
     {
         private const string OccupiersModel = "Occupiers";
 
-        private readonly IllustrationType? _illustrationType;
+        private readonly FormType? _formType;
         private readonly bool _isPrimaryApplicant;
 
         private readonly ModelCollection<Applicant> _applicants;
@@ -46,7 +46,7 @@ namespace DorraBex.ViewModels
             // The primary applicant is decided by reference identity with the first entry, so an
             // applicant object not held at index 0 is never primary.
             _isPrimaryApplicant = applicants[0] == applicant;
-            _illustrationType = metadata.IllustrationType;
+            _formType = metadata.FormType;
 
             // The applicant is registered under the empty model name, matching the Passthrough("")
             // attributes on its properties.
@@ -86,7 +86,7 @@ namespace DorraBex.ViewModels
         /// </summary>
         public override void InitButtons()
         {
-            if (this._illustrationType == IllustrationType.ProductTransfer)
+            if (this._formType == FormType.ProductTransfer)
             {
                 // Both commands capture the applicant's index at the time buttons are built, not a
                 // live reference to the applicant.

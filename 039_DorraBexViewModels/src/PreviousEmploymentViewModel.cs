@@ -4,6 +4,7 @@ using DorraBex.Framework.Validation.Attributes;
 using DorraBex.ViewModels.Tabs;
 using DorraBex.Utilities;
 using System.ComponentModel;
+using StringUtils = DorraBex.Utilities.StringUtils;
 using ViewModel_PreviousEmploymentDetails = DorraBex.DataModel.PreviousEmploymentDetails;
 
 namespace DorraBex.ViewModels

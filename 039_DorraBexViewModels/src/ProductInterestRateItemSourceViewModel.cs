@@ -23,7 +23,7 @@ namespace DorraBex.ViewModels
         public ProductInterestRateItemSourceViewModel(FormMetadata metadata, MortgageDetailViewModel mortgageDetailViewModel)
         {
             // Product transfers read their rates from a separate product view.
-            var productView = metadata.IllustrationType == IllustrationType.ProductTransfer ? ProductViews.ProductTransferView : ProductViews.MainView;
+            var productView = metadata.FormType == FormType.ProductTransfer ? ProductViews.ProductTransferView : ProductViews.MainView;
             var dataView = (DataView)ProductManager.Instance.GetProductView(productView);
 
             _productInterestRateProvider = new ProductInterestRateProvider(dataView);
@@ -67,11 +67,11 @@ namespace DorraBex.ViewModels
             DorraBex.Products.ProductType? productType = null;
             switch (typeOfProduct)
             {
-                case TypeOfProduct.Variable:
-                    productType = DorraBex.Products.ProductType.Existing_Variable;
+                case TypeOfProduct.LessThanFiveYearFixedTrackerOrOther:
+                    productType = DorraBex.Products.ProductType.LessThanFiveYearFixedOrTracker;
                     break;
-                case TypeOfProduct.Fixed:
-                    productType = DorraBex.Products.ProductType.Fixed;
+                case TypeOfProduct.FiveYearFixedOrLonger:
+                    productType = DorraBex.Products.ProductType.FiveYearFixedOrLonger;
                     break;
                 // Any other type, including null, leaves the list empty.
                 default:

@@ -7,6 +7,7 @@ using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Utilities;
 using DorraBex.ViewModels.Attributes;
 using DorraBex.ViewModels.Shared;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels
 {
@@ -16,54 +17,54 @@ namespace DorraBex.ViewModels
         private readonly FormMetadata _formMetaData;
         private bool _isFirstRepaymentVehicle;
         /// <summary>
-        /// Residential lists RightToBuyEquity first; the buy-to-let order below differs only in
+        /// Residential lists SaleOfOtherProperty first; the buy-to-let order below differs only in
         /// swapping the first two entries. Order here is the order shown in the selector.
         /// </summary>
         private readonly RepaymentVehicleType[] _residentialRepaymentVehicleTypeOrder = new[]
         {
-            RepaymentVehicleType.RightToBuyEquity,
-            RepaymentVehicleType.OutrightSaleEquity,
-            RepaymentVehicleType.NoEquityRelease,
-            RepaymentVehicleType.RelatedLifetime,
-            RepaymentVehicleType.NonRelatedLifetime,
-            RepaymentVehicleType.EndowmentInterestOnly,
-            RepaymentVehicleType.EndowmentWithProfits,
-            RepaymentVehicleType.EndowmentUnitLinked,
-            RepaymentVehicleType.ISA,
+            RepaymentVehicleType.SaleOfOtherProperty,
+            RepaymentVehicleType.SaleOfThisProperty,
+            RepaymentVehicleType.ManagedInvestmentPlans,
+            RepaymentVehicleType.EndowmentPolicy,
+            RepaymentVehicleType.SharePortfolio,
             RepaymentVehicleType.Pension,
-            RepaymentVehicleType.TaxableInvestment,
-            RepaymentVehicleType.HistoricalDroppingInterestOnly,
-            RepaymentVehicleType.HistoricalNewSuper,
-            RepaymentVehicleType.HistoricalNonProfits,
-            RepaymentVehicleType.HistoricalStandard,
-            RepaymentVehicleType.HistoricalWithProfits,
-            RepaymentVehicleType.HistoricalOldSuper,
-            RepaymentVehicleType.HistoricalUnitLinked,
-            RepaymentVehicleType.DeferredPaymentSale,
-            RepaymentVehicleType.PolicyBond };
+            RepaymentVehicleType.RemunerationBonus,
+            RepaymentVehicleType.SaleOfThisMainResidence,
+            RepaymentVehicleType.Other,
+            RepaymentVehicleType.OwnResources,
+            RepaymentVehicleType.YouHaveNotToldUs,
+            RepaymentVehicleType.RetirementSavingPlan,
+            RepaymentVehicleType.LifeProtectionPlan,
+            RepaymentVehicleType.NoProvisionMade,
+            RepaymentVehicleType.UnitTrust,
+            RepaymentVehicleType.CashISA,
+            RepaymentVehicleType.OccupationalPensionPlan,
+            RepaymentVehicleType.PersonalPensionPlan,
+            RepaymentVehicleType.Inheritance,
+            RepaymentVehicleType.Overpayments };
 
         private readonly RepaymentVehicleType[] _btlRepaymentVehicleTypeOrder = new[]
         {
-            RepaymentVehicleType.OutrightSaleEquity,
-            RepaymentVehicleType.RightToBuyEquity,            
-            RepaymentVehicleType.NoEquityRelease,
-            RepaymentVehicleType.RelatedLifetime,
-            RepaymentVehicleType.NonRelatedLifetime,
-            RepaymentVehicleType.EndowmentInterestOnly,
-            RepaymentVehicleType.EndowmentWithProfits,
-            RepaymentVehicleType.EndowmentUnitLinked,
-            RepaymentVehicleType.ISA,
+            RepaymentVehicleType.SaleOfThisProperty,
+            RepaymentVehicleType.SaleOfOtherProperty,
+            RepaymentVehicleType.ManagedInvestmentPlans,
+            RepaymentVehicleType.EndowmentPolicy,
+            RepaymentVehicleType.SharePortfolio,
             RepaymentVehicleType.Pension,
-            RepaymentVehicleType.TaxableInvestment,
-            RepaymentVehicleType.HistoricalDroppingInterestOnly,
-            RepaymentVehicleType.HistoricalNewSuper,
-            RepaymentVehicleType.HistoricalNonProfits,
-            RepaymentVehicleType.HistoricalStandard,
-            RepaymentVehicleType.HistoricalWithProfits,
-            RepaymentVehicleType.HistoricalOldSuper,
-            RepaymentVehicleType.HistoricalUnitLinked,
-            RepaymentVehicleType.DeferredPaymentSale,
-            RepaymentVehicleType.PolicyBond };
+            RepaymentVehicleType.RemunerationBonus,
+            RepaymentVehicleType.SaleOfThisMainResidence,
+            RepaymentVehicleType.Other,
+            RepaymentVehicleType.OwnResources,
+            RepaymentVehicleType.YouHaveNotToldUs,
+            RepaymentVehicleType.RetirementSavingPlan,
+            RepaymentVehicleType.LifeProtectionPlan,
+            RepaymentVehicleType.NoProvisionMade,
+            RepaymentVehicleType.UnitTrust,
+            RepaymentVehicleType.CashISA,
+            RepaymentVehicleType.OccupationalPensionPlan,
+            RepaymentVehicleType.PersonalPensionPlan,
+            RepaymentVehicleType.Inheritance,
+            RepaymentVehicleType.Overpayments };
 
         public RepaymentVehicleViewModel(RepaymentVehicle vehicle, FormMetadata formMetaData) : base(vehicle)
         {
@@ -119,7 +120,7 @@ namespace DorraBex.ViewModels
 
             if (_formMetaData.IllustrationType.Value == IllustrationType.Residential)
                 allowedOrder = _residentialRepaymentVehicleTypeOrder;
-            else if (_formMetaData.IllustrationType.Value == IllustrationType.Btl)
+            else if (_formMetaData.IllustrationType.Value == IllustrationType.BuyToLet)
                 allowedOrder = _btlRepaymentVehicleTypeOrder;
 
             // A blank first entry lets the selector show nothing chosen; it is dropped once a type
@@ -133,9 +134,9 @@ namespace DorraBex.ViewModels
             {
                 var kvp = new KeyValuePair<string, string>(item.ToString(), EnumHelpers.GetEnumDescription(item));
 
-                // OutrightSaleEquity is offered only on the first strategy in the list; setting
+                // SaleOfThisProperty is offered only on the first strategy in the list; setting
                 // IsFirstRepaymentVehicle re-runs this filter through HandleLocalPropertyChanged.
-                if(kvp.Key == RepaymentVehicleType.OutrightSaleEquity.ToString() && !IsFirstRepaymentVehicle)
+                if(kvp.Key == RepaymentVehicleType.SaleOfThisProperty.ToString() && !IsFirstRepaymentVehicle)
                     continue;
 
                 // Historical types are offered only when this entry already holds that type; once
@@ -286,9 +287,9 @@ namespace DorraBex.ViewModels
         {
             get
             {
-                // Right-to-buy entries record equity in the property, so the value field is
+                // Sale of other property entries record equity in the property, so the value field is
                 // relabelled; every other type uses the default label.
-                if (Type == RepaymentVehicleType.RightToBuyEquity)
+                if (Type == RepaymentVehicleType.SaleOfOtherProperty)
                     return "Current value of equity in property";
                 else
                     return "Current value of strategy";

@@ -9,12 +9,10 @@ using DorraBex.Framework.Interfaces;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Offline.Storage.Configuration;
-using DorraBex.Security.Interfaces;
 using DorraBex.Utilities;
-using DorraBex.ViewModels.Interfaces;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
-using DorraBex.ViewModels.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels
 {
@@ -107,7 +105,7 @@ namespace DorraBex.ViewModels
 
             // The vehicle is copied before removal, while it still holds its data. Only vehicles
             // that originated from the source system are kept in the deleted list.
-            if (args.Action == NotifyCollectionChangingAction.Remove)
+            if (args.Action == NotifyCollectionChangingAction.Move)
             {
                 var removedRepaymentVehicle = args.ChangingItem as RepaymentVehicle;
 
@@ -210,7 +208,7 @@ namespace DorraBex.ViewModels
 
             // Only the first vehicle's type is checked. A switch-to-interest-only first vehicle
             // limits the list to one.
-            if (_repaymentVehicles.Count > 0 && _repaymentVehicles.First().Type == RepaymentVehicleType.SwitchToInterestOnly)
+            if (_repaymentVehicles.Count > 0 && _repaymentVehicles.First().Type == RepaymentVehicleType.NoProvisionMade)
             {
                 // Only one of these
                 maxVehicles = 1;

@@ -4,7 +4,6 @@ using System.Linq;
 using DorraBex.DataModel;
 using DorraBex.DataModel.BusinessRules.Factories;
 using DorraBex.DataModel.Enums;
-using DorraBex.DataModel.Infrastucture.Collections;
 using DorraBex.DataModel.RelevanceRules.Factories;
 using DorraBex.DataModel.ValidationRules.Factories;
 using DorraBex.Framework;

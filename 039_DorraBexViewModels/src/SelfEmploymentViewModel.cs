@@ -5,13 +5,11 @@ using DorraBex.DataModel.ProductTransfer;
 using DorraBex.Framework.Interfaces;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Security.Interfaces;
 using DorraBex.Utilities;
 using DorraBex.ViewModels.Employment;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
-using DorraBex.ViewModels.Interfaces;
-using DorraBex.ViewModels.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels
 {

@@ -4,12 +4,11 @@ using DorraBex.DataModel.Enums;
 using DorraBex.Framework.Extensions;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Security.Interfaces;
 using DorraBex.Utilities;
 using DorraBex.ViewModels.Attributes;
 using DorraBex.ViewModels.Shared;
-using DorraBex.ViewModels.Utilities;
 using DorraBex.Framework.Validation;
+using StringUtils = DorraBex.Utilities.StringUtils;
 namespace DorraBex.ViewModels
 {
     public class SourceOfFundingViewModel : ViewModelBase

@@ -7,7 +7,6 @@ using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Utilities;
-using DorraBex.Utilities.TaggedUnion.Exceptions;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
 

@@ -5,7 +5,6 @@ using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
-using DorraBex.ViewModels.Utilities;
 
 namespace DorraBex.ViewModels
 {

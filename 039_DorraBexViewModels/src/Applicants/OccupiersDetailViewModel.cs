@@ -5,6 +5,7 @@ using DorraBex.ViewModels.Shared;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.ViewModels.Attributes;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.Applicants
 {

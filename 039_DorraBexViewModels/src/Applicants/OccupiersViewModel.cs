@@ -5,6 +5,7 @@ using DorraBex.ViewModels.Attributes;
 using System.ComponentModel;
 using DorraBex.ViewModels.Tabs;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.Applicants
 {

@@ -7,6 +7,7 @@ using System.ComponentModel;
 using DorraBex.DataModel.Enums;
 using DorraBex.ViewModels.Tabs;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.Applicants
 {

@@ -7,6 +7,7 @@ using DorraBex.Framework.Validation.Attributes;
 using DorraBex.ViewModels.Attributes;
 using DorraBex.ViewModels.Tabs;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.Applicants
 {

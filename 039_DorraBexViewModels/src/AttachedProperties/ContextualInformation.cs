@@ -7,18 +7,18 @@ namespace DorraBex.ViewModels.AttachedProperties
     {
         /// <summary>
         /// Because the value inherits, setting it on a container applies it to every descendant. An
-        /// element with no value set reads Application.
+        /// element with no value set reads Unknown.
         /// </summary>
         public static readonly DependencyProperty FormTypeProperty =
             DependencyProperty.RegisterAttached("FormType", typeof(FormType), typeof(FrameworkElement),
-                new FrameworkPropertyMetadata(FormType.Application, FrameworkPropertyMetadataOptions.Inherits));
+                new FrameworkPropertyMetadata(FormType.Unknown, FrameworkPropertyMetadataOptions.Inherits));
 
         /// <summary>
-        /// This value inherits down the tree too, and defaults to MortgageOnly.
+        /// This value inherits down the tree too, and defaults to Unknown.
         /// </summary>
         public static readonly DependencyProperty IllustrationTypeProperty =
             DependencyProperty.RegisterAttached("IllustrationType", typeof(IllustrationType), typeof(FrameworkElement),
-                new FrameworkPropertyMetadata(IllustrationType.MortgageOnly, FrameworkPropertyMetadataOptions.Inherits));
+                new FrameworkPropertyMetadata(IllustrationType.Unknown, FrameworkPropertyMetadataOptions.Inherits));
 
         /// <summary>
         /// This property does not inherit, so each element has its own Id, which is null unless

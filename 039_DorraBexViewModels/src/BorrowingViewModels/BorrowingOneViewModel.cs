@@ -3,6 +3,7 @@ using DorraBex.DataModel;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Utilities;
 using DorraBex.ViewModels.Tabs;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.BorrowingViewModels
 {

@@ -55,7 +55,7 @@ namespace DorraBex.ViewModels.Commands
 
             // reset the metadata and set the KFI specifics
             clonedModel.Metadata.Reset();
-            clonedModel.Metadata.FormType = FormType.KeyFactsIllustration;
+            clonedModel.Metadata.FormType = FormType.KfiT7;
             clonedModel.Metadata.ApplicationNumber = dataModel.Metadata.ApplicationNumber;
             
             return clonedModel;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Input;
-using DorraBex.Framework.Model.Interfaces;
 using DorraBex.ViewModels.Services;
 
 namespace DorraBex.ViewModels.Commands

@@ -4,6 +4,7 @@ using System.Windows.Input;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.Shared.FAF;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.Commands
 {
@@ -42,7 +43,7 @@ namespace DorraBex.ViewModels.Commands
 				_viewModel.PaymentsManuallyOverridden = true;
 				
 				//Audit
-				FeeManualOverrideAudit.WriteEntry(_viewModel.ApplicationNumber, form.CodeEntered, Shared.Utilities.Enums.IllustrationType.MortgageAndProtection);
+				FeeManualOverrideAudit.WriteEntry(_viewModel.ApplicationNumber, form.CodeEntered, DataModel.Enums.IllustrationType.Residential);
 			}
 		}
 

@@ -3,11 +3,11 @@ using System.Windows.Input;
 using DorraBex.DataModel;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Services;
-using DorraBex.Offline.Forms.Shared.DocumentViewer;
 using DorraBex.Offline.Forms.Shared.PaymentCollector;
 using DorraBex.Utilities;
 using DorraBex.Utilities.ServiceLocation;
 using DorraBex.ViewModels.ProductTransfer;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.Commands
 {
@@ -37,7 +37,7 @@ namespace DorraBex.ViewModels.Commands
         {
             // A null total becomes 0, though CanExecute requires a positive amount.
             var amountToPay = _viewModel.TotalChargesToPay.GetValueOrDefault();
-            var viewModel = new FeesCardholderViewModel(new DataModel.ProductTransfer.FeesCardholderModel(), _productTransferModel, _viewModel, PaymentCategory.ERCCharges, amountToPay);
+            var viewModel = new FeesCardholderViewModel(new DataModel.ProductTransfer.FeesCardholderModel(), _productTransferModel, _viewModel, PaymentCategory.Charges, amountToPay);
 
             ServiceLocator.Instance.Resolve<IModalDialogService>().ShowDialog(viewModel, (dialogViewModel, dialogResult) =>
             {

@@ -3,11 +3,11 @@ using System.Windows.Input;
 using DorraBex.DataModel;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Services;
-using DorraBex.Offline.Forms.Shared.DocumentViewer;
 using DorraBex.Offline.Forms.Shared.PaymentCollector;
 using DorraBex.Utilities;
 using DorraBex.Utilities.ServiceLocation;
 using DorraBex.ViewModels.ProductTransfer;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.Commands
 {
@@ -44,7 +44,7 @@ namespace DorraBex.ViewModels.Commands
             // A null total becomes 0; CanExecute normally blocks execution unless the fees are
             // positive.
             var amountToPay = _viewModel.TotalFeesToPay.GetValueOrDefault();
-            var viewModel = new FeesCardholderViewModel(new DataModel.ProductTransfer.FeesCardholderModel(), _productTransferModel, _viewModel, PaymentCategory.PMI, amountToPay);
+            var viewModel = new FeesCardholderViewModel(new DataModel.ProductTransfer.FeesCardholderModel(), _productTransferModel, _viewModel, PaymentCategory.Fees, amountToPay);
 
             ServiceLocator.Instance.Resolve<IModalDialogService>().ShowDialog(viewModel, (dialogViewModel, dialogResult) =>
             {

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Input;
 using DorraBex.DataModel;
-using DorraBex.DataModel.Interfaces;
 using DorraBex.Framework.Model;
-using DorraBex.Framework.Model.Interfaces;
 using DorraBex.ViewModels.Services;
 
 namespace DorraBex.ViewModels.Commands

@@ -2,6 +2,7 @@ using System;
 using DorraBex.DataModel;
 using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.ComputedProperties
 {
@@ -50,7 +51,7 @@ namespace DorraBex.ViewModels.ComputedProperties
         void UpdateLabel()
         {
             // Outside BTL the setter is never called and the label keeps whatever it had.
-            if (_dataModel.Metadata.IllustrationType == IllustrationType.BTL)
+            if (_dataModel.Metadata.IllustrationType == IllustrationType.BuyToLet)
             {
                 if (_mortgage.IsRelevant(_propertyNameIsLastSixMonthPurchase))
                 {

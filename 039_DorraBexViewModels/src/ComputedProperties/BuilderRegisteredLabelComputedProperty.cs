@@ -1,6 +1,7 @@
 using System;
 using DorraBex.DataModel;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 
 namespace DorraBex.ViewModels.ComputedProperties

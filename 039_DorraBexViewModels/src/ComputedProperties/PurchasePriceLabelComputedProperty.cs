@@ -2,6 +2,7 @@ using System;
 using DorraBex.DataModel;
 using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 
 namespace DorraBex.ViewModels.ComputedProperties
@@ -69,12 +70,12 @@ namespace DorraBex.ViewModels.ComputedProperties
 
         /// <summary>
         /// Rules are tried in order and the first match wins: shared ownership, then custom build,
-        /// then HTB form, then HTF mortgage type, else Purchase Price.
+        /// then full application form, then remortgage, else Purchase Price.
         /// </summary>
         void UpdateLabel()
         {
-            // Shared ownership wins over custom build when both are true on an HTL illustration.
-            if (_dataModel.Metadata.IllustrationType == IllustrationType.HTL && _dataModel.IsRelevant(_propertyNameIsSharedOwnership))
+            // Shared ownership wins over custom build when both are true on a residential illustration.
+            if (_dataModel.Metadata.IllustrationType == IllustrationType.Residential && _dataModel.IsRelevant(_propertyNameIsSharedOwnership))
             {
                 if (_dataModel.IsSharedOwnership.HasValue)
                 {
@@ -86,7 +87,7 @@ namespace DorraBex.ViewModels.ComputedProperties
                 }
             }
 
-            if (_dataModel.Metadata.IllustrationType == IllustrationType.HTL &&  _dataModel.IsRelevant(_propertyNameIsCustomBuild))
+            if (_dataModel.Metadata.IllustrationType == IllustrationType.Residential &&  _dataModel.IsRelevant(_propertyNameIsCustomBuild))
             {
                 if (_dataModel.IsCustomBuild.HasValue)
                 {
@@ -98,8 +99,8 @@ namespace DorraBex.ViewModels.ComputedProperties
                 }
             }
 
-            // On an HTB form the HTF mortgage type rule is never reached.
-            if (_dataModel.Metadata.FormType == FormType.HTB)
+            // On a full application form the remortgage rule is never reached.
+            if (_dataModel.Metadata.FormType == FormType.Faf)
             {
                 if (_mortgage.IsRelevant(_propertyNameIsLastSixMonthPurchase))
                 {
@@ -119,7 +120,7 @@ namespace DorraBex.ViewModels.ComputedProperties
 
             if (_mortgage.MortgageType.HasValue)
             {
-                if (_mortgage.MortgageType.Value == MortgageType.HTF)
+                if (_mortgage.MortgageType.Value == MortgageType.Remortgage)
                 {
                     _setter("Estimated Value");
                     return;

@@ -6,6 +6,7 @@ namespace DorraBex.ViewModels.DirectDebit {
 	using DorraBex.ViewModels.Shared;
 	using DorraBex.ViewModels.Tabs;
 	using DorraBex.Utilities;
+	using StringUtils = DorraBex.Utilities.StringUtils;
 
 	/// <summary>
 	/// Confirmation screen: the account details are read-only here and only Confirmed can be set.

@@ -11,6 +11,7 @@ using DorraBex.Shared.Utilities;
 using DorraBex.Utilities;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.DirectDebit
 {
@@ -98,15 +99,15 @@ Originator's ID No: 000000\b0\fs20\par
                 // A result not listed here shows no message at all.
                 switch(result)
                 {
-                    case BankWizardResult.Success:
+                    case BankWizardResult.VALID:
                         if (BriterioMessageBox.Show(message, "BRITERIO - Bank Details Search", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                         {
                             ProcessValidBankDetails(account);
                         }
                         break;
-                    case BankWizardResult.Invalid:
-                    case BankWizardResult.Error:
-                    case BankWizardResult.NoConnection:
+                    case BankWizardResult.INVALID_DATA:
+                    case BankWizardResult.ERROR:
+                    case BankWizardResult.NO_CONNECTION:
                         BriterioMessageBox.Show(message, "BRITERIO - Bank Details Search", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         break;
                 }

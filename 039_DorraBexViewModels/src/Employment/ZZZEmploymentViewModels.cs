@@ -7,6 +7,7 @@ using DorraBex.Offline.Forms.Shared;
 using DorraBex.ViewModels.Attributes;
 using DorraBex.ViewModels.Shared;
 using DorraBex.Utilities.StringUtils;
+using Address = DorraBex.DataModel.Address;
 
 namespace DorraBex.ViewModels.Employment
 {
@@ -75,7 +76,7 @@ namespace DorraBex.ViewModels.Employment
             var verified = QuickAddressWrapper.VerifyAddress(ref building, ref country, ref buildingNum, ref street, ref district, ref town, ref county, ref postalCode, true);
             // Fields are overwritten only when the address is accepted. On any other result the
             // entered values stay unchanged, although the lookup may have edited the local copies.
-            if (verified == QASSearchResult.AddressAccepted)
+            if (verified == QASSearchResult.Updated)
             {
                 // A field that was null before the search comes back as an empty string even if
                 // the lookup left it alone.

@@ -6,7 +6,6 @@ namespace DorraBex.ViewModels.Extensions {
 	using DorraBex.DataModel;
 	using DorraBex.DataModel.Enums;
 	using DorraBex.Framework.Interfaces;
-	using DorraBex.Framework.ViewModels;
 	using DorraBex.Framework.Validation.Attributes;
 	using DorraBex.ViewModels.DirectDebit;
 	using DorraBex.ViewModels.ProductTransfer;

@@ -6,11 +6,11 @@ namespace DorraBex.ViewModels.FinancialDetails {
 	using DorraBex.DataModel;
 	using DorraBex.Framework.Interfaces;
 	using DorraBex.Framework.Model;
-	using DorraBex.Framework.ViewModels;
 	using DorraBex.Utilities;
 	using DorraBex.ViewModels.Shared;
 	using DorraBex.ViewModels.Tabs;
 	using DorraBex.ViewModels.Extensions;
+	using StringUtils = DorraBex.Utilities.StringUtils;
 
 	/// <summary>
 	/// Screen for county court judgements. It holds the yes/no answer and a list of judgement

@@ -7,6 +7,7 @@ namespace DorraBex.ViewModels.FinancialDetails {
 	using DorraBex.DataModel.Enums;
 	using DorraBex.Utilities;
 	using DorraBex.ViewModels.Shared;
+	using StringUtils = DorraBex.Utilities.StringUtils;
 
 	/// <summary>
 	/// Wraps one CourtJudgement as an entry in the judgements list. Each labelled property becomes

@@ -4,6 +4,7 @@ namespace DorraBex.ViewModels.FinancialDetails {
 	using DorraBex.Utilities;
 	using DorraBex.ViewModels.ProductTransfer;
 	using DorraBex.ViewModels.Tabs;
+	using StringUtils = DorraBex.Utilities.StringUtils;
 
 	public class MonthlyOutgoingsViewModel : SubTabViewModelBase {
 		private readonly Expenditure

@@ -2,6 +2,7 @@ using DorraBex.DataModel;
 using DorraBex.ViewModels.Tabs;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.IllustrationViewModels
 {

@@ -67,7 +67,7 @@ namespace DorraBex.ViewModels.ProductTransfer
             {
                 return new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<DorraBex.DataModel.Enums.RepaymentMethod, string>>()
                 {
-                    new System.Collections.Generic.KeyValuePair<DorraBex.DataModel.Enums.RepaymentMethod, string>(DorraBex.DataModel.Enums.RepaymentMethod.Repayment, DorraBex.Utilities.EnumHelpers.GetEnumDescription(DorraBex.DataModel.Enums.RepaymentMethod.Repayment)),
+                    new System.Collections.Generic.KeyValuePair<DorraBex.DataModel.Enums.RepaymentMethod, string>(DorraBex.DataModel.Enums.RepaymentMethod.CapitalAndInterest, DorraBex.Utilities.EnumHelpers.GetEnumDescription(DorraBex.DataModel.Enums.RepaymentMethod.CapitalAndInterest)),
                     new System.Collections.Generic.KeyValuePair<DorraBex.DataModel.Enums.RepaymentMethod, string>(DorraBex.DataModel.Enums.RepaymentMethod.InterestOnly, DorraBex.Utilities.EnumHelpers.GetEnumDescription(DorraBex.DataModel.Enums.RepaymentMethod.InterestOnly))
                 };
             }

@@ -22,6 +22,7 @@ namespace DorraBex.ViewModels.ProductTransfer
     using System.Windows.Forms;
     using System.Windows.Input;
     using DorraBex.DataModel.Enums;
+    using StringUtils = DorraBex.Utilities.StringUtils;
 
     /// <summary>
     /// First product-transfer step. It validates the enquiry, retrieves the existing account and
@@ -30,7 +31,7 @@ namespace DorraBex.ViewModels.ProductTransfer
     /// </summary>
     public class CustomerEnquiryViewModel : SubTabViewModelBase, IDisposable
     {
-        private const FsaPermissionLevel RequiredFsaPermissionLevel = FsaPermissionLevel.Retail;
+        private const FsaPermissionLevel RequiredFsaPermissionLevel = FsaPermissionLevel.Level1;
         private const string ErrorCodeNotFound = "B043";
         private const string ErrorCodeBlocked = "B044";
 
@@ -205,7 +206,7 @@ namespace DorraBex.ViewModels.ProductTransfer
                     // blocked code, so the error callback closes the enquiry instead of letting
                     // the user try again.
                     if (resultPermission != null && resultPermission.Any(pp=>pp== "DISALLOW_MORTGAGE_PRODUCT_TRANSFER"))
-                        throw new IntermediaryPlatformException(ErrorCodeBlocked, "Request blocked during Prohibited Permissions check");
+                        throw new IntermediaryPlatformException(ErrorCodeBlocked, "Request blocked during Prohibited Permissions check", null);
 
                     // The detail call is made only after the permission check has passed.
                     var mortgageDetail = ServiceHelper.Call(

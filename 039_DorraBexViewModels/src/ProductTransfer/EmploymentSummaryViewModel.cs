@@ -5,7 +5,7 @@ using DorraBex.DataModel.Enums;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Utilities;
 using DorraBex.ViewModels.Shared;
-using static DorraBex.Utilities.StringUtils;
+using DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.ProductTransfer
 {
@@ -48,14 +48,14 @@ namespace DorraBex.ViewModels.ProductTransfer
 
         /// <summary>
         /// A new list is built on every read, so bindings get a fresh instance each time. It offers
-        /// five statuses, and retired-with-benefits is not among them; a model already holding
+        /// five statuses, and benefits and the other statuses are not among them; a model already holding
         /// another value will not match any entry.
         /// </summary>
         public List<KeyValuePair<EmploymentStatus, string>> EmploymentStatusItemSource => new List<KeyValuePair<EmploymentStatus, string>>
                 {
-                    new KeyValuePair<EmploymentStatus, string>(DataModel.Enums.EmploymentStatus.EmployedPermanent, DataModel.Enums.EmploymentStatus.EmployedPermanent.GetEnumDescription()),
-                    new KeyValuePair<EmploymentStatus, string>(DataModel.Enums.EmploymentStatus.EmployedTemporaryOver12, DataModel.Enums.EmploymentStatus.EmployedTemporaryOver12.GetEnumDescription()),
-                    new KeyValuePair<EmploymentStatus, string>(DataModel.Enums.EmploymentStatus.EmployedTemporaryUnder12, DataModel.Enums.EmploymentStatus.EmployedTemporaryUnder12.GetEnumDescription()),
+                    new KeyValuePair<EmploymentStatus, string>(DataModel.Enums.EmploymentStatus.EmployedFullTime, DataModel.Enums.EmploymentStatus.EmployedFullTime.GetEnumDescription()),
+                    new KeyValuePair<EmploymentStatus, string>(DataModel.Enums.EmploymentStatus.EmployedPartTime, DataModel.Enums.EmploymentStatus.EmployedPartTime.GetEnumDescription()),
+                    new KeyValuePair<EmploymentStatus, string>(DataModel.Enums.EmploymentStatus.OnContract, DataModel.Enums.EmploymentStatus.OnContract.GetEnumDescription()),
                     new KeyValuePair<EmploymentStatus, string>(DataModel.Enums.EmploymentStatus.SelfEmployed, DataModel.Enums.EmploymentStatus.SelfEmployed.GetEnumDescription()),
                     new KeyValuePair<EmploymentStatus, string>(DataModel.Enums.EmploymentStatus.Retired, DataModel.Enums.EmploymentStatus.Retired.GetEnumDescription()),
                 };

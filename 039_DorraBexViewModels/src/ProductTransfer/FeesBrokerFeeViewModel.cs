@@ -6,6 +6,7 @@ using DorraBex.Framework.Services;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Utilities;
 using DorraBex.ViewModels.Shared;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.ProductTransfer
 {

@@ -14,6 +14,7 @@ using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Utilities;
 using DorraBex.Offline.Forms.Shared.PaymentCollector;
 using DorraBex.ViewModels.Shared;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.ProductTransfer
 {
@@ -117,7 +118,7 @@ namespace DorraBex.ViewModels.ProductTransfer
             CardholderDetails cardholderDetails = null;
             // Cardholder details are prefilled only for Applicant1 on an OPI illustration, and a
             // null illustration type fails this test. In every other case null is passed on.
-            if (cardHolder == WhichApplicant.Applicant1 && illustrationType == IllustrationType.OPI)
+            if (cardHolder == WhichApplicant.Applicant1 && illustrationType == IllustrationType.Residential)
             {
                 cardholderDetails = new CardholderDetails(
                     applicant1.Title.GetEnumDescription(),

@@ -3,21 +3,16 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using DorraBex.DataModel;
-using DorraBex.DataModel.Data;
 using DorraBex.DataModel.Enums;
 using DorraBex.DataModel.ValidationRules;
-using DorraBex.Framework.Command;
 using DorraBex.Framework.Interfaces;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.Framework.ViewModel;
 using DorraBex.Shared.Utilities.Enums;
-using DorraBex.Utilities.EnumUtils;
 using DorraBex.Utilities.StringUtils;
 using DorraBex.ViewModels.Commands;
-using DorraBex.ViewModels.OfflineWork;
+using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
-using DorraBex.ViewModels.Shared.Plugins.Validation;
 
 namespace DorraBex.ViewModels.ProductTransfer
 {
@@ -79,7 +74,7 @@ namespace DorraBex.ViewModels.ProductTransfer
                     || _model.IsTermChanging == true
                     || _model.IsRepaymentMethodChanging == true;
                 
-                if (_model.Metadata.IllustrationType == IllustrationType.AdviceRetirement && addHPRequiredDocs)
+                if (_model.Metadata.IllustrationType == IllustrationType.Residential && addHPRequiredDocs)
                 {
                     // The loop index is used, so applicants are numbered from 1 in the text.
                     for (var i = 0; i < _model.Applicants.Count; i++)
@@ -128,7 +123,7 @@ namespace DorraBex.ViewModels.ProductTransfer
 
                 // Repayment strategy documents apply when extra borrowing includes an
                 // interest-only part, or a part moves from repayment to interest only.
-                if ((_model.NewMortgage.AdditionalBorrowing.HasRelevance && _model.NewMortgage.LoanElements.Any(le => le.RepaymentMethod == RepaymentMethod.Interest || le.RepaymentMethod == RepaymentMethod.IO)) || HasChangeToInterestOnly(_model.CurrentMortgage.LoanElements, _model.NewMortgage.LoanElements))
+                if ((_model.NewMortgage.AdditionalBorrowing.HasRelevance && _model.NewMortgage.LoanElements.Any(le => le.RepaymentMethod == RepaymentMethod.InterestOnly)) || HasChangeToInterestOnly(_model.CurrentMortgage.LoanElements, _model.NewMortgage.LoanElements))
                 {
                     // A set, so each strategy type gives one document even when several vehicles
                     // share it.
@@ -142,19 +137,19 @@ namespace DorraBex.ViewModels.ProductTransfer
                     {
                         switch (strategy)
                         {
-                            case RepaymentVehicleType.ManagedInvestmentPlan:
+                            case RepaymentVehicleType.ManagedInvestmentPlans:
                                 docsToSend.Add(new DocToSend(@"Managed investment plan (including Unit trusts / Open Ended Investment Companies (UK), Investment Bonds (UK), Stocks and Shares ISA, " +
                                                               "(Only UK based investments quoted within the FTSE index held in sterling are acceptable) - Copy of latest projection statement dated within last 12 months."));
                                 break;
-                            case RepaymentVehicleType.Endowment:
+                            case RepaymentVehicleType.EndowmentPolicy:
                                 docsToSend.Add(new DocToSend(@"Endowment policy - Copy of latest projection statement dated within last 12 months."));
                                 break;
-                            case RepaymentVehicleType.SharePlan:
+                            case RepaymentVehicleType.SharePortfolio:
                                 docsToSend.Add(new DocToSend(@"Managed Share Portfolio – To support your application for an interest only mortgage we require a copy of the share certificates or an up to date nominee account statement/confirmation from an authorised stock broker containing evidence of share holdings together with their valuation."));
                                 break;
                             // Both sale types share one document.
-                            case RepaymentVehicleType.SaleOfProperty:
-                            case RepaymentVehicleType.SaleOfAnotherProperty:
+                            case RepaymentVehicleType.SaleOfThisProperty:
+                            case RepaymentVehicleType.SaleOfOtherProperty:
                                 docsToSend.Add(new DocToSend(@"Sale of another property - To support your application for an interest only mortgage we require a copy of the latest annual mortgage statement showing the outstanding mortgage balance secured against the property you will be selling to repay this mortgage."));
                                 break;
                             // Any other strategy type adds nothing.
@@ -169,7 +164,7 @@ namespace DorraBex.ViewModels.ProductTransfer
                 {
                     // Each group below is added once if any applicant has that employment status,
                     // not once per applicant.
-                    if (_model.Applicants.Any(a => a.Employments.Any(e => e.EmploymentStatus == EmploymentStatus.EmployedPermanent || e.EmploymentStatus == EmploymentStatus.EmployedTemporary)))
+                    if (_model.Applicants.Any(a => a.Employments.Any(e => e.EmploymentStatus == EmploymentStatus.EmployedFullTime || e.EmploymentStatus == EmploymentStatus.EmployedPartTime)))
                     {
                         docsToSend.Add(new DocToSend(@"For each employed customer:",
                             new List<DocToSend>
@@ -201,7 +196,7 @@ namespace DorraBex.ViewModels.ProductTransfer
                             }));
                     }
 
-                    if (_model.Applicants.Any(a => a.Employments.Any(e => e.EmploymentStatus == EmploymentStatus.Contractor)))
+                    if (_model.Applicants.Any(a => a.Employments.Any(e => e.EmploymentStatus == EmploymentStatus.OnContract)))
                     {
                         docsToSend.Add(new DocToSend(@"For each customer on contract:",
                             new List<DocToSend>
@@ -212,7 +207,7 @@ namespace DorraBex.ViewModels.ProductTransfer
 
                     // Rental cover and mortgage statement are asked for only in the individual
                     // buy-to-let case.
-                    if (_model.Metadata.IllustrationType == IllustrationType.LiteAdviceLtvIndividualBuyToLet)
+                    if (_model.Metadata.IllustrationType == IllustrationType.BuyToLet)
                     {
                         docsToSend.Add(new DocToSend("Please provide evidence, by supplying one of the documents below that the rent covers the mortgage payments by 125%.",
                             new List<DocToSend> 
@@ -237,8 +232,7 @@ namespace DorraBex.ViewModels.ProductTransfer
         /// </summary>
         private bool HasChangeToInterestOnly(ModelCollection<LoanElement> currentLoanElements, ModelCollection<LoanElement> newLoanElements)
         {
-            // Only Interest counts here, not IO, unlike the check above.
-            return currentLoanElements.Where((currentLoanElement, index) => currentLoanElement.RepaymentMethod != null && newLoanElements[index].RepaymentMethod != null && currentLoanElement.RepaymentMethod == RepaymentMethod.Repayment && newLoanElements[index].RepaymentMethod == RepaymentMethod.Interest).Any();
+            return currentLoanElements.Where((currentLoanElement, index) => currentLoanElement.RepaymentMethod != null && newLoanElements[index].RepaymentMethod != null && currentLoanElement.RepaymentMethod == RepaymentMethod.CapitalAndInterest && newLoanElements[index].RepaymentMethod == RepaymentMethod.InterestOnly).Any();
         }
 
         [Passthrough("")]

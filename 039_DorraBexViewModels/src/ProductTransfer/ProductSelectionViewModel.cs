@@ -19,6 +19,7 @@ using DorraBex.Utilities.Tasks;
 using DorraBex.ViewModels.Services;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
+using StringUtils = DorraBex.Utilities.StringUtils;
 using MessageBoxButtons = System.Windows.Forms.MessageBoxButtons;
 using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 #endregion
@@ -232,7 +233,7 @@ namespace DorraBex.ViewModels.ProductTransfer
             }
         }
 
-        [Passthrough(Constants.ProductGroupNotSelectedMessage)]
+        [Passthrough("")]
         [Label("Please select a product group")]
         public string ProductGroup
         {
@@ -258,7 +259,7 @@ namespace DorraBex.ViewModels.ProductTransfer
             set { _model.ProductName = value; }
         }
 
-        [Passthrough(Constants.ProductCodeNotSelectedMessage)]
+        [Passthrough("")]
         [Label("Product Code")]
         public string ProductCode
         {
@@ -338,7 +339,7 @@ namespace DorraBex.ViewModels.ProductTransfer
             {
                 // A scheme code that no product matches is reported to the user with the same
                 // limited-time text as an expired offer.
-                HandleAlternateProductNotValid(ProductValidationResultType.ProductExpired);
+                HandleAlternateProductNotValid(ProductValidationResultType.InvalidAlternateProductExpired);
             }
         }
 
@@ -367,13 +368,13 @@ namespace DorraBex.ViewModels.ProductTransfer
             string message;
             switch (resultType)
             {
-                case ProductValidationResultType.ProductExpired:
-                case ProductValidationResultType.ProductNotAvailable:
-                case ProductValidationResultType.ProductTooEarly:
+                case ProductValidationResultType.InvalidAlternateProductExpired:
+                case ProductValidationResultType.InvalidNotAvailableToIntermediary:
+                case ProductValidationResultType.InvalidIneffective:
                     message = "Sorry, this offer was for a limited time only. Please choose a product from the table above.";
                     break;
-                case ProductValidationResultType.LtvTooHigh:
-                case ProductValidationResultType.LtvTooLow:
+                case ProductValidationResultType.InvalidLoanToValueGreaterThanMaxLtv:
+                case ProductValidationResultType.InvalidLoanToValueLessThanOrEqualMinLtv:
                     message = "This product is not valid for your application LTV.";
                     break;
                 default:

@@ -10,7 +10,6 @@ using DorraBex.ViewModels.FinancialDetails;
 using DorraBex.ViewModels.Services;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
-using DorraBex.Validation.DataModel;
 using DorraBex.Utilities.ServiceLocation;
 using DorraBex.Utilities.StringUtils;
 namespace DorraBex.ViewModels.ProductTransfer

@@ -3,27 +3,24 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
-using DorraBex.Client.Utilities.Services;
 using DorraBex.DataModel;
 using DorraBex.DataModel.Enums;
-using DorraBex.DataModel.ProcessingMetadata;
 using DorraBex.DataModel.RelevanceRules.Factories;
 using DorraBex.DataModel.ValidationRules.Factories;
 using DorraBex.Framework.Services;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Framework.Validation.Rules;
 using DorraBex.Offline.Forms.Shared;
-using DorraBex.RemoteServices.NumbersService;
 using DorraBex.Shared.Utilities;
 using DorraBex.Shared.Utilities.Enums;
-using DorraBex.Shared.Utilities.Extensions;
+using DorraBex.RemoteServices.Numbers;
 using DorraBex.Utilities.Events;
+using DorraBex.ViewModels.FinancialDetails;
 using DorraBex.Utilities.StringUtils;
 using DorraBex.Utilities.Tasks;
 using DorraBex.ViewModels.Applicants;
 using DorraBex.ViewModels.Services;
 using DorraBex.ViewModels.Tabs;
-using DorraBex.ViewModels.Tabs.Factories;
 using DorraBex.ViewModels.ProductTransfer;
 using DorraBex.Framework.RuleEngine;
 using DorraBex.Framework.Model;
@@ -163,7 +160,7 @@ namespace DorraBex.ViewModels.ProductTransfer
                                        } );
                 }
 
-                applicantTab.AddSubTab( new CountriesViewModel(applicant  )
+                applicantTab.AddSubTab( new CountriesViewModel(applicant, null)
                                         {
                                             Text = "countries"
                                         } );
@@ -420,7 +417,7 @@ namespace DorraBex.ViewModels.ProductTransfer
         /// </summary>
         private FetchApplicationNumberResult FetchApplicationNumber( )
         {
-            NumbersService client = new NumbersService( );
+            INumbersService client = RemoteServices.RemoteServices.GetService<INumbersService>( );
             ServiceHelper.ServiceResponse<string> response = ServiceHelper.Call(
                 () => client.GetNewApplicationNumber( ) );
 
@@ -459,8 +456,8 @@ namespace DorraBex.ViewModels.ProductTransfer
                         // The saved status records whether the form can be sent, so a form with
                         // errors is still saved but marked Errors.
                         Model.Metadata.SummaryStatus = Model.HasErrors ?
-                                                           SummaryStatus.Errors :
-                                                           SummaryStatus.Sendable;
+                                                           SummaryStatus.PartiallyComplete :
+                                                           SummaryStatus.ReadyToSubmit;
 
                         _localStorage.Save( Model );
                         break;

@@ -140,7 +140,7 @@ namespace DorraBex.ViewModels.ProductTransfer
         {
             // The status is recorded before storing so the saved copy reflects whether it still
             // has errors.
-            model.Metadata.SummaryStatus = model.HasErrors ? DataModel.Enums.SummaryStatus.InProgress : DataModel.Enums.SummaryStatus.Complete;
+            model.Metadata.SummaryStatus = model.HasErrors ? DataModel.Enums.SummaryStatus.PartiallyComplete : DataModel.Enums.SummaryStatus.Complete;
             _storageService.Save(model);
         }
 

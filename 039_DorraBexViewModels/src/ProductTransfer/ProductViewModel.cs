@@ -8,6 +8,7 @@ namespace DorraBex.ViewModels.ProductTransfer
     using DorraBex.Products;
     using DorraBex.Utilities;
     using DorraBex.ViewModels.Shared;
+    using StringUtils = DorraBex.Utilities.StringUtils;
 
     /// <summary>
     /// View model for one product option, formatting rate, fee, cashback and early repayment

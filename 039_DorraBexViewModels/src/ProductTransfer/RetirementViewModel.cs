@@ -9,7 +9,7 @@ using DorraBex.ViewModels.Attributes;
 using DorraBex.ViewModels.Commands;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
-using static DorraBex.Utilities.StringUtils;
+using DorraBex.Utilities.StringUtils;
 using System.Windows.Controls;
 
 namespace DorraBex.ViewModels.ProductTransfer
@@ -172,13 +172,13 @@ namespace DorraBex.ViewModels.ProductTransfer
             }
 
             /// <summary>
-            /// State benefits show only for the retired-with-benefits status and only while the
+            /// State benefits show only for the retired status and only while the
             /// income model also deems them relevant; any other status hides them even if a value
             /// is held.
             /// </summary>
             [CollapseWhenInvisible]
             public bool BenefitsVisible =>
-                _dataModel.EmploymentStatus == DataModel.Enums.EmploymentStatus.RetiredWithBenefits &&
+                _dataModel.EmploymentStatus == DataModel.Enums.EmploymentStatus.Retired &&
                 _income.IsRelevant(StringFrom.Expr(() => _income.Benefits));
 
             protected override void HandleLocalPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
@@ -250,18 +250,13 @@ namespace DorraBex.ViewModels.ProductTransfer
             public string RetirementPaybackText => _retirementPaybackText;
 
             /// <summary>
-            /// Picks one of three label texts. An interest-rate-cap illustration wins over
-            /// everything else; otherwise the borrowing text is used only when additional borrowing
+            /// Picks one of two label texts. The borrowing text is used only when additional borrowing
             /// is both relevant and explicitly true, so null or false falls through to the general
             /// text.
             /// </summary>
             private void UpdateRetirementPaybackText(ProductTransferDataModel productTransferDataModel)
             {
-                if (productTransferDataModel.Metadata.IllustrationType == IllustrationType.InterestRateCap)
-                {
-                    _retirementPaybackText = "If term extends into retirement, please confirm how applicant intends to pay";
-                }
-                else if (productTransferDataModel.IsRelevant(StringFrom.Expr(() => productTransferDataModel.RequiresAdditionalBorrowing)) && productTransferDataModel.RequiresAdditionalBorrowing == true)
+                if (productTransferDataModel.IsRelevant(StringFrom.Expr(() => productTransferDataModel.RequiresAdditionalBorrowing)) && productTransferDataModel.RequiresAdditionalBorrowing == true)
                 {
                     // Same as the general text, plus the request for evidence of current and
                     // pension income.

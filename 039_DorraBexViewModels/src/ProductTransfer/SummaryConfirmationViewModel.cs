@@ -10,6 +10,7 @@ namespace DorraBex.ViewModels.ProductTransfer
     using DorraBex.ViewModels.Shared;
     using DorraBex.ViewModels.Tabs;
     using DorraBex.Offline.Storage.Configuration;
+    using StringUtils = DorraBex.Utilities.StringUtils;
 
     /// <summary>
     /// Final sub-tab shown after submission. It becomes relevant only once the transaction status

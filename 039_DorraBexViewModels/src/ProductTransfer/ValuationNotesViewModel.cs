@@ -2,7 +2,6 @@ using System.ComponentModel;
 using DorraBex.DataModel;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.ViewModels.Tabs;
-using DorraBex.ViewModels.Validation;
 using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.ViewModels.ProductTransfer

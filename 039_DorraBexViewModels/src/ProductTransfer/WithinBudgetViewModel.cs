@@ -1,7 +1,6 @@
 using System;
 using DorraBex.DataModel;
 using DorraBex.Framework.Validation.Attributes;
-using DorraBex.ViewModels.Shared.Attributes;
 using DorraBex.ViewModels.Tabs;
 using DorraBex.Utilities.StringUtils;
 

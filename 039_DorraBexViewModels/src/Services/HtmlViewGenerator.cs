@@ -11,11 +11,6 @@ using DorraBex.DataModel;
 using DorraBex.Framework.Interfaces;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
-using DorraBex.ViewModels.Tabs.AdviceAndFYCCalculatorViewModels;
-using DorraBex.ViewModels.Tabs.AdviceAndFYCCalculatorViewModels.Factfind;
-using DorraBex.ViewModels.Tabs.EligibilityAssessmentTabViewModels;
-using DorraBex.ViewModels.Tabs.IelViewModels;
-using DorraBex.ViewModels.Tabs.TransactionDetailsEntryViewModels;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities;
 

@@ -4,7 +4,7 @@ namespace DorraBex.ViewModels.Services.Submission
     using System.Windows.Forms;
     using DataModel;
     using Framework.Services;
-    using Shared.Utilities;
+    using DorraBex.Shared.Utilities;
 
     /// <summary>
     /// Checks that the form version does not invalidate it for submission

@@ -2,7 +2,7 @@ namespace DorraBex.ViewModels.Services.Submission
 {
     using System.Windows.Forms;
     using Framework.Services;
-    using Shared.Utilities;
+    using DorraBex.Shared.Utilities;
 
     /// <summary>
     /// Checks that there is a network connection

@@ -31,24 +31,24 @@ namespace DorraBex.ViewModels.Services.Submission
                     string.Format("Provided Data Model does not implement {0}, permission level cannot be determined",
                         typeof(IExposeMetadata).Name));
 
-            // Equity release needs at least Mortgages. Every other type needs GeneralInsurance,
-            // and the comparison relies on the enum's ordering.
-            var minimumRequiredPermissions = exposeMetadata.Metadata.IllustrationType == IllustrationType.EquityRelease
-                ? FsaPermissionLevel.Mortgages
-                : FsaPermissionLevel.GeneralInsurance;
-            var currentPermissions = FsaPermissionLevel.None;
+            // Residential lending needs at least Level1. Every other type needs Level0, and the
+            // comparison relies on the enum's ordering.
+            var minimumRequiredPermissions = exposeMetadata.Metadata.IllustrationType == IllustrationType.Residential
+                ? FsaPermissionLevel.Level1
+                : FsaPermissionLevel.Level0;
+            var currentPermissions = FsaPermissionLevel.Unknown;
 
             // A user who is not an administrator, a missing route or an unknown route leaves the
-            // level at None, which always blocks.
+            // level at Unknown, which always blocks.
             var adminInfo = _registrationService.GetUserInformation() as AdministratorInfo;
             if (adminInfo != null)
                 if (exposeMetadata.Metadata.Route != null)
                 {
-                    var route = adminInfo.GetRoute((int)exposeMetadata.Metadata.Route);
+                    var route = adminInfo.GetRoute(exposeMetadata.Metadata.Route.Value);
                     if (route != null) currentPermissions = route.FsaPermissionLevel;
                 }
 
-            if (currentPermissions != FsaPermissionLevel.None && currentPermissions >= minimumRequiredPermissions)
+            if (currentPermissions != FsaPermissionLevel.Unknown && currentPermissions >= minimumRequiredPermissions)
                 return;
 
             context.BlockSubmission();

@@ -49,7 +49,7 @@ namespace DorraBex.ViewModels.Services.Submission
                 // handler, audit and metadata steps still run and mark the case as failed.
                 context.SubmissionResponse.Exception =
                     new FormProcessingException(
-                        "We are currently unable to process this Illustration request. Please try again later.", ex);
+                        "We are currently unable to process this Illustration request. Please try again later.", ex, ExceptionSource.ClientProcessingForm);
             }
         }
     }

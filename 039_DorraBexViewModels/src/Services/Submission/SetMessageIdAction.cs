@@ -3,7 +3,7 @@ namespace DorraBex.ViewModels.Services.Submission
     using System;
     using DataModel;
     using RemoteServices.Messaging;
-    using Shared.Utilities.Enums;
+    using DorraBex.Shared.Utilities.Enums;
 
     /// <summary>
     /// Marks the form as pending and gives it a fresh message id, saved before sending, so a crash

@@ -2,7 +2,7 @@ namespace DorraBex.ViewModels.Services.Submission
 {
     using System;
     using DataModel;
-    using Shared.Utilities;
+    using DorraBex.Shared.Utilities;
     using Utilities.Exceptions;
 
     /// <summary>
@@ -28,7 +28,7 @@ namespace DorraBex.ViewModels.Services.Submission
             {
                 context.SubmissionResponse.Exception =
                     new FormProcessingException(
-                        "We are currently unable to process this Illustration request. Please try again later.", ex);
+                        "We are currently unable to process this Illustration request. Please try again later.", ex, ExceptionSource.ClientProcessingForm);
             }
         }
     }

@@ -3,7 +3,7 @@ namespace DorraBex.ViewModels.Services.Submission
     using System;
     using DataModel;
     using DataModel.Enums;
-    using Shared.Utilities.Enums;
+    using DorraBex.Shared.Utilities.Enums;
 
     /// <summary>
     /// Updates the forms metadata
@@ -43,7 +43,7 @@ namespace DorraBex.ViewModels.Services.Submission
             {
                 // A successful illustration becomes a new case. Other form types are marked
                 // plainly successful.
-                if (exposeMetadata.Metadata.FormType == FormType.Illustration)
+                if (exposeMetadata.Metadata.FormType == FormType.KfiT7)
                     exposeMetadata.Metadata.TransactionStatus = TransactionStatus.SubmittedNewCase;
                 else
                     exposeMetadata.Metadata.TransactionStatus = TransactionStatus.SubmittedSuccess;
@@ -56,7 +56,7 @@ namespace DorraBex.ViewModels.Services.Submission
                     context.BlockSubmission();
                     break;
                 default:
-                    exposeMetadata.Metadata.SummaryStatus = SummaryStatus.Completed;
+                    exposeMetadata.Metadata.SummaryStatus = SummaryStatus.Complete;
                     break;
             }
 

@@ -55,6 +55,49 @@ namespace DorraBex.Client.Utilities
         }
 
         /// <summary>
+        /// Filters a WPF text box by the attributes of the property that the given dependency
+        /// property of the box is bound to: typed or pasted text a filter attribute refuses is
+        /// dropped, and the modifier attributes (such as capitals) are applied after each change.
+        /// A box without that binding is left alone.
+        /// </summary>
+        public static void ApplyAttributeFiltering(System.Windows.Controls.TextBox textBox, System.Windows.DependencyProperty property)
+        {
+            var bindingExpression = textBox == null ? null : System.Windows.Data.BindingOperations.GetBindingExpression(textBox, property);
+            if (bindingExpression == null)
+            {
+                return;
+            }
+
+            var filter = new WpfTextBoxFilter(textBox, bindingExpression);
+            textBox.PreviewTextInput += (sender, args) => args.Handled = NewTextIsInvalid(filter, args.Text);
+            System.Windows.DataObject.AddPastingHandler(textBox, (sender, args) =>
+            {
+                if (NewTextIsInvalid(filter, args.SourceDataObject.GetData(System.Windows.DataFormats.UnicodeText) as string))
+                {
+                    args.CancelCommand();
+                }
+            });
+            textBox.TextChanged += (sender, args) =>
+            {
+                if (bindingExpression.ResolvedSource == null)
+                {
+                    return;
+                }
+
+                PropertyInfo boundProperty = GetPassthroughModelPropertyInfo(bindingExpression.ResolvedSource, bindingExpression.ResolvedSourcePropertyName);
+                if (boundProperty == null)
+                {
+                    return;
+                }
+
+                foreach (var modifier in boundProperty.GetCustomAttributes(typeof(ValidationAttribute), true).OfType<IModifierAttribute>())
+                {
+                    modifier.Modify(filter, textBox.Text ?? string.Empty);
+                }
+            };
+        }
+
+        /// <summary>
         /// The character a key types: letters (in the case Shift and Caps Lock give), digits, space,
         /// point and minus; an empty string for any other key.
         /// </summary>

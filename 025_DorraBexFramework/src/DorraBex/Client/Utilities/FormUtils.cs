@@ -181,6 +181,15 @@ namespace DorraBex.Client.Utilities
             }
         }
 
+        /// <summary>
+        /// The box's text as a number; empty or non-numeric text counts as 0.
+        /// </summary>
+        public static float TextboxValueAsFloat(this TextBox textBox)
+        {
+            float value;
+            return float.TryParse(textBox.Text, out value) ? value : 0f;
+        }
+
         private static void InvokeControlEvent(Control control, string onMethodName)
         {
             // The On... methods are protected, so they are reached through reflection; the
