@@ -9,7 +9,7 @@ namespace DorraBex.Offline.Forms.Shared
 	{
 		public static DialogResult Show(string text)
 		{
-			return Show(text, Application.ProductName);
+			return Show(text, System.Windows.Forms.Application.ProductName);
 		}
 
 		public static DialogResult Show(string text, string caption)

@@ -39,6 +39,13 @@ namespace DorraBex.Offline.Forms.Shared
             this.itemTask = task;
         }
 
+        /// <summary>
+        /// A header: a node that only holds children, with no task of its own.
+        /// </summary>
+        public MenuItemDefinition(string name, string text) : this(name, text, null)
+        {
+        }
+
         public string Name => name;
         
         public string Text => text;

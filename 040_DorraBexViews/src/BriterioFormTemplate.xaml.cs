@@ -81,8 +81,7 @@ namespace DorraBex.Views {
                         // "win|panel|btn".
                         if (!string.IsNullOrWhiteSpace(fullAutomationPath)) {
                             // because it gets built by starting at the control itself and back up to the parent.
-                            var fullPath = fullAutomationPath.Split(Convert.ToChar("|"))
-                                .Reverse();
+                            var fullPath = Enumerable.Reverse(fullAutomationPath.Split(Convert.ToChar("|")));
 
                             SystemOptions.ApplicationEvents.Publish(new DebugOutputLogEvent(DebugOutputLogEvent.TypeEnum.AutoPath, string.Join("|", fullPath)));
                         }

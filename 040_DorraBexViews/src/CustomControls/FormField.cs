@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
+using DorraBex.Client.ClientViewModels.Screens.Shared;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities.Events;
 using DorraBex.ViewModels.AttachedProperties;

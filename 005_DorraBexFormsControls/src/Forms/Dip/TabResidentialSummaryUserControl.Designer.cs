@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using DorraBex.Views.CustomControls;
+using BriterioElementHost = DorraBex.Views.CustomControls.BriterioElementHost;
 
 namespace DorraBex.Forms.Controls.Forms.Dip
 {
