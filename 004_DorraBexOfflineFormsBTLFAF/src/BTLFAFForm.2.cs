@@ -12,14 +12,12 @@ using DorraBex.Forms.Controls;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.RuleEngine;
 using DorraBex.Offline.Forms.Shared;
-using DorraBex.Offline.Forms.Shared.DataMigration;
 using DorraBex.Offline.Forms.Shared.FAF;
+using static DorraBex.Offline.Forms.Shared.DataMigration;
 using DorraBex.Offline.Forms.Shared.Model.BTLFAF;
 using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.FormIllustration;
-using DorraBex.Offline.StorageFactory;
-using DorraBex.Offline.Tab;
 using DorraBex.Offline.UserData;
 using DorraBex.Offline.Validation;
 using DorraBex.Offline.XmlManager;
@@ -231,14 +229,14 @@ namespace DorraBex.Offline.Forms.BTLFAF
             var productDataModelConfig = ServiceLocator.Instance.Resolve<IDataModelConfiguration>();
             // The arrears limit for the data model comes from configuration for this illustration
             // type.
-            int maximumPermittedArrears = productDataModelConfig.GetMaximumArrears(IllustrationType.BtlFaf);
+            int maximumPermittedArrears = productDataModelConfig.GetMaximumArrears(IllustrationType.BuyToLet);
 
             _frameworkModel = new NewLoanDataModel(maximumNumberOfProperties, maximumPermittedArrears)
             {
                 Metadata =
                 {
-                    IllustrationType = IllustrationType.BtlFaf,
-                    FormType = FormType.BtlFaf,
+                    IllustrationType = IllustrationType.BuyToLet,
+                    FormType = FormType.Faf,
                 }
             };
 
@@ -311,7 +309,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             //Subscribe to mortgage detail changed action
             m_propMgr.subscribe(propertyChanged);
             // Products are filtered with the full application rule set.
-            m_ProductFilter = new ProductFilter(ProductRuleSet.FullApplication);
+            m_ProductFilter = new ProductFilter(ProductRuleSet.BuyToLet);
 
             m_nodeApplicant2 = fafMgr.getNode("applicant_list/applicant[2]");
 
@@ -444,7 +442,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             tabPropertyUserControl.postcodeProperty.Validated += propertyAddressField_Validated;
 
             // The KFI date of issue is not editable on this form.
-            tabIntIntroUserControl.kfiRef.DisableField(KFIIds.DateOfIssue);
+            tabIntIntroUserControl.kfiRef.DisableField(1);
 
             // making the Fees section in the Payment tab reevaluate the refund and total fees payable when the selected card changes
             tabFeesUserControl.grpFeesCardholder.rbApp1.CheckedChanged += delegate(object sender, EventArgs e)

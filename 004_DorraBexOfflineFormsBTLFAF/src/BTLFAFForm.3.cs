@@ -15,11 +15,9 @@ using System.Xml;
 using System;
 using System.Windows.Forms;
 using DorraBex.Offline.Forms.Shared.FAF;
-using DorraBex.Shared.Utilities.IntroductionFees;
 using DorraBex.Shared.Utilities;
-using DorraBex.Offline.XmlManager.HelperMethods;
-using DorraBex.Products.Fees;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using static DorraBex.Offline.Forms.Shared.Utilities;
 
 #endregion

@@ -10,7 +10,6 @@ using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.CaseTracking;
 using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Offline.Validation;
-using DorraBex.Offline.Forms.Shared.DataMediators;
 
 namespace DorraBex.Offline.Forms.BTLFAF
 {
@@ -508,11 +507,11 @@ namespace DorraBex.Offline.Forms.BTLFAF
             this.RefreshCashbackIncentive();
             this.RefreshFreeLegalsIncentive();
 
-            //UKPM-443 - show only if the Type Of Mortgage is Loan To value
+            //UKPM-443 - show only if the Type Of Mortgage is Remortgage
             var DataModel = (dataModel as Shared.FAF.IFAFDataModelBase);
             // This indexes Properties directly with selectedIndex. It therefore depends on a
             // property being selected, since an index of -1 would throw.
-            var showOutstandingMortgageBalanceControl = DataModel.Properties[m_propMgr.selectedIndex].MortgageDetails.TypeOfMortgage == Shared.Model.MortgageType.LoanToValue;
+            var showOutstandingMortgageBalanceControl = DataModel.Properties[m_propMgr.selectedIndex].MortgageDetails.TypeOfMortgage == Shared.Model.MortgageType.Remortgage;
             tabMortgageUserControl.mortgageRequired.pnlOutstandingMortgageBalanceControl.Visible = showOutstandingMortgageBalanceControl;
             tabMortgageUserControl.mortgageRequired.tbOutstandingMortgageBalanceControl.Visible= showOutstandingMortgageBalanceControl;
         }

@@ -14,11 +14,15 @@ using DorraBex.Offline.Forms.Shared.PaymentCollector;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.TabControl;
 using DorraBex.Offline.XmlManager;
+using DorraBex.Offline.Registration;
+using DorraBex.Framework.Model;
+using DorraBex.Framework.Extensions;
+using DorraBex.Utilities.Logging;
 using DorraBex.Products;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities.ServiceLocation;
-using FormType = DorraBex.Shared.Utilities.Enums.FormType;
-using IllustrationType = DorraBex.Shared.Utilities.Enums.IllustrationType;
+using FormType = DorraBex.DataModel.Enums.FormType;
+using IllustrationType = DorraBex.DataModel.Enums.IllustrationType;
 using FeePaymentMethod = DorraBex.Offline.Forms.Shared.Model.Enums.FeePaymentMethod;
 
 namespace DorraBex.Offline.Forms.BTLFAF
@@ -250,8 +254,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
 
             if (tabPropertyUserControl.yesNoPropertyCustomerReceiveDiscounts.YesChecked)
             {
-                var incentiveCash = Utils.ConvertToDouble(tabPropertyUserControl.tbIncentivesAmount.Text);
-                var purchasePrice = Utils.ConvertToDouble(tabMortgageUserControl.mortgageRequired.tbPurchasePriceControl.Text);
+                var incentiveCash = Utils.ConvertToDouble(tabPropertyUserControl.tbIncentivesAmount.Text, 0);
+                var purchasePrice = Utils.ConvertToDouble(tabMortgageUserControl.mortgageRequired.tbPurchasePriceControl.Text, 0);
 
                 // The warning fires when the incentive is at least 5% of the price: 10000 on
                 // 200000 qualifies. Both amounts must be positive, so an empty price can't cause a
@@ -314,10 +318,6 @@ namespace DorraBex.Offline.Forms.BTLFAF
             this.ApplyTabColouring(nameof(tabRepaymentSplit));
         }
 
-        public FormType FormType => FormType.BTLFAF;
-
-        public IllustrationType IllustrationType => IllustrationType.BuyToLet;
-
         private void SetPropertyRemortgageTabScope()
         {
             if (!this.m_loaded)
@@ -358,7 +358,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             // the filter never gets an empty value.
             var securedLoan = tabMortgageUserControl.mortgageRequired.tbSecuredLoanAmountControl.Text == String.Empty ? "0" : tabMortgageUserControl.mortgageRequired.tbSecuredLoanAmountControl.Text;
             var outstandingBalance = tabMortgageUserControl.mortgageRequired.tbOutstandingMortgageBalanceControl.Text == String.Empty ? "-1" : tabMortgageUserControl.mortgageRequired.tbOutstandingMortgageBalanceControl.Text;
-            loanPurposeList.setFilterContext("type", type, "securedLoan", securedLoan, "outstandingBalance", outstandingBalance);
+            loanPurposeList.setFilterContext(new string[] { "type", type, "securedLoan", securedLoan, "outstandingBalance", outstandingBalance });
 
             loanPurposeList.showData();
         }
@@ -492,7 +492,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             IApplicantAddressInfo addressInfo;
             this.GetCardholderPersonalAndAddressInfo(out personalDetails, out addressInfo);
 
-            var wasSuccessful = WorldPayPaymentCollector.CollectPaymentModally(PaymentCategory.NewBusiness,
+            var wasSuccessful = WorldPayPaymentCollector.CollectPaymentModally(PaymentCategory.Fees,
                 dataModel.ApplicationNumber,
                 dataModel.RouteOrNetworkId,
                 ((decimal)dataModel.FeesCalculated.FeesToPay),
@@ -606,13 +606,13 @@ namespace DorraBex.Offline.Forms.BTLFAF
         private bool HaveSelectedAllFeePaymentMethods()
         {
             var yetToSelect = false;
-            foreach (Property property in this.dataModel.Properties)
+            foreach (Shared.Model.Property property in this.dataModel.Properties)
             {
                 var md = property.MortgageDetails;
                 var someMethodsNotChanged =
-                    md.Fees.ApplicationFeeMethod == FeePaymentMethod.NotSelected ||
-                    md.Fees.ArrangementFeeMethod == FeePaymentMethod.NotSelected ||
-                    md.Fees.ValuationFeeMethod == FeePaymentMethod.NotSelected;
+                    md.Fees.ApplicationFeeMethod == FeePaymentMethod.NoChoiceMade ||
+                    md.Fees.ArrangementFeeMethod == FeePaymentMethod.NoChoiceMade ||
+                    md.Fees.ValuationFeeMethod == FeePaymentMethod.NoChoiceMade;
                 // A property with any of its three fee methods still unselected blocks payment.
                 if (someMethodsNotChanged)
                 {
@@ -625,5 +625,110 @@ namespace DorraBex.Offline.Forms.BTLFAF
         }
 
         public XmlDocument FormData => fafMgr?.GetFormData();
+
+        public string FormID
+        {
+            get { return m_formID; }
+        }
+
+        public ModelBase Model
+        {
+            get { return _frameworkModel; }
+        }
+
+        public XmlNode getNode(string xPath)
+        {
+            return fafMgr.getNode(xPath);
+        }
+
+        public BriterioTabControl getTabControl()
+        {
+            return tabControl;
+        }
+
+        public object GetTabManager()
+        {
+            return tabManager;
+        }
+
+        /// <summary>
+        /// Built once, from the main tab labels (the generated property tabs included) and the
+        /// controls of every tab page.
+        /// </summary>
+        public Hashtable GetControlDictionary()
+        {
+            if (_ctlDictionary == null)
+            {
+                _ctlDictionary = new Hashtable();
+                foreach (DictionaryEntry mainTabLabel in m_mainTabLabels)
+                {
+                    _ctlDictionary.Add(mainTabLabel.Key, mainTabLabel.Value);
+                }
+                foreach (BriterioTabPageControl page in tabControl.AllTabPages)
+                {
+                    DorraBex.Client.Utilities.FormUtils.AddControlsToDictionary(_ctlDictionary, page.Controls, "");
+                }
+            }
+            return _ctlDictionary;
+        }
+
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            Save(true);
+
+            if (FormClosing != null)
+            {
+                FormClosing(this, EventArgs.Empty);
+            }
+        }
+
+        public void Save(bool notifyUser)
+        {
+            // Focus moves first so any pending edit is validated and written before the save.
+            btnNextStep.Focus();
+
+            FixXmlDefects();
+
+            bool success = false;
+            try
+            {
+                Logging.Log.InfoFormat("Save BTL Full App {0}", m_formID);
+
+                if (fafManager.saveForm(ref m_formID, _frameworkModel.AnyItemHasErrors()))
+                {
+                    success = true;
+                    var regService = RegistrationManager.RegistrationService;
+                    regService.UpdateCachedCurrentUserEmailAddress(tabConfirmSaveUserControl.tbConfirmSaveEmail.Text);
+
+                    if (!String.IsNullOrEmpty(tabConfirmSaveUserControl.tbConfirmSaveUserId1.Text))
+                        regService.UpdateCachedSubordinateEmailAddress(tabConfirmSaveUserControl.tbConfirmSaveUserId1.Text, tabConfirmSaveUserControl.tbConfirmSaveEmail1.Text);
+                    if (!String.IsNullOrEmpty(tabConfirmSaveUserControl.tbConfirmSaveUserId2.Text))
+                        regService.UpdateCachedSubordinateEmailAddress(tabConfirmSaveUserControl.tbConfirmSaveUserId2.Text, tabConfirmSaveUserControl.tbConfirmSaveEmail2.Text);
+                    if (!String.IsNullOrEmpty(tabConfirmSaveUserControl.tbConfirmSaveUserId3.Text))
+                        regService.UpdateCachedSubordinateEmailAddress(tabConfirmSaveUserControl.tbConfirmSaveUserId3.Text, tabConfirmSaveUserControl.tbConfirmSaveEmail3.Text);
+
+                    Logging.Log.InfoFormat("BTL FAF Form saved successfully ({0})", m_formID);
+
+                    if (FormSaved != null)
+                    {
+                        FormSaved(this, EventArgs.Empty);
+                    }
+
+                    if (notifyUser)
+                    {
+                        BriterioMessageBox.Show("BTL FAF form successfully saved", "DorraBex Offline Information");
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Trace.Write(String.Format("Problem saving BTL Full App {0}\r\n{1}", m_formID, ex), "Error");
+            }
+
+            if (!success && notifyUser)
+            {
+                BriterioMessageBox.Show("There was a problem saving the form");
+            }
+        }
     }
 }

@@ -7,40 +7,25 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using System.Xml;
-using DorraBex.Offline.CaseTracking.Framework.Validation.Messages;
-using DorraBex.Offline.Forms.BTLHelpers;
 using DorraBex.Offline.Forms.Shared;
-using DorraBex.Offline.Forms.Shared.Utilities;
 using DorraBex.Offline.Forms.TabControlLib;
-using DorraBex.Offline.Products;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.TabControl;
 using DorraBex.Offline.Validation;
-using DorraBex.Offline.Validation.Monitor;
 using DorraBex.Offline.XmlManager;
 using DorraBex.Shared.Utilities;
 using DorraBex.Forms.Controls;
 using System.Windows.Controls;
 using System.Windows;
 using System.Data;
-using DorraBex.Views.ExistingMortgage;
-using DorraBex.Views.Employment_Income;
-using DorraBex.Offline.XmlManager.ConceptTypes;
-using DorraBex.Forms.Controls.ProgressData;
-using DorraBex.Offline.Forms.Subforms.NonBranch;
-using DorraBex.Offline.Validation.Registrations;
-using DorraBex.Offline.Registration.Registrations;
 using DorraBex.Offline.UserData;
-using DorraBex.Offline.Forms.Controls;
 using DorraBex.ViewModels;
 using DorraBex.Views;
 using DorraBex.ViewModels.LegacyIntegration;
 using DorraBex.ViewModels.Tabs;
-using DorraBex.Offline.CaseTracking.Framework.SharePoint;
 
 using FORM_CAPTIONS_STRINGS = DorraBex.Offline.Forms.BTLFAF.Properties.Resources;
 
-using RESOURCE_STRINGS = DorraBex.Offline.Properties.Resources;
 
 #endregion
 
@@ -102,7 +87,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
 
                 // The FormClosingEventArgs instance is passed through, so its Cancel flag can stop
                 // the close.
-                btlFafForm.FormClosing += (o, args) => { dataContext.HandleFormClosing(args); };
+                ((System.Windows.Forms.Form)btlFafForm).FormClosing += (o, args) => { dataContext.HandleFormClosing(args); };
             }
 
             private void BindMainTabs(BtlFafFormViewModel dataContext, BTLFAFForm btlFafForm, Action applyTabColouringCallback)
@@ -110,7 +95,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 BindMainTab(btlFafForm.tabDirectDebit, dataContext.LegacyMainTabs.DirectDebit.MainTabViewModel);
 
                 // Direct Debit is kept in step by BindMainTab through HasErrors, so it gets no
-                // ErrorsChanged colouring subscription here.
+                // error colouring subscription here.
                 var managedTabIds = new [] { MainTabNamesHelpers.ConvertMainTabNameToId(btlFafForm.tabDirectDebit.Name) };
                 // Match is by prefix. A main tab is skipped when its Id starts the converted
                 // Direct Debit id, not only on an exact match. ToList takes a snapshot before
@@ -119,7 +104,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 {
                     // Any error change on the other main tabs recolours every tab, not just this
                     // one.
-                    mainTabViewModel.ErrorsChanged += (sender, args) => { applyTabColouringCallback(); };
+                    mainTabViewModel.PropertyChanged += (sender, args) => { if (args.PropertyName == "HasErrors") applyTabColouringCallback(); };
                 }
             }
 

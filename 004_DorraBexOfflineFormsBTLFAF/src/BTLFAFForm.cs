@@ -7,18 +7,14 @@ using System.Windows.Forms;
 using System.Xml;
 using DorraBex.Client.Utilities;
 using DorraBex.DataModel;
-using DorraBex.Forms.Controls.Derived;
 using DorraBex.Framework.Interfaces;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.Shared.Model.BTLFAF;
 using DorraBex.Offline.Forms.Shared.Popup;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
-using DorraBex.Offline.Storage.Configuration.RALDARO;
 using DorraBex.Offline.Storage.FormIllustration;
-using DorraBex.Offline.Storage.QuickQuote;
 using DorraBex.Offline.UserData;
-using DorraBex.Offline.UserData.Claims;
 using DorraBex.Offline.Validation;
 using DorraBex.Offline.XmlManager;
 using DorraBex.Offline.XmlManager.DataModelHook;
@@ -26,13 +22,11 @@ using DorraBex.Offline.XmlManager.Products;
 using DorraBex.Offline.XmlManager.Routes;
 using DorraBex.Registration.Core;
 using DorraBex.Shared.Utilities.Enums;
-using DorraBex.Utilities.Config.Internal;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities.Logging;
 using DorraBex.ViewModels;
 using DorraBex.Views;
 using DorraBex.Framework.RuleEngine;
-using DorraBex.Forms.Controls.General;
-using NatureOfOccupancy = DorraBex.Offline.XmlManager.Applicants.Constants.NatureOfOccupancy;
 
 namespace DorraBex.Offline.Forms.BTLFAF
 {
@@ -189,7 +183,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         {
             get
             {
-                return FormType.BTLFAF;
+                return FormType.Faf;
             }
         }
 
@@ -207,7 +201,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         /// </summary>
         public IllustrationType IllustrationType
         {
-            get { return IllustrationType.ND; }
+            get { return IllustrationType.BuyToLet; }
         }
 
         /// <summary>
@@ -256,12 +250,12 @@ namespace DorraBex.Offline.Forms.BTLFAF
             tabSourceOfDepositUserControl.oneOfXItemsDeposit.DeleteItem += new OneOfXItems.ContextChangedEvent(OneOfXItemsDeposit_PreDeleteItem);
 
             // The close message is shown by default until the state is changed.
-            m_displayCloseMessage = CloseMessageState.DisplayMessage;
+            m_displayCloseMessage = CloseMessageState.Normal;
 
             Logging.Log.InfoFormat("BTL FAF form opened (formId '{0}')", formID);
 
             m_formID = formID;
-            // The illustration depends only on FormType (BTLFAF) and IllustrationType (ND), not on
+            // The illustration depends only on FormType (Faf) and IllustrationType (BuyToLet), not on
             // the form ID.
             FormIllustration = FormIllustrationFactory.GetFormIllustration(FormType, IllustrationType);
 
@@ -437,7 +431,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabMortgage;
         private DorraBex.Forms.Controls.Forms.BtlFaf.TabMortgageUserControl tabMortgageUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabSourceOfDeposit;
-        private DorraBex.Forms.Controls.Forms.BtlFaf.TabSourceOfDepositUserControl tabSourceOfDepositUserControl;
+        private DorraBex.Forms.Controls.Forms.Faf.TabSourceOfDepositUserControl tabSourceOfDepositUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabProperty;
         private DorraBex.Forms.Controls.Forms.BtlFaf.TabPropertyUserControl tabPropertyUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabDependants;
@@ -460,7 +454,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabFees;
         private DorraBex.Forms.Controls.Forms.BtlFaf.TabFeesUserControl tabFeesUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabDeclaration;
-        private DorraBex.Forms.Controls.Forms.BtlFaf.TabDeclarationUserControl tabDeclarationUserControl;
+        private DorraBex.Forms.Controls.Forms.Faf.TabDeclarationUserControl tabDeclarationUserControl;
         private DorraBex.Offline.Forms.TabControlLib.TabLabel tabPayment;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabRemortgageDetails;
         private DorraBex.Forms.Controls.Forms.BtlFaf.TabRemortgageDetailsUserControl tabRemortgageDetailsUserControl;
@@ -488,7 +482,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         private DorraBex.Forms.Controls.Forms.BtlFaf.TabKFIPremiumsUserControl tabKFIPremiumsUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabKFIOther;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabExistingBtl;
-        private DorraBex.Forms.Controls.Forms.BtlFaf.TabExistingBtlUserControl tabExistingBtlUserControl;
+        private DorraBex.Forms.Controls.Forms.Dip.TabExistingBtlUserControl tabExistingBtlUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabFinancialHistory;
         private DorraBex.Views.CustomControls.BriterioElementHost elementHostFinancialHistory;
         private FinancialHistoryView viewFinancialHistory;
@@ -497,7 +491,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabLetting;
         private DorraBex.Forms.Controls.Forms.BtlFaf.TabLettingUserControl tabLettingUserControl;
         private TabControl.BriterioTabPageControl tabSummary;
-        private DorraBex.Forms.Controls.Forms.BtlFaf.TabSummaryUserControl tabSummaryUserControl;
+        private DorraBex.Forms.Controls.Forms.Dip.TabBtlSummaryUserControl tabSummaryUserControl;
         private DorraBex.Offline.TabControl.BriterioMainTabNavigator mainTabScrollBar;
         private BriterioButton btnPreviousStep;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabConfirmSave;

@@ -71,7 +71,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         {
             int loanAmount = Utils.ConvertToInt(textLoanAmount, 0);
 
-            DirectValuationType dvt = DirectValuationModel.GetRoutesDirectValuationType(networkName);
+            int dvt = (int)DirectValuationModel.GetRoutesDirectValuationType(networkName);
 
             // Save new value
             XmlNode dir_val_node = this.fafData.SelectSingleNode(string.Format("/data/Property_list/Property[{0}]/field[@name='directValuationType']", propertyIndex + 1));

@@ -13,7 +13,6 @@ using DorraBex.Framework.Extensions;
 using DorraBex.Offline.Documents;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.Shared.FAF;
-using DorraBex.Offline.Forms.Shared.Helpers;
 using DorraBex.Offline.Forms.Shared.Model;
 using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Offline.Storage;
@@ -22,20 +21,16 @@ using DorraBex.Offline.Validation;
 using DorraBex.Offline.XmlManager;
 using DorraBex.Offline.XmlManager.Extensions;
 using DorraBex.ViewModels;
-using DorraBex.Offline.Registration.Helpers;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities.Logging;
 using Application = System.Windows.Forms.Application;
-using TabControl = DorraBex.Offline.Forms.TabControlLib.TabControl;
 using DorraBex.Products;
 using DorraBex.Offline.CaseTracking;
 using DorraBex.Offline.Registration;
-using DorraBex.Offline.UserData.Data;
-using MortgageTerm = DorraBex.Offline.Forms.Shared.Model.MortgageTerm;
 
 namespace DorraBex.Offline.Forms.BTLFAF
 {
-	public class BTLFAFForm : Form, INROForm, IDisplayCloseMessage, IFormSavable
+	public partial class BTLFAFForm : Form, INROForm, IDisplayCloseMessage, IFormSavable
 	{
 		#region Methods
 		
@@ -135,7 +130,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
 		
 		private void txtSchemeCode_TextChanged(object sender, EventArgs e)
 		{
-			KeyHandler.HandleTextChanged(string.Empty, true, true, sender, e);
+			Shared.KeyHandler.HandleTextChanged(string.Empty, true, true, sender, e);
 		}
 
 		#region Intermediary events
@@ -372,7 +367,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             m_valuationListFiltering = true;
             xmlFilteredListManager filteredMgrValuation = mgrDictionary.getXmlManager("valuation") as xmlFilteredListManager;
             string country = ((displayData)tabPropertyUserControl.cmbPropertyIn.Items[tabPropertyUserControl.cmbPropertyIn.SelectedIndex]).ValueText;
-            filteredMgrValuation.setFilterContext("country", country);
+            filteredMgrValuation.setFilterContext(new string[] { "country", country });
             filteredMgrValuation.showData();
             
             m_valuationListFiltering = false;
@@ -402,7 +397,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         private void FilterSourceOfDeposit()
         {
             xmlFilteredListManager manager = mgrDictionary.getXmlManager("source_of_deposit") as xmlFilteredListManager;
-            manager.setFilterContext("illustration_type", "2");
+            manager.setFilterContext(new string[] { "illustration_type", "2" });
             manager.showData();
         }
         #endregion	
@@ -452,8 +447,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
             
             tabExistingBtlUserControl.lblWhoseExistingBtl.Visible = inScope && m_isJointApplication;
             tabExistingBtlUserControl.lblNRAccountNumber.Visible = inScope;
-            tabExistingBtlUserControl.lblExistingBTLApplicationNumber.Visible = inScope;
-            tabExistingBtlUserControl.lblExistingBTLPayBeforeNewMortgage.Visible = inScope;
+            tabExistingBtlUserControl.lblExistingBtlAppNumber.Visible = inScope;
+            tabExistingBtlUserControl.lblRepayExistingBtl.Visible = inScope;
 
             validationManager.ObsoleteSetFieldScopeAllContexts(tabExistingBtlUserControl.app1OrApp2WhoseExistingBtl, inScope && m_isJointApplication);
             validationManager.ObsoleteSetFieldScope(tabExistingBtlUserControl.yesNoExistingBtlRepaid, inScope);
@@ -639,7 +634,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                     // delete the remaining tabs stay numbered 1 to N-1.
                     TabLabel activeTab = GetPropertyTab(m_propMgr.length);
 
-                    _formViewModel.Mortgages.DeleteCurrentItem.Execute(null);
+                    _formViewModel.Mortgages.DeleteItem.Execute(null);
 
                     m_propMgr.RefreshAfterDelete(newIndex - 1);
                     tabManager.HideMainTab(activeTab);

@@ -16,7 +16,6 @@ using com.ixveLor.ServiceModel.Protocols;
 using DorraBex.Utilities;
 using DorraBex.Utilities.Logging;
 using DorraBex.Utilities.Exceptions;
-using DorraBex.Utilities.Configuration;
 using DorraBex.Shared.Utilities;
 using DorraBex.Shared.Utilities.Enums;
 using DorraBex.Client.Utilities;
@@ -41,6 +40,7 @@ using DorraBex.Offline.CaseTracking.Decisions;
 using DorraBex.Offline.Storage.FormIllustration;
 using DorraBex.Offline.Documents;
 using DorraBex.ViewModels.Services;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.CaseTracking
 {
@@ -198,7 +198,7 @@ namespace DorraBex.Offline.CaseTracking
                             // A Pending form may already have reached the server.
                             // ResolveFormSubmission checks the receipt instead of submitting it
                             // blindly again.
-                            case TransactionStatus.Pending:
+                            case TransactionStatus.Unknown:
                                 ResolveFormSubmission(formInfo, options);
                                 break;
                             default:
@@ -895,7 +895,7 @@ namespace DorraBex.Offline.CaseTracking
         /// any "_checksum" suffix stripped, and the index path is updated to the new name. A write
         /// lock on the search index is taken for every matching file.
         /// </summary>
-        static public void CleanOldDIPDecisionPDFs( string dipDecisionDirectory, IDataSource<XmlDocument> searchIndex)
+        static public void CleanOldDIPDecisionPDFs( string dipDecisionDirectory, BaseDataSource<XmlDocument> searchIndex)
         {
             if (!Directory.Exists(dipDecisionDirectory))
             {
@@ -1030,14 +1030,14 @@ namespace DorraBex.Offline.CaseTracking
             ImpiRoutes clubDetails = user.ImpiRoutes;
             ImpiRoute currentClub = clubDetails.GetImpiRouteByName(caseToSubmit.Club);
             
-            FsaPermissionLevel userFsaPermissionLevel = FsaPermissionLevel.NotDefined;
+            FsaPermissionLevel userFsaPermissionLevel = FsaPermissionLevel.Unknown;
 
             if (currentClub != null)
             {
                 userFsaPermissionLevel = currentClub.FsaPermissionLevel;
             }
 
-            if ((userFsaPermissionLevel == FsaPermissionLevel.NotDefined) || (userFsaPermissionLevel < permissionsNeededByCase))
+            if ((userFsaPermissionLevel == FsaPermissionLevel.Unknown) || (userFsaPermissionLevel < permissionsNeededByCase))
             {
                 return false;
             }
@@ -1065,7 +1065,7 @@ namespace DorraBex.Offline.CaseTracking
 
         static public void HandleDecisionAsReferralForSingleProperty(XmlNode indexEntryToUpdate)
         {
-            UpdateSearchIndexWithDecisionStatuses(indexEntryToUpdate, Decision.Referred, DateTime.Now);
+            UpdateSearchIndexWithDecisionStatuses(indexEntryToUpdate, Decision.Refer, DateTime.Now);
         }
 
         /// <summary>
@@ -1074,7 +1074,7 @@ namespace DorraBex.Offline.CaseTracking
         /// caseTrackResponse and propertyDetails children from scratch, so data from older
         /// responses is not kept. Nothing happens when neither entry is found.
         /// </summary>
-        static public void UpdateCaseTrackByAppIdResponse(CaseTracking.CaseTracking.CasetrackApplicationResponse response)
+        static public void UpdateCaseTrackByAppIdResponse(CaseTracking.CasetrackApplicationResponse response)
         {
             using (XmlWriteLock writeLock = SearchIndex.Instance.CheckOut(true))
             {
@@ -1253,7 +1253,7 @@ namespace DorraBex.Offline.CaseTracking
 
                     if (!String.IsNullOrEmpty(response.Decision))
                     {
-                        FormUtils.CreateOrUpdateNode("decisionName", response.Decision, rootNode);
+                        InsertOrUpdateXmlElement(rootNode, "decisionName", response.Decision);
                     }
                 }
             }
@@ -1277,7 +1277,7 @@ namespace DorraBex.Offline.CaseTracking
                     if (indexNode != null)
                     {
                         // update status but don't allow it to be marked as complete
-                        indexNode.SelectSingleNode("status").InnerText = ((int)Offline.Storage.Status.SavedOrSubmitted).ToString();
+                        indexNode.SelectSingleNode("status").InnerText = ((int)Offline.Storage.RecordStatus.Submitted).ToString();
                         indexNode.SelectSingleNode("transactionStatus").InnerText = ((int)TransactionStatus.Complete).ToString();
                         
                         // The status date prefers the cancellation date, then the completion date,
@@ -1356,7 +1356,7 @@ namespace DorraBex.Offline.CaseTracking
                         docNode.AppendChild(club);
 
                         XmlNode status = writeLock.Data.CreateNode(XmlNodeType.Element, "status", string.Empty);
-                        status.InnerText = ( (int)Offline.Storage.Status.SavedOrSubmitted ).ToString();
+                        status.InnerText = ( (int)Offline.Storage.RecordStatus.Submitted ).ToString();
                         docNode.AppendChild(status);
 
                         XmlNode transactionStatus = writeLock.Data.CreateNode(XmlNodeType.Element, "transactionStatus", string.Empty);
@@ -1519,7 +1519,7 @@ namespace DorraBex.Offline.CaseTracking
 
         public static void HandleDecisionAsDecline(DipDecision decision, XmlNode indexEntryToUpdate)
         {
-            UpdateSearchIndexWithDecisionStatuses(indexEntryToUpdate, Decision.Declined, DateTime.Now);
+            UpdateSearchIndexWithDecisionStatuses(indexEntryToUpdate, Decision.Decline, DateTime.Now);
             InsertOrUpdateXmlElement(indexEntryToUpdate, "declineReason", decision.DeclineReason.ToString());
         }
 
@@ -1531,7 +1531,7 @@ namespace DorraBex.Offline.CaseTracking
         static public void HandleDecisionAsAccept(DipDecision decision, XmlNode indexEntryToUpdate, string caseStorageID, XmlDocument xmlDoc)
         {
             // Update SearchIndex data file with decision information
-            UpdateSearchIndexWithDecisionStatuses(indexEntryToUpdate, Decision.Accepted, decision.DecisionDate);
+            UpdateSearchIndexWithDecisionStatuses(indexEntryToUpdate, Decision.Accept, decision.DecisionDate);
 
             InsertOrUpdateXmlElement(indexEntryToUpdate, "generatedSecuredAmount", decision.SecuredLoanAmount.ToString());
             InsertOrUpdateXmlElement(indexEntryToUpdate, "generatedUnsecuredAmount", decision.UnsecuredLoanAmount.ToString());
@@ -1567,7 +1567,7 @@ namespace DorraBex.Offline.CaseTracking
             InsertOrUpdateXmlElement(indexEntryToUpdate, "decisionDate", decisionDate.ToString(DateFormat));
             InsertOrUpdateXmlElement(indexEntryToUpdate, "transactionStatus", ((int)TransactionStatus.Complete).ToString());
             InsertOrUpdateXmlElement(indexEntryToUpdate, "statusDate", DateTime.Now.ToString(DateFormat));
-            InsertOrUpdateXmlElement(indexEntryToUpdate, "status", ((int)Offline.Storage.Status.SavedOrSubmitted).ToString());
+            InsertOrUpdateXmlElement(indexEntryToUpdate, "status", ((int)Offline.Storage.RecordStatus.Submitted).ToString());
         }
 
         static public void CreateDecisionCertificate(XmlNode indexEntryToUpdate, DipDecision decision, string dIPDecisionDirectory)
@@ -2283,7 +2283,7 @@ namespace DorraBex.Offline.CaseTracking
                             }
                         }
 
-                        if (caseToAction.FormIllustration.FormType == FormType.Aip)
+                        if (caseToAction.FormIllustration.FormType == FormType.Dip)
                         {
                             string fileName = caseToAction.DecisionCertificate;
                             if (!string.IsNullOrEmpty(fileName))
@@ -2562,7 +2562,7 @@ namespace DorraBex.Offline.CaseTracking
                 // Type.
                 FormInfo formInfo = FormInfoManager.GetFormInfo(Convert.ToString(caseToAction.FormID));
 
-                if (formInfo.TransactionStatus == TransactionStatus.Submitted || formInfo.TransactionStatus == TransactionStatus.Pending)
+                if (formInfo.TransactionStatus == TransactionStatus.Submitted || formInfo.TransactionStatus == TransactionStatus.Unknown)
                 {
                     if (caseToAction.Type == "DIP")
                     {

@@ -13,8 +13,6 @@ namespace DorraBex.Offline.Forms.FAF
     using DorraBex.Offline.XmlManager;
     using DorraBex.Offline.XmlManager.DataModelHook;
     using DorraBex.Offline.XmlManager.Products;
-    using DorraBex.Offline.XmlManager.Products.FundingLines;
-    using DorraBex.Offline.XmlManager.Validation;
     using DorraBex.Offline.Storage;
     using DorraBex.Products;
     using DorraBex.Shared.Utilities;
@@ -25,27 +23,18 @@ namespace DorraBex.Offline.Forms.FAF
     using DorraBex.Offline.CaseTracking;
 
 
-    using DorraBex.Offline.Forms.Shared.DataMigration;
+    using static DorraBex.Offline.Forms.Shared.DataMigration;
     using DorraBex.DataModel;
     using FrameworkLegacyFrameworkAdaptor = DorraBex.DataModel.LegacyIntegration.LegacyFrameworkAdaptor;
 
     using DorraBex.Framework.RuleEngine;
 
     using DorraBex.ViewModels;
-    using DorraBex.Views.EventAggregation;
-    using DorraBex.Views.ViewModels.Events;
 
-    using ContactDetails = DorraBex.Offline.XmlManager.ContactDetails;
 
     using DorraBex.Forms.Controls;
 
-    using RatesAndCurrency = DorraBex.Shared.Utilities.RatesAndCurrency;
-    using DorraBex.Views.ViewModels.FormViewModels.Shared.Events;
-    using DorraBex.Forms.Delegates;
-    using DorraBex.Offline.Forms.Shared.TableDataBinding;
     using Color = System.Drawing.Color;
-    using Event = DorraBex.Shared.Utilities.DataModel.Events.DataModelEvent;
-    using DorraBex.Offline.Forms.Shared.WinFormsOfflineSigningService;
 
     /// <summary>
     /// Summary description for FullApplicationForm.
@@ -144,7 +133,7 @@ namespace DorraBex.Offline.Forms.FAF
                 throw new System.Exception("Could not load Reference Data in the Full App form");
             }
 
-            this.m_ProductFilter = new ProductFilter(ProductRuleSet.standard);
+            this.m_ProductFilter = new ProductFilter(ProductRuleSet.Residential);
 
             // Caps how many deposit sources the user can add. The deposit list starts at 1 item
             // and can grow to this maximum.
@@ -234,20 +223,19 @@ namespace DorraBex.Offline.Forms.FAF
             additionalBorrowingMgr = mgrDictionary.getXmlManager("additional_borrowing");
             additionalBorrowingMgr.Update();
 
-            var dataModelConfiguration = Utilities.ServiceLocation.ServiceLocator.Instance.Resolve<IDataModelConfiguration>();
+            var dataModelConfiguration = DorraBex.Utilities.ServiceLocation.ServiceLocator.Instance.Resolve<IDataModelConfiguration>();
 
-            var maximumArrears = dataModelConfiguration.GetMaximumArrears(DataModel.Enums.IllustrationType.Fa);
+            var maximumArrears = dataModelConfiguration.GetMaximumArrears(DataModel.Enums.IllustrationType.Residential);
 
-            // The framework model for a Resi full application. Its
-            // amountOutstandingAvailableInPercentage is fixed at 1, and the arrears limit comes
-            // from the FA configuration.
+            // The framework model for a Resi full application. It holds one property, and the
+            // arrears limit comes from the residential configuration.
             _frameworkModel = new NewLoanDataModel(
-                amountOutstandingAvailableInPercentage: 1,
-                maximumArrears: maximumArrears)
+                maxProperties: 1,
+                maxArrears: maximumArrears)
             {
                 Metadata = {
-                    IllustrationType = DataModel.Enums.IllustrationType.Fa,
-                    FormType = DataModel.Enums.FormType.Resi
+                    IllustrationType = DataModel.Enums.IllustrationType.Residential,
+                    FormType = DataModel.Enums.FormType.Faf
                 }
             };
 

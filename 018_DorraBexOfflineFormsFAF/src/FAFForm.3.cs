@@ -14,12 +14,9 @@ using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.Configuration;
 using DorraBex.Offline.TabControl;
-using DorraBex.Offline.Utilities;
 using DorraBex.Offline.XmlManager;
 using DorraBex.Shared.Utilities;
-using DorraBex.Utilities.Collections;
 using DorraBex.Utilities.Logging;
-using DorraBex.Utilities.Managers;
 using DorraBex.ViewModels;
 
 namespace DorraBex.Offline.Forms.FAF
@@ -676,7 +673,7 @@ namespace DorraBex.Offline.Forms.FAF
             // Get the loan purpose manager
             xmlManagerDictionary xmlManagerDictionary = xmlManagerDictionary.getXmlManagerDictionary();
             xmlFilteredListManager loanPurposeManager = (xmlFilteredListManager)xmlManagerDictionary.getXmlManager("loan_purpose");
-            ((xmlDataManager)loanPurposeManager).setFilterContext("type", type, "totalLoan", tabMortgageUserControl.mortgageRequired.tbTotalLoanControl.Text == String.Empty ? "0" : tabMortgageUserControl.mortgageRequired.tbTotalLoanControl.Text, "outstandingMortgageBalance", this._frameworkModel.Mortgages[0].OutstandingMortgageBalance.GetValueOrDefault(-1).ToString());
+            ((xmlDataManager)loanPurposeManager).setFilterContext(new string[] { "type", type, "totalLoan", tabMortgageUserControl.mortgageRequired.tbTotalLoanControl.Text == String.Empty ? "0" : tabMortgageUserControl.mortgageRequired.tbTotalLoanControl.Text, "outstandingMortgageBalance", this._frameworkModel.Mortgages[0].OutstandingMortgageBalance.GetValueOrDefault(-1).ToString() });
             loanPurposeManager.showData();
         }
 
@@ -913,9 +910,9 @@ namespace DorraBex.Offline.Forms.FAF
             ApplyTabColouring("tabRepaymentSplit");
             ApplyTabColouring("tabProductSelection");
             Label lblPurposeOfLoanWarning = tabMortgageUserControl.mortgageRequired.lblPurposeOfLoanWarningControl;
-            // The warning shows only for a joint application whose repayment method is Repayment
-            // or Both; an unset method hides it.
-            if (((IFAFDataModelBase)dataModel).Properties[0].MortgageDetails.RepaymentMethod.HasValue && (((IFAFDataModelBase)dataModel).Properties[0].MortgageDetails.RepaymentMethod.Value == DorraBex.Offline.Forms.Shared.Model.RepaymentMethod.Repayment || ((IFAFDataModelBase)dataModel).Properties[0].MortgageDetails.RepaymentMethod.Value == DorraBex.Offline.Forms.Shared.Model.RepaymentMethod.Both) && ((IFAFDataModelBase)dataModel).Applicants.IsJoint)
+            // The warning shows only for a joint application whose repayment method is capital and
+            // interest or part and part; an unset method hides it.
+            if (((IFAFDataModelBase)dataModel).Properties[0].MortgageDetails.RepaymentMethod.HasValue && (((IFAFDataModelBase)dataModel).Properties[0].MortgageDetails.RepaymentMethod.Value == DorraBex.Offline.Forms.Shared.Model.RepaymentMethod.CapitalAndInterest || ((IFAFDataModelBase)dataModel).Properties[0].MortgageDetails.RepaymentMethod.Value == DorraBex.Offline.Forms.Shared.Model.RepaymentMethod.PartAndPart) && ((IFAFDataModelBase)dataModel).Applicants.IsJoint)
             {
                 lblPurposeOfLoanWarning.Visible = true;
             }

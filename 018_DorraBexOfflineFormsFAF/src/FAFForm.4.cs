@@ -10,6 +10,7 @@ namespace DorraBex.Offline.Forms.FAF
     using System.Xml;
 
 	using DorraBex.DataModel;
+	using DorraBex.Forms.Controls;
 	using DorraBex.Framework;
 	using DorraBex.Framework.Extensions;
 	using DorraBex.Framework.Model;
@@ -28,6 +29,7 @@ namespace DorraBex.Offline.Forms.FAF
 	using DorraBex.Utilities.Logging;
 	using DorraBex.ViewModels;
 	using DorraBex.ViewModels.Extensions;
+	using StringUtils = DorraBex.Utilities.StringUtils;
 
 	/// <summary>
 	/// Summary description for FullAppForm.
@@ -158,7 +160,7 @@ namespace DorraBex.Offline.Forms.FAF
             
             var isRemortgage = tabIntIntroUserControl.newLoanOrRemortgage.RemortgageChecked;
             this.tabMortgageUserControl.mortgageRequired.lblFreeLegalServiceControl.Text =
-                SharedFormValidationRules.GetFreeLegalWording(isRemortgage);
+                SharedFormValidationRules.GetFreeLegalWording(isRemortgage, false);
         }
 
         /// <summary>Turns off the FreeLegals tab if this is a new loan</summary>
@@ -179,7 +181,7 @@ namespace DorraBex.Offline.Forms.FAF
 
             var isRemortgage = tabIntIntroUserControl.newLoanOrRemortgage.RemortgageChecked;
             this.tabMortgageUserControl.mortgageRequired.lblFreeLegalServiceControl.Text =
-                SharedFormValidationRules.GetFreeLegalWording(isRemortgage);
+                SharedFormValidationRules.GetFreeLegalWording(isRemortgage, false);
         }
 
         /// <summary>
@@ -188,11 +190,11 @@ namespace DorraBex.Offline.Forms.FAF
         /// </summary>
         private void UpdateOutstandingBalanceScope()
         {
-            // Only a further advance needs an outstanding balance, so the field is shown and
+            // Only a remortgage needs an outstanding balance, so the field is shown and
             // validated only for that mortgage type.
             var visible =
                 dataModel.Properties[0].MortgageDetails.TypeOfMortgage ==
-                    MortgageType.FurtherAdvance;
+                    MortgageType.Remortgage;
 
             tabMortgageUserControl.mortgageRequired.pnlOutstandingMortgageBalanceControl.Visible = visible;
             validationManager.ObsoleteSetFieldScope(tabMortgageUserControl.mortgageRequired.tbOutstandingMortgageBalanceControl, visible);

@@ -4,7 +4,6 @@ using System.Xml;
 
 using DorraBex.Forms.Controls.Forms;
 using DorraBex.Offline;
-using DorraBex.Offline.Classes;
 using DorraBex.Offline.Forms.Shared.Model.Enums;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
@@ -14,9 +13,6 @@ using DorraBex.Offline.XmlManager;
 using DorraBex.Products;
 using DorraBex.Utilities;
 using DorraBex.Views;
-using DorraBex.Views.CommandArgs;
-using DorraBex.Views.Commands;
-using DorraBex.Views.Extensions;
 
 using PaymentMethods = DorraBex.Offline.Forms.Shared.PaymentMethods;
 using DorraBex.Offline.CaseTracking;
@@ -27,8 +23,8 @@ using DorraBex.Offline.Forms.Shared.Model;
 using DorraBex.Offline.Forms.Shared.Model.FAF;
 using DorraBex.Shared.Utilities;
 using DorraBex.ViewModels;
-using StringExtensions = DorraBex.ViewModels.StringExtensions;
 using DorraBex.DataModel;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.Offline.Forms.FAF
 {
@@ -143,13 +139,13 @@ namespace DorraBex.Offline.Forms.FAF
             if (!m_loaded || !initialisationComplete)
                 return;
 
-            // The arrangement method is captured before ResetFees forces it back to cash. That way
-            // the adviser's earlier choice of AddToLoan or AddToBalanceClearance can be restored
+            // The arrangement method is captured before ResetFees forces it back to not applicable.
+            // That way the adviser's earlier choice of AddToLoan or PaySeparately can be restored
             // below.
             var currentArrangementMethod = dataModel.Properties[0].MortgageDetails.Fees.ArrangementFeeMethod;
 
             // Every fee, payment method and XML node is zeroed first. Any branch that sets nothing
-            // then leaves a consistent zero or cash state rather than the previous product's
+            // then leaves a consistent zero or not applicable state rather than the previous product's
             // values.
             ResetFees();
 
@@ -227,7 +223,7 @@ namespace DorraBex.Offline.Forms.FAF
             }
 
             // A non-zero fee locks its payment method to AddToLoan and offers no other options. A
-            // zero fee keeps the cash default set by ResetFees.
+            // zero fee keeps the not applicable default set by ResetFees.
             if (this.tabKFIFeesUserControl.txtValuationFee.Text != "" && this.tabKFIFeesUserControl.txtValuationFee.Text != "0")
             {
                 this.tabKFIFeesUserControl.paymentMethod_valuation.Clear();
@@ -244,27 +240,27 @@ namespace DorraBex.Offline.Forms.FAF
                 dataModel.Properties[0].MortgageDetails.Fees.ApplicationFeeMethod = Offline.Forms.Shared.Model.Enums.FeePaymentMethod.AddToLoan;
             }
 
-            // The arrangement fee alone can be added to the loan or to balance clearance. The
-            // earlier choice is restored only if it was one of these two; otherwise the method
-            // becomes Unspecified and no option is selected.
+            // The arrangement fee alone can be added to the loan or paid separately. The earlier
+            // choice is restored only if it was one of these two; otherwise the method becomes
+            // NoChoiceMade and no option is selected.
             if (this.tabKFIFeesUserControl.txtArrangementFee.Text != "" && this.tabKFIFeesUserControl.txtArrangementFee.Text != "0")
             {
                 this.tabKFIFeesUserControl.paymentMethod_arrange.Clear();
                 this.tabKFIFeesUserControl.paymentMethod_arrange.AvailableOptions = PaymentMethods.AddToLoan
-                                                                                    | PaymentMethods.AddToBalanceClearance;
+                                                                                    | PaymentMethods.PaySeparately;
                 if (currentArrangementMethod == Offline.Forms.Shared.Model.Enums.FeePaymentMethod.AddToLoan)
                 {
                     this.tabKFIFeesUserControl.paymentMethod_arrange.SelectedOption = PaymentMethods.AddToLoan;
                     dataModel.Properties[0].MortgageDetails.Fees.ArrangementFeeMethod = Offline.Forms.Shared.Model.Enums.FeePaymentMethod.AddToLoan;
                 }
-                else if (currentArrangementMethod == Offline.Forms.Shared.Model.Enums.FeePaymentMethod.AddToBalanceClearance)
+                else if (currentArrangementMethod == Offline.Forms.Shared.Model.Enums.FeePaymentMethod.PaySeparately)
                 {
-                    this.tabKFIFeesUserControl.paymentMethod_arrange.SelectedOption = PaymentMethods.AddToBalanceClearance;
-                    dataModel.Properties[0].MortgageDetails.Fees.ArrangementFeeMethod = Offline.Forms.Shared.Model.Enums.FeePaymentMethod.AddToBalanceClearance;
+                    this.tabKFIFeesUserControl.paymentMethod_arrange.SelectedOption = PaymentMethods.PaySeparately;
+                    dataModel.Properties[0].MortgageDetails.Fees.ArrangementFeeMethod = Offline.Forms.Shared.Model.Enums.FeePaymentMethod.PaySeparately;
                 }
                 else
                 {
-                    dataModel.Properties[0].MortgageDetails.Fees.ArrangementFeeMethod = Offline.Forms.Shared.Model.Enums.FeePaymentMethod.Unspecified;
+                    dataModel.Properties[0].MortgageDetails.Fees.ArrangementFeeMethod = Offline.Forms.Shared.Model.Enums.FeePaymentMethod.NoChoiceMade;
                 }
             }
 
@@ -278,16 +274,16 @@ namespace DorraBex.Offline.Forms.FAF
         }
         private void ResetFees()
         {
-            // Reset to cash not available
+            // Reset to not applicable
             this.tabKFIFeesUserControl.paymentMethod_valuation.AvailableOptions = PaymentMethods.None;
             this.tabKFIFeesUserControl.paymentMethod_application.AvailableOptions = PaymentMethods.None;
             this.tabKFIFeesUserControl.paymentMethod_arrange.AvailableOptions = PaymentMethods.None;
 
-            this.tabKFIFeesUserControl.paymentMethod_valuation.SelectedOption = PaymentMethods.Cash;
-            this.tabKFIFeesUserControl.paymentMethod_application.SelectedOption = PaymentMethods.Cash;
-            this.tabKFIFeesUserControl.paymentMethod_arrange.SelectedOption = PaymentMethods.Cash;
+            this.tabKFIFeesUserControl.paymentMethod_valuation.SelectedOption = PaymentMethods.NotApplicable;
+            this.tabKFIFeesUserControl.paymentMethod_application.SelectedOption = PaymentMethods.NotApplicable;
+            this.tabKFIFeesUserControl.paymentMethod_arrange.SelectedOption = PaymentMethods.NotApplicable;
 
-            //Reset XMLFAF to cash not available
+            //Reset XMLFAF to not applicable
             fafMgr.getNode("field[@name='grpPaymentMethod.paymentMethod_valuation']/@value").InnerText = "1";
             fafMgr.getNode("field[@name='grpPaymentMethod.paymentMethod_application']/@value").InnerText = "1";
             fafMgr.getNode("field[@name='grpPaymentMethod.paymentMethod_arrange']/@value").InnerText = "1";

@@ -9,11 +9,7 @@ using DorraBex.Offline.CaseTracking.PrePopulation;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.Shared.FAF;
 using DorraBex.Offline.Forms.Shared.Model.FAF;
-using DorraBex.Offline.Forms.Shared.Processes;
-using DorraBex.Offline.Forms.Shared.PropertyUsage;
-using DorraBex.Offline.Forms.Shared.Summary;
 using DorraBex.Offline.Registration;
-using DorraBex.Offline.Registration.Terminal;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.UserData;
 using DorraBex.Offline.XmlManager;
@@ -25,7 +21,6 @@ namespace DorraBex.Offline.Forms.FAF
 {
 	public partial class FAFForm : Form, INROForm, IDisplayCloseMessage, IFormSavable
 	{
-        private DorraBex.Forms.Controls.TabManager tabManager;
 
 		private void kfiRef_KFISelected(object sender, EventArgs e)
 		{
@@ -153,7 +148,7 @@ namespace DorraBex.Offline.Forms.FAF
 			fafMgr.getNode("field[@name='txtProcurationFee']").InnerText = XmlUtils.GetInnerText(formNode, "field[@name='txtProcurationFee']");
 			// The free legal service answer is copied only for remortgages. A null answer in the
 			// illustration is shown as No, and does not leave the control blank.
-			if (_frameworkModel.Mortgages[0].MortgageType.Value == DorraBex.DataModel.Enums.MortgageType.ReMortgage)
+			if (_frameworkModel.Mortgages[0].MortgageType.Value == DorraBex.DataModel.Enums.MortgageType.Remortgage)
 			{
 				var ynNode = XmlUtils.GetXmlNode(formNode, "field[@name='ynFreeLegalService']/@value");
 				if (!xml.isNull(ynNode.InnerText))
@@ -282,9 +277,9 @@ namespace DorraBex.Offline.Forms.FAF
 			// The reference used is recorded last. If anything above throws, kfiRefUsed is not
 			// updated, and the next selection tries the full load again instead of taking the
 			// early return.
-			kfiRefNode.InnerText = ((KFI)tabIntIntroUserControl.kfiRef).ControlText;
+			kfiRefNode.InnerText = ((DorraBex.Offline.Forms.Shared.KFI)tabIntIntroUserControl.kfiRef).ControlText;
 
-            lastRetrievedKfiRef.InnerText = ((KFI)tabIntIntroUserControl.kfiRef).ControlText;
+            lastRetrievedKfiRef.InnerText = ((DorraBex.Offline.Forms.Shared.KFI)tabIntIntroUserControl.kfiRef).ControlText;
 
 			// Tells validation that kfiRef changed, so rules that depend on the illustration run
 			// again with the new data.

@@ -10,32 +10,22 @@ using DorraBex.DataModel;
 using DorraBex.DataModel.ValidationRules;
 using DorraBex.Forms.Controls;
 using DorraBex.Framework.Model;
-using DorraBex.Offline.CaseTracking.Shared;
-using DorraBex.Offline.DataModel.Classes;
 using DorraBex.Offline.Documents;
-using DorraBex.Offline.Forms.FAF.TabbedUserControl;
-using DorraBex.Offline.Forms.FAF.TabbedUserControl.MortgageTab.Direct_Valuation;
-using DorraBex.Offline.Forms.Lending;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.Shared.Model.FAF;
 using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Offline.Registration;
-using DorraBex.Offline.Rules;
-using DorraBex.Offline.Rules.Executor;
-using DorraBex.Offline.Rules.Shared;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.TabControl;
 using DorraBex.Offline.UserData;
 using DorraBex.Offline.XmlManager;
-using DorraBex.Offline.XmlManager.LoadClasses;
 using DorraBex.Products;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities;
 using DorraBex.Utilities.Logging;
 using xmlData = DorraBex.Shared.Utilities.xmlData;
-using DorraBex.Offline.Forms.FAF.TabbedUserControl.Fees;
-using DorraBex.Offline.Forms.FAF.TabbedUserControl.KeyDates;
 using ListItem = DorraBex.Offline.Forms.Shared.ListItem;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 namespace DorraBex.Offline.Forms.FAF
 {
@@ -170,7 +160,7 @@ namespace DorraBex.Offline.Forms.FAF
             // The old value is read before SetIntermediaryNode overwrites it, so a real change can
             // be detected below.
             var oldIntermediaryid = fafMgr.getNode("field[@name='cboIntermediary']/@value").InnerText;
-            var intermediaryid = Utilities.GetValueFromListControl(tabIntIntroUserControl.cboIntermediary);
+            var intermediaryid = Shared.Utilities.GetValueFromListControl(tabIntIntroUserControl.cboIntermediary);
             SetIntermediaryNode(intermediaryid);
 
             m_RouteFilter.GetRoutes(tabIntIntroUserControl.cboNetwork, FormType, IllustrationType, intermediaryid);
@@ -196,8 +186,8 @@ namespace DorraBex.Offline.Forms.FAF
             }
             this.Cursor = Cursors.WaitCursor;
 
-            var intermediaryid = Utilities.GetValueFromListControl(tabIntIntroUserControl.cboIntermediary);
-            var routeid = Utilities.GetValueFromListControl(tabIntIntroUserControl.cboNetwork);
+            var intermediaryid = Shared.Utilities.GetValueFromListControl(tabIntIntroUserControl.cboIntermediary);
+            var routeid = Shared.Utilities.GetValueFromListControl(tabIntIntroUserControl.cboNetwork);
 
             // The intermediary node is written even while the route filter is binding. This is so
             // the intermediary survives a rebind triggered by the route list.
@@ -794,7 +784,7 @@ namespace DorraBex.Offline.Forms.FAF
 
             XmlNode productsNode = mgrDictionary.getXmlManager("fafForm").getNode("/");
 
-            string intermediaryId = Utilities.GetValueFromListControl(tabIntIntroUserControl.cboIntermediary);
+            string intermediaryId = Shared.Utilities.GetValueFromListControl(tabIntIntroUserControl.cboIntermediary);
 
             m_ProductFilter.ApplyProductFilter(productsNode, intermediaryId, (string)tabIntIntroUserControl.cboNetwork.SelectedValue);
             m_ProductFilter.ProductChanged(tabProductSelectionUserControl.cboProductGroup, tabProductSelectionUserControl.cboProductType, tabProductSelectionUserControl.cboProduct, schemecode);
@@ -812,18 +802,18 @@ namespace DorraBex.Offline.Forms.FAF
             m_RouteFilter.GetIntermediaries(tabIntIntroUserControl.cboIntermediary, this.FormType, this.IllustrationType);
 
             // set old value after binding / filtering
-            Utilities.SetSelectedValueOnComboBox(tabIntIntroUserControl.cboIntermediary, intermediaryIdNode);
+            Shared.Utilities.SetSelectedValueOnComboBox(tabIntIntroUserControl.cboIntermediary, intermediaryIdNode);
 
             // Get new intermediary id since it changed after binding
-            var intermediaryid = Utilities.GetValueFromListControl(tabIntIntroUserControl.cboIntermediary);
+            var intermediaryid = Shared.Utilities.GetValueFromListControl(tabIntIntroUserControl.cboIntermediary);
 
             m_RouteFilter.GetRoutes(tabIntIntroUserControl.cboNetwork, this.FormType, this.IllustrationType, intermediaryid);
 
             // set old value after binding / filtering
-            Utilities.SetSelectedValueOnComboBox(tabIntIntroUserControl.cboNetwork, routeIdNode);
+            Shared.Utilities.SetSelectedValueOnComboBox(tabIntIntroUserControl.cboNetwork, routeIdNode);
 
             // Get new route id since it changed after binding
-            var routeid = Utilities.GetValueFromListControl(tabIntIntroUserControl.cboNetwork);
+            var routeid = Shared.Utilities.GetValueFromListControl(tabIntIntroUserControl.cboNetwork);
 
             if (!xmlData.IsNullOrEmpty(intermediaryIdNode))
             {
@@ -879,11 +869,6 @@ namespace DorraBex.Offline.Forms.FAF
 
             validationManager.formDataChange(routeNode);
         }
-        /// <summary>
-        /// A forced scheme code lets the caller reselect a specific product after the lists are
-        /// refiltered.
-        /// </summary>
-        private delegate void ProductSelectorChanged(ComboBox cboProductGroup, ComboBox cboProductType, AutoCompleteCombobox cboProduct, string forceProductSchemeCode = null);
 
     }
 }

@@ -11,7 +11,6 @@ using DorraBex.Offline.XmlManager;
 using DorraBex.Shared.Utilities;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Documents;
-using DorraBex.Shared.WinForms;
 using DorraBex.Framework;
 using DorraBex.Offline.XmlManager.Extensions;
 using DorraBex.Client.Utilities;
@@ -26,6 +25,7 @@ using DorraBex.Offline.XmlManager.Products;
 using DorraBex.Products;
 using DorraBex.DataModel;
 using DorraBex.Utilities.StringUtils;
+using FeePaymentMethod = DorraBex.Offline.Forms.Shared.Model.Enums.FeePaymentMethod;
 
 namespace DorraBex.Offline.Forms.FAF
 {
@@ -64,7 +64,7 @@ namespace DorraBex.Offline.Forms.FAF
 
             if (_frameworkModel.IsPorting == false)
             {
-                dataModel.Properties[0].MortgageDetails.Fees.ArrangementFeeMethod = FeePaymentMethod.NotConfigured;
+                dataModel.Properties[0].MortgageDetails.Fees.ArrangementFeeMethod = FeePaymentMethod.NoChoiceMade;
                 RefreshFees();
             }
         }
@@ -535,7 +535,7 @@ namespace DorraBex.Offline.Forms.FAF
             this.GetCardholderPersonalAndAddressInfo(out personalDetails, out addressInfo);
 
             bool paymentSuccess = WorldPayPaymentCollector.CollectPaymentModally(
-                PaymentCategory.NewLoan,
+                PaymentCategory.Fees,
                 dataModel.ApplicationNumber,
                 dataModel.RouteOrNetworkId,
                 (decimal)dataModel.FeesCalculated.FeesToPay,
@@ -625,12 +625,12 @@ namespace DorraBex.Offline.Forms.FAF
             // FeesCollected is a floating value, so "not paid" is tested against a small threshold
             // rather than exact zero. A collected amount of 0.0000001 still counts as unpaid.
             bool feesNotPaid = dataModel.FeesCalculated.FeesCollected < 0.000001;
-            // Any fee method left at NotConfigured blocks collection. ProcessPortingChange resets
-            // the arrangement fee method to NotConfigured when porting is off, which disables
+            // Any fee method left at NoChoiceMade blocks collection. ProcessPortingChange resets
+            // the arrangement fee method to NoChoiceMade when porting is off, which disables
             // payment until the fees are configured again.
-            bool validFeeConfiguration = dataModel.Fees.ApplicationFeeMethod != FeePaymentMethod.NotConfigured
-                                         && dataModel.Fees.ArrangementFeeMethod != FeePaymentMethod.NotConfigured
-                                         && dataModel.Fees.ValuationFeeMethod != FeePaymentMethod.NotConfigured;
+            bool validFeeConfiguration = dataModel.Fees.ApplicationFeeMethod != FeePaymentMethod.NoChoiceMade
+                                         && dataModel.Fees.ArrangementFeeMethod != FeePaymentMethod.NoChoiceMade
+                                         && dataModel.Fees.ValuationFeeMethod != FeePaymentMethod.NoChoiceMade;
 
             // Set scope of the controls / field cluster
             setFieldScope(tabKFIFeesUserControl.lblFeesCardholder, tabKFIFeesUserControl.grpFeesCardholder, feesToCollect);

@@ -6,30 +6,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Shell;
-using DorraBex.Ambers;
-using DorraBex.Config;
-using DorraBex.DataModel.Common.EventArgs;
 using DorraBex.DataModel.Enums;
 using DorraBex.Forms.Controls;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.TabControlLib;
-using DorraBex.Offline.Managers.ImageManagerFolder;
-using DorraBex.Offline.Products;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.TabControl;
 using DorraBex.Offline.UserData;
-using DorraBex.Offline.UserData.UserProfile;
-using DorraBex.Offline.XmlManager.Common.Enums;
-using DorraBex.Offline.XmlManager.UserData;
-using DorraBex.Products.Classes;
-using DorraBex.Products.DataClasses.PersistentDataClasses;
-using DorraBex.Products.HelperClasses;
-using DorraBex.ProductTypes.Enums;
-using DorraBex.Shared.Utilities.Extensions;
-using DorraBex.Shared.Utilities.Helpers;
 using DorraBex.ViewModels;
-using DorraBex.ViewModels.DecisionEngine;
 using DorraBex.ViewModels.Tabs;
 using MessageBox = System.Windows.Forms.MessageBox;
 using MessageBoxButtons = System.Windows.Forms.MessageBoxButtons;
@@ -87,7 +72,7 @@ namespace DorraBex.Offline.Forms.FAF
 
                 // Closing is passed to the view model, which receives the event args and so can
                 // cancel the close.
-                fafForm.FormClosing += (o, args) => { dataContext.HandleFormClosing(args); };
+                ((System.Windows.Forms.Form)fafForm).FormClosing += (o, args) => { dataContext.HandleFormClosing(args); };
             }
 
             private static void BindMainTabs(ResiFafFormViewModel dataContext, FAFForm fafForm, Action applyTabColouringCallback)
@@ -107,7 +92,7 @@ namespace DorraBex.Offline.Forms.FAF
 
                 foreach (var mainTabViewModel in unmanagedTabs)
                 {
-                    mainTabViewModel.ErrorsChanged += (sender, args) => { applyTabColouringCallback(); };
+                    mainTabViewModel.PropertyChanged += (sender, args) => { if (args.PropertyName == "HasErrors") applyTabColouringCallback(); };
                 }
             }
 

@@ -139,7 +139,7 @@ namespace DorraBex.Offline.Forms.FAF
 			this.tabExpenditure5 = new DorraBex.Offline.TabControl.BriterioTabPageControl();
 			this.expenditure5 = new DorraBex.Forms.Controls.Financial.Expenditure();
 			this.tabProductSelection = new DorraBex.Offline.TabControl.BriterioTabPageControl();
-			this.tabProductSelectionUserControl = new DorraBex.Forms.Controls.Forms.Faf.TabProductSelectionUserControl();
+			this.tabProductSelectionUserControl = new DorraBex.Forms.Controls.Forms.BtlFaf.TabProductSelectionUserControl();
 			this.tabKFIOther = new DorraBex.Offline.TabControl.BriterioTabPageControl();
 			this.natureOfAdvice = new DorraBex.Forms.Controls.Summary.NatureOfAdvice();
 			this.tabRepaymentSplit = new DorraBex.Offline.TabControl.BriterioTabPageControl();
@@ -1532,7 +1532,7 @@ namespace DorraBex.Offline.Forms.FAF
 			// expenditure1
 			// 
 			this.expenditure1.BackColor = System.Drawing.Color.Transparent;
-			this.expenditure1.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.HOUSEHOLD_COMMUNICATIONS;
+			this.expenditure1.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.HouseholdAndCommunications;
 			this.expenditure1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.expenditure1.IllustrationType = DorraBex.Forms.Controls.TabIllustrationType.FAF;
 			this.expenditure1.Location = new System.Drawing.Point(13, 6);
@@ -1560,7 +1560,7 @@ namespace DorraBex.Offline.Forms.FAF
 			// expenditure2
 			// 
 			this.expenditure2.BackColor = System.Drawing.Color.Transparent;
-			this.expenditure2.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.HOUSEKEEPING;
+			this.expenditure2.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.Housekeeping;
 			this.expenditure2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.expenditure2.IllustrationType = DorraBex.Forms.Controls.TabIllustrationType.FAF;
 			this.expenditure2.Location = new System.Drawing.Point(13, 6);
@@ -1588,7 +1588,7 @@ namespace DorraBex.Offline.Forms.FAF
 			// expenditure3
 			// 
 			this.expenditure3.BackColor = System.Drawing.Color.Transparent;
-			this.expenditure3.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.CHILDCARE_EDUCATION;
+			this.expenditure3.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.ChildcareAndEducation;
 			this.expenditure3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.expenditure3.IllustrationType = DorraBex.Forms.Controls.TabIllustrationType.FAF;
 			this.expenditure3.Location = new System.Drawing.Point(13, 6);
@@ -1616,7 +1616,7 @@ namespace DorraBex.Offline.Forms.FAF
 			// expenditure4
 			// 
 			this.expenditure4.BackColor = System.Drawing.Color.Transparent;
-			this.expenditure4.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.CAR_TRAVEL;
+			this.expenditure4.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.CarAndTravel;
 			this.expenditure4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.expenditure4.IllustrationType = DorraBex.Forms.Controls.TabIllustrationType.FAF;
 			this.expenditure4.Location = new System.Drawing.Point(13, 6);
@@ -1644,7 +1644,7 @@ namespace DorraBex.Offline.Forms.FAF
 			// expenditure5
 			// 
 			this.expenditure5.BackColor = System.Drawing.Color.Transparent;
-			this.expenditure5.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.INSURANCE_PENSIONS_INVESTMENTS;
+			this.expenditure5.ExpenditureType = DorraBex.Offline.Forms.Shared.Model.ExpenditureType.InsurancePensionsAndInvestments;
 			this.expenditure5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.expenditure5.IllustrationType = DorraBex.Forms.Controls.TabIllustrationType.FAF;
 			this.expenditure5.Location = new System.Drawing.Point(13, 6);

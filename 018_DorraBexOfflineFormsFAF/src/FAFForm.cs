@@ -18,6 +18,7 @@ using DorraBex.Offline.XmlManager.Products;
 using DorraBex.Offline.XmlManager.Routes;
 using DorraBex.Products;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities.Logging;
 using DorraBex.ViewModels;
 
@@ -290,7 +291,7 @@ namespace DorraBex.Offline.Forms.FAF
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabMortgage;
         private DorraBex.Forms.Controls.Forms.Faf.TabMortgageUserControl tabMortgageUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabProductSelection;
-        private DorraBex.Forms.Controls.Forms.Faf.TabProductSelectionUserControl tabProductSelectionUserControl;
+        private DorraBex.Forms.Controls.Forms.BtlFaf.TabProductSelectionUserControl tabProductSelectionUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabKFIOther;
         private DorraBex.Forms.Controls.Summary.NatureOfAdvice natureOfAdvice;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabRepaymentSplit;
@@ -427,7 +428,7 @@ namespace DorraBex.Offline.Forms.FAF
             // FormType and IllustrationType must be assigned before the factory call below,
             // because it reads both properties.
             FormType = FormType.Faf;
-            IllustrationType = IllustrationType.EdgeResidentialPurchase;
+            IllustrationType = IllustrationType.Residential;
             FormIllustration =
                 FormIllustrationFactory.GetFormIllustration(FormType, IllustrationType);
         }
@@ -475,7 +476,7 @@ namespace DorraBex.Offline.Forms.FAF
 
             // A form built through FAFForm(frame) alone never reaches this line and keeps the
             // enum's default value.
-            m_displayCloseMessage = CloseMessageState.UserRequest;
+            m_displayCloseMessage = CloseMessageState.Normal;
 
             Logging.Log.InfoFormat("FAF form opened (formId '{0}', readonly '{1}')", formID, readOnly);
 

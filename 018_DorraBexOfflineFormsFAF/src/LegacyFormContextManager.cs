@@ -3,13 +3,10 @@ using System.Windows;
 using System.Windows.Forms;
 
 using DorraBex.DataModel.Enums;
-using DorraBex.DataModel.Residential;
 using DorraBex.Forms.Controls;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.Shared.Tools;
 using DorraBex.Offline.Registration;
-using DorraBex.Offline.Registration.Models;
-using DorraBex.Offline.Registration.Registration;
 using DorraBex.Offline.TabControl;
 using DorraBex.Shared.Utilities;
 using DorraBex.ViewModels;

@@ -163,10 +163,10 @@ namespace DorraBex.Offline.Forms.KFI
 		{
 			// The early return stops the setup below from running again when the type is already
 			// buy-to-let, which would subscribe the purchase price handler a second time.
-			if (IllustrationType == Enums.IllustrationType.BuyToLet)
+			if (IllustrationType == DataModel.Enums.IllustrationType.BuyToLet)
 				return;
 
-			IllustrationType = Enums.IllustrationType.BuyToLet;
+			IllustrationType = DataModel.Enums.IllustrationType.BuyToLet;
 
 			//set visiblity
 			tabIllustration2.Visible = true;
@@ -249,10 +249,10 @@ namespace DorraBex.Offline.Forms.KFI
 		{
 			// The same guard applies for consumer, since the purchase price and valuation handlers
 			// are subscribed again below.
-			if (IllustrationType == Enums.IllustrationType.Consumer)
+			if (IllustrationType == DataModel.Enums.IllustrationType.Residential)
 				return;
 
-			IllustrationType = Enums.IllustrationType.Consumer;
+			IllustrationType = DataModel.Enums.IllustrationType.Residential;
 
 			//set visiblity
 			tabIllustration2.Visible = true;
@@ -905,7 +905,7 @@ namespace DorraBex.Offline.Forms.KFI
 			ReferenceDataManager refDataManager = ReferenceDataManager.GetReferenceDataManager();
 			_referenceData = refDataManager.GetData("self::*");
 
-			formLoadResult loadResult = formLoadResult.LoadSuccess;
+			formLoadResult loadResult = formLoadResult.Success;
 
 			// Once a document is open, this only re-enables saving. Pre-population and
 			// initialisation run just once.
@@ -940,7 +940,7 @@ namespace DorraBex.Offline.Forms.KFI
 				}
 
 				// Double check if pre-population has been successful
-				if (loadResult == formLoadResult.LoadSuccess)
+				if (loadResult == formLoadResult.Success)
 				{
 					((IShowForm)MdiParent).EnableSave(true);
 					((IShowForm)MdiParent).EnableSaveAndClose(true);
@@ -977,12 +977,12 @@ namespace DorraBex.Offline.Forms.KFI
 			}
 
 			Case c = _appMetaDataRepo.GetApplicationMetadata(int.Parse(kfiID));
-			Enums.IllustrationType incomingKfiType = c.FormIllustration.IllustrationType;
+			DataModel.Enums.IllustrationType incomingKfiType = c.FormIllustration.IllustrationType;
 
 			//Need to prevent anyone from converting a BTL KFI to an AIP or an AIP to an FPA. 
 			//it is necessary if system parameter is true to intercept the prepopulation
 			//and return and inform the user. 
-			if (incomingKfiType == Enums.IllustrationType.BuyToLet && ReferenceDataManager.ObsoleteGetSystemParameterAsBool(DorraBex.Offline.Storage.ReferenceDataManager.RALDARO_DISABLE_BTL_FUNCTIONALITY))
+			if (incomingKfiType == DataModel.Enums.IllustrationType.BuyToLet && ReferenceDataManager.ObsoleteGetSystemParameterAsBool(DorraBex.Offline.Storage.ReferenceDataManager.RALDARO_DISABLE_BTL_FUNCTIONALITY))
 			{
 				ShowBaseOnInvalidFormTypeError("KFI");
 				tabIllustration1UserControl.btnOpenForm.Enabled = true;
@@ -991,12 +991,12 @@ namespace DorraBex.Offline.Forms.KFI
 
 			string docId = "KFI" + kfiID;
 			StorageManager storageManager = new StorageManager();
-			kfiTransformLoadResult = PrePopulation.GenerateForm(storageManager, raldaroFormType.KFIForm, raldaroFormType.KFIForm, docId, out loadErrorMessage, m_user);
+			kfiTransformLoadResult = PrePopulation.GenerateForm(storageManager, raldaroFormType.KFI, raldaroFormType.KFI, docId, out loadErrorMessage, m_user);
 			// On LoadSuccess the out parameter holds the generated form ID rather than an error
 			// message, so it is copied into m_formID.
 			switch (kfiTransformLoadResult)
 			{
-				case formLoadResult.LoadSuccess:
+				case formLoadResult.Success:
 					m_formID = loadErrorMessage;
 					break;
 				case formLoadResult.TransformationFailure:

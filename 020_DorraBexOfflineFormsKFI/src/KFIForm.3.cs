@@ -9,17 +9,14 @@ using DorraBex.Offline.CaseTracking;
 using DorraBex.Offline.CaseTracking.PrePopulation;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.Shared.Model;
-using DorraBex.Offline.Forms.Shared.Subsections;
 using DorraBex.Offline.TabControl;
 using DorraBex.Offline.UserData;
-using DorraBex.Offline.UserData.Settings;
 using DorraBex.Offline.Validation;
 using DorraBex.Offline.XmlManager;
 using DorraBex.Offline.XmlManager.DataModelHook;
 using DorraBex.Offline.XmlManager.Extensions;
 using DorraBex.Products;
 using DorraBex.Shared.Utilities;
-using DorraBex.ViewModels.Validation;
 using DorraBex.Utilities.StringUtils;
 using DorraBex.Utilities.Logging;
 
@@ -62,10 +59,10 @@ namespace DorraBex.Offline.Forms.KFI
                 // anything that is not a number.
                 Storage.Case caseMetaData = _appMetaDataRepo.GetApplicationMetadata(int.Parse(formId));
 
-                Enums.IllustrationType dipIllustrationType = caseMetaData.FormIllustration.IllustrationType;
+                DataModel.Enums.IllustrationType dipIllustrationType = caseMetaData.FormIllustration.IllustrationType;
                 // A buy-to-let DIP is refused while buy-to-let is disabled system-wide. This stops
                 // a KFI being created for a case type the form cannot show.
-                if (dipIllustrationType == Enums.IllustrationType.BridgingLoan &&
+                if (dipIllustrationType == DataModel.Enums.IllustrationType.BuyToLet &&
                     Storage.ReferenceDataManager.ObsoleteGetSystemParameterAsBool(Storage.ReferenceDataManager.RALDARO_DISABLE_BTL_FUNCTIONALITY))
                 {
                     ShowBaseOnInvalidFormTypeError("Decision in Principle");
@@ -73,12 +70,12 @@ namespace DorraBex.Offline.Forms.KFI
                     return false;
                 }
 
-                // Only Residential and BridgingLoan produce an illustration. Any other type leaves
+                // Only Residential and BuyToLet produce an illustration. Any other type leaves
                 // formIllustration null when it is passed to PrePop.
                 Storage.FormIllustration.IFormIllustration formIllustration = null;
-                if (dipIllustrationType == Enums.IllustrationType.Residential)
+                if (dipIllustrationType == DataModel.Enums.IllustrationType.Residential)
                     formIllustration = new Storage.FormIllustration.Types.ResiKfi();
-                else if (dipIllustrationType == Enums.IllustrationType.BridgingLoan)
+                else if (dipIllustrationType == DataModel.Enums.IllustrationType.BuyToLet)
                     formIllustration = new Storage.FormIllustration.Types.BtlKfi();
 
                 // When a pre-population source form exists it is used. Otherwise the KFI is
@@ -96,13 +93,13 @@ namespace DorraBex.Offline.Forms.KFI
                 {
                     // preformat the file reference number as expected elsewhere when processing the prepop
                     string dipFileRefNo = string.Format("{0}DIP{1}",
-                                                        dipIllustrationType.Equals(Enums.IllustrationType.BridgingLoan) ? "BTL" : string.Empty,
+                                                        dipIllustrationType.Equals(DataModel.Enums.IllustrationType.BuyToLet) ? "BTL" : string.Empty,
                                                         formId);
 
                     Storage.IStorageManager storageManager = new Storage.StorageManager();
                     kfiTransformLoadResult = Storage.PrePopulation.GenerateForm(storageManager,
-                                                                                Storage.raldaroFormType.KFI,
                                                                                 Storage.raldaroFormType.DIP,
+                                                                                Storage.raldaroFormType.KFI,
                                                                                 dipFileRefNo,
                                                                                 out dipformId,
                                                                                 m_user);
@@ -110,7 +107,7 @@ namespace DorraBex.Offline.Forms.KFI
 
                 // m_formID is adopted only on a successful load. The method still returns true on
                 // failure, so callers must check kfiTransformLoadResult.
-                if (kfiTransformLoadResult == Storage.formLoadResult.successLoading)
+                if (kfiTransformLoadResult == Storage.formLoadResult.Success)
                 {
                     m_formID = dipformId;
                 }
@@ -363,7 +360,7 @@ namespace DorraBex.Offline.Forms.KFI
 
         private void txtSchemeCode_TextChanged(object sender, EventArgs e)
         {
-            KeyHandler.HandleTextChanged(String.Empty, true, true, sender, e);
+            Shared.KeyHandler.HandleTextChanged(String.Empty, true, true, sender, e);
         }
 
         private void newLoanOrRemortgage_RemortgageSelected()
@@ -472,7 +469,7 @@ namespace DorraBex.Offline.Forms.KFI
             FeePaymentMethod arrangementFeePaymentMethod = GetFeePaymentMethod(tabFeesUserControl.paymentMethod_arrange);
 
             // ResetFees zeroes the fee nodes and sets every payment method back to
-            // PayAtCompletion, so the arrangement fee's payment method must be read before this
+            // NotApplicable, so the arrangement fee's payment method must be read before this
             // call. Otherwise the adviser's add-to-loan or pay-separately choice could not be
             // restored further down.
             ResetFees();
@@ -551,20 +548,20 @@ namespace DorraBex.Offline.Forms.KFI
             _nodeValuationCommission.InnerText = valuationCommissionFee.ToString();
             tabFeesUserControl.lblValuationFeeNote.Visible = false;
 
-            // A non-zero fee pins the payment method to PayDirectFromFunds and offers no other
-            // option. A zero fee keeps the PayAtCompletion setting from ResetFees.
+            // A non-zero fee pins the payment method to PaySeparately and offers no other
+            // option. A zero fee keeps the NotApplicable setting from ResetFees.
             if (tabFeesUserControl.txtValuationFee.Text != "" && tabFeesUserControl.txtValuationFee.Text != "0")
             {
                 tabFeesUserControl.paymentMethod_valuation.Clear();
                 tabFeesUserControl.paymentMethod_valuation.AvailableOptions = PaymentMethods.None;
-                tabFeesUserControl.paymentMethod_valuation.SelectedOption = PaymentMethods.PayDirectFromFunds;
+                tabFeesUserControl.paymentMethod_valuation.SelectedOption = PaymentMethods.PaySeparately;
             }
 
             if (tabFeesUserControl.txtApplicationFee.Text != "" && tabFeesUserControl.txtApplicationFee.Text != "0")
             {
                 tabFeesUserControl.paymentMethod_application.Clear();
                 tabFeesUserControl.paymentMethod_application.AvailableOptions = PaymentMethods.None;
-                tabFeesUserControl.paymentMethod_application.SelectedOption = PaymentMethods.PayDirectFromFunds;
+                tabFeesUserControl.paymentMethod_application.SelectedOption = PaymentMethods.PaySeparately;
             }
 
             // The arrangement fee is the only fee that offers add-to-loan. The choice captured
@@ -572,10 +569,10 @@ namespace DorraBex.Offline.Forms.KFI
             if (tabFeesUserControl.txtArrangementFee.Text != "" && tabFeesUserControl.txtArrangementFee.Text != "0")
             {
                 tabFeesUserControl.paymentMethod_arrange.Clear();
-                tabFeesUserControl.paymentMethod_arrange.AvailableOptions = PaymentMethods.AddToLoan | PaymentMethods.PayDirectFromFunds;
-                if (arrangementFeePaymentMethod == FeePaymentMethod.PaySeparately)
+                tabFeesUserControl.paymentMethod_arrange.AvailableOptions = PaymentMethods.AddToLoan | PaymentMethods.PaySeparately;
+                if (arrangementFeePaymentMethod == FeePaymentMethod.PaySeperately)
                 {
-                    tabFeesUserControl.paymentMethod_arrange.SelectedOption = PaymentMethods.PayDirectFromFunds;
+                    tabFeesUserControl.paymentMethod_arrange.SelectedOption = PaymentMethods.PaySeparately;
                 }
                 else if (arrangementFeePaymentMethod == FeePaymentMethod.AddToLoan)
                 {
@@ -591,9 +588,9 @@ namespace DorraBex.Offline.Forms.KFI
             tabFeesUserControl.paymentMethod_application.AvailableOptions = PaymentMethods.None;
             tabFeesUserControl.paymentMethod_arrange.AvailableOptions = PaymentMethods.None;
 
-            tabFeesUserControl.paymentMethod_valuation.SelectedOption = PaymentMethods.PayAtCompletion;
-            tabFeesUserControl.paymentMethod_application.SelectedOption = PaymentMethods.PayAtCompletion;
-            tabFeesUserControl.paymentMethod_arrange.SelectedOption = PaymentMethods.PayAtCompletion;
+            tabFeesUserControl.paymentMethod_valuation.SelectedOption = PaymentMethods.NotApplicable;
+            tabFeesUserControl.paymentMethod_application.SelectedOption = PaymentMethods.NotApplicable;
+            tabFeesUserControl.paymentMethod_arrange.SelectedOption = PaymentMethods.NotApplicable;
 
             // zero all fees
             _nodeValuationFee.InnerText = "0";
@@ -617,7 +614,7 @@ namespace DorraBex.Offline.Forms.KFI
                 }
                 else if (paymentMethodControl.PaySeparatelyChecked)
                 {
-                    return FeePaymentMethod.PaySeparately;
+                    return FeePaymentMethod.PaySeperately;
                 }
             }
 

@@ -7,7 +7,6 @@ namespace DorraBex.Offline.Forms.KFI
     using System.Linq.Expressions;
     using System.Windows.Forms;
     using System.Xml;
-    using DorraBex.Client.Utilities.Logging;
     using DorraBex.DataModel;
     using DorraBex.DataModel.Enums;
     using DorraBex.DataModel.LegacyIntegration;
@@ -26,10 +25,8 @@ namespace DorraBex.Offline.Forms.KFI
     using DorraBex.Offline.Storage.StorageProviders;
     using DorraBex.Offline.TabControl;
     using DorraBex.Offline.UserData;
-    using DorraBex.Offline.Validation.FormValidation;
     using DorraBex.Offline.XmlManager;
     using DorraBex.Offline.XmlManager.DataModelHook;
-    using DorraBex.Offline.XmlManager.Dictionary;
     using DorraBex.Offline.XmlManager.Extensions;
     using DorraBex.Offline.XmlManager.Products;
     using DorraBex.Offline.XmlManager.Routes;
@@ -37,11 +34,11 @@ namespace DorraBex.Offline.Forms.KFI
     using DorraBex.Registration.Core;
     using DorraBex.Shared.Utilities;
     using DorraBex.Shared.Utilities.DataModel;
-    using DorraBex.Shared.Utilities.Extension;
     using DorraBex.Utilities;
     using DorraBex.ViewModels;
     using Utils = DorraBex.Shared.Utilities.Utils;
-    using IllustrationType = DorraBex.Shared.Utilities.Enums.IllustrationType;
+    using StringUtils = DorraBex.Utilities.StringUtils;
+    using IllustrationType = DorraBex.DataModel.Enums.IllustrationType;
 
     public partial class KFIForm : Form, INROForm, IDisplayCloseMessage, IFormSavable
     {
@@ -181,14 +178,14 @@ namespace DorraBex.Offline.Forms.KFI
         }
 
         /// <summary>
-        /// Customer and on-behalf-of-customer illustrations allow up to four applicants whatever
+        /// Residential and buy-to-let illustrations allow up to four applicants whatever
         /// the online answer. Other illustration types allow at most two, and any third or fourth
         /// applicant is deleted here without a prompt.
         /// </summary>
         private void ApplicationNotSubmittedOnline()
         {
-            if (IllustrationType == IllustrationType.BehalfOfCustomer ||
-                IllustrationType == IllustrationType.Customer)
+            if (IllustrationType == IllustrationType.BuyToLet ||
+                IllustrationType == IllustrationType.Residential)
             {
                 // allow up to 4 applicants (even if ONLINE is set to true)
                 if (_applicantCount < 4)
@@ -313,7 +310,7 @@ namespace DorraBex.Offline.Forms.KFI
             {
                 // Once submission succeeds, the close message is turned off so closing does not
                 // prompt about unsaved work, and then FormClosing is raised.
-                m_displayCloseMessage = CloseMessageState.Off;
+                m_displayCloseMessage = CloseMessageState.Silent;
                 if (this.FormClosing != null)
                 {
                     this.FormClosing(this, EventArgs.Empty);
@@ -531,7 +528,7 @@ namespace DorraBex.Offline.Forms.KFI
 
             // Defaults to Prohibited when there are no routes, no selected item, or no matching
             // route. A route value that does not parse looks up ID 0.
-            DirectValPermission permission = DirectValPermission.Prohibited;
+            DirectValPermission permission = DirectValPermission.None;
 
             ImpiRoutes routes = UserManager.ObsoleteCurrentUser.ImpiRoutes;
 
@@ -741,11 +738,11 @@ namespace DorraBex.Offline.Forms.KFI
             {
                 switch (IllustrationType)
                 {
-                    case IllustrationType.BehalfOfCustomer:
-                        m_ProductRuleSet = Offline.XmlManager.Products.ProductRuleSet.KfiBehalfOfCustomer;
+                    case IllustrationType.BuyToLet:
+                        m_ProductRuleSet = Offline.XmlManager.Products.ProductRuleSet.BuyToLet;
                         break;
-                    case IllustrationType.Customer:
-                        m_ProductRuleSet = Offline.XmlManager.Products.ProductRuleSet.KfiCustomer;
+                    case IllustrationType.Residential:
+                        m_ProductRuleSet = Offline.XmlManager.Products.ProductRuleSet.Residential;
                         break;
                 }
 
@@ -776,15 +773,15 @@ namespace DorraBex.Offline.Forms.KFI
         }
 
         /// <summary>
-        /// Only customer and on-behalf-of-customer illustrations ask about cashback, and only when
+        /// Only residential and buy-to-let illustrations ask about cashback, and only when
         /// the matching product view has active products.
         /// </summary>
         private bool ShouldAskAboutCashbackIncentives()
         {
-            if (this.IllustrationType != IllustrationType.Customer && this.IllustrationType != IllustrationType.BehalfOfCustomer)
+            if (this.IllustrationType != IllustrationType.Residential && this.IllustrationType != IllustrationType.BuyToLet)
                 return false;
 
-            ProductViews productView = (this.IllustrationType == IllustrationType.BehalfOfCustomer)
+            ProductViews productView = (this.IllustrationType == IllustrationType.BuyToLet)
                                                     ? ProductViews.PopAsst
                                                     : ProductViews.CustomerServices;
 
@@ -832,10 +829,10 @@ namespace DorraBex.Offline.Forms.KFI
         {
             this._frameworkModel = new NewLoanDataModel();
 
-            // Starts as Customer. This code does not set the form's actual illustration type on
+            // Starts as Residential. This code does not set the form's actual illustration type on
             // the model.
-            this._frameworkModel.Metadata.IllustrationType = DataModel.Enums.IllustrationType.Customer;
-            this._frameworkModel.Metadata.FormType = FormType.KFI;
+            this._frameworkModel.Metadata.IllustrationType = DataModel.Enums.IllustrationType.Residential;
+            this._frameworkModel.Metadata.FormType = FormType.Kfi;
 
             NewLoanDataModel.SetCurrentFormInstance(this._frameworkModel);
 

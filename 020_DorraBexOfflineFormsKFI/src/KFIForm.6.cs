@@ -47,7 +47,7 @@ namespace DorraBex.Offline.Forms.KFI
             {
                 BindMainTabs(dataContext, form, applyTabColouringCallback);
 
-                form.FormClosing += (o, args) => dataContext.HandleFormClosing(args);
+                ((Form)form).FormClosing += (o, args) => dataContext.HandleFormClosing(args);
             }
 
             private void BindMainTabs(KfiFormViewModel dataContext, KFIForm form, Action applyTabColouringCallback)
@@ -56,7 +56,11 @@ namespace DorraBex.Offline.Forms.KFI
 
                 foreach (var mainTab in dataContext.LegacyMainTabs.GetAllMainTabs().Where(t => !managedTabIds.Any(mt => mt.StartsWith(t.Id))).ToList())
                 {
-                    mainTab.ErrorsChanged += (sender, args) => applyTabColouringCallback();
+                    mainTab.PropertyChanged += (sender, args) =>
+                    {
+                        if (args.PropertyName == "HasErrors")
+                            applyTabColouringCallback();
+                    };
                 }
             }
 

@@ -10,9 +10,7 @@ using DorraBex.Client.Utilities;
 using DorraBex.DataModel;
 using DorraBex.Forms.Controls;
 using DorraBex.Framework.Model;
-using DorraBex.Offline.Forms.KFI.Model;
 using DorraBex.Offline.Forms.Shared;
-using DorraBex.Offline.Forms.Shared.KfiSpecific;
 using DorraBex.Offline.Forms.Shared.Model;
 using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Offline.Validation;
@@ -23,6 +21,7 @@ using DorraBex.Products;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities;
 using DorraBex.Utilities.ServiceLocation;
+using StringUtils = DorraBex.Utilities.StringUtils;
 
 #endregion
 
@@ -396,8 +395,8 @@ namespace DorraBex.Offline.Forms.KFI
             GetDirectValuation();
             m_RouteFilter = new RouteFilter();
 
-            // default the form type to be a local version
-            FormType = DorraBex.Shared.Utilities.Enums.FormType.Offline;
+            // the form type stays the illustration
+            FormType = DorraBex.DataModel.Enums.FormType.Kfi;
             SetApplicantHeaders(null, EventArgs.Empty);
 
             // When the system parameter disables buy to let, only the radio button is disabled.

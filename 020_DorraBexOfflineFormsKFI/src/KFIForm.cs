@@ -8,7 +8,6 @@ using DorraBex.DataModel;
 using DorraBex.Forms.Controls.Forms.Kfi;
 using DorraBex.Forms.Controls.Mortgage;
 using DorraBex.Forms.Controls.Summary;
-using DorraBex.Framework.AdaptorEngine;
 using DorraBex.Framework.Interfaces;
 using DorraBex.Framework.RuleEngine;
 using DorraBex.Offline.Forms.Shared;
@@ -29,6 +28,7 @@ using DorraBex.Offline.XmlManager.Routes;
 using DorraBex.Products;
 using DorraBex.Shared.Utilities;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.ViewModels;
 
 namespace DorraBex.Offline.Forms.KFI
@@ -271,7 +271,7 @@ namespace DorraBex.Offline.Forms.KFI
         ///     New KFI constructor[objects > mgrDictionary and Re-Dim public variables]
         /// </summary>
         /// <param name="frame">MDI Child Form</param>
-        public KFIForm(IShowForm frame, IllustrationType illustrationType = IllustrationType.NotApplicable)
+        public KFIForm(IShowForm frame, IllustrationType illustrationType = IllustrationType.Unknown)
         {
             //
             // Required for Windows Form Designer support
@@ -282,7 +282,7 @@ namespace DorraBex.Offline.Forms.KFI
             // frame is also a Form, and the casts to IShowForm further down depend on this
             // assignment.
             this.MdiParent = (Form)frame;
-            FormType = FormType.Illustration;
+            FormType = FormType.Kfi;
 
             IllustrationType = illustrationType;
         }
@@ -353,7 +353,7 @@ namespace DorraBex.Offline.Forms.KFI
                 this.SetApplicantHeaders(null, EventArgs.Empty);
             }
 
-            m_displayCloseMessage = CloseMessageState.AllowedOnSave | CloseMessageState.AllowedOnClose;             // Only display message is required if 1. The user has saved the form and then closes it without saving 2. They have closed the form without saving it!
+            m_displayCloseMessage = CloseMessageState.Normal;             // Only display message is required if 1. The user has saved the form and then closes it without saving 2. They have closed the form without saving it!
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using System.Runtime.CompilerServices;
 using System.Xml;
 using DorraBex.Shared.Utilities;

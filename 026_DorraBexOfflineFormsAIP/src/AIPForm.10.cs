@@ -4,10 +4,6 @@ using DorraBex.Client.Utilities;
 using DorraBex.DataModel;
 using DorraBex.Forms.Controls;
 using DorraBex.Offline.Forms.Shared;
-using DorraBex.Offline.Forms.Shared.Controls;
-using DorraBex.Offline.Forms.Shared.Model.AIP;
-using DorraBex.Offline.Forms.Shared.View.AIP;
-using DorraBex.Offline.Forms.Shared.View.AIP.PdfCreator;
 using DorraBex.Offline.Forms.Shared.Model.DIP;
 using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Offline.Registration;
@@ -15,21 +11,14 @@ using DorraBex.Offline.UserData;
 using DorraBex.Offline.Validation;
 using DorraBex.Offline.XmlManager;
 using DorraBex.Offline.TabControl;
-using DorraBex.Offline.Schema;
 
-using DorraBex.Product;
 using DorraBex.Shared.Utilities;
 using DorraBex.Client.Utilities;
 using DorraBex.Forms.Controls;
 using DorraBex.ViewModels;
 using DorraBex.ViewModels.Dialogs;
-using DorraBex.DataModel.Viewer.Common.Controls;
 
-using static DorraBex.Offline.Forms.Shared.Model.RealtyReportModel;
-using DorraBex.Generics.Constants;
 using DorraBex.Framework.Services;
-using DorraBex.ViewModels.VisualComponents.CodeReader;
-using DorraBex.ViewModels.VisualComponents.LegacyApi.EventArguments;
 using DorraBex.Utilities.ServiceLocation;
 
 namespace DorraBex.Offline.Forms.AIP

@@ -11,22 +11,21 @@ using DorraBex.DataModel;
 using DorraBex.DataModel.Enums;
 using DorraBex.DataModel.LegacyIntegration;
 using DorraBex.Forms.Controls;
-using DorraBex.Framework.Deserialisation;
 using DorraBex.Framework.RuleEngine;
-using DorraBex.Offline.Forms.AIP.Resources;
 using DorraBex.Offline.Forms.Shared;
-using DorraBex.Offline.Forms.Shared.DataMigration;
-using DorraBex.Offline.Forms.Shared.ErrorBinderSecondManager;
-using DorraBex.Offline.Forms.Shared.Model.AIP;
+using static DorraBex.Offline.Forms.Shared.DataMigration;
 using DorraBex.Offline.Forms.Shared.Model.DIP;
 using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
+using DorraBex.Offline.Storage.FormIllustration;
 using DorraBex.Offline.UserData;
 using DorraBex.Offline.XmlManager;
 using DorraBex.Offline.XmlManager.Routes;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities.ServiceLocation;
+using DorraBex.Utilities.XmlUtils;
+using StringUtils = DorraBex.Utilities.StringUtils;
 using DorraBex.ViewModels;
 
 namespace DorraBex.Offline.Forms.AIP
@@ -129,7 +128,7 @@ namespace DorraBex.Offline.Forms.AIP
                 tabManager.TabChanged += (tabManager_TabChanged);
 
                 //Create the validation manager and integrate the error providers, 1= which manager capablility (AIP);
-                validationManager = new validationCoordinator(IllustrationType == Shared.Utilities.Enums.IllustrationType.BuyToLet ? 2 : 1, this, m_config, _ctlDictionary, errorProviderMandatory, errorProvider, tabManager);
+                validationManager = new validationCoordinator(IllustrationType == DataModel.Enums.IllustrationType.BuyToLet ? 2 : 1, this, m_config, _ctlDictionary, errorProviderMandatory, errorProvider, tabManager);
 
                 _errorBinder = new ErrorBinder(errorProvider, errorProviderMandatory, m_config, this);
             }
@@ -180,9 +179,9 @@ namespace DorraBex.Offline.Forms.AIP
 
             var dataModelConfiguration = ServiceLocator.Instance.Resolve<IDataModelConfiguration>();
 
-            // Any illustration other than ResidentialMainIllustration is treated as buy-to-let
+            // Any illustration other than Residential is treated as buy-to-let
             // here. This includes any type that may be added later.
-            var illustrationType = (FormIllustration.IllustrationType == Shared.Utilities.Enums.IllustrationType.ResidentialMainIllustration)
+            var illustrationType = (FormIllustration.IllustrationType == DataModel.Enums.IllustrationType.Residential)
                 ? DataModel.Enums.IllustrationType.Residential
                 : DataModel.Enums.IllustrationType.BuyToLet;
 
@@ -193,7 +192,7 @@ namespace DorraBex.Offline.Forms.AIP
                 Metadata =
                 {
                     IllustrationType = illustrationType,
-                    FormType = DataModel.Enums.FormType.AIP
+                    FormType = DataModel.Enums.FormType.Dip
                 }
             };
             // The current-form instance is set before the adaptor, metadata and view model are
@@ -203,17 +202,7 @@ namespace DorraBex.Offline.Forms.AIP
 
             var legacyAdaptor = new LegacyFrameworkAdaptor(_frameworkModel, _frameworkModel.Metadata,
                 mgrDictionary.getXmlManager("aipForm").DomDataStore.SelectSingleNode("/data"),
-                dataNode =>
-                {
-                    // While data changes are suppressed, nothing is propagated at all. Changes
-                    // that came from the legacy side are not sent back into validation, so one
-                    // edit does not bounce between the two models.
-                    if (LegacyEventSuppression.IsDataChangeSuppressed()) return;
-
-                    // propagate change back to legacy if not from legacy
-                    if (!LegacyChangeDetector.IsLegacyOriginatedChange())
-                        TryPropagateToLegacy(() => validationManager.formDataChange(dataNode));
-                }, false);
+                dataNode => validationManager.formDataChange(dataNode), false);
 
             validationManager.SetModelAdaptor(legacyAdaptor);
 
@@ -221,9 +210,7 @@ namespace DorraBex.Offline.Forms.AIP
 
             tabManager.FrameworkAdaptor = legacyAdaptor;
 
-            new DipFormSaveHandler(_frameworkModel, this);
-
-            DataModelHook.LegacyDataChangeConduit.Instance.SetSubscriber(legacyAdaptor.LegacyModelChanged);
+            XmlManager.DataModelHook.LegacyDataChangeConduit.Instance.SetSubscriber(legacyAdaptor.LegacyModelChanged);
 
             _dipViewModel = new DipFormViewModel(_frameworkModel,
                 () =>
@@ -274,7 +261,7 @@ namespace DorraBex.Offline.Forms.AIP
             _legacyFormContextManager = new LegacyFormContextManager(this, () => ApplyTabColouring());
             _legacyFormContextManager.DataContext = _dipViewModel;
 
-            DataModelHook.LegacyDataChangeConduit.Instance.SetSubscriber(legacyAdaptor.LegacyModelChanged);
+            XmlManager.DataModelHook.LegacyDataChangeConduit.Instance.SetSubscriber(legacyAdaptor.LegacyModelChanged);
 
             tab1stApp.Clicked += (tab1stApp_Clicked);
             tab2ndApp.Clicked += (tab2ndApp_Clicked);
@@ -416,7 +403,7 @@ namespace DorraBex.Offline.Forms.AIP
 
             m_intermediaryMgr = mgrDictionary.getXmlManager("intermediary");
 
-            xmlManager mgr = mgrDictionary.getXmlManager("existingBtl");
+            xmlDataManager mgr = mgrDictionary.getXmlManager("existingBtl");
             mgr.subscribe(ExistingBtlContextChanged);
             mgr = mgrDictionary.getXmlManager("new_loan_or_remortgage");
             mgr.FieldValidated += NewLoanOrRemortgageChanged;
@@ -425,8 +412,8 @@ namespace DorraBex.Offline.Forms.AIP
 
             //Purchase price requested, lendable price, maximum amount, deposit and percentage calcualted here
             tabMortgageUserControl.additionalBorrowing.Initialise(FormIllustrationFactory.GetFormIllustration(FormType, IllustrationType),
-                _dataModel.Properties, _errorBinder, validationManager);
-            tabMortgageUserControl.mortgageRequired.Initialise(FormIllustrationFactory.GetFormIllustration(FormType, IllustrationType), validationManager, _dataModel.Properties);
+                (Shared.Model.IPropertyList<Shared.Model.IProperty>)_dataModel.Properties, _errorBinder, validationManager);
+            tabMortgageUserControl.mortgageRequired.Initialise(FormIllustrationFactory.GetFormIllustration(FormType, IllustrationType), validationManager, (Shared.Model.IPropertyList<Shared.Model.IProperty>)_dataModel.Properties);
 
             // watch for changes in LTV
             mgrDictionary.getFieldManager("capital_and_interest").SubscribeFieldValidated(CapAndIntAmountChanged);

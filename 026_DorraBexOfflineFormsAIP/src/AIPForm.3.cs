@@ -15,7 +15,6 @@ using DorraBex.Shared.Utilities;
 using DorraBex.ViewModels.Extensions;
 using DorraBex.ViewModels;
 using DorraBex.Offline.Forms.TabControlLib;
-using TabControl = DorraBex.Offline.Forms.TabControlLib.TabControl;
 namespace DorraBex.Offline.Forms.AIP
 {
   public partial class AIPForm : Form, INROForm, INextButton, IPreviousButton, IDisplayCloseMessage, IFormSavable

@@ -5,21 +5,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
-using EventAggregation;
 using DorraBex.Client.Utilities;
 using DorraBex.DataModel;
-using DorraBex.DataModel.Application;
-using DorraBex.DataModel.BuyToLet;
-using DorraBex.DataModel.Common;
 using DorraBex.Forms.Controls;
-using DorraBex.Framework;
 using DorraBex.Framework.Extensions;
-using DorraBex.Framework.Messages;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.RuleEngine;
 using DorraBex.Framework.Services;
-using DorraBex.Framework.ViewModels.Controls;
-using DorraBex.Offline.Forms.AIP.UserControls;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.Shared.Popup;
 using DorraBex.Offline.Forms.TabControlLib;
@@ -27,18 +19,12 @@ using DorraBex.Offline.Storage;
 using DorraBex.Offline.TabControl;
 using DorraBex.Offline.XmlManager;
 using DorraBex.Products;
-using DorraBex.Products.Availability;
-using DorraBex.Products.Availability.DetermineAvailable;
-using DorraBex.Products.Behaviours;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities;
-using DorraBex.Utilities.EnumUtils;
 using DorraBex.Utilities.ServiceLocation;
 using DorraBex.ViewModels;
 using DorraBex.ViewModels.Dialogs;
 using DorraBex.Views;
-using Application = DorraBex.DataModel.Application;
-using selfEmployment = DorraBex.DataModel.Application.selfEmployment;
 
 #endregion
 
@@ -277,10 +263,9 @@ namespace DorraBex.Offline.Forms.AIP
                         agreeXmlNode.InnerText = "1";
                         return;
                     }
-                    // Declining the terms closes the form. The close message state is set first so
-                    // the close handling waits for its message rather than prompting as a normal
-                    // close.
-                    DisplayCloseMessageState = CloseMessageState.WaitForMessage;
+                    // Declining the terms closes the form. The close message state is set to silent
+                    // first, so the form closes without the prompt of a normal close.
+                    m_displayCloseMessage = CloseMessageState.Silent;
                     Close();
                 });
         }
@@ -559,8 +544,8 @@ namespace DorraBex.Offline.Forms.AIP
                 var currentTab = e.Tab.Name;
                 // Previous is hidden on the intro tab and on view-model managed tabs, except those
                 // view-model tabs hosted in WinForms.
-                btnPreviousStep.Visible = e.Tab.Name != "tabIntIntro" && !tabControl.SelectedTab.Name.IsViewModelManagedTab() ||
-                                          tabControl.SelectedTab.Name.IsViewModelManagedWinformsTab();
+                btnPreviousStep.Visible = e.Tab.Name != "tabIntIntro" && !LegacyTabHelpers.IsViewModelManagedTab(tabControl.SelectedTab.Name) ||
+                                          LegacyTabHelpers.IsViewModelManagedWinformsTab(tabControl.SelectedTab.Name);
 
                 bool isSummaryTab = false;
                 if (IsBuyToLet)
@@ -574,7 +559,7 @@ namespace DorraBex.Offline.Forms.AIP
 
                 // Next and Save are mutually exclusive on the summary tab: only Save is shown
                 // there. Which tab counts as the summary depends on buy-to-let versus residential.
-                btnNextStep.Visible = !isSummaryTab && !tabControl.SelectedTab.Name.IsViewModelManagedTab() || tabControl.SelectedTab.Name.IsViewModelManagedWinformsTab();
+                btnNextStep.Visible = !isSummaryTab && !LegacyTabHelpers.IsViewModelManagedTab(tabControl.SelectedTab.Name) || LegacyTabHelpers.IsViewModelManagedWinformsTab(tabControl.SelectedTab.Name);
                 btnSave.Visible = isSummaryTab;
 
                 switch (currentTab)

@@ -163,10 +163,10 @@ namespace DorraBex.Offline.Forms.AIP
                             //generate the form (load/save it)
                             string illId = "KFI" + id;
                             string raldaroId;
-                            formLoadResult load = PrePopulation.GenerateForm(m_storageManager, raldaroFormType.AIP, raldaroFormType.DIP, illId, out raldaroId, UserManager.ObsoleteCurrentUser);
+                            formLoadResult load = PrePopulation.GenerateForm(m_storageManager, raldaroFormType.KFI, raldaroFormType.DIP, illId, out raldaroId, UserManager.ObsoleteCurrentUser);
 
                             //is it OK?
-                            if (load == formLoadResult.OK)
+                            if (load == formLoadResult.Success)
                             {
                                 XmlDocument doc = m_storageManager.GetData("DIP" + raldaroId) as XmlDocument;
                                 XmlNode caseID = doc.SelectSingleNode("form/data/field[@name='applicationNumber']");
@@ -228,7 +228,7 @@ namespace DorraBex.Offline.Forms.AIP
         private void RefreshRepaymentMethodFilter()
         {
             var repaymentMethodManager = (xmlFilteredListManager)mgrDictionary.getXmlManager("repayment_method");
-            repaymentMethodManager.setFilterContext("illustrationType", ((int)IllustrationType).ToString());
+            repaymentMethodManager.setFilterContext(new[] { "illustrationType", ((int)IllustrationType).ToString() });
             repaymentMethodManager.showData();
         }
 
@@ -237,8 +237,8 @@ namespace DorraBex.Offline.Forms.AIP
         {
             var sourceOfDepositManager = mgrDictionary.getXmlManager("source_of_deposit") as xmlFilteredListManager;
             // The filter context is "2" for buy-to-let and "1" for everything else.
-            sourceOfDepositManager.setFilterContext("illustration_type",
-                                                    _dataModel.IllustrationType == DorraBex.Shared.Utilities.Enums.IllustrationType.BuyToLet ? "2" : "1");
+            sourceOfDepositManager.setFilterContext(new[] { "illustration_type",
+                                                    _dataModel.IllustrationType == DorraBex.DataModel.Enums.IllustrationType.BuyToLet ? "2" : "1" });
             sourceOfDepositManager.showData();
         }
 
@@ -273,7 +273,7 @@ namespace DorraBex.Offline.Forms.AIP
                 ? "-1"
                 : mortgageRequired.tbOutstandingMortgageBalanceControl.Text;
 
-            loanPurposeManager.setFilterContext("type", type, "totalLoan", formattableTotalLoan, "outstandingMortgageBalance", outstandingMortgageBalance);
+            loanPurposeManager.setFilterContext(new[] { "type", type, "totalLoan", formattableTotalLoan, "outstandingMortgageBalance", outstandingMortgageBalance });
             loanPurposeManager.showData();
         }
 
@@ -530,7 +530,7 @@ namespace DorraBex.Offline.Forms.AIP
 
 
             // Delete property.
-            _formViewModel.Mortgages.DeleteCurrentItem.Execute(null);
+            _formViewModel.Mortgages.DeleteItem.Execute(null);
             m_propMgr.RefreshAfterDelete((focusTabNumber) - 1);
 
             // Change the index value so that they are sequential starting from 1.

@@ -336,18 +336,17 @@ namespace DorraBex.Offline.Forms.AIP
             if (dipProduct == null)
                 return;
 
-            // Product types other than Fixed and Tracker clear TypeOfProduct. Tracker maps to
-            // Variable.
+            // The product's type maps onto the mortgage's type of product; any other value clears
+            // it.
             ProductType productType = ProductInterestRateProvider.GetProductType(dipProduct);
 
-            //Interest Rate Product Type ( 0= Fixed, 1 = Tracker)
-            if (productType == ProductType.Fixed)
+            if (productType == ProductType.FiveYearFixedOrLonger)
             {
-                _frameworkModel.Mortgages[0].TypeOfProduct = TypeOfProduct.Fixed;
+                _frameworkModel.Mortgages[0].TypeOfProduct = TypeOfProduct.FiveYearFixedOrLonger;
             }
-            else if (productType == ProductType.Tracker)
+            else if (productType == ProductType.LessThanFiveYearFixedOrTracker)
             {
-                _frameworkModel.Mortgages[0].TypeOfProduct = TypeOfProduct.Variable;
+                _frameworkModel.Mortgages[0].TypeOfProduct = TypeOfProduct.LessThanFiveYearFixedTrackerOrOther;
             }
             else
             {

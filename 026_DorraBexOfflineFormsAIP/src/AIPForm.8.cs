@@ -12,6 +12,7 @@ using DorraBex.Offline.XmlManager;
 using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Utilities;
+using StringUtils = DorraBex.Utilities.StringUtils;
 using DorraBex.ViewModels;
 using DorraBex.Forms.Controls;
 using DorraBex.Forms.Controls.Forms.Dip;
@@ -144,7 +145,7 @@ namespace DorraBex.Offline.Forms.AIP
 
                 // Closing is routed to the view model so it can set args.Cancel, which keeps the
                 // form open when the user has unsaved changes.
-                aipForm.FormClosing += (o, args) =>
+                ((Form)aipForm).FormClosing += (o, args) =>
                 {
                     dataContext.HandleFormClosing(args);
                 };
@@ -161,7 +162,11 @@ namespace DorraBex.Offline.Forms.AIP
 				{
 					// Any change in a tab's validation errors repaints all tab colours, since a
 					// sub tab's state can change its parent's colour.
-					mainTabViewModel.ErrorsChanged += (sender, args) => applyTabColouringCallback();
+					mainTabViewModel.PropertyChanged += (sender, args) =>
+					{
+						if (args.PropertyName == "HasErrors")
+							applyTabColouringCallback();
+					};
 				}
             }
 

@@ -9,6 +9,7 @@ using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.XmlManager;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.ViewModels;
 
 namespace DorraBex.Offline.Forms.AIP
@@ -40,6 +41,8 @@ namespace DorraBex.Offline.Forms.AIP
         private XmlNode _nodeApplicationNumber;
         private xmlDataManager m_propMgr;
         private xmlDataManager m_additionalBorrowingMgr;
+        private xmlDataManager m_intermediaryMgr;
+        private ReferenceDataManager m_displayDataTable;
 
         private validationCoordinator validationManager;
         
@@ -332,7 +335,7 @@ namespace DorraBex.Offline.Forms.AIP
 
             FormType = FormType.Dip;
             // Only btl = true selects buy-to-let; every other case is treated as main residence.
-            IllustrationType = btl ? IllustrationType.BuyToLet : IllustrationType.MainResidence;
+            IllustrationType = btl ? IllustrationType.BuyToLet : IllustrationType.Residential;
             // Depends on FormType and IllustrationType, so both must be assigned before this call.
             FormIllustration = Storage.FormIllustration.FormIllustrationFactory.GetFormIllustration(FormType, IllustrationType);
         }
@@ -375,7 +378,7 @@ namespace DorraBex.Offline.Forms.AIP
             this.tabSourceOfDepositUserControl.oneOfXItemsDeposit.DeleteItem += OneOfXItemsDeposit_PreDeleteItem;
 
             // Starts as Unknown, before any close-message choice has been made.
-            m_displayCloseMessage = CloseMessageState.Unknown;
+            m_displayCloseMessage = CloseMessageState.NotSet;
 
             Utilities.Logging.Logging.Log.InfoFormat("DIP form opened (formId '{0}', readonly '{1}', generated '{2}')", formId, readOnly, generated);
 

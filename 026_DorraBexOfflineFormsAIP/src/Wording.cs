@@ -1,7 +1,5 @@
 namespace DorraBex.Offline.Forms.AIP
 {
-	using DorraBex.Generics.Constants;
-    using DorraBex.Shared.Schema;
 
     /// <summary>
     /// Holds the text for lending company, location, reference limit, commitment and illustration

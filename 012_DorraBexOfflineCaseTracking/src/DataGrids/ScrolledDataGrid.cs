@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using DorraBex.Forms.Controls;
 
 namespace DorraBex.Offline.CaseTracking.DataGrids
 {

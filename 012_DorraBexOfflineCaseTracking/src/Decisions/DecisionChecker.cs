@@ -13,6 +13,8 @@ using DorraBex.Offline.CaseTracking.FormServices;
 using DorraBex.Products;
 using DorraBex.Utilities;
 using DorraBex.Shared.Utilities;
+using DorraBex.DataModel.Enums;
+using DorraBex.Shared.Utilities.Enums;
 
 namespace DorraBex.Offline.CaseTracking.Decisions
 {

@@ -12,10 +12,10 @@ using DorraBex.Offline.UserData;
 using DorraBex.RemoteServices;
 using DorraBex.RemoteServices.Messaging;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.AIP;
 using DorraBex.Shared.Utilities.Enums;
 using DorraBex.Utilities.Exceptions;
 using DorraBex.Utilities.Logging;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.CaseTracking.FormServices
 {
@@ -46,7 +46,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
             ValidateSubmissionInputs(formInfo, formDoc);
 
             // If material change process the form prior to submission
-            if (((FormSubmissionOptions.MaterialChange & options) == FormSubmissionOptions.MaterialChange))
+            if (((FormSubmissionOptions.ProcessMaterialChanges & options) == FormSubmissionOptions.ProcessMaterialChanges))
             {
                 MaterialChangeProcessor processor = new MaterialChangeProcessor();
                 processor.Process(formInfo);
@@ -156,7 +156,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
             if (formInfo.Status != RecordStatus.Failed)
             {
                 formInfo.MessageId = MessageServiceUtils.GenerateMessageId();
-                formInfo.TransactionStatus = TransactionStatus.Submitting;
+                formInfo.TransactionStatus = TransactionStatus.Submitted;
                 FormInfoManager.SaveChanges(formInfo);
             }
 
@@ -189,7 +189,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
             catch (ClientProtocolException ex)
             {
                 Logging.Log.Error(ex.Message, ex);
-                ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.Submitting, "A protocol exception occured during transmission of the request");
+                ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.Submitted, "A protocol exception occured during transmission of the request");
                 // "throw ex" resets the stack trace; the original trace is only kept in the log
                 // entry written just before.
                 throw ex;
@@ -219,7 +219,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
                 // Set retry only if the error is not selected product withdrawn
                 if (formInfo.FormType == "KFI" && isMaterialChange != true)
                 {
-                    ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.Pending, ex.Message);
+                    ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.Unknown, ex.Message);
                 }
                 else
                 {
@@ -230,7 +230,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
                         Logging.Log.Info("Form submission failed due to Withdrawn Product.");
 
                         // Making it a editable status, so the user can change the product and only set the transactionStatus.
-                        formInfo.TransactionStatus = TransactionStatus.Pending;
+                        formInfo.TransactionStatus = TransactionStatus.Unknown;
                         FormInfoManager.SaveChanges(formInfo);
 
                         // This throws before the throw at the end of the block, so the caller sees
@@ -239,7 +239,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
                     }
                     else
                     {
-                        ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.SubmissionFailed, ex.Message);
+                        ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.Error, ex.Message);
                     }
                 }
 
@@ -250,7 +250,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
                 Logging.Log.Error(ex.Message, ex);
                 // Any other exception is recorded with a generic message and SubmissionFailed; the
                 // real message only reaches the log.
-                ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.SubmissionFailed, "An error occured during submission");
+                ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.Error, "An error occured during submission");
                 throw ex;
             }
         }
@@ -288,7 +288,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
             catch (FormProcessingException fhex)
             {
                 Logging.Log.Error(fhex.Message, fhex);
-                ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.SubmissionFailed, fhex.Message);
+                ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.Error, fhex.Message);
 
                 throw fhex;
             }
@@ -296,7 +296,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
             {
                 Logging.Log.Error(ex.Message, ex);
 
-                ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.SubmissionFailed, "An error occured during submission");
+                ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.Error, "An error occured during submission");
 
                 // Unexpected exceptions are wrapped so that callers only need to catch
                 // FormProcessingException; the original is kept as the inner exception.
@@ -371,7 +371,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
                     XmlNode transStatus = formDocumentNode.SelectSingleNode("transactionStatus");
                     if (transStatus != null)
                     {
-                        transStatus.InnerText = Convert.ToString((int)TransactionStatus.Pending);
+                        transStatus.InnerText = Convert.ToString((int)TransactionStatus.Unknown);
                     }
                 }
             }
@@ -416,14 +416,14 @@ namespace DorraBex.Offline.CaseTracking.FormServices
                     Audit.WriteAuditEntry("Upload", target, Audit.AESTATUS_SUBMITTED, Audit.AEDESC_FORM_SUBMITTED, applicationId, true);
 
                     formDocumentNode.SelectSingleNode("status").InnerText = ((int)RecordStatus.Submitted).ToString();
-                    formDocumentNode.SelectSingleNode("transactionStatus").InnerText = ((int)TransactionStatus.Completed).ToString();
+                    formDocumentNode.SelectSingleNode("transactionStatus").InnerText = ((int)TransactionStatus.Complete).ToString();
                     formDocumentNode.SelectSingleNode("submittedDate").InnerText = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
                     formDocumentNode.SelectSingleNode("statusDate").InnerText = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
 
                     // A pseudo KFI is only sent for non combined illustrations, when the form is
                     // marked pseudoKFI and no applicant is porting an existing mortgage or
                     // product.
-                    if (formIllustration.IllustrationType != IllustrationType.Combined)
+                    if (formIllustration.IllustrationType != (IllustrationType.Residential | IllustrationType.BuyToLet))
                     {
                         // Generate a pseudo case if the must have been a swap product case
                         bool existingMortgageSub1PortYesNo = XmlUtils.GetInnerText(formDoc, "/form/data/applicant_list/applicant[1]/field[@name='pnlMortgageDetailsConf.yesNoPortExistingMortgage']/@value") == "1";
@@ -434,9 +434,9 @@ namespace DorraBex.Offline.CaseTracking.FormServices
                         if (isPseudoKfi && isPortExistingProduct == false && existingMortgageSub1PortYesNo == false && existingMortgageSub2PortYesNo == false)
                         {
                             string kfiNumber = string.Empty;
-                            formLoadResult result = PrePopulation.GenerateForm(storageManager, formIllustration.RaldaroFormType, raldaroFormType.KFI, storageKey, out kfiNumber, UserManager.ObsoleteCurrentUser);
+                            formLoadResult result = Storage.PrePopulation.GenerateForm(storageManager, formIllustration.RaldaroFormType, raldaroFormType.KFI, storageKey, out kfiNumber, UserManager.ObsoleteCurrentUser);
 
-                            if (result == formLoadResult.Successful)
+                            if (result == formLoadResult.Success)
                             {
                                 FormInfo pseudoFormInfo = new FormInfo(kfiNumber, "KFI");
 
@@ -609,7 +609,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
 
                                 // 3) Save the KFI Reference Number and KFI PDF to the search index
                                 formDocumentNode.SelectSingleNode("status").InnerText = ((int)RecordStatus.Submitted).ToString();
-                                formDocumentNode.SelectSingleNode("transactionStatus").InnerText = ((int)TransactionStatus.Completed).ToString();
+                                formDocumentNode.SelectSingleNode("transactionStatus").InnerText = ((int)TransactionStatus.Complete).ToString();
                                 formDocumentNode.SelectSingleNode("submittedDate").InnerText = kfiSubmissionDate;
                                 formDocumentNode.SelectSingleNode("statusDate").InnerText = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
                                 // The index is set to Completed before the PDF is handled; a

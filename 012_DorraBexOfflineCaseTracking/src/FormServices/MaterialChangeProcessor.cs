@@ -1,28 +1,16 @@
-using Offline.Forms.Shared.FormInfoRepositories;
-using Offline.Forms.Shared.FormInfoRepositories.TrackingReferences;
 using System;
 using System.Xml;
 using System.Xml.XPath;
-using DorraBex.Forms.Controls;
-using DorraBex.Offline.SecureMessaging;
-using DorraBex.Offline.Forms.AIP;
-using DorraBex.Offline.Forms.Shared.FormFactories;
-using DorraBex.Offline.Forms.Shared.FormSubmitters;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Validation;
-using DorraBex.Products.Contracts.Data.Persistence.Mortgage;
-using DorraBex.Products.MLSW.DataAccess.Repositories;
 using DorraBex.RemoteServices;
 using DorraBex.Utilities;
 using DorraBex.Utilities.Exceptions;
 using DorraBex.Utilities.XmlUtils;
 using DorraBex.Shared.Utilities;
-using DorraBex.Offline.Forms.Shared.Models;
-using DorraBex.Forms.Controls.Core.ViewModels;
 using System.IO.Packaging;
 using DorraBex.Offline.Storage.FormIllustration;
-using DorraBex.Offline.CaseTracking.FormServices.CaseManagement;
 using System.Diagnostics;
 using DorraBex.DataModel;
 
@@ -104,7 +92,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
 
             // Nothing below runs unless generation succeeds. On any other result the method
             // returns without an error and the application is left unchanged.
-            nResult = PrePopulation.GenerateForm(storageManager, raldaroFormType.KFI, raldaroFormType.KFI, kfiId, out strNewFormId, currentUser);
+            nResult = Storage.PrePopulation.GenerateForm(storageManager, raldaroFormType.KFI, raldaroFormType.KFI, kfiId, out strNewFormId, currentUser);
             if( nResult == formLoadResult.Success )
             {
                 

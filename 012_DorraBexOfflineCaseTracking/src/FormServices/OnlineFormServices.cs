@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Xml;
 using com.ixveLor.ServiceModel;
 using com.ixveLor.ServiceModel.Protocols;
-using DorraBex.Offline.CaseTracking.GenericSubmissionService;
 using DorraBex.Offline.CaseTracking.MessageService;
 using DorraBex.Offline.CaseTracking.Services.DIP;
 using DorraBex.Offline.CaseTracking.Services.KFI;
@@ -18,6 +17,7 @@ using DorraBex.Shared.Utilities.Enums;
 using DorraBex.Utilities.Exceptions;
 using DorraBex.Utilities.Logging;
 using DorraBex.ViewModels.Services.Submission;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.CaseTracking.FormServices
 {
@@ -151,7 +151,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
         {
             try
             {
-                DipRequest dipRequest = new DipRequest(IllustrationType.DecisionInPrincipal);
+                DipRequest dipRequest = new DipRequest(IllustrationType.Residential);
                 dipRequest.Xml = request;
 
                 IDipService svcDip = DorraBex.Offline.CaseTracking.Services.DIP.DipService.GetDipService();                

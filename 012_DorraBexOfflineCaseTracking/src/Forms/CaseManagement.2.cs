@@ -10,13 +10,8 @@ using DorraBex.Shared.Utilities;
 using DorraBex.Shared.Utilities.Enums;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Storage;
-using DorraBex.Offline.Storage.FormSubmissionData;
 using DorraBex.Offline.Storage.StorageProviders;
 using DorraBex.Offline.Storage.FormIllustration;
-using DorraBex.Offline.Storage.Exceptions;
-using DorraBex.Offline.Imaging;
-using DorraBex.Offline.Printing.Core;
-using DorraBex.Offline.SecureMessaging;
 using DorraBex.Offline.TabControl;
 using DorraBex.Offline.Validation;
 using DorraBex.SecureMessaging;
@@ -26,11 +21,11 @@ using DorraBex.Offline.Auditing;
 using DorraBex.Offline.CaseTracking.DataGrids;
 using DorraBex.Offline.UserData;
 using DorraBex.Registration.Core;
-using DorraBex.Offline.Storage.Extensions;
 using DorraBex.Offline.Storage.StorageIndex;
 using DorraBex.Utilities.Logging;
 using DorraBex.Client.Utilities;
 using DorraBex.Offline.CaseTracking.CaseTracking;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.CaseTracking.Forms
 {
@@ -64,7 +59,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
         private bool col6Asc = true;
         private bool col7Asc = true;
 
-        private SortBy sortColumn = SortBy.StatusDate;
+        private SortBy sortColumn = SortBy.STATUS_DATE;
         private SortDirection sortDirection = SortDirection.Descending;
 
         #endregion;
@@ -286,7 +281,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
             var cases = _currentAppsMetadataRepository.GetApplicationMetadataByAppNum(applicationNumber);
             // Only finance and personal loan applications can take an offer; the first match is
             // used when several cases share an application number.
-            return cases.FirstOrDefault(c => c.FormIllustration.FormType == FormType.FinanceApplication || c.FormIllustration.FormType == FormType.PersonalLoanApplication);
+            return cases.FirstOrDefault(c => c.FormIllustration.FormType == FormType.Faf || c.FormIllustration.FormType == FormType.ProductTransfer);
         }
 
         private void CurrentAppsKfiOffersChanged(object sender, EventArgs e)
@@ -301,7 +296,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
             // sent to the offer handler; others are skipped.
             foreach (var @case in _currentAppsMetadataRepository.GetApplicationMetadataWithoutRefresh())
             {
-                if (@case.FormIllustration.FormType == FormType.FinanceApplication || @case.FormIllustration.FormType == FormType.PersonalLoanApplication)
+                if (@case.FormIllustration.FormType == FormType.Faf || @case.FormIllustration.FormType == FormType.ProductTransfer)
                 {
                     foreach (var kfi in @case.GetContainedCaseIds())
                     {
@@ -805,7 +800,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 				if (currentCase != null)
 				{
 					// if it's a KFI with parents then store it for reordering later
-					if (currentCase.FormIllustration.FormType.Equals(FormType.MortgageIllustration) &&
+					if (currentCase.FormIllustration.FormType.Equals(FormType.Kfi) &&
 						currentCase.GetAssociatedForms().Count > 0)
 					{
 						// Keyed by FormID, so two cases with the same FormID make Add throw.

@@ -7,18 +7,12 @@ using System.Xml;
 using DorraBex.Offline.Auditing;
 using DorraBex.Offline.CaseTracking.CaseTracking;
 using DorraBex.Offline.CaseTracking.DataGrids;
-using DorraBex.Offline.CaseTracking.Listeners;
-using DorraBex.Offline.FormManager.View.Forms.FAF;
-using DorraBex.Offline.FormManager.ViewModel;
-using DorraBex.Offline.Identity;
-using DorraBex.Offline.Identity.Forms;
 using DorraBex.Offline.Registration;
-using DorraBex.Offline.Registration.Forms;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.UserData;
 using DorraBex.Offline.Validation;
 using DorraBex.Shared.Utilities.Enums;
-using VIewModel = DorraBex.Offline.Forms.Shared.ViewModel;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.CaseTracking.Forms {
 	public partial class CaseManagement : Form, ICaseTracker {
@@ -61,28 +55,28 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 		private void LeftClickGridHeader(DataGrid.HitTestInfo hti) {
 			switch (hti.Column) {
 				case 0:
-					SetSortColumnAndInvertSortOrder(ref this.col0Asc, SortBy.SORT_BY_STATUS);
+					SetSortColumnAndInvertSortOrder(ref this.col0Asc, SortBy.DECISION);
 					break;
 				case 1:
-					SetSortColumnAndInvertSortOrder(ref this.col1Asc, SortBy.SORT_BY_PRODUCT_TYPE);
+					SetSortColumnAndInvertSortOrder(ref this.col1Asc, SortBy.CASE_ID);
 					break;
 				case 2:
-					SetSortColumnAndInvertSortOrder(ref this.col2Asc, SortBy.SORT_BY_APPLICANT);
+					SetSortColumnAndInvertSortOrder(ref this.col2Asc, SortBy.CLUB);
 					break;
 				case 3:
-					SetSortColumnAndInvertSortOrder(ref this.col3Asc, SortBy.SORT_BY_CASEID);
+					SetSortColumnAndInvertSortOrder(ref this.col3Asc, SortBy.APP1_SURNAME);
 					break;
 				case 4:
-					SetSortColumnAndInvertSortOrder(ref this.col4Asc, SortBy.SORT_BY_ADDRESS);
+					SetSortColumnAndInvertSortOrder(ref this.col4Asc, SortBy.TYPE);
 					break;
 				case 5:
-					SetSortColumnAndInvertSortOrder(ref this.col5Asc, SortBy.SORT_BY_CREATEDDATE);
+					SetSortColumnAndInvertSortOrder(ref this.col5Asc, SortBy.STATUS);
 					break;
 				case 6:
-					SetSortColumnAndInvertSortOrder(ref this.col6Asc, SortBy.SORT_BY_SUBMITTEDDATE);
+					SetSortColumnAndInvertSortOrder(ref this.col6Asc, SortBy.STATUS_DATE);
 					break;
 				case 7:
-					SetSortColumnAndInvertSortOrder(ref this.col7Asc, SortBy.SORT_BY_MODIFIEDDATE);
+					SetSortColumnAndInvertSortOrder(ref this.col7Asc, SortBy.TRANS_STATUS);
 					break;
 			}
 		}
@@ -96,9 +90,9 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 			ArrayList rows = (ArrayList) grid.DataSource;
 			// Determine sort direction
 			if (isAscending) {
-				sortDirection = SortDirection.SORT_ASC;
+				sortDirection = SortDirection.Ascending;
 			} else {
-				sortDirection = SortDirection.SORT_DESC;
+				sortDirection = SortDirection.Descending;
 			}
 			// The selection has to be captured before the sort, because the grid selects by row
 			// index and sorting moves the cases to other indices.
@@ -314,7 +308,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 			this.btnCaseTrack.Enabled = caseToUpdate.CaseTrackCommand == null || caseToUpdate.CaseTrackCommand.CanExecute(null);
 
 			if (caseManagementTabControl.SelectedTab.Name == tabCurrentCases.Name) {
-				if (caseToUpdate.Type.Length > 0 && !FormTypeUtils.GetFormIllustration(caseToUpdate).FormType.Equals(FormType.FORM_TYPE_ONLINE_OFFER)) {
+				if (caseToUpdate.Type.Length > 0 && !FormTypeUtils.GetFormIllustration(caseToUpdate).FormType.Equals(FormType.Faf)) {
 					btnPrepopulate.Enabled = true;
 					this.toolTip.SetToolTip(btnPrepopulate, "Pre-populate other forms from the selected " + caseToUpdate.DisplayType);
 					SetButtonEnabledState(btnPrepopulate, caseToUpdate);
@@ -326,7 +320,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 			}
 			// KFI is enabled if there are associated KFIs or online offers. An online offer turns
 			// it on even when there are no KFIs.
-			if (caseToUpdate.Type == "DIP" || caseToUpdate.FormIllustration.FormType == FormType.FORM_TYPE_ONLINE_OFFER || caseToUpdate.FormIllustration.FormType == FormType.FORM_TYPE_PDF_ONLINE_APPLICATION) {
+			if (caseToUpdate.Type == "DIP" || caseToUpdate.FormIllustration.FormType == FormType.Faf || caseToUpdate.FormIllustration.FormType == FormType.ProductTransfer) {
 				if (caseToUpdate.GetKFIs().Count > 0) {
 					this.btnKFI.Enabled = true;
 					this.toolTip.SetToolTip(this.btnKFI, "Open an Illustration associated with the selected " + caseToUpdate.DisplayType);
@@ -336,7 +330,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 
 				if(caseToUpdate.AssociatedOnlineOffers.Count > 0)
 					this.btnKFI.Enabled = true;
-			} else if (caseToUpdate.FormIllustration.FormType == FormType.FORM_TYPE_ILLUSTRATION) {
+			} else if (caseToUpdate.FormIllustration.FormType == FormType.Kfi) {
 				if (caseToUpdate.ViewKfiCommand != null) {
 					this.btnKFI.Enabled = caseToUpdate.ViewKfiCommand.CanExecute(null);
 					this.toolTip.SetToolTip(this.btnKFI, "View the PDF document of the selected Illustration");
@@ -407,7 +401,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 		private void SetButtonEnabledState(Button btn, Case selectedCase) {
 			// The lookup falls back to FormTypeUtils when the case has no FormIllustration set.
 			var formIlly = selectedCase.FormIllustration ?? FormTypeUtils.GetFormIllustration(selectedCase);
-			if (formIlly.IllustrationType == IllustrationType.ILLUSTRATION_TYPE_BTL && ReferenceDataManager.ObsoleteGetSystemParameterAsBool(ReferenceDataManager.RALDARO_DISABLE_BTL_FUNCTIONALITY)) {
+			if (formIlly.IllustrationType == IllustrationType.BuyToLet && ReferenceDataManager.ObsoleteGetSystemParameterAsBool(ReferenceDataManager.RALDARO_DISABLE_BTL_FUNCTIONALITY)) {
 				btn.Enabled = false;
 			}
 		}
@@ -586,7 +580,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 			int num = 0;
 			for (int i = 0; i < rows.Count; i++) {
 				Case row = (Case) rows[i];
-				if (grid.IsSelected(i) && row.FormIllustration.FormType == FormType.FORM_TYPE_DIP && ((CaseInfo) row).Decision > 0) {
+				if (grid.IsSelected(i) && row.FormIllustration.FormType == FormType.Dip && ((CaseInfo) row).Decision > 0) {
 					num++;
 				}
 			}
@@ -627,7 +621,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 			int num = 0;
 			for (int i = 0; i < rows.Count; i++) {
 				Case row = (Case) rows[i];
-				if (grid.IsSelected(i) && row.FormIllustration.FormType == FormType.FORM_TYPE_DIP) {
+				if (grid.IsSelected(i) && row.FormIllustration.FormType == FormType.Dip) {
 					// A DIP counts once if any index document names it as dipSource with
 					// transaction status 1 or 2, however many such documents there are.
 					String xpath = @"/index/document[dipSource=" + row.FormID + @" and (transactionStatus=1 or transactionStatus=2)]";
@@ -649,7 +643,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 			int num = 0;
 			for (int i = 0; i < rows.Count; i++) {
 				Case row = (Case) rows[i];
-				if (grid.IsSelected(i) && row.FormIllustration.FormType == FormType.FORM_TYPE_DIP && ((CaseInfo) row).Decision == 0) {
+				if (grid.IsSelected(i) && row.FormIllustration.FormType == FormType.Dip && ((CaseInfo) row).Decision == 0) {
 					// A DIP with no decision is counted only while a pending message for its
 					// CaseID is still waiting in storage.
 					bool isOutboxEmpty = true;
@@ -701,7 +695,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 			if (rows != null) {
 				for (int i = 0; i < rows.Count; i++) {
 					var row = (Case) rows[i];
-					if (this.dataGrid.IsSelected(i) && row.FormIllustration.FormType == FormType.FORM_TYPE_DIP) {
+					if (this.dataGrid.IsSelected(i) && row.FormIllustration.FormType == FormType.Dip) {
 						suitableRows.Add(row);
 					}
 				}
@@ -714,7 +708,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 			for (int i = 0; i < rows.Count; i++) {
 				var row = (Case) rows[i];
 				// Only online-offer cases whose case-tracking interval has elapsed are returned.
-				if (this.dataGrid.IsSelected(i) && row.FormIllustration.FormType == FormType.FORM_TYPE_ONLINE_OFFER && CaseManager.CaseTrackingAfterIntervalElapsed(row))
+				if (this.dataGrid.IsSelected(i) && row.FormIllustration.FormType == FormType.Faf && CaseManager.CaseTrackingAfterIntervalElapsed(row))
 						{
 					suitableRows.Add(row);
 				}

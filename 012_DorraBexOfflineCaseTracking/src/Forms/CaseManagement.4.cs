@@ -7,43 +7,27 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.XPath;
 using Microsoft.Web.Services3;
-using DorraBex.ApplicationState;
 using DorraBex.DataModel;
 using DorraBex.Offline;
 using DorraBex.Offline.Auditing;
 using DorraBex.Offline.CaseTracking.CaseTracking;
-using DorraBex.Offline.CaseTracking.Exceptions;
-using DorraBex.Offline.CaseTracking.Utilities;
-using DorraBex.Offline.ClientData;
-using DorraBex.Offline.FormHandling;
-using DorraBex.Offline.Forms.AIP;
-using DorraBex.Offline.Forms.BTL;
-using DorraBex.Offline.Forms.BTLAIP;
-using DorraBex.Offline.Forms.DIP;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.TabControlLib;
-using DorraBex.Offline.Forms.ToDoListTabControl;
-using DorraBex.Offline.NFETab.Forms;
 using DorraBex.Offline.Registration;
-using DorraBex.Offline.Source.FormHandling;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.FormIllustration;
 using DorraBex.Offline.TabControl;
 using DorraBex.Offline.UserData;
-using DorraBex.Offline.Xml;
 using DorraBex.Products;
-using DorraBex.Products.BusinessRules.Fees;
-using DorraBex.Products.Repayments;
 using DorraBex.Registration.Core;
 using DorraBex.RemoteServices;
 using DorraBex.Security;
 using DorraBex.SecureMessaging;
-using DorraBex.Shared.L;
 using DorraBex.Shared.Utilities;
 using DorraBex.Shared.Utilities.Enums;
 using DorraBex.Utilities.Exceptions;
 using DorraBex.Utilities.Logging;
-using DorraBex.ViewModels.Contracts;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.CaseTracking.Forms
 {
@@ -643,7 +627,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
                 // This reads this.data, while the callers index the grid's data source, so both
                 // must hold the same rows.
                 Case thisCase = (Case)this.data[row];
-                if (thisCase.FormIllustration.FormType == FormType.Illustration)
+                if (thisCase.FormIllustration.FormType == FormType.Kfi)
                 {
                     illustrationCount++;
                 }
@@ -778,7 +762,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 
                 if (docNode != null)
                 {
-                    if (caseToDelete.FormIllustration.FormType == FormType.Illustration)
+                    if (caseToDelete.FormIllustration.FormType == FormType.Kfi)
                     {
                         // This is an illustration attached to the form from which either an FAF or DIP or AIP or BTLFAF or BTLDIP  has been submitted
                         string pdf = caseToDelete.KFIPDFpath;

@@ -24,7 +24,6 @@ using DorraBex.Offline.XmlManager;
 using DorraBex.Offline.Forms;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.TabControlLib;
-using DorraBex.Offline.Forms.AIP;
 using DorraBex.Offline.CaseTracking.CaseTracking;
 using DorraBex.Offline.CaseTracking.DataGrids;
 using DorraBex.Offline.CaseTracking.Decisions;
@@ -32,7 +31,6 @@ using DorraBex.Offline.CaseTracking.Decisions;
 using DorraBex.Shared.Utilities;
 
 using DorraBex.SecureMessaging;
-using DorraBex.Forms.Controls;
 
 using DorraBex.Utilities;
 using DorraBex.Utilities.Logging;
@@ -68,7 +66,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
                     else
                         BriterioMessageBox.Show("Data necessary for printing could not be loaded. No printing is possible.", "Print", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-                else if (ca.FormIllustration.FormType == Shared.Utilities.Enums.FormType.SprogFile)
+                else if (ca.FormIllustration.FormType == DorraBex.DataModel.Enums.FormType.Kfi)
                 {
                     BriterioMessageBox.Show("Please Click 'Illustration / Offer' to View, Print or Archive the Illustration.", "Print");
                 }
@@ -100,7 +98,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
             else
             {
                 theCase = (dataGrid.DataSource as ArrayList)[dataGrid.CurrentCell.RowNumber] as Storage.Case;
-                mode = theCase.Type == "BTLFAF" ? PropertyFormMode.ReadOnly : PropertyFormMode.Unfinished;
+                mode = theCase.Type == "BTLFAF" ? PropertyFormMode.FAFDetails : PropertyFormMode.DIPDetails;
             }
 
             m_PropertyManagement = new PropertyManagement(this.ParentForm as IShowForm, mode);
@@ -300,7 +298,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 
         private void tbApplicantSurname_TextChanged(object sender, System.EventArgs e)
         {
-            DorraBex.Client.Utilities.FormUtils.Capitalise(sender);
+            DorraBex.Offline.Validation.KeyHandler.CapitaliseText(sender, e);
         }
 
         /// <summary>
@@ -310,7 +308,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
         /// <param name="e"></param>
         private void tbClub_TextChanged(object sender, System.EventArgs e)
         {
-            DorraBex.Client.Utilities.FormUtils.Capitalise(sender);
+            DorraBex.Offline.Validation.KeyHandler.CapitaliseText(sender, e);
         }
 
         private void tbApplicantSurname_Leave(object sender, System.EventArgs e)
@@ -336,7 +334,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
         /// <param name="e"></param>
         private void tbApplicantSurname_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            KeyHandler.HandleAlphaOnlyKeyPress("-' ", sender, e);
+            DorraBex.Offline.Validation.KeyHandler.HandleAlphaOnlyKeyPress("-' ", sender, e);
         }
 
         private void cmbRALDAROUserID_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -397,7 +395,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
             errorProvider.SetError(postcode, string.Empty);
             if (postcode.ControlText.Length > 0)
             {
-                if (!StringUtils.StringIs.PostCode(postcode.ControlText))
+                if (!DorraBex.Utilities.StringUtils.StringIs.PostCode(postcode.ControlText))
                 {
                     errorProvider.SetError(postcode, "This postcode is invalid");
                 }
@@ -540,7 +538,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
                 Storage.Case c = data[i] as Storage.Case;
                 // Only an AIP case that is tracked by route, with a matching reference, opens its
                 // details. The loop stops at the first such case.
-                if (c != null && c.CaseID == response.ApplicationReference && c.FormIllustration.FormType == Shared.Utilities.Enums.FormType.AipFile && c.CaseTrackedByRoute == true)
+                if (c != null && c.CaseID == response.ApplicationReference && c.FormIllustration.FormType == DorraBex.DataModel.Enums.FormType.Dip && c.CaseTrackedByRoute == true)
                 {
                     // Invoke is called without checking InvokeRequired, so this handler is
                     // expected to run off the UI thread.

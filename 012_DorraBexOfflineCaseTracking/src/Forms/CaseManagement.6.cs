@@ -9,25 +9,14 @@ using DorraBex.Offline.Storage;
 using DorraBex.Offline.CaseTracking;
 using DorraBex.Offline.CaseTracking.CaseTracking;
 using DorraBex.Offline.CaseTracking.FormServices;
-using DorraBex.Offline.CaseTracking.ApplicationTypes;
-using DorraBex.Offline.XmlManager.XmlServices;
 using DorraBex.Offline.XmlManager;
 using DorraBex.Offline.CaseTracking.DataGrids;
 using DorraBex.Offline.UserData;
-using DorraBex.Offline.HashLockers;
 using DorraBex.Offline.Validation;
-using Dorrabex.Offline.TabControl;
 using DorraBex.Utilities;
-using DorraBex.Offline.CaseTracking.Serialisation;
 using Microsoft.Win32;
 using DorraBex.Offline.Auditing;
-using DorraBex.Offline.ImportMapping;
-using DorraBex.Offline.CaseTracking.Integration;
 using DorraBex.Offline.CaseTracking.Decisions;
-using DorraBex.Offline.CaseTracking.DaaService;
-using DorraBex.Offline.CaseTracking.AdverseCredit;
-using DorraBex.DataAccess;
-using DorraBex.Products.Proxy;
 
 namespace DorraBex.Offline.CaseTracking.Forms
 {
@@ -130,6 +119,24 @@ namespace DorraBex.Offline.CaseTracking.Forms
       
     }
     private static int HEADER_SPACER = 2;
+
+    // Outcomes of CaseTrackByApplicationID, which CaseTrackSelector turns into messages.
+    public const int CASETRACK_NOSELECTION_GIVESOLUTION = 0;
+    public const int CASETRACK_INVALIDSELECTION = -1;
+    public const int CASETRACK_NOSELECTION = -2;
+    public const int CASETRACK_FAILED = -3;
+    public const int CASETRACK_NOTSUBMITTED = -4;
+    public const int CASETRACK_HASFULLAPP_MULTIPLE = -5;
+    public const int CASETRACK_HASNODECISION_MULTIPLE = -6;
+    public const int CASETRACK_CONTAINSILLUSTRATION = -7;
+    public const int CASETRACK_CANTCASETRACK_SINGLE = -8;
+    public const int CASETRACK_CANTCASETRACK_MULTIPLE = -9;
+    public const int CASETRACK_TOOMANYROWSSELECTED = -10;
+
+    public enum CaseTrackSelectorResult
+    {
+      CaseTrackWorked = 1
+    }
 
     internal delegate void DisplayResultsCallback(ScrolledDataGrid grid, ArrayList gridsDataSource);
     public delegate void EnableExportEvent(bool enabled);

@@ -9,12 +9,10 @@ namespace DorraBex.Offline.CaseTracking.Forms
     using com.ixveLor.ServiceModel;
 
     using DorraBex.Client.Utilities;
-    using DorraBex.Framework.Exceptions;
     using DorraBex.Offline;
     using DorraBex.Offline.Auditing;
     using DorraBex.Offline.CaseTracking.CaseTracking;
     using DorraBex.Offline.CaseTracking.DataGrids;
-    using DorraBex.Offline.Forms.AIP;
     using DorraBex.Offline.Forms.Shared;
     using DorraBex.Offline.Forms.TabControlLib;
     using DorraBex.Offline.Registration;
@@ -22,20 +20,11 @@ namespace DorraBex.Offline.CaseTracking.Forms
     using DorraBex.Offline.TabControl;
     using DorraBex.Offline.UserData;
     using DorraBex.Offline.Validation;
-    using DorraBex.Offline.Validation.Exceptions;
-    using DorraBex.Offline.Validation.Interfaces;
     using DorraBex.Products;
-    using DorraBex.RemoteServices.LOSService;
-    using DorraBex.RemoteServices.Notes;
-    using DorraBex.RemoteServices.Notes.Data;
-    using DorraBex.Security.Application;
     using DorraBex.SecureMessaging;
     using DorraBex.Utilities;
     using DorraBex.ViewModels;
-    using DorraBex.ViewModels.FlowOrchestrator;
 
-    using mcApplication = DorraBex.Products.Application;
-    using APIMessage = DorraBex.RemoteServices.Messages.Application;
 
     /// <summary>
     /// Contains the Case Management fucntionality.
@@ -43,10 +32,6 @@ namespace DorraBex.Offline.CaseTracking.Forms
     public partial class CaseManagement : Form, ICaseTracker
     {
         #region Components
-        private System.Windows.Forms.ErrorProvider errorProvider;
-
-        private System.ComponentModel.IContainer components = null;
-
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();

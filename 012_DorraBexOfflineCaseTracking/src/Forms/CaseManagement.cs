@@ -5,30 +5,17 @@ using System.Xml;
 using System.Web;
 
 using DorraBex.Offline.Storage;
-using DorraBex.Client.Storage;
-using DorraBex.Offline.UI;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Forms.Shared;
-using DorraBex.Offline.Forms.Validation;
 using DorraBex.Utilities;
 using DorraBex.Offline.UserData;
 using DorraBex.Offline.CaseTracking.DataGrids;
 using DorraBex.Offline.Validation;
 using DorraBex.Offline.CaseTracking.CaseTracking;
-using DorraBex.Offline.Forms.AIP;
 using DorraBex.Offline.Auditing;
-using DorraBex.Utilities.Smd;
 using DorraBex.Offline.Storage.StorageIndex;
 using DorraBex.SecureMessaging;
 using DorraBex.Offline.TabControl;
-using DorraBex.Offline.Forms.Common;
-using DorraBex.Offline.CaseTracking.Constants;
-using DorraBex.Framework.Print;
-using DorraBex.Offline.Errors;
-using DorraBex.ViewModels.Interactions;
-using DorraBex.ViewModels.Orchestration;
-using DorraBex.Offline.BTL.Models;
-using DorraBex.Client.Offline.Common.ExtensionMethods;
 
 namespace DorraBex.Offline.CaseTracking.Forms
 {

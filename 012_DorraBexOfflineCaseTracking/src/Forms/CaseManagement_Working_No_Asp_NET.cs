@@ -17,7 +17,6 @@ using DorraBex.Offline.CaseTracking.Decisions.Forms;
 using DorraBex.Offline.CaseTracking.FormServices;
 using DorraBex.Offline.CaseTracking.PrePopulation;
 using DorraBex.Offline.Forms.Shared;
-using DorraBex.Offline.ClubNetworkClient;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.FormIllustration;
 using DorraBex.Offline.UserData;
@@ -388,7 +387,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
                 {
                     // The progress bar is sized to the expanded case count. It is closed in the
                     // finally block even if processing throws.
-                    progressBar = new ProgressBar(action == ArchiveAction.Archive ? ProgressBarModes.Archive : ProgressBarModes.Restore, casesToProcess.Count);
+                    progressBar = new ProgressBar(action == ArchiveAction.Archive ? ProgressBarModes.Archiving : ProgressBarModes.Restoring, casesToProcess.Count);
                     try
                     {
                         CaseManager caseManager = new CaseManager(user, storageManager, m_messageReader);
@@ -576,7 +575,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
             // error, and the selector then does not open.
             try
             {
-                SupportedVersion.Check(VersionFilter.FilterAction.CaseTrack);
+                SupportedVersion.Check(RemoteServices.VersionFilter.FilterAction.CaseTrack);
                 CaseTrackSelector caseTrackSelector = new CaseTrackSelector(this, GetNumberCasesSelected());
                 caseTrackSelector.ShowDialog(this);
             }
@@ -813,7 +812,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
             }
 
             // Types other than DIP, FAF and KFI fall through without any action.
-            if (selectedCase.FormIllustration.FormType == DorraBex.Shared.Utilities.Enums.FormType.KFI)
+            if (selectedCase.FormIllustration.FormType == DorraBex.DataModel.Enums.FormType.Kfi)
             {
                 DorraBex.Offline.Forms.Shared.Utilities.OpenPDF(string.Format("{0}\\{1}", pdfLocation, selectedCase.KFIPDFpath));
             }

@@ -19,10 +19,10 @@ using System.Windows.Forms;
 using System.Xml;
 using DorraBex.Offline.Registration;
 using DorraBex.Shared.Utilities;
-using DorraBex.Shared.Utilities.FeatureToggle;
 using DorraBex.Offline.CaseTracking.CaseTracking;
 using DorraBex.Utilities.Logging;
-using DorraBex.Offline.Security;
+using DorraBex.DataModel.Enums;
+using DorraBex.Shared.Utilities.Enums;
 
 namespace DorraBex.Offline.CaseTracking.Forms
 {
@@ -225,12 +225,12 @@ namespace DorraBex.Offline.CaseTracking.Forms
             // source form's targets.
             switch (formIllustration.FormType)
             {
-                case Shared.Utilities.Enums.FormType.Kfi:
-                    if (formIllustration.IllustrationType.Equals(Shared.Utilities.Enums.IllustrationType.Live))
+                case DorraBex.DataModel.Enums.FormType.Kfi:
+                    if (formIllustration.IllustrationType.Equals(DorraBex.DataModel.Enums.IllustrationType.BuyToLet))
                         BuildKfiRadioButtons();
                     break;
-                case Shared.Utilities.Enums.FormType.Dip:
-                    if (formIllustration.IllustrationType.Equals(Shared.Utilities.Enums.IllustrationType.Live))
+                case DorraBex.DataModel.Enums.FormType.Dip:
+                    if (formIllustration.IllustrationType.Equals(DorraBex.DataModel.Enums.IllustrationType.BuyToLet))
                         BuildDipRadioButtons();
                     break;
             }
@@ -245,9 +245,9 @@ namespace DorraBex.Offline.CaseTracking.Forms
                     newButton.Name = prePopTarget.TargetName;
                     newButton.Text = prePopTarget.TargetText;
                     mRadioButtonsArray.Add(newButton);
-                    if (formIllustration.FormType.Equals(Shared.Utilities.Enums.FormType.Dip))
+                    if (formIllustration.FormType.Equals(DorraBex.DataModel.Enums.FormType.Dip))
                     {
-                        if (prePopTarget.TargetFormIllustration.FormType.Equals(Shared.Utilities.Enums.FormType.Faf))
+                        if (prePopTarget.TargetFormIllustration.FormType.Equals(DorraBex.DataModel.Enums.FormType.Faf))
                         {
                             ShowDipDecisionControls();
                         }
@@ -499,7 +499,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 
 	private void PrePopToDip(string targetFormName)
 	{
-		formLoadResult loadResult = formLoadResult.Successful;
+		formLoadResult loadResult = formLoadResult.Success;
 		StorageManager storageManager = new StorageManager();
 
 		try
@@ -523,7 +523,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 
 					loadResult = Storage.PrePopulation.GenerateForm(storageManager, sourceFormType, sourceFormType, key, out newCaseId, mUser);
 
-					if (loadResult == formLoadResult.Successful)
+					if (loadResult == formLoadResult.Success)
 					{
 						mMdiParent.ShowForm(
 							this.mSourceFormCase.Type,
@@ -595,7 +595,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 				BeforeFafPrepopulateEventArgs eventArgs = new BeforeFafPrepopulateEventArgs(mSourceFormCase);
 				BeforeFafPrepopulate(this, eventArgs);
 				// Any status other than Continue closes the dialog without generating anything.
-				if (eventArgs.Status != BeforeFafPrepopulateStatus.Continue)
+				if (eventArgs.Status != BeforeFafPrepopulateEventArgs.EventStatus.None)
 				{
 					Close();
 					return;
@@ -613,7 +613,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 				bool declinedProperty = false;
 				foreach (Storage.Property property in mSourceFormCase.PropertyList)
 				{
-					if (property.Decision == (int) DipDecision.Decline)
+					if (property.Decision == (int) Decision.Decline)
 					{
 						declinedProperty = true;
 						break;
@@ -674,7 +674,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 
 	private void PrePopToKfi()
 	{
-		formLoadResult loadResult = formLoadResult.Successful;
+		formLoadResult loadResult = formLoadResult.Success;
 		StorageManager storageManager = new StorageManager();
 
 		try
@@ -691,7 +691,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 
                     loadResult = Storage.PrePopulation.GenerateForm(storageManager, raldaroFormType.KFI, raldaroFormType.KFI, key, out newCaseId, mUser);
 
-                    if (loadResult == formLoadResult.Successful)
+                    if (loadResult == formLoadResult.Success)
                     {
                         // The new Illustration's reference number is rewritten from the source
                         // case's index entry and stored back. If the generated form has no
@@ -901,7 +901,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 					{
 						BeforeFafPrepopulateEventArgs eventArgs = new BeforeFafPrepopulateEventArgs(mSourceFormCase);
 						BeforeFafPrepopulate(this, eventArgs);
-						if (eventArgs.Status != BeforeFafPrepopulateStatus.Continue)
+						if (eventArgs.Status != BeforeFafPrepopulateEventArgs.EventStatus.None)
 						{
 							Close();
 							return;

@@ -5,7 +5,6 @@ namespace DorraBex.Offline.CaseTracking.Forms {
     using System.Drawing;
     using System.Windows.Forms;
     using DorraBex.Offline.CaseTracking.DataGrids;
-    using DorraBex.Offline.CaseTracking.XmlSections;
     using DorraBex.Offline.Forms.Shared;
     using DorraBex.Offline.Storage;
 

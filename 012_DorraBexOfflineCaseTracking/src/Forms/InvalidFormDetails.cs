@@ -21,6 +21,7 @@ using DorraBex.Utilities;
 using DorraBex.ViewModels.Services;
 using DorraBex.ViewModels.Shared;
 using DorraBex.ViewModels.Tabs;
+using DorraBex.DataModel.Enums;
 namespace DorraBex.Offline.CaseTracking.Forms;
 
 /// <summary>
@@ -120,7 +121,7 @@ public class InvalidFormDetails : Form
 		_formViewModelErrorsService = new FormViewModelErrorsService();
 		ListItem listItem = null;
 		lstInvalidFields.DataSource = _itemList;
-		lstInvalidFields.DisplayMember = StringUtils.StringFrom.Expr<string>(() => listItem.Text);
+		lstInvalidFields.DisplayMember = DorraBex.Utilities.StringUtils.StringFrom.Expr<string>(() => listItem.Text);
 	}
 
 	[Conditional("DEBUG")]
@@ -131,9 +132,9 @@ public class InvalidFormDetails : Form
 
 	private void LoadFormData()
 	{
-		xpathExpressionGetInvalidFields = xPathInvalidFields.Compile();
-		xPathExpressionFindControlAttribute = xPathFindControlAttribute.Compile();
-		xPathExpressionOutScopeParents = xPathOutScopeParents.Compile();
+		xpathExpressionGetInvalidFields = DynamicContext.Compile(xPathInvalidFields);
+		xPathExpressionFindControlAttribute = DynamicContext.Compile(xPathFindControlAttribute);
+		xPathExpressionOutScopeParents = DynamicContext.Compile(xPathOutScopeParents);
 		m_storage = new StorageManager();
 		// An empty type or a non-positive id leaves the data and config nodes null, so the legacy
 		// list stays empty.
@@ -248,9 +249,9 @@ public class InvalidFormDetails : Form
 			{
 				_itemList.Remove(item);
 			}
-			foreach (XmlNode item2 in m_dataNode.GetXmlNodesEnumerable(xpathExpressionGetInvalidFields))
+			foreach (XmlNode item2 in XmlUtils.GetXmlNodesEnumerable(m_dataNode, xpathExpressionGetInvalidFields))
 			{
-				XmlNode[] array = item2.GetXmlNodesEnumerable(xPathExpressionOutScopeParents).ToArray();
+				XmlNode[] array = XmlUtils.GetXmlNodesEnumerable(item2, xPathExpressionOutScopeParents).ToArray();
 				if (array.Length != 0)
 				{
 					continue;
@@ -305,7 +306,7 @@ public class InvalidFormDetails : Form
 					if (value4 == "tab2ndApp" || value4 == "tab1stApp" || value4 == "mainTab1stApp")
 					{
 						int applicant = XmlApplicants.GetApplicant(item2);
-						value3 = applicant + applicant.GetOrdinal() + " Applicant";
+						value3 = applicant + Utils.GetOrdinal(applicant) + " Applicant";
 						if (value4 == "tab2ndApp" && applicant == 1)
 						{
 							value4 = "tab1stApp";
@@ -322,7 +323,7 @@ public class InvalidFormDetails : Form
 					else if (m_formType.StartsWith("BTL") && value4.StartsWith("tabProperty"))
 					{
 						int property = XmlProperties.GetProperty(item2);
-						value3 = property + property.GetOrdinal() + " Property";
+						value3 = property + Utils.GetOrdinal(property) + " Property";
 						value4 = "tabProperty" + property;
 					}
 					XmlNode parentNode = xmlNode.ParentNode;
@@ -544,14 +545,14 @@ public class InvalidFormDetails : Form
 							{
 							case 1:
 								value4 = "tab1stApp";
-								if (formIllustration.FormType.Equals(Enums.FormType.Broker))
+								if (formIllustration.FormType.Equals(FormType.ProductTransfer))
 								{
 									value4 = "mainTab1stApp";
 								}
 								break;
 							case 2:
 								value4 = "tab2ndApp";
-								if (formIllustration.FormType.Equals(Enums.FormType.Broker))
+								if (formIllustration.FormType.Equals(FormType.ProductTransfer))
 								{
 									value4 = "mainTab2ndApp";
 								}
@@ -699,7 +700,7 @@ public class InvalidFormDetails : Form
 	{
 		if (field != null)
 		{
-			XmlNodesEnumerable xmlNodesEnumerable = field.GetXmlNodesEnumerable(xPathExpressionFindControlAttribute);
+			XmlNodesEnumerable xmlNodesEnumerable = XmlUtils.GetXmlNodesEnumerable(field, xPathExpressionFindControlAttribute);
 			XmlNode[] array = xmlNodesEnumerable.ToArray();
 			if (array.Length != 0)
 			{

@@ -10,8 +10,6 @@ using DorraBex.Offline.CaseTracking.Services.KFI;
 using DorraBex.Offline.TabControl;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Shared.Utilities;
-using DorraBex.Mft.Utilities.HTML;
-using DorraBex.ViewModels.Offline.Stage1.Product;
 
 #endregion
 

@@ -8,12 +8,10 @@ using System.IO;
 using DorraBex.Offline.XmlManager;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Documents;
-using DorraBex.Offline.Transformation;
-using DorraBex.Offline.Forms.Shared.Extensions;
-using DorraBex.Offline.Forms.Shared.DocumentViewer;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities;
 using DorraBex.Utilities.Logging;
+using DorraBex.Offline.Forms.Shared.DocumentViewer;
 
 namespace DorraBex.Offline.CaseTracking.Forms
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DorraBex.Forms.Controls;
 using DorraBex.Offline.CaseTracking.DataGrids;
 using DorraBex.Offline.CaseTracking.Decisions.Forms;
 using DorraBex.Offline.Forms.Shared;
@@ -14,6 +13,9 @@ using DorraBex.Utilities;
 using Case = DorraBex.Offline.Storage.Case;
 using Property = DorraBex.Offline.Storage.Property;
 using UserRole = DorraBex.Offline.UserData.UserRole;
+using DorraBex.DataModel.Enums;
+using DorraBex.Shared.Utilities.Enums;
+using DorraBex.Offline.CaseTracking.CaseTracking;
 
 namespace DorraBex.Offline.CaseTracking.Forms
 {
@@ -487,12 +489,12 @@ namespace DorraBex.Offline.CaseTracking.Forms
             {
                 var property = m_data[dataGrid.CurrentCell.RowNumber] as Property;
                 // Only a Referred decision allows an illustration to be pre-populated.
-                decisioned = property?.Decision == (int) Decision.Referred;
+                decisioned = property?.Decision == (int) Decision.Refer;
                 btnDetails.Enabled = true;
                 btnPrint.Enabled = true;
 
                 // Enable / Disable got Offer Button
-                btnOffer.Enabled = SearchIndex.Instance.GetAssociatedOnlineOffers(raldaroFormType.BtlDip, property.CaseID, true).Count > 0;
+                btnOffer.Enabled = SearchIndex.Instance.GetAssociatedOnlineOffers(raldaroFormType.BTLDIP, property.CaseID, true).Count > 0;
             }
             else
             {
@@ -539,7 +541,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
             }
             else
             {
-                if(prop != null && prop.Decision > (int) Decision.NotDecisioned)
+                if(prop != null && prop.Decision > CaseTrackingConstants.DECISION_NO_DECISION)
                 {
                     var form = new DecisionDetails(prop, "BTLDIP", m_FormMode);
                     form.ShowDialog(this);
@@ -558,7 +560,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
             var offlineIm = new StorageManager();
             if(prop != null)
             {
-                var kfiKey = PrePopulation.GenerateKfi(offlineIm, m_masterCase.StorageKey, currentUser, prop.PropertyRecordNumber, raldaroFormType.Btl);
+                var kfiKey = Storage.PrePopulation.GenerateKfi(offlineIm, m_masterCase.StorageKey, currentUser, prop.PropertyRecordNumber, raldaroFormType.BTLDIP);
                 // An empty key means the illustration could not be generated. On success this form
                 // closes once the KFI form is shown.
                 if(kfiKey != string.Empty)

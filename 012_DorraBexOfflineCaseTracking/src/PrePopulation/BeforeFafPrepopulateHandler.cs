@@ -1,3 +1,5 @@
+using DorraBex.Offline.CaseTracking.Forms;
+
 namespace DorraBex.Offline.CaseTracking.PrePopulation
 {
 	/// <summary>

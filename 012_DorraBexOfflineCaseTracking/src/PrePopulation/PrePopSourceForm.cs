@@ -151,7 +151,7 @@ namespace DorraBex.Offline.CaseTracking.PrePopulation
 			// Starts empty so callers see an empty id on every failure path, including when no
 			// valid target matches.
 			targetFormId = String.Empty;
-			formLoadResult result = formLoadResult.error;
+			formLoadResult result = formLoadResult.Error;
 			
 			// Conditions are re-evaluated here rather than trusted from an earlier listing, so
 			// permissions, status or expiry that changed since the menu was built are checked
@@ -184,7 +184,7 @@ namespace DorraBex.Offline.CaseTracking.PrePopulation
 
 				// Post-tasks run only on success, so a failed generation leaves no follow-up work
 				// against a form that does not exist.
-				if (result == formLoadResult.success)
+				if (result == formLoadResult.Success)
 				{
 					// Unlike the pre-tasks, this is not null-checked, so every target reached here
 					// must supply post-tasks.
@@ -197,7 +197,7 @@ namespace DorraBex.Offline.CaseTracking.PrePopulation
 			}
 			else
 			{
-				result = formLoadResult.error;
+				result = formLoadResult.Error;
 			}
 
 			return result;

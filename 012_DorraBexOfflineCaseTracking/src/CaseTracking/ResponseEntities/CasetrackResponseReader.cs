@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 
 namespace DorraBex.Offline.CaseTracking.CaseTracking.ResponseEntities
@@ -264,9 +265,9 @@ namespace DorraBex.Offline.CaseTracking.CaseTracking.ResponseEntities
 		/// </summary>
 		private static void FilterBusinessAreas(CasetrackApplicationResponse response)
 		{
-			var type = CaseManager.GetFormIllustrationType(CaseManager.GetFormIdFromRefNum(response.ApplicationReference));
+			var formInfo = FormServices.FormInfoManager.GetFormInfo(CaseManager.GetFormIdFromRefNum(response.ApplicationReference));
 
-			if (IllustrationType.DIP.Equals(type))
+			if (formInfo != null && CaseManager.IsTypeDIP(formInfo.FormType))
 			{
 				RemoveBusinessArea(response.BusinessAreas, "Income Check");
 			}

@@ -1,3 +1,5 @@
+using DorraBex.Offline.CaseTracking.Decisions;
+
 namespace DorraBex.Offline.CaseTracking.Services.DIP
 {
 	public interface IDipService
