@@ -27,6 +27,8 @@ namespace DorraBex.Offline.Forms.Registration
     using DorraBex.Security.Authentication;
     using DorraBex.Security.Authentication.Offline;
     using DorraBex.Security.Credentials;
+    using KeyHandler = DorraBex.Offline.Validation.KeyHandler;
+    using UserInfo = DorraBex.Registration.Core.UserInfo;
     
     /// <summary>
     /// Form that allows the user to amend their registration details and change their password.
@@ -193,7 +195,7 @@ namespace DorraBex.Offline.Forms.Registration
                 this.pnlReceiveAllChildrensEmails.Visible = true;
                 this.lblSendParentOrChildEmails.Visible = true;
 
-                bool receiveAll = info.HasPermission(UserPermission.ReceiveAllCaseEmails);
+                bool receiveAll = info.HasPermission(UserPermission.ReceiveSubordinateCaseEmails);
                 this.rdoAllEmails.Checked = receiveAll;
                 this.rdoOnlyMyEmails.Checked = !receiveAll;
                 this.pnlChangePassword.Location = new Point(0, 232);
@@ -605,12 +607,12 @@ namespace DorraBex.Offline.Forms.Registration
 
         private void tbFirstName_LostFocus(object sender, System.EventArgs e)
         {
-            Validation.ValidateName(sender as TextBox, Shared.NameType.FirstName, this.errorProvider, this.errorProviderMandatory);
+            Validation.ValidateName(sender as TextBox, Shared.NameType.First, this.errorProvider, this.errorProviderMandatory);
         }
         
         private void tbSurname_LostFocus(object sender, System.EventArgs e)
         {
-            Validation.ValidateName(sender as TextBox, Shared.NameType.LastName, this.errorProvider, this.errorProviderMandatory);
+            Validation.ValidateName(sender as TextBox, Shared.NameType.Surname, this.errorProvider, this.errorProviderMandatory);
         }
 
         private void tbCurrentPassword_LostFocus(object sender, EventArgs e)
@@ -1047,8 +1049,8 @@ namespace DorraBex.Offline.Forms.Registration
                                 service.UpdatePersonalInfo(this.updateRequest);
 
                                 // Update the 'emails only for my case' here
-                                if ((this.rdoAllEmails.Checked && !thisUser.HasPermission(UserPermission.ReceiveAllCaseEmails))
-                                    || (this.rdoOnlyMyEmails.Checked && thisUser.HasPermission(UserPermission.ReceiveAllCaseEmails)))
+                                if ((this.rdoAllEmails.Checked && !thisUser.HasPermission(UserPermission.ReceiveSubordinateCaseEmails))
+                                    || (this.rdoOnlyMyEmails.Checked && thisUser.HasPermission(UserPermission.ReceiveSubordinateCaseEmails)))
                                 {
                                     List<UserPermission> permissions = new List<UserPermission>();
                                     foreach (UserPermission p in service.GetUserInformation().Permissions)
@@ -1056,11 +1058,11 @@ namespace DorraBex.Offline.Forms.Registration
 
                                     if (rdoAllEmails.Checked)
                                     {
-                                        permissions.Add(UserPermission.ReceiveAllCaseEmails);
+                                        permissions.Add(UserPermission.ReceiveSubordinateCaseEmails);
                                     }
                                     else
                                     {
-                                        permissions.Remove(UserPermission.ReceiveAllCaseEmails);
+                                        permissions.Remove(UserPermission.ReceiveSubordinateCaseEmails);
                                     }
 
                                     service.UpdateAbilities(UserContext.CurrentUsername, permissions);
@@ -1215,7 +1217,7 @@ namespace DorraBex.Offline.Forms.Registration
 
             tbFirstName.LostFocus += new EventHandler(tbFirstName_LostFocus);
             tbSurname.LostFocus += new EventHandler(tbSurname_LostFocus);
-            dfDateOfBirth.DateChanged += new DateFields.ChangedDate(ValidateDOB);
+            dfDateOfBirth.DateChanged += new MethodInvoker(ValidateDOB);
 
             tbCurrentPassword.LostFocus += new EventHandler(tbCurrentPassword_LostFocus);
             tbNewPassword.LostFocus += new EventHandler(tbNewPassword_LostFocus);

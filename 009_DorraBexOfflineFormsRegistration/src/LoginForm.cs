@@ -100,7 +100,7 @@ namespace DorraBex.Offline.Forms.Registration
 			WindowState = FormWindowState.Maximized;
 			
 			//Set the help file location
-			DorraBex.Components.Component component = ComponentCache.GetComponent(Components.Core.ComponentName.Offline);
+			DorraBex.Components.Component component = ComponentCache.GetComponent(Components.Core.ComponentName.RALDAROHelp);
 			if (component != null)
 			{
 				// The first constituent file of the component is taken as the help file.
@@ -449,6 +449,20 @@ namespace DorraBex.Offline.Forms.Registration
 			loginControl.Focus();
 		}
 		
+		public void AddMenuItem(MenuItemDefinition definition)
+		{
+			// Each definition becomes a button in the right-hand panel, named after it so
+			// UpdateMenuItem can find it.
+			BriterioButton btn = new BriterioButton();
+			btn.Name = definition.Name;
+			btn.Text = definition.Text;
+			btn.Enabled = definition.Enabled;
+			btn.Width = this.pnlButtonPlaceHolder.Width - btn.Margin.Horizontal;
+			if (definition.Task != null)
+				btn.Click += definition.Task.Execute;
+			this.pnlButtonPlaceHolder.Controls.Add(btn);
+		}
+
 		public void ClearMenuItems()
 		{
 			this.pnlButtonPlaceHolder.Controls.Clear();

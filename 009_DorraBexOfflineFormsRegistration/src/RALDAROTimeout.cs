@@ -3,7 +3,6 @@ using DorraBex.Offline.Forms.Shared;
 using System.Windows.Forms;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Forms.AIP;
-using AIPEM = DorraBex.Offline.UserData.AdditionalInsuredPersons.AIPErrorMessage;
 using DorraBex.Offline.Registration;
 using DorraBex.Security;
 using DorraBex.Offline.UserData;
@@ -158,6 +157,11 @@ namespace DorraBex.Offline.Forms.Registration
         {
             SessionTimeout.Stop();
             SessionTimeoutWarning.Stop();
+            // The frame logs the user out on this event, as the session warning tells them.
+            if(SessionTimedOut != null)
+            {
+                SessionTimedOut();
+            }
         }
 
         public static void user_TimeoutWarning(Object sender, EventArgs e)

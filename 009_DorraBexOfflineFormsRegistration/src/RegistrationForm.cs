@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DorraBex.Client.Utilities;
 using DorraBex.Components;
-using DorraBex.Components.POCONET.Address;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
@@ -17,9 +16,9 @@ using DorraBex.Registration.Core;
 using DorraBex.Registration.Core.Requests;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities.Logging;
-using DorraBex.Utilities.ProjectUtilities;
 using DorraBex.Utilities.StringUtils;
 using UserInfo = DorraBex.Registration.Core.Requests.UserInfo;
+using KeyHandler = DorraBex.Offline.Validation.KeyHandler;
 
 namespace DorraBex.Offline.Forms.Registration
 {
@@ -996,7 +995,7 @@ namespace DorraBex.Offline.Forms.Registration
 
         private void tbFirstName_LostFocus(object sender, EventArgs e)
         {
-            Shared.Validation.ValidateName(tbFirstName, NameType.Forename, errorProvider, errorProviderMandatory);
+            Shared.Validation.ValidateName(tbFirstName, NameType.First, errorProvider, errorProviderMandatory);
         }
 
         private void tbSurname_LostFocus(object sender, EventArgs e)
@@ -1126,19 +1125,19 @@ namespace DorraBex.Offline.Forms.Registration
                 List<UserPermission> permissions = new List<UserPermission>();
                 if (registrationRequest.UserRole.Equals(Role.Intermediary))
                 {
-                    if (rdoWithRights.Checked && !permissions.Contains(UserPermission.GrantPermissions))
+                    if (rdoWithRights.Checked && !permissions.Contains(UserPermission.EnableSubordinateAdminDetail))
                     {
-                        permissions.Add(UserPermission.GrantPermissions);
+                        permissions.Add(UserPermission.EnableSubordinateAdminDetail);
                     }
-                    if (rdoWithoutRights.Checked && permissions.Contains(UserPermission.GrantPermissions))
+                    if (rdoWithoutRights.Checked && permissions.Contains(UserPermission.EnableSubordinateAdminDetail))
                     {
-                        permissions.Remove(UserPermission.GrantPermissions);
+                        permissions.Remove(UserPermission.EnableSubordinateAdminDetail);
                     }
                 }
                 else if (registrationRequest.UserRole.Equals(Role.Supervisor))
                 {
                     //No GUI for this. but on Save we need to add the Supervisor one automatically                
-                    permissions.Add(UserPermission.GrantPermissions);
+                    permissions.Add(UserPermission.EnableSubordinateAdminDetail);
                 }
 
                 // Visible is false whenever any parent panel is hidden. That happens for
@@ -1148,13 +1147,13 @@ namespace DorraBex.Offline.Forms.Registration
                 {
                     if (!registrationRequest.UserRole.Equals(Role.Administrator))
                     {
-                        if (rdoAllEmails.Checked && !permissions.Contains(UserPermission.ApplicationRecipient))
+                        if (rdoAllEmails.Checked && !permissions.Contains(UserPermission.ReceiveSubordinateCaseEmails))
                         {
-                            permissions.Add(UserPermission.ApplicationRecipient);
+                            permissions.Add(UserPermission.ReceiveSubordinateCaseEmails);
                         }
-                        if (rdoOnlyMyEmails.Checked && permissions.Contains(UserPermission.ApplicationRecipient))
+                        if (rdoOnlyMyEmails.Checked && permissions.Contains(UserPermission.ReceiveSubordinateCaseEmails))
                         {
-                            permissions.Remove(UserPermission.ApplicationRecipient);
+                            permissions.Remove(UserPermission.ReceiveSubordinateCaseEmails);
                         }
                     }
                 }
@@ -1162,32 +1161,41 @@ namespace DorraBex.Offline.Forms.Registration
                 // This is read whatever the role and whether or not the question is shown. Only
                 // Administrators see it, so for the other roles it reflects whatever state the
                 // control last held.
-                if (ynReceiveParentsEmails.YesChecked && !permissions.Contains(UserPermission.ParentRecipient))
+                if (ynReceiveParentsEmails.YesChecked && !permissions.Contains(UserPermission.ReceiveParentCaseEmails))
                 {
-                    permissions.Add(UserPermission.ParentRecipient);
+                    permissions.Add(UserPermission.ReceiveParentCaseEmails);
                 }
-                if (ynReceiveParentsEmails.NoChecked && permissions.Contains(UserPermission.ParentRecipient))
+                if (ynReceiveParentsEmails.NoChecked && permissions.Contains(UserPermission.ReceiveParentCaseEmails))
                 {
-                    permissions.Remove(UserPermission.ParentRecipient);
+                    permissions.Remove(UserPermission.ReceiveParentCaseEmails);
                 }
 
                 if (registrationRequest.UserRole.Equals(Role.Administrator))
                 {
-                    togglePermission(permissions, chkAIP, UserPermission.ApplicationInProcessCreator);
-                    togglePermission(permissions, ckKFI, UserPermission.KeyFactCreator);
-                    togglePermission(permissions, chkFAF, UserPermission.FullApplicationFormCreator);
-                    togglePermission(permissions, chkBuyToLet, UserPermission.HasBuyToLet);
-                    togglePermission(permissions, chkCaseTracking, UserPermission.CaseTrackingCreator);
+                    togglePermission(permissions, chkAIP, UserPermission.SubmitDecisionInPrinciple);
+                    togglePermission(permissions, ckKFI, UserPermission.SubmitKeyFeaturesIllustration);
+                    togglePermission(permissions, chkFAF, UserPermission.SubmitFullApplicationForm);
+                    togglePermission(permissions, chkBuyToLet, UserPermission.SubmitBuyToLet);
+                    togglePermission(permissions, chkCaseTracking, UserPermission.PerformCasetrack);
 
                 }
                 else if (registrationRequest.UserRole.Equals(Role.Intermediary) ||
                          (registrationRequest.UserRole.Equals(Role.Supervisor) && ynAuthenticateSupervisor.YesChecked))
                 {
-                    permissions.Add(UserPermission.HasBuyToLet);
-                    permissions.Add(UserPermission.ApplicationInProcessCreator);
-                    permissions.Add(UserPermission.FullApplicationFormCreator);
-                    permissions.Add(UserPermission.KeyFactCreator);
-                    permissions.Add(UserPermission.CaseTrackingCreator);
+                    permissions.Add(UserPermission.SubmitBuyToLet);
+                    permissions.Add(UserPermission.SubmitDecisionInPrinciple);
+                    permissions.Add(UserPermission.SubmitFullApplicationForm);
+                    permissions.Add(UserPermission.SubmitKeyFeaturesIllustration);
+                    permissions.Add(UserPermission.PerformCasetrack);
+                    // The registration service knows a business-submitting supervisor, the one
+                    // sent with ImpiInfo below, by the company case permissions.
+                    if (registrationRequest.UserRole.Equals(Role.Supervisor))
+                    {
+                        permissions.Add(UserPermission.ViewCompanySubmittedCases);
+                        permissions.Add(UserPermission.ViewCompanyDraftCases);
+                        permissions.Add(UserPermission.CreateCompanyParentCases);
+                        permissions.Add(UserPermission.EditCompanyParentCases);
+                    }
                 }
 
                 registrationRequest.Permissions = permissions;
@@ -1841,7 +1849,7 @@ namespace DorraBex.Offline.Forms.Registration
         private void ValidateRegistrationForm()
         {
             ValidateTitle();
-            Shared.Validation.ValidateName(tbFirstName, NameType.Forename, errorProvider, errorProviderMandatory);
+            Shared.Validation.ValidateName(tbFirstName, NameType.First, errorProvider, errorProviderMandatory);
             Shared.Validation.ValidateName(tbSurname, NameType.Surname, errorProvider, errorProviderMandatory);
             ValidateDOB();
             ValidateEmail();

@@ -881,41 +881,41 @@ namespace DorraBex.Offline.Forms.Registration
                     }
 
                     // For brokers and intermediaries these radios were loaded from the user. When
-                    // neither is checked, ManageUsersAbilities is left as it was.
-                    if (rdoWithRights.Checked && !permissions.Contains(UserPermission.ManageUsersAbilities))
+                    // neither is checked, EnableSubordinateAdminDetail is left as it was.
+                    if (rdoWithRights.Checked && !permissions.Contains(UserPermission.EnableSubordinateAdminDetail))
                     {
-                        permissions.Add(UserPermission.ManageUsersAbilities);
+                        permissions.Add(UserPermission.EnableSubordinateAdminDetail);
                     }
 
-                    if (rdoWithoutRights.Checked && permissions.Contains(UserPermission.ManageUsersAbilities))
+                    if (rdoWithoutRights.Checked && permissions.Contains(UserPermission.EnableSubordinateAdminDetail))
                     {
-                        permissions.Remove(UserPermission.ManageUsersAbilities);
+                        permissions.Remove(UserPermission.EnableSubordinateAdminDetail);
                     }
 
                     // Yes/No is loaded for every role at retrieval, so for non-administrators
-                    // ParentEmails is sent back as loaded even though its panel is hidden.
-                    if (ynReceiveParentsEmails.YesChecked && !permissions.Contains(UserPermission.ParentEmails))
+                    // ReceiveParentCaseEmails is sent back as loaded even though its panel is hidden.
+                    if (ynReceiveParentsEmails.YesChecked && !permissions.Contains(UserPermission.ReceiveParentCaseEmails))
                     {
-                        permissions.Add(UserPermission.ParentEmails);
+                        permissions.Add(UserPermission.ReceiveParentCaseEmails);
                     }
 
-                    if (ynReceiveParentsEmails.NoChecked && permissions.Contains(UserPermission.ParentEmails))
+                    if (ynReceiveParentsEmails.NoChecked && permissions.Contains(UserPermission.ReceiveParentCaseEmails))
                     {
-                        permissions.Remove(UserPermission.ParentEmails);
+                        permissions.Remove(UserPermission.ReceiveParentCaseEmails);
                     }
 
                     // The role comes from the stored user, not from any control, so the function
                     // checkboxes apply only to administrators.
                     if (requestedUser.Role == Role.Administrator)
                     {
-                        togglePermission(permissions, chkAIP, UserPermission.CreateDIP);
-                        togglePermission(permissions, ckKFI, UserPermission.CreateKFI);
-                        togglePermission(permissions, chkFAF, UserPermission.CreateFAF);
+                        togglePermission(permissions, chkAIP, UserPermission.SubmitDecisionInPrinciple);
+                        togglePermission(permissions, ckKFI, UserPermission.SubmitKeyFeaturesIllustration);
+                        togglePermission(permissions, chkFAF, UserPermission.SubmitFullApplicationForm);
                         // A hidden Buy to Let checkbox still holds the value loaded in
-                        // SetAdministratorFields, so the user's existing CreateBuyToLetDIP
+                        // SetAdministratorFields, so the user's existing SubmitBuyToLet
                         // permission is kept as it was.
-                        togglePermission(permissions, chkBuyToLet, UserPermission.CreateBuyToLetDIP);
-                        togglePermission(permissions, chkCaseTracking, UserPermission.UpdateCases);
+                        togglePermission(permissions, chkBuyToLet, UserPermission.SubmitBuyToLet);
+                        togglePermission(permissions, chkCaseTracking, UserPermission.PerformCasetrack);
                     }
 
                     // The service calls run in this order: status toggle, then abilities, then
@@ -1058,9 +1058,9 @@ namespace DorraBex.Offline.Forms.Registration
                     errorProviderMandatory.SetError(cmbAdminUsers, this.m_strMandatoryToolTip);
                     errorProvider.SetError(cmbAdminUsers, string.Empty);
                
-					// Only a supervisor with ManageUsersAbilities may change the user's status;
+					// Only a supervisor with EnableSubordinateAdminDetail may change the user's status;
 					// otherwise the status radios are shown disabled.
-					if(supervisor.HasPermission(UserPermission.ManageUsersAbilities))
+					if(supervisor.HasPermission(UserPermission.EnableSubordinateAdminDetail))
 					{
 						EnableEnableDisableRdoBtns();
 					}
@@ -1090,10 +1090,10 @@ namespace DorraBex.Offline.Forms.Registration
                         this.tbEmail.Enabled = false;
                     }
 
-                    this.ynReceiveParentsEmails.YesChecked = requestedUser.HasPermission(UserPermission.ParentEmails);
-                    this.ynReceiveParentsEmails.NoChecked = !requestedUser.HasPermission(UserPermission.ParentEmails);
+                    this.ynReceiveParentsEmails.YesChecked = requestedUser.HasPermission(UserPermission.ReceiveParentCaseEmails);
+                    this.ynReceiveParentsEmails.NoChecked = !requestedUser.HasPermission(UserPermission.ReceiveParentCaseEmails);
                     
-                    if ((requestedUser.Role == Role.Broker) || (requestedUser.Role == Role.Intermediary))
+                    if ((requestedUser.Role == Role.Supervisor) || (requestedUser.Role == Role.Intermediary))
 				    {
                         ShowIntermediaryPanel();
                         SetIntermediaryFields(requestedUser);
@@ -1208,17 +1208,17 @@ namespace DorraBex.Offline.Forms.Registration
         #region Set Abilities
 		private void SetAdministratorFields(SubordinateUser administrator)
 		{
-            chkAIP.Checked          = administrator.HasPermission(UserPermission.CreateDIP);
-            ckKFI.Checked           = administrator.HasPermission(UserPermission.CreateKFI);
-            chkFAF.Checked 	        = administrator.HasPermission(UserPermission.CreateFAF);
-			chkCaseTracking.Checked = administrator.HasPermission(UserPermission.UpdateCases);
-		    chkBuyToLet.Checked     = administrator.HasPermission(UserPermission.CreateBuyToLetDIP);
+            chkAIP.Checked          = administrator.HasPermission(UserPermission.SubmitDecisionInPrinciple);
+            ckKFI.Checked           = administrator.HasPermission(UserPermission.SubmitKeyFeaturesIllustration);
+            chkFAF.Checked 	        = administrator.HasPermission(UserPermission.SubmitFullApplicationForm);
+			chkCaseTracking.Checked = administrator.HasPermission(UserPermission.PerformCasetrack);
+		    chkBuyToLet.Checked     = administrator.HasPermission(UserPermission.SubmitBuyToLet);
         }
 
 		private void SetIntermediaryFields(SubordinateUser intermediary)
 		{
-            rdoWithRights.Checked   =  intermediary.HasPermission(UserPermission.ManageUsersAbilities);
-			rdoWithoutRights.Checked = !intermediary.HasPermission(UserPermission.ManageUsersAbilities);
+            rdoWithRights.Checked   =  intermediary.HasPermission(UserPermission.EnableSubordinateAdminDetail);
+			rdoWithoutRights.Checked = !intermediary.HasPermission(UserPermission.EnableSubordinateAdminDetail);
         }
         #endregion
 

@@ -184,7 +184,7 @@ namespace DorraBex.Offline.CaseTracking
                 progressBar = new DorraBex.Offline.CaseTracking.Forms.ProgressBar(ProgressBarModes.FormSubmission, forms.Length);
                 // "mdiFrame" is the owner window's name. Application.OpenForms returns null when
                 // no form has that name, and the bar is then shown without an owner.
-                progressBar.Show(Application.OpenForms["mdiFrame"]);
+                progressBar.Show(System.Windows.Forms.Application.OpenForms["mdiFrame"]);
                               
                 try
                 {

@@ -70,6 +70,8 @@ namespace com.ixveLor.ApplicationUpdate.Facade
 				if (_updateSession == null)
 				{
 					Logging.Log.Info("No applicable update.");
+					// No update thread will hide the initial window, so it is hidden here.
+					InitialProgressForm.Hide();
 					// Raised synchronously on the caller's thread; handlers must be attached
 					// before Update is called.
 					InvokeUpdateComplete();
@@ -194,7 +196,7 @@ namespace com.ixveLor.ApplicationUpdate.Facade
 					// The initial window is hidden only after the download handlers are attached,
 					// so one window hands over to the other.
 					InitialProgressForm.Hide();
-					if (_updateSession.State < UpdateSessionState.Completed)
+					if (_updateSession.State < UpdateSessionState.Downloaded)
 					{
 						// Invoke runs Show on the thread that created the form and waits for it.
 						_progressForm.Invoke(new MethodInvoker(_progressForm.Show));
@@ -202,7 +204,7 @@ namespace com.ixveLor.ApplicationUpdate.Facade
 
 					bool retry = true;
 
-					// The loop repeats only while the session is Closed and the user picks Retry.
+					// The loop repeats only while the session is in DownloadError and the user picks Retry.
 					// Cancel ends the loop, and the state check below then reports failure.
 					while (retry)
 					{
@@ -214,7 +216,7 @@ namespace com.ixveLor.ApplicationUpdate.Facade
 
 						catch (Exception)
 						{
-							if (_updateSession.State == UpdateSessionState.Closed)
+							if (_updateSession.State == UpdateSessionState.DownloadError)
 							{
 								// Offline download failure. Give user the chance to reconnect and retry the download.
 								var mbr = MessageBox.Show(
@@ -252,12 +254,12 @@ namespace com.ixveLor.ApplicationUpdate.Facade
 					
 					
 					// Activation runs only after a complete download. UpdateComplete is raised
-					// here only when activation leaves the session in RebootRequired.
-					if (_updateSession.State == UpdateSessionState.Completed)
+					// here only when activation leaves the session Activated.
+					if (_updateSession.State == UpdateSessionState.Downloaded)
 					{
 						_updateSession.Activate();
 
-						if (_updateSession.State == UpdateSessionState.RebootRequired)
+						if (_updateSession.State == UpdateSessionState.Activated)
 						{
 							_isRestartRequired = true;
 
@@ -390,18 +392,18 @@ namespace com.ixveLor.ApplicationUpdate.Facade
 		}
 
 		/// <summary>
-		/// Asks for confirmation only while Initialising or ReadyForDownload and when the form's
+		/// Asks for confirmation only while None or Downloading and when the form's
 		/// DialogResult is not OK. Answering No cancels the close.
 		/// </summary>
 		private static void ProgressFormClosing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			lock (typeof(ApplicationUpdater))
 			{
-				// If the session is being initialised, or it is ready for download, the download
+				// If the session is being initialised, or it is downloading, the download
 				// session can be cancelled without problem.
 				if (_updateSession != null &&
-					(_updateSession.State == UpdateSessionState.Initialising ||
-					_updateSession.State == UpdateSessionState.ReadyForDownload))
+					(_updateSession.State == UpdateSessionState.None ||
+					_updateSession.State == UpdateSessionState.Downloading))
 				{
 					if (_progressForm != null && (_progressForm.DialogResult != DialogResult.OK))
 					{
@@ -415,9 +417,9 @@ namespace com.ixveLor.ApplicationUpdate.Facade
 				if (!e.Cancel)
 				{
 					// Once the close is accepted, the reference is cleared so the update thread
-					// stops posting to the form. Abort is called only in ReadyForDownload.
+					// stops posting to the form. Abort is called only in Downloading.
 					_progressForm = null;
-					if (_updateSession != null && _updateSession.State == UpdateSessionState.ReadyForDownload)
+					if (_updateSession != null && _updateSession.State == UpdateSessionState.Downloading)
 					{
 						_updateSession.Abort();
 					}

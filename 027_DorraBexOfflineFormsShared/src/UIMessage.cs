@@ -25,6 +25,14 @@ namespace DorraBex.Offline.Forms.Shared
         CashReserveMaximumLumpSum,
         NonCashReserveMaximumLumpSum,
         LumpSumAmount,
-        TotalLumpSumRequested
+        TotalLumpSumRequested,
+
+        /// <summary>
+        /// Messages of the registration, change details and user rights screens.
+        /// </summary>
+        InvalidEmailMessage,
+        PasswordMismatch,
+        InvalidEmailAddress,
+        InvalidEMailForm
     }
 }

@@ -1,7 +1,6 @@
 using com.ixveLor.Tasks;
 using DorraBex.Components.Core;
 using com.ixveLor.ServiceModel;
-using DorraBex.Components.Updates.Core;
 using DorraBex.Components;
 using DorraBex.Utilities.Logging;
 

@@ -6,12 +6,11 @@ using com.ixveLor.Tasks;
 using DorraBex.Components;
 using DorraBex.Components.Core;
 using DorraBex.Components.Catalogue;
-using DorraBex.Framework.Debug;
 
 namespace DorraBex.Offline.Application
 {
     /// <summary>
-    /// Queues one ApplyComponentUpdateTask for each component that needs updating. CoreProducts
+    /// Queues one ApplyComponentUpdateTask for each component that needs updating. Documentation
     /// updates go to a background controller, and all other updates go to the foreground
     /// controller.
     /// </summary>
@@ -33,7 +32,7 @@ namespace DorraBex.Offline.Application
         static CheckForComponentUpdatesTask()
         {
             BackgroundUpdates = new List<ComponentName>();
-            BackgroundUpdates.Add(ComponentName.CoreProducts);
+            BackgroundUpdates.Add(ComponentName.Documentation);
         }
 
         public CheckForComponentUpdatesTask(TaskController controller)
@@ -79,7 +78,7 @@ namespace DorraBex.Offline.Application
 
             foreach (ComponentUpdateDescriptor descriptor in updates)
             {
-                if (!descriptor.ComponentName.Equals(ComponentName.Invalid))
+                if (!descriptor.ComponentName.Equals(ComponentName.Unknown))
                 {
                     // Add throws when the server returns two descriptors with the same component
                     // name.

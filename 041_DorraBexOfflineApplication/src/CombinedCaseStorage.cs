@@ -13,6 +13,7 @@ using DorraBex.ViewModels.Services;
 using DorraBex.ViewModels.Shared;
 using DorraBex.Registration.Core;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Utilities;
 using DorraBex.Utilities.ServiceLocation;
 using DorraBex.Utilities.StringUtils;
@@ -132,32 +133,29 @@ namespace DorraBex.Offline.Application
                 var admin = (AdministratorInfo)_registration.GetUserInformation();
 
 
-                // Saved Mortgage forms are treated as SwVcsMortgage from here on. That also sets
+                // Saved Kfi forms are treated as KfiT7 from here on. That also sets
                 // ViewKfiCommand below and changes the metadata object that is handed to the
                 // commands.
-                if (productTransfer.Metadata.FormType == DataModel.Enums.FormType.Mortgage)
+                if (productTransfer.Metadata.FormType == DataModel.Enums.FormType.Kfi)
                 {
-                    productTransfer.Metadata.FormType = DataModel.Enums.FormType.SwVcsMortgage;
+                    productTransfer.Metadata.FormType = DataModel.Enums.FormType.KfiT7;
                 }
 
                 var formType = default(FormType);
                 switch (productTransfer.Metadata.FormType)
                 {
-                    // Since the rewrite above, the Mortgage label cannot match here; both values
-                    // map to the Mortgage illustration.
-                    case DataModel.Enums.FormType.Mortgage:
-                    case DataModel.Enums.FormType.SwVcsMortgage:
-                        formType = FormType.Mortgage;
+                    // Since the rewrite above, the Kfi label cannot match here; both values
+                    // map to the Kfi illustration.
+                    case DataModel.Enums.FormType.Kfi:
+                    case DataModel.Enums.FormType.KfiT7:
+                        formType = FormType.Kfi;
                         break;
-                    case DataModel.Enums.FormType.BridgingLoan:
-                        formType = FormType.BridgingLoan;
+                    case DataModel.Enums.FormType.Dip:
+                        formType = FormType.Dip;
                         break;
-                    case DataModel.Enums.FormType.SwVcsLoan:
-                        formType = FormType.SwVcsLoan;
-                        break;
-                    // SecuredLoan, and any value not listed, keeps default(FormType) when the
+                    // Faf, and any value not listed, keeps default(FormType) when the
                     // illustration is looked up.
-                    case DataModel.Enums.FormType.SecuredLoan:
+                    case DataModel.Enums.FormType.Faf:
                         break;
                     case DataModel.Enums.FormType.ProductTransfer:
                         formType = FormType.ProductTransfer;
@@ -166,16 +164,16 @@ namespace DorraBex.Offline.Application
                         break;
                 }
 
-                // Any illustration type other than Illustration or Agreement stays None.
-                var illustrationType = Shared.Utilities.Enums.IllustrationType.None;
+                // Any illustration type other than Residential or BuyToLet stays Unknown.
+                var illustrationType = IllustrationType.Unknown;
 
                 switch (productTransfer.Metadata.IllustrationType)
                 {
-                    case DataModel.Enums.IllustrationType.Illustration:
-                        illustrationType = Shared.Utilities.Enums.IllustrationType.Illustration;
+                    case DataModel.Enums.IllustrationType.Residential:
+                        illustrationType = IllustrationType.Residential;
                         break;
-                    case DataModel.Enums.IllustrationType.Agreement:
-                        illustrationType = Shared.Utilities.Enums.IllustrationType.Agreement;
+                    case DataModel.Enums.IllustrationType.BuyToLet:
+                        illustrationType = IllustrationType.BuyToLet;
                         break;
                     default:
                         break;
@@ -205,7 +203,7 @@ namespace DorraBex.Offline.Application
                     SubmitCommand =
                         new SubmitSavedFormCommand<ProductTransferDataModel>(id),
                     CaseTrackCommand = new DelegateCommand(o => { }, o => false),
-                    ViewKfiCommand = productTransfer.Metadata.FormType == DataModel.Enums.FormType.SwVcsMortgage
+                    ViewKfiCommand = productTransfer.Metadata.FormType == DataModel.Enums.FormType.KfiT7
                         ? new ViewKfiCommand(productTransfer.Metadata)
                         : null,
                     PrintCommand = new PrintFormCommand(id),
@@ -234,7 +232,7 @@ namespace DorraBex.Offline.Application
                     Status = GetNonSearchIndexStatusText(productTransfer.Metadata),
                     StatusDate = (productTransfer.Metadata.ModifiedAt ?? DateTime.MinValue).ToLocalTime(),
                     TransactionStatus =
-                        Utilities.Enum<Shared.Utilities.Enums.TransactionStatus>.Description(
+                        Utilities.Enum<DorraBex.Shared.Utilities.Enums.TransactionStatus>.Description(
                             productTransfer.Metadata.TransactionStatus.GetValueOrDefault()),
                     SaveId = productTransfer.Metadata.SaveId,
                     Complete =

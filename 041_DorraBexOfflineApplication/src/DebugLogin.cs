@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using DorraBex.Offline.Exceptions;
 using DorraBex.Security.Login.Workflow;
 using DorraBex.Shared.Utilities;
 

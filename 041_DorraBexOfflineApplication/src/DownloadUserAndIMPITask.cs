@@ -19,7 +19,7 @@ namespace DorraBex.Offline.Application
         #region Methods
         /// <summary>
         /// The user's permission level is the highest level across all of their routes, starting
-        /// from Level3. Any difference between the old and new level, whether it rose or fell, sets
+        /// from Unknown. Any difference between the old and new level, whether it rose or fell, sets
         /// a warning for the dashboard. If either info is not AdministratorInfo, no comparison is
         /// made.
         /// </summary>
@@ -27,7 +27,7 @@ namespace DorraBex.Offline.Application
         {
             if (existing != null && updated != null)
             {
-                FsaPermissionLevel existingPermissionLevel = FsaPermissionLevel.Level3; //which is less than Level4 the default
+                FsaPermissionLevel existingPermissionLevel = FsaPermissionLevel.Unknown; //which is less than every level
                 foreach (Route possibleExistingroute in existing.Routes)
                 {
                     if (possibleExistingroute.FsaPermissionLevel > existingPermissionLevel)
@@ -36,7 +36,7 @@ namespace DorraBex.Offline.Application
                     }
                 }
 
-                FsaPermissionLevel updatedPermissionLevel = FsaPermissionLevel.Level3; //which is less than Level4 the default
+                FsaPermissionLevel updatedPermissionLevel = FsaPermissionLevel.Unknown; //which is less than every level
                 foreach (Route possibleUpdatedroute in updated.Routes)
                 {
                     if (possibleUpdatedroute.FsaPermissionLevel > updatedPermissionLevel)

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Storage.FormIllustration;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 
 namespace DorraBex.Offline.Application
 {
@@ -96,7 +97,7 @@ namespace DorraBex.Offline.Application
                     if (ApplicationFormsAreOpen())
                     {
                         BriterioMessageBox.Show("Please close any open forms before continuing.",
-                            "Contoso Online Information");
+                            "DorraBex Online Information");
                         return null;
                     }
                     if (!FormTypes.ContainsKey(formIllustration))
@@ -106,7 +107,7 @@ namespace DorraBex.Offline.Application
                     // Each form family is created through a constructor with a different
                     // signature. GetConstructor returns null when that signature is missing, and
                     // Invoke then fails.
-                    if (formIllustration.FormType.Equals(FormType.Mortgage))
+                    if (formIllustration.FormType.Equals(FormType.Kfi))
                     {
                         var constructor = formToLoad.GetConstructor(new[]
                         {
@@ -126,15 +127,15 @@ namespace DorraBex.Offline.Application
                         });
                         formToOpen = (Form) form;
                     }
-                    else if (formIllustration.FormType.Equals(FormType.BridgingLoan))
+                    else if (formIllustration.FormType.Equals(FormType.Dip))
                     {
                         var constructor = formToLoad.GetConstructor(new[]
                         {
                             typeof (IShowForm), typeof (string), typeof (bool), typeof (bool),
                             typeof (bool)
                         });
-                        // The last constructor argument is true only for Agreement illustrations.
-                        if (formIllustration.IllustrationType.Equals(IllustrationType.Agreement))
+                        // The last constructor argument is true only for BuyToLet illustrations (the BTL DIP).
+                        if (formIllustration.IllustrationType.Equals(IllustrationType.BuyToLet))
                         {
                             var form = constructor.Invoke(new object[]
                                 {mainForm, existingFormID, false, generateNewForm, true});

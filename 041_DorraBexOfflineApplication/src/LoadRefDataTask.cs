@@ -103,7 +103,7 @@ namespace DorraBex.Offline.Application
                                 r.Attributes["route_authorisation"].Value = Convert.ToString((int)route.FsaPermissionLevel);
                                 r.Attributes["direct_valuation"].Value = Convert.ToString((int)route.DirectValPermission); 
                                 // Stored as "Y" or "N" rather than a boolean.
-                                r.Attributes["self_cert_allowd"].Value = route.HasPermission(DorraBex.Registration.Core.RoutePermission.SelfCertified) ? "Y" : "N";
+                                r.Attributes["self_cert_allowd"].Value = route.HasPermission(DorraBex.Registration.Core.RoutePermission.SelfCertification) ? "Y" : "N";
 
                                 routesNode.AppendChild(r);
                             }
@@ -137,7 +137,7 @@ namespace DorraBex.Offline.Application
                                 r.Attributes["start_date"].Value = route.StartDate.ToString("yyyyMMddHHmm");
                                 r.Attributes["route_authorisation"].Value = Convert.ToString((int)route.FsaPermissionLevel);
                                 r.Attributes["direct_valuation"].Value = Convert.ToString((int)route.DirectValPermission);
-                                r.Attributes["self_cert_allowd"].Value = route.HasPermission(DorraBex.Registration.Core.RoutePermission.SelfCertified) ? "Y" : "N";
+                                r.Attributes["self_cert_allowd"].Value = route.HasPermission(DorraBex.Registration.Core.RoutePermission.SelfCertification) ? "Y" : "N";
 
                                 routesNode.AppendChild(r);
                             }

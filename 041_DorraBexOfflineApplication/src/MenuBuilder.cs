@@ -403,7 +403,7 @@ if (!ReferenceDataManager.ObsoleteGetSystemParameterAsBool(ReferenceDataManager.
                 case HelpContents:
                 case HelpIndex:
                 {
-                    Component helpFile = ComponentCache.GetComponent(ComponentName.HelpContent);
+                    Component helpFile = ComponentCache.GetComponent(ComponentName.RALDAROHelp);
                     
                     // A missing help component disables both help entries instead of failing.
                     enabled = (helpFile == null) ? false : helpFile.IsValid();

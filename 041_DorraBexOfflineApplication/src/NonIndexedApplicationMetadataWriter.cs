@@ -93,10 +93,10 @@ namespace DorraBex.Offline.Application
             if (formMetadata == null)
                 throw new ArgumentNullException("formMetadata");
 
-            // Any single downloadable offer marks the case Completed; with none, including an
-            // empty list, it goes back to Case.
+            // Any single downloadable offer marks the case OfferAvailable; with none, including an
+            // empty list, it goes back to ReadyToCasetrack.
             var summaryStatus = formMetadata.OnlineOffers.Any(offer => offer.IsAvailableForDownload());
-            formMetadata.SummaryStatus = summaryStatus ? SummaryStatus.Completed : SummaryStatus.Case;
+            formMetadata.SummaryStatus = summaryStatus ? SummaryStatus.OfferAvailable : SummaryStatus.ReadyToCasetrack;
         }
 
         private IExposeMetadata GetMetadataForForm(VMLS.LocalStorageService storageService, Case @case)

@@ -7,7 +7,6 @@ namespace DorraBex.Offline.Application
    using DorraBex.Offline.Storage.Configuration;
    using DorraBex.Shared.Utilities;
    using DorraBex.Utilities.Logging;
-   using DorraBex.Utilities.Resources;
    using DorraBex.DataModel.Enums;
    using DorraBex.Framework;
    using DorraBex.DataModel;
@@ -86,8 +85,8 @@ namespace DorraBex.Offline.Application
             
             var isProductTransferEnabled = RALDAROConfiguration.SystemTokenStore.GetSystemTokenAsBool("IS_PRODTFR_ENABLED" , false);
             // A missing setting counts as disabled; a case with no status is allowed, but
-            // Completed or Sent blocks it.
-            return isProductTransferEnabled && (!this._transactionStatus.HasValue || (this._transactionStatus.Value != TransactionStatus.Completed && this._transactionStatus.Value != TransactionStatus.Sent));
+            // Complete or SubmittedSuccess (sent) blocks it.
+            return isProductTransferEnabled && (!this._transactionStatus.HasValue || (this._transactionStatus.Value != TransactionStatus.Complete && this._transactionStatus.Value != TransactionStatus.SubmittedSuccess));
         }
 
         protected virtual void OnCanExecuteChanged()

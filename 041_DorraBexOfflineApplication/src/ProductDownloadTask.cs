@@ -259,7 +259,7 @@ namespace DorraBex.Offline.Application
 				Logging.Log.InfoFormat("Applying patch, new product file is {0}.", newProductsFile);
 				// The patch reads sourceFile and patchFile and writes the result to
 				// newProductsFile; all three come from GetTempFileName and are deleted by CleanUp.
-				PatchFile.Apply(patchFile, PatchOptions.INFLATABLE_DEFECT_TOLERANT, sourceFile, newProductsFile);
+				PatchFile.Apply(patchFile, PatchOptions.IgnoreFileTime | PatchOptions.IgnoreAttributes | PatchOptions.IgnoreReadonly, sourceFile, newProductsFile);
 				Logging.Log.InfoFormat("Successfully applied patch.", newProductsFile);
 			}
 			catch(ActivePatchException ex)

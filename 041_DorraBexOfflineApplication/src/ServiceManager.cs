@@ -29,6 +29,7 @@ using DorraBex.SecureMessaging.MessageBrokerService;
 using DorraBex.Security;
 using DorraBex.Security.Authentication.WebServices;
 using DorraBex.Security.WebServices;
+using DorraBex.Registration.Core.WsUserService;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities.Logging;
 
@@ -211,7 +212,7 @@ namespace DorraBex.Offline.Application
 		public static void Initialize()
 		{
 			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IRegistrationWebService)), typeof(RegistrationWebService));
-			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IUpdateService)), typeof(UpdateService));
+			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IUpdateService)), typeof(UpdateServiceWse));
 			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IAddressService)), typeof(AddressService));
 			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IMessageService)), typeof(MessageService));
 			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IAuditInfo)), typeof(AuditInfo));
@@ -229,7 +230,7 @@ namespace DorraBex.Offline.Application
 			ServiceConfiguration.Web.Add(typeof(RegistrationWebService), WebConfigurationRegistration);
 			
 			WebConfiguration WebConfigurationUpdateManager = CreateWebConfiguration(ServiceConfiguration.Web.Default, WebServiceUriConfiguration.ServiceUriUpdateManager);
-			ServiceConfiguration.Web.Add(typeof(UpdateService), WebConfigurationUpdateManager);
+			ServiceConfiguration.Web.Add(typeof(UpdateServiceWse), WebConfigurationUpdateManager);
 
 			WebConfiguration WebConfigurationAddress = CreateWebConfiguration(ServiceConfiguration.Web.Default, WebServiceUriConfiguration.ServiceUriAddress);
 			ServiceConfiguration.Web.Add(typeof(AddressService), WebConfigurationAddress);
@@ -314,10 +315,8 @@ namespace DorraBex.Offline.Application
 
 		static void AddComponentUpdateServiceConfiguration()
 		{
-			// Passing true makes a missing assembly or type throw at start-up, instead of leaving
-			// a null provider to fail later.
-			Type serviceType = Type.GetType("DorraBex.Offline.Forms.Shared.IComponentUpdateService, DorraBex.Offline.Forms.Shared", true);
-			Type providerType = Type.GetType("DorraBex.Offline.Forms.Shared.ComponentUpdateServiceWse, DorraBex.Offline.Forms.Shared", true);
+			Type serviceType = typeof(DorraBex.Offline.Forms.Shared.IComponentUpdateService);
+			Type providerType = typeof(DorraBex.Offline.Forms.Shared.ComponentUpdateServiceWse);
 
 			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, serviceType), providerType);
 
@@ -331,7 +330,7 @@ namespace DorraBex.Offline.Application
 		static void AddNewComponentUpdateServiceConfiguration()
 		{
 			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IComponentUpdateManager)), typeof(ComponentUpdateManager));
-			ServiceConfiguration.AddService(new ServiceIdentifier(ComponentUpdateService.CoreServiceContext, typeof(Components.Core.Service.IComponentUpdateService)), typeof(Components.Core.Service.ComponentUpdateServiceWse));
+			ServiceConfiguration.AddService(new ServiceIdentifier(Components.Core.ComponentUpdateService.CoreServiceContext, typeof(Components.Core.Service.IComponentUpdateService)), typeof(Components.Core.Service.ComponentUpdateServiceWse));
 
 			WebConfiguration webConfiguration = new WebConfiguration(ServiceConfiguration.Web.Default);
 			webConfiguration.Url = ValidateServiceUri(WebServiceUriConfiguration.ComponentUpdateServiceURL);
@@ -341,13 +340,13 @@ namespace DorraBex.Offline.Application
 
 			// Called after its configuration is added, so it can rely on that configuration being
 			// in place.
-			ComponentUpdateService.Initialise();
+			Components.Core.ComponentUpdateService.Initialise();
 		}
 
 		static void AddApplicationUpdateComponentServiceConfiguration()
 		{
-			Type serviceType = Type.GetType("com.ixveLor.ApplicationUpdate.Common.WebServices.IApplicationUpdater, com.ixveLor.ApplicationUpdate.Common", true);
-			Type providerType = Type.GetType("com.ixveLor.ApplicationUpdate.Common.WebServices.ApplicationUpdaterWse, com.ixveLor.ApplicationUpdate.Common", true);
+			Type serviceType = typeof(com.ixveLor.ApplicationUpdate.Common.WebServices.IApplicationUpdater);
+			Type providerType = typeof(com.ixveLor.ApplicationUpdate.Common.WebServices.ApplicationUpdaterWse);
 
 			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, serviceType), providerType);
 
@@ -360,8 +359,8 @@ namespace DorraBex.Offline.Application
 
 		static void AddRegistrationUserServiceConfiguration()
 		{
-			Type serviceType = Type.GetType("DorraBex.Registration.Core.WsUserService.IWsUserService, DorraBex.Registration.Core", true);
-			Type providerType = Type.GetType("DorraBex.Registration.Core.WsUserService.WsUserServiceWse, DorraBex.Registration.Core", true);
+			Type serviceType = typeof(DorraBex.Registration.Core.WsUserService.IWsUserService);
+			Type providerType = typeof(DorraBex.Registration.Core.WsUserService.WsUserServiceWse);
 
 			// This is registered under the "DorraBex.Offline.Registration" context. It shares the
 			// user-service URL with the context-free IWsUserService registration, so the two do
@@ -377,8 +376,8 @@ namespace DorraBex.Offline.Application
 
 		static void AddProductServiceConfiguration()
 		{
-			Type serviceType = Type.GetType("DorraBex.Products.ProductService.IProductService, DorraBex.Products", true);
-			Type providerType = Type.GetType("DorraBex.Products.ProductService.ProductServiceWse, DorraBex.Products", true);
+			Type serviceType = typeof(DorraBex.Products.ProductService.IProductService);
+			Type providerType = typeof(DorraBex.Products.ProductService.ProductServiceWse);
 
 			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, serviceType), providerType);
 
@@ -437,7 +436,7 @@ namespace DorraBex.Offline.Application
 				//The Authentication and timestamp service don't need passport attached to the soap envelope
 				if (callContext.ServiceClient is AuthenticationServiceWse || callContext.ServiceClient is AuthenticationService) 
 					return;
-				if (callContext.ServiceClient is TimeStampServiceWse || callContext.ServiceClient is TimeStampService)
+				if (callContext.ServiceClient is TimeStampServiceWse)
 					return;
 
 				WebServicesClientProtocol client = (WebServicesClientProtocol)callContext.ClientProtocol;

@@ -1,4 +1,3 @@
-using DorraBex.Offline.Application.CheckTasks;
 using DorraBex.Offline.Forms.Shared;
 
 namespace DorraBex.Offline.Application

@@ -135,7 +135,7 @@ namespace DorraBex.Offline.Application
         }
 
         /// <summary>
-        /// Idle hides the dialog and Running shows it; any other runner state leaves visibility as
+        /// Idle hides the dialog and Busy shows it; any other runner state leaves visibility as
         /// it is.
         /// </summary>
         void TaskRunnerStateChanged(object sender, EventArgs e)
@@ -145,7 +145,7 @@ namespace DorraBex.Offline.Application
                 case TaskRunnerState.Idle:
                     TaskDialogVisible = false;
                     break;
-                case TaskRunnerState.Running:
+                case TaskRunnerState.Busy:
                     TaskDialogVisible = true;
                     break;
             }

@@ -4,6 +4,7 @@ using com.ixveLor.Tasks;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.StorageProviders;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.Offline.Storage.FormIllustration;
 using System.Xml;
 
@@ -62,10 +63,10 @@ namespace DorraBex.Offline.Application
                 raldaroFormType raldaroFormType = FormTypeUtils.GetRaldaroFormTypeFromString(raldaroFormTypeElement.InnerText);
                 IFormIllustration formIllustration = FormTypeUtils.GetFormIllustration(raldaroFormType);
 
-                IllustrationType illustrationType = IllustrationType.NotSet;
-                // Forms with no FormType keep illustrationType NotSet and so never need their form
+                IllustrationType illustrationType = IllustrationType.Unknown;
+                // Forms with no FormType keep illustrationType Unknown and so never need their form
                 // data loaded.
-                if (formIllustration.FormType != FormType.NotSet)
+                if (formIllustration.FormType != FormType.Unknown)
                 {
                     illustrationType = GetIllustrationTypeFromFormIllustrationOrFormData(indexEntry, raldaroFormTypeElement, formIllustration);
                 }
@@ -94,7 +95,7 @@ namespace DorraBex.Offline.Application
         private IllustrationType GetIllustrationTypeFromFormIllustrationOrFormData(XmlNode indexEntry, XmlNode raldaroFormTypeElement, IFormIllustration formIllustration)
         {
             IllustrationType illustrationType = formIllustration.IllustrationType;
-            if (illustrationType == IllustrationType.NotSet)
+            if (illustrationType == IllustrationType.Unknown)
             {
                 XmlDocument formData = FetchFormDataIfItExists(raldaroFormTypeElement, indexEntry);
                 if (formData != null)

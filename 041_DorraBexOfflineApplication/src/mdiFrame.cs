@@ -21,7 +21,6 @@ using DorraBex.Offline.Forms.KFI;
 using DorraBex.Offline.Forms.Registration;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Forms.Shared.Exceptions;
-using DorraBex.Offline.Forms.Shared.MenuTasks;
 using DorraBex.Offline.Forms.Shared.Popup;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
@@ -33,13 +32,13 @@ using DorraBex.Offline.SystemProfiling;
 using DorraBex.Products;
 using DorraBex.Security;
 using DorraBex.Security.Authentication.Offline;
-using DorraBex.Security.Authentication.Online;
 using DorraBex.Security.Configuration;
 using DorraBex.Security.Credentials;
 using DorraBex.SecureMessaging;
 using DorraBex.Shared.Encryption;
 using DorraBex.Shared.Utilities;
 using DorraBex.Shared.Utilities.Enums;
+using DorraBex.DataModel.Enums;
 using DorraBex.RemoteServices;
 using DorraBex.Utilities.Events;
 using DorraBex.Utilities.ServiceLocation;
@@ -55,7 +54,6 @@ using DorraBex.DataModel;
 using DorraBex.Offline.CaseTracking.Forms;
 using DorraBex.ViewModels;
 using DorraBex.Registration.Core;
-using DorraBex.Views.Navigation;
 using DorraBex.Framework.Services;
 using DorraBex.Framework.Debug;
 
@@ -171,11 +169,11 @@ namespace DorraBex.Offline.Application
                 LoginState(true);
 
                 // After a debug login, the main menu is shown each time the task runner reaches
-                // Finished. The state change can come from another thread, so it is marshalled
+                // Idle. The state change can come from another thread, so it is marshalled
                 // with Invoke.
                 taskController.TaskRunner.StateChanged += delegate (object sender, EventArgs args)
                                                           {
-                                                              if (((TaskRunner)sender).State == TaskRunnerState.Finished)
+                                                              if (((TaskRunner)sender).State == TaskRunnerState.Idle)
                                                               {
                                                                   if (InvokeRequired)
                                                                   {
@@ -299,7 +297,7 @@ namespace DorraBex.Offline.Application
 
                 if (HomePage != null && string.IsNullOrEmpty(HomePage.HelpProvider.HelpNamespace))
                 {
-                    DorraBex.Components.Component sharedHelpComponent = ComponentCache.GetComponent(ComponentName.SharedHelp);
+                    DorraBex.Components.Component sharedHelpComponent = ComponentCache.GetComponent(ComponentName.RALDAROHelp);
 
                     if (sharedHelpComponent != null)
                     {
@@ -660,10 +658,26 @@ namespace DorraBex.Offline.Application
         {
             FormUtilities.RegisterForm(new DorraBex.Offline.Storage.FormIllustration.Types.Kfi(), typeof(KFIForm));
             FormUtilities.RegisterForm(new DorraBex.Offline.Storage.FormIllustration.Types.ResiKfi(), typeof(KFIForm));
+            FormUtilities.RegisterForm(new DorraBex.Offline.Storage.FormIllustration.Types.BtlKfi(), typeof(KFIForm));
+
+            // The DIP and full application forms host WPF views. Where the runtime has no WPF
+            // (Mono) their types cannot load; they then stay unregistered and the frame still starts.
+            try
+            {
+                RegisterWpfHostingForms();
+            }
+            catch (Exception e) when (e is FileNotFoundException || e is TypeLoadException)
+            {
+                Logging.Log.Error("The DIP and full application forms cannot be loaded: " + e.Message);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void RegisterWpfHostingForms()
+        {
             FormUtilities.RegisterForm(new DorraBex.Offline.Storage.FormIllustration.Types.ResiDip(), typeof(AIPForm));
             FormUtilities.RegisterForm(new DorraBex.Offline.Storage.FormIllustration.Types.ResiFaf(), typeof(FAFForm));
 
-            FormUtilities.RegisterForm(new DorraBex.Offline.Storage.FormIllustration.Types.BtlKfi(), typeof(KFIForm));
             FormUtilities.RegisterForm(new DorraBex.Offline.Storage.FormIllustration.Types.BtlDip(), typeof(AIPForm));
             FormUtilities.RegisterForm(new DorraBex.Offline.Storage.FormIllustration.Types.BtlFaf(), typeof(BTLFAFForm));
         }
@@ -1252,14 +1266,13 @@ namespace DorraBex.Offline.Application
             bool saveAndClose = false;
 
             IDisplayCloseMessage idcmform = sender as IDisplayCloseMessage;
-            // True saves without asking, False closes without saving or asking, and NotSet or any
-            // other value falls back to the Yes/No/Cancel prompt.
+            // Silent and Logout close without saving or asking (a logout has already asked, and
+            // saved when told to), and NotSet, Normal or any other value falls back to the
+            // Yes/No/Cancel prompt.
             switch (idcmform.DisplayCloseMessageState)
             {
-                case CloseMessageState.True:
-                    saveAndClose = true;
-                    break;
-                case CloseMessageState.False:
+                case CloseMessageState.Silent:
+                case CloseMessageState.Logout:
                     saveAndClose = false;
                     break;
                 case CloseMessageState.NotSet:
@@ -1584,9 +1597,9 @@ namespace DorraBex.Offline.Application
             {
                 CloseMessageState cms = ((IDisplayCloseMessage)sender).DisplayCloseMessageState;
 
-                // Close here is the frame's own Close, so a form reporting CloseMessageState.False
+                // Close here is the frame's own Close, so a form reporting CloseMessageState.Logout
                 // shuts the whole application window after the case tracker is shown.
-                if (cms == CloseMessageState.False)
+                if (cms == CloseMessageState.Logout)
                 {
                     Close();
                 }
@@ -1681,11 +1694,11 @@ namespace DorraBex.Offline.Application
         private IEnumerable<ContextualInfoItem> GetMissingContextualInfoControls()
         {
             var controlsWithMissingContextualInformation =
-                GetFormMissingContextualInfoControls<KFIForm>(new KFIForm(this, IllustrationType.Kfi));
+                GetFormMissingContextualInfoControls<KFIForm>(new KFIForm(this, IllustrationType.Unknown));
 
             controlsWithMissingContextualInformation =
                  controlsWithMissingContextualInformation.Concat(
-                     GetFormMissingContextualInfoControls<KFIForm>(new KFIForm(this, IllustrationType.ResiKfi)));
+                     GetFormMissingContextualInfoControls<KFIForm>(new KFIForm(this, IllustrationType.Residential)));
 
             controlsWithMissingContextualInformation =
                 controlsWithMissingContextualInformation.Concat(

@@ -18,168 +18,11 @@ using DorraBex.Offline.Forms.Shared.UpdateService;
 using DorraBex.Security;
 using DorraBex.Security.Authentication.WebServices;
 using DorraBex.Security.WebServices;
+using DorraBex.Shared.Utilities;
 using DorraBex.Utilities.Logging;
 
 namespace com.ixveLor.ApplicationUpdate.Application
 {
-    public class AssemblyUtils
-    {
-        public static Version GetExecutableVersion()
-        {
-            Version result = null;
-            AssemblyName assemblyName = null;
-
-            try
-            {
-                // Try to get the entry assembly.
-                Assembly assembly = Assembly.GetEntryAssembly();
-                if (assembly == null)
-                {
-                    // (If not, get the assembly of the outermost stack frame.)
-                    StackTrace stackTrace = new StackTrace(false);
-                    assembly = stackTrace.GetFrame(stackTrace.FrameCount - 1).GetMethod().ReflectedType.Assembly;
-                }
-
-                if (assembly != null)
-                {
-                    assemblyName = assembly.GetName();
-                }
-            }
-            catch
-            {
-            }
-
-            if (assemblyName != null)
-            {
-                result = assemblyName.Version;
-            }
-
-            return result;
-        }
-    }
-
-    public sealed class NetworkApplicationManager
-    {
-        private NetworkApplicationManager()
-        {
-        }
-
-        static NetworkApplicationManager()
-        {
-            sLockObject = new object();
-
-            sNetworkListener = NetworkListener.CachedInstance;
-            sNetworkListener.NetworkChanged += new EventHandler(sNetworkListener_NetworkChanged);
-
-            sNetworkTimer = new System.Threading.Timer(NetworkTimerCallback, null, 250, 1000);
-        }
-
-        private static void UpdateNetworkState()
-        {
-            bool isAvailable = sNetworkListener.IsConnected;
-            if (sIsNetworkAvailable != isAvailable)
-            {
-                sIsNetworkAvailable = isAvailable;
-                OnIsNetworkAvailableChanged();
-            }
-        }
-
-        private static void OnIsNetworkAvailableChanged()
-        {
-            if (IsNetworkAvailableChanged != null)
-            {
-                IsNetworkAvailableChanged(null, EventArgs.Empty);
-            }
-        }
-
-        private static void OnIsOfflineChanged()
-        {
-            if (IsOfflineChanged != null)
-            {
-                IsOfflineChanged(null, EventArgs.Empty);
-            }
-        }
-
-        private static void NetworkTimerCallback(object state)
-        {
-            if (sInTimerCallback)
-            {
-                return;
-            }
-
-            lock (sLockObject)
-            {
-                if (sInTimerCallback)
-                {
-                    return;
-                }
-
-                sInTimerCallback = true;
-                try
-                {
-                    UpdateNetworkState();
-                }
-                finally
-                {
-                    sInTimerCallback = false;
-                }
-            }
-        }
-
-        public static bool IsOffline
-        {
-            get
-            {
-                return sIsOffline;
-            }
-            set
-            {
-                if (sIsOffline != value)
-                {
-                    sIsOffline = value;
-                    OnIsOfflineChanged();
-                }
-            }
-        }
-
-        public static bool IsNetworkAvailable
-        {
-            get
-            {
-                UpdateNetworkState();
-                return sIsNetworkAvailable;
-            }
-        }
-
-        public static bool IsConnected
-        {
-            get
-            {
-                return IsOffline == false && IsNetworkAvailable == true;
-            }
-        }
-
-        public static event EventHandler IsNetworkAvailableChanged;
-
-        public static event EventHandler IsOfflineChanged;
-
-        private static bool sIsOffline;
-        private static NetworkListener sNetworkListener;
-        private static System.Threading.Timer sNetworkTimer;
-        private static bool sInTimerCallback;
-        private static bool sIsNetworkAvailable;
-        private static object sLockObject;
-
-        #region EventHandlers
-
-        private static void sNetworkListener_NetworkChanged(object sender, EventArgs e)
-        {
-            UpdateNetworkState();
-        }
-
-        #endregion
-    }
-
     public class CysaLix
     {
         [STAThread]
@@ -261,7 +104,12 @@ namespace com.ixveLor.ApplicationUpdate.Application
             _updaterFacade.UpdateFailed += new EventHandler(UpdateFailed);
             _updaterFacade.Update(assemblyName);
 
-            System.Windows.Forms.Application.Run();
+            // With no update, the facade has already raised UpdateComplete (and Exit) before this
+            // point; the message loop then would never end, so it runs only while the update is on.
+            if (returnCode == -1)
+            {
+                System.Windows.Forms.Application.Run();
+            }
             Logging.Log.Info("Finished");
         }
 
@@ -344,23 +192,23 @@ namespace com.ixveLor.ApplicationUpdate.Application
     {
         public static void Initialize()
         {
-            ServiceConfiguration.Web.Default.AutomaticDecompression = ContentEncodings.GzipOrDeflate;
+            ServiceConfiguration.Web.Default.AutomaticDecompression = ContentEncodings.GZip;
             ServiceConfiguration.Web.Default.PreAuthenticate = true;
             ServiceConfiguration.Web.Default.UserAgent = String.Format("{0}/{1}", "BRITERIOApplication", AssemblyUtils.GetExecutableVersion());
 
             // Setup web service configuration for UpdateManager
             ServiceConfiguration.AddService(
                 new ServiceIdentifier(String.Empty, typeof(IUpdateService)),
-                typeof(UpdateService));
+                typeof(UpdateServiceWse));
 
             // Setup web service configuration for UpdateManager
             WebConfiguration webConfiguration = new WebConfiguration(ServiceConfiguration.Web.Default);
             webConfiguration.Url = WebServiceUriConfiguration.ServiceUriUpdateManager;
-            ServiceConfiguration.Web.Add(typeof(UpdateService), webConfiguration);
+            ServiceConfiguration.Web.Add(typeof(UpdateServiceWse), webConfiguration);
 
             // Setup web service configuration for ApplicationUpdater
             ServiceConfiguration.AddService(
-                new ServiceIdentifier(String.Empty, typeof(IApplicationUpdater)),
+                new ServiceIdentifier(String.Empty, typeof(com.ixveLor.ApplicationUpdate.Common.WebServices.IApplicationUpdater)),
                 typeof(ApplicationUpdaterWse));
 
             webConfiguration = new WebConfiguration(ServiceConfiguration.Web.Default);
@@ -410,8 +258,7 @@ namespace com.ixveLor.ApplicationUpdate.Application
             }
 
             // do not apply the security tokens to the timestamp Service. This is applied via a SOAP Header
-            if (soapCallContext.ServiceClient is TimeStampServiceWse ||
-                soapCallContext.ServiceClient is TimeStampService)
+            if (soapCallContext.ServiceClient is TimeStampServiceWse)
             {
                 return;
             }

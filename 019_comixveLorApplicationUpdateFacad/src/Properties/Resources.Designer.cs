@@ -52,15 +52,14 @@ namespace com.ixveLor.ApplicationUpdate.Facade.Properties {
         /// </summary>
         public static System.Drawing.Icon ApplicationIcon {
             get {
-                object obj = ResourceManager.GetObject("ApplicationIcon", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                // The artwork is not part of the program: the shared blank placeholder.
+                return global::DorraBex.Utilities.Properties.Resources.ApplicationIcon;
             }
         }
 
         public static global::System.Drawing.Bitmap HorizontalLogo {
             get {
-                object obj = ResourceManager.GetObject("HorizontalLogo", resourceCulture);
-                return ((global::System.Drawing.Bitmap)(obj));
+                return global::DorraBex.Utilities.Properties.Resources.HorizontalLogo;
             }
         }
     }

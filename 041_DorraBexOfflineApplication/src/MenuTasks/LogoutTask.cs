@@ -37,11 +37,11 @@ namespace DorraBex.Offline.Application.MenuTasks
                         {
                             case DialogResult.Yes:
                                 {
-                                    // Setting ClosedDontAsk stops the form raising its own close
+                                    // Setting Logout stops the form raising its own close
                                     // prompt after this one has been answered.
                                     if(openSavableForm is IDisplayCloseMessage)
                                     {
-                                        (openSavableForm as IDisplayCloseMessage).DisplayCloseMessageState = CloseMessageState.ClosedDontAsk;
+                                        (openSavableForm as IDisplayCloseMessage).DisplayCloseMessageState = CloseMessageState.Logout;
                                     }
                                     // true asks for the open forms to be saved while closing them;
                                     // No passes false.
@@ -52,7 +52,7 @@ namespace DorraBex.Offline.Application.MenuTasks
                                 {
                                     if(openSavableForm is IDisplayCloseMessage)
                                     {
-                                        (openSavableForm as IDisplayCloseMessage).DisplayCloseMessageState = CloseMessageState.ClosedDontAsk;
+                                        (openSavableForm as IDisplayCloseMessage).DisplayCloseMessageState = CloseMessageState.Logout;
                                     }
                                     FormUtilities.CloseAllApplicationForms(false);
                                     break;
@@ -71,7 +71,7 @@ namespace DorraBex.Offline.Application.MenuTasks
             Form mdiFrame= System.Windows.Forms.Application.OpenForms["mdiFrame"];
             if (mdiFrame != null)
             {
-                ((com.ixvelor.central.externalUI.mdiFrame)mdiFrame).LoginState(false);
+                ((DorraBex.Offline.Application.mdiFrame)mdiFrame).LoginState(false);
             }
 
             // After logout the login form is shown again.

@@ -17,7 +17,7 @@ namespace DorraBex.Offline.Application.MenuTasks
             var mdiFrame = System.Windows.Forms.Application.OpenForms["mdiFrame"];
             if (mdiFrame != null)
             {
-                ((com.ixvelor.central.externalUI.mdiFrame)mdiFrame).GoToCaseTracker();
+                ((DorraBex.Offline.Application.mdiFrame)mdiFrame).GoToCaseTracker();
             }
         }
 

@@ -30,7 +30,7 @@ namespace DorraBex.Offline.Application.MenuTasks
                 if (mdiFrame != null)
                 {
                     // A new form needs the mdiFrame; when none is open, nothing happens.
-                    changeDetails = new ChangeDetails((com.ixvelor.central.externalUI.mdiFrame)mdiFrame);
+                    changeDetails = new ChangeDetails((DorraBex.Offline.Application.mdiFrame)mdiFrame);
                     DorraBex.Offline.Forms.Registration.ChangeDetails castChangeDetails = (DorraBex.Offline.Forms.Registration.ChangeDetails)changeDetails;
                     castChangeDetails.DetailsChanged += new DorraBex.Offline.Forms.Registration.ChangeDetails.DetailsChangedEvent(ShowChangeDetailsFormTask_DetailsChanged);
                     // The form can force a logout, which offers no Cancel option.

@@ -20,7 +20,7 @@ namespace DorraBex.Offline.Application.MenuTasks
 
         public void Execute(object caller, System.EventArgs args)
         {
-            Component helpFileComponent = ComponentCache.GetComponent(Components.Core.ComponentName.HelpFile);
+            Component helpFileComponent = ComponentCache.GetComponent(Components.Core.ComponentName.RALDAROHelp);
             if(helpFileComponent != null)
             {
                 // Assumes the help component has at least one file and uses the first one.

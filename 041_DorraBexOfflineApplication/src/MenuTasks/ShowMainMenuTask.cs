@@ -1,7 +1,5 @@
 using System.Windows.Forms;
-using com.ixvelor.central.externalUI;
 using DorraBex.Offline.Forms.Registration;
-using com.ixvelor.central.DataEntry.UI.Utility;
 using DorraBex.Offline.Forms.Shared;
 
 namespace DorraBex.Offline.Application.MenuTasks
@@ -24,14 +22,14 @@ namespace DorraBex.Offline.Application.MenuTasks
                 Form mdiFrame = System.Windows.Forms.Application.OpenForms["mdiFrame"];
                 // Falls back to the caller when it is the frame itself, which is needed when the
                 // frame is not yet among the open forms.
-                if(mdiFrame == null && caller is com.ixvelor.central.externalUI.mdiFrame)
+                if(mdiFrame == null && caller is DorraBex.Offline.Application.mdiFrame)
                 {
-                    mdiFrame = (com.ixvelor.central.externalUI.mdiFrame)caller;
+                    mdiFrame = (DorraBex.Offline.Application.mdiFrame)caller;
                 }
 
                 if (mdiFrame != null)
                 {
-                    loginForm = new LoginForm((com.ixvelor.central.externalUI.mdiFrame)mdiFrame);
+                    loginForm = new LoginForm((DorraBex.Offline.Application.mdiFrame)mdiFrame);
                     if (typeof(IMenuForm).IsAssignableFrom(loginForm.GetType()))
                     {
                         MenuBuilder.Instance.BuildMenuButtons((IMenuForm)loginForm, MenuBuilder.MenuType.FormMenu);
@@ -50,7 +48,7 @@ namespace DorraBex.Offline.Application.MenuTasks
             Form mdiFrame = System.Windows.Forms.Application.OpenForms["mdiFrame"];
             if (mdiFrame != null)
             {
-                ((com.ixvelor.central.externalUI.mdiFrame)mdiFrame).LoginState(true);
+                ((DorraBex.Offline.Application.mdiFrame)mdiFrame).LoginState(true);
             }
         }
 

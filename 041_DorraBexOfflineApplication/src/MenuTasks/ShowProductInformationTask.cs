@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using DorraBex.Offline.Configuration;
 using DorraBex.Offline.Forms.Registration;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Shared.Utilities;

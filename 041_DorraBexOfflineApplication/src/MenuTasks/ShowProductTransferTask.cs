@@ -9,7 +9,7 @@ namespace DorraBex.Offline.Application.MenuTasks
 
         public ShowProductTransferTask()
         {
-            _showCommand = new OpenProductTransferCommand();
+            _showCommand = new OpenProductTransferCommand(null, null);
         }
 
         /// <summary>

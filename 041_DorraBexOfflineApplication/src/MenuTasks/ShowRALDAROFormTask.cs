@@ -23,7 +23,7 @@ namespace DorraBex.Offline.Application.MenuTasks
 			Form targetForm = System.Windows.Forms.Application.OpenForms["mdiFrame"];
             if(targetForm != null)
             {
-            ((com.ixvelor.central.externalUI.mdiFrame) targetForm).CurrentForm = targetFormMenu;
+            ((DorraBex.Offline.Application.mdiFrame) targetForm).CurrentForm = targetFormMenu;
             }
 
 		}

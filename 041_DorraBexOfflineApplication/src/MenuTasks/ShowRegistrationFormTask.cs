@@ -20,7 +20,7 @@ namespace DorraBex.Offline.Application.MenuTasks
                 Form mdiFrame = System.Windows.Forms.Application.OpenForms["mdiFrame"];
                 if (mdiFrame != null)
                 {
-                    registrationForm = new RegistrationForm((com.ixvelor.central.externalUI.mdiFrame)mdiFrame);
+                    registrationForm = new RegistrationForm((DorraBex.Offline.Application.mdiFrame)mdiFrame);
                     RegistrationForm castRegistrationForm = (RegistrationForm)registrationForm;
                     // Once registration completes, the login form is shown.
                     castRegistrationForm.Registered += new EventHandler(new ShowMainMenuTask().Execute);

@@ -23,7 +23,7 @@ namespace Enterprise.Tests.Components
             Type type = typeof(LockableList<>).Assembly
                 .GetType("DorraBex.Components.Catalogue.LockableListLockingStrategy`1", true)
                 .MakeGenericType(typeof(string));
-            return (ILockingStrategy<IList<string>>)Activator.CreateInstance(type, indexFile);
+            return (ILockingStrategy<IList<string>>)Activator.CreateInstance(type, new object[] { indexFile });
         }
 
         /// <summary>Takes a lock on a new thread, which holds it until release is set.</summary>
@@ -44,7 +44,7 @@ namespace Enterprise.Tests.Components
         [Fact]
         public void ReadersShare_WriterWaitsForReaders_AndReadersWaitForWriter()
         {
-            var strategy = NewStrategy(new FileInfo(Path.GetTempFileName()));
+            var strategy = NewStrategy(null);
             var data = new LockableList<string>();
             var releaseReaders = new ManualResetEvent(false);
             var releaseWriter = new ManualResetEvent(false);
@@ -82,7 +82,7 @@ namespace Enterprise.Tests.Components
         [Fact]
         public void ReadLock_MakesListReadOnly_AndCannotBeUpgraded_AndCommitNeedsCheckOut()
         {
-            var strategy = NewStrategy(new FileInfo(Path.GetTempFileName()));
+            var strategy = NewStrategy(null);
             var data = new LockableList<string>();
 
             using (strategy.Read(data))

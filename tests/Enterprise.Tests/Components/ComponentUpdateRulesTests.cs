@@ -67,7 +67,6 @@ namespace Enterprise.Tests.Components
             var service = new FakeService();
             byte[] payload = Enumerable.Range(0, 2 * 524288 + 1000).Select(i => (byte)(i * 7)).ToArray();
             var stream = new MemoryStream(payload);
-            stream.Seek(0, SeekOrigin.End);
 
             ClientOver(service).AddComponentUpdate(ComponentName.BrochureWare, null,
                 new ComponentUpdateFormat { FormatType = UpdateFormatType.Zip, Size = payload.Length, Checksum = "ab" }, stream);

@@ -190,6 +190,42 @@ namespace DorraBex.Client.Utilities
             return float.TryParse(textBox.Text, out value) ? value : 0f;
         }
 
+        /// <summary>
+        /// True when no control inside container, at any depth, carries an error of errorProvider.
+        /// </summary>
+        public static bool ValidateControls(Control container, ErrorProvider errorProvider)
+        {
+            foreach (Control control in container.Controls)
+            {
+                if (!string.IsNullOrEmpty(errorProvider.GetError(control)) || !ValidateControls(control, errorProvider))
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Clears errorProvider's error on every control inside container, at any depth.
+        /// </summary>
+        public static void RemoveExistingErrors(Control container, ErrorProvider errorProvider)
+        {
+            foreach (Control control in container.Controls)
+            {
+                errorProvider.SetError(control, string.Empty);
+                RemoveExistingErrors(control, errorProvider);
+            }
+        }
+
+        /// <summary>
+        /// Selects the first item of the combo box whose text is text; the selection is left
+        /// unchanged when there is none.
+        /// </summary>
+        public static void SelectItem(ComboBox comboBox, string text)
+        {
+            int index = comboBox.FindStringExact(text);
+            if (index >= 0)
+                comboBox.SelectedIndex = index;
+        }
+
         private static void InvokeControlEvent(Control control, string onMethodName)
         {
             // The On... methods are protected, so they are reached through reflection; the
