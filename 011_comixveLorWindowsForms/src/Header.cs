@@ -37,6 +37,12 @@ namespace com.ixveLor.Windows.Forms {
         public static object ItemEndTrackEventKey = new object();
 
         private HeaderItemCollection items;
+
+        /// <summary>
+        /// The native header control (comctl32) exists only on Windows; elsewhere the items stay in
+        /// the in-memory list and the control draws nothing of its own.
+        /// </summary>
+        private static readonly bool nativeHeader = Environment.OSVersion.Platform == PlatformID.Win32NT;
         
         public Header() {
             // Starts with an in-memory list; CreateHandle moves the items into the native control.
@@ -102,7 +108,7 @@ namespace com.ixveLor.Windows.Forms {
         }
 
         private void NativeItemChanged(int index, string propertyName) {
-            if(IsHandleCreated) {
+            if(IsHandleCreated && nativeHeader) {
                 NativeMethods.HDITEM hitem = Items[index].ToHDITEM();
                 if(NativeMethods.SendMessage(
                     new HandleRef(this, Handle),
@@ -145,12 +151,15 @@ namespace com.ixveLor.Windows.Forms {
         /// recreated.
         /// </summary>
         protected override void CreateHandle() {
-            if (!RecreatingHandle) {
+            if (!RecreatingHandle && nativeHeader) {
                 NativeMethods.INITCOMMONCONTROLSEX icc = new NativeMethods.INITCOMMONCONTROLSEX();
                 icc.dwICC = ICC_WIN95_CLASSES;
                 NativeMethods.InitCommonControlsEx(icc);
             }
             base.CreateHandle();
+            if (!nativeHeader) {
+                return;
+            }
 
             // Must follow base.CreateHandle because the native list sends messages to the new
             // handle.
@@ -400,7 +409,7 @@ namespace com.ixveLor.Windows.Forms {
         /// carries pointers to them.
         /// </summary>
         private void NativeLayoutHeader() {
-            if(Parent == null) {
+            if(Parent == null || !nativeHeader) {
                 return;
             }
             IntPtr rectPointer = IntPtr.Zero;

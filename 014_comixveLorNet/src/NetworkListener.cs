@@ -38,6 +38,8 @@ namespace com.ixveLor.Net
         private int mVersion;
         private int mThreadPoolVersion;
 
+        private static readonly bool IsWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;
+
         public NetworkListener()
             : this(IPVersions.All)
         {
@@ -101,6 +103,10 @@ namespace com.ixveLor.Net
         /// </summary>
         private static void Setup(Socket socket, WaitHandle waitHandle)
         {
+            // Address-list notifications are a Winsock feature; elsewhere the handle is never signalled.
+            if (!IsWindows)
+                return;
+
             int dummy;
 
             Socks.SocketError code = Socks.WSAIoctl(
@@ -264,6 +270,8 @@ namespace com.ixveLor.Net
                 // SENS is asked first when present, WinINet otherwise. desc is never read
                 // afterwards.
                 int desc = 0;
+                if (!IsWindows)
+                    return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable();
                 return
                     (SensApi.IsSensAvailable && SensApi.IsNetworkAlive(ref desc))
                     || WinInet.InternetGetConnectedState(out desc, 0);
