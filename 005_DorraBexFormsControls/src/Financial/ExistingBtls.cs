@@ -208,16 +208,16 @@ namespace DorraBex.Forms.Controls.Financial
         }
 		#endregion
 
-        private System.Windows.Forms.Label lblWhoseExistingBtl;
-        private YesNo yesNoExistingBtls;
-        private Label lblExistingBtls;
-        private TextBox tbNRApplicationNumber;
-        private Label lblExistingBtlAppNumber;
-        private NRAccountNumber tbNRAccountNumber;
-        private OneOfXItems oneOfXItemsExistingbtl;
-        private App1OrApp2Checkboxes app1OrApp2WhoseExistingBtl;
-        private YesNo yesNoExistingBtlRepaid;
-        private Label lblNRAccountNumber;
-        private Label lblRepayExistingBtl;
+        public System.Windows.Forms.Label lblWhoseExistingBtl;
+        public YesNo yesNoExistingBtls;
+        public Label lblExistingBtls;
+        public TextBox tbNRApplicationNumber;
+        public Label lblExistingBtlAppNumber;
+        public NRAccountNumber tbNRAccountNumber;
+        public OneOfXItems oneOfXItemsExistingbtl;
+        public App1OrApp2Checkboxes app1OrApp2WhoseExistingBtl;
+        public YesNo yesNoExistingBtlRepaid;
+        public Label lblNRAccountNumber;
+        public Label lblRepayExistingBtl;
 	}
 }
