@@ -51,15 +51,16 @@ namespace LenderServices.Services
 			return Response(request, E(request, "GetUnreadUnderwriterMessageResult", Messages(found)));
 		}
 
-		/// <summary>The receipt of a submitted form's message: &lt;receipt&gt;&lt;status&gt;1&lt;/status&gt;&lt;response&gt;..&lt;/response&gt;&lt;/receipt&gt;,
-		/// status 1 (complete) once the lender has answered it; empty when there is no such message.</summary>
+		/// <summary>The receipt of a submitted form, by the message id (msgid) it was sent with:
+		/// &lt;receipt&gt;&lt;status&gt;1&lt;/status&gt;&lt;response&gt;the answer&lt;/response&gt;&lt;/receipt&gt; once FormSubmission has
+		/// answered it, status -1 (unknown) when it never arrived.</summary>
 		[Operation("GetFormMessageReceipt")]
 		public XElement GetFormMessageReceipt(SoapRequest request)
 		{
-			XElement message = new MessageQueue(Store).Find(request.Value("messageId"));
-			string receipt = message == null ? string.Empty
-				: new XElement("receipt", new XElement("status", 1), new XElement("response", message.Elements())).ToString(SaveOptions.DisableFormatting);
-			return Response(request, E(request, "GetFormMessageReceiptResult", receipt));
+			string id = request.Value("messageId") ?? string.Empty;
+			string path = Store.WorkPath("Receipts", Path.GetFileName(id) + ".xml");
+			XElement receipt = id.Length > 0 && File.Exists(path) ? XElement.Load(path) : new XElement("receipt", new XElement("status", -1));
+			return Response(request, E(request, "GetFormMessageReceiptResult", receipt.ToString(SaveOptions.DisableFormatting)));
 		}
 
 		private static string Messages(IEnumerable<XElement> messages)
@@ -82,17 +83,21 @@ namespace LenderServices.Services
 			this.store = store;
 		}
 
-		/// <summary>Queues a reply to the user on the application; returns its message id.</summary>
-		public string Add(string user, string applicationId, int type, bool underwriter, params XElement[] content)
+		/// <summary>A new message id.</summary>
+		public static string NewId()
 		{
-			string messageId = Guid.NewGuid().ToString("N");
+			return Guid.NewGuid().ToString("N");
+		}
+
+		/// <summary>Queues a reply to the user on the application under the message id.</summary>
+		public void Add(string messageId, string user, string applicationId, int type, bool underwriter, params XElement[] content)
+		{
 			var message = new XElement("MESSAGE", new XAttribute("id", applicationId), new XAttribute("type", type),
 				new XAttribute("messageId", messageId), new XAttribute("user", user ?? string.Empty),
 				new XAttribute("underwriter", underwriter), new XAttribute("read", false),
 				new XAttribute("queued", DateTime.UtcNow.ToString("o")), content);
 			lock (Lock)
 				message.Save(store.WorkPath("Messages", messageId + ".xml"));
-			return messageId;
 		}
 
 		public IEnumerable<XElement> Unread(bool underwriterOnly = false)
