@@ -28,6 +28,8 @@ namespace DorraBex.Offline.Storage
 
         /// <summary>
         /// A user without archived cases starts with an empty "index" root, which is saved at once.
+        /// The index holds the date of the last periodic archive (lastArchivedDate, empty until the
+        /// first), which the periodic archive reads and stamps.
         /// </summary>
         private static XmlDocument FetchOrCreateArchiveIndexFromStorage()
         {
@@ -39,6 +41,10 @@ namespace DorraBex.Offline.Storage
             {
                 index = new XmlDocument();
                 index.AppendChild(index.CreateElement("index"));
+            }
+            if (index.SelectSingleNode("/index/lastArchivedDate") == null)
+            {
+                index.DocumentElement.AppendChild(index.CreateElement("lastArchivedDate"));
                 storageManager.AddToArchive(StorageManager.ARCHIVE_SEARCH_INDEX_KEY, index);
             }
             return index;

@@ -53,8 +53,10 @@ namespace DorraBex.Offline.Storage
 
         /// <summary>
         /// The full application for a decision in principle: a FAF from a DIP, a BTL FAF from a BTL
-        /// DIP (without the properties that were declined). The new form's index entry names the
-        /// DIP as its dipSource. Empty when it could not be made.
+        /// DIP (without the properties that were declined). Its data is stored for the form to open
+        /// as a generated form, without an index entry: the form drops the id and its first save
+        /// makes the case, whose entry names the DIP as its dipSource (from formids/sourceformid).
+        /// Empty when it could not be made.
         /// </summary>
         public static string GenerateFaf(IStorageManager storageManager, string sourceFormKey, User user)
         {
@@ -74,17 +76,8 @@ namespace DorraBex.Offline.Storage
                 RemoveDeclinedProperties(data, sourceId);
             }
 
-            string newFormId = Save(storageManager, target, sourceFormKey, data);
-
-            using (XmlWriteLock writeLock = SearchIndex.Instance.CheckOut(true))
-            {
-                XmlElement entry = writeLock.Data.SelectSingleNode(string.Format("/index/document[type='{0}' and formID='{1}']", target, newFormId)) as XmlElement;
-                if (entry != null)
-                {
-                    XmlNode dipSource = entry.SelectSingleNode("dipSource") ?? entry.AppendChild(writeLock.Data.CreateElement("dipSource"));
-                    dipSource.InnerText = sourceId;
-                }
-            }
+            string newFormId = string.Empty;
+            storageManager.AddForm(target.ToString(), ref newFormId, sourceFormKey, data, false);
             return newFormId;
         }
 

@@ -470,6 +470,15 @@ namespace DorraBex.Offline.Storage
             {
                 AddSourceForm(index, entry, formName, formID, sourceFormId);
             }
+
+            // A full application made from a DIP names it in its data ("DIP12"); its entry links
+            // the DIP as dipSource.
+            XmlAttribute dipSource = data.SelectSingleNode("formids/sourceformid/@value") as XmlAttribute;
+            if ((formName == raldaroFormType.FAF.ToString() || formName == raldaroFormType.BTLFAF.ToString()) && dipSource != null
+                && (GetFormName(dipSource.Value) == raldaroFormType.DIP.ToString() || GetFormName(dipSource.Value) == raldaroFormType.BTLDIP.ToString()))
+            {
+                SetValue(entry, "dipSource", dipSource.Value.Substring(GetFormName(dipSource.Value).Length));
+            }
         }
 
         /// <summary>

@@ -189,7 +189,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
             catch (ClientProtocolException ex)
             {
                 Logging.Log.Error(ex.Message, ex);
-                ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.Submitted, "A protocol exception occured during transmission of the request");
+                ProcessError(formInfo, formInfo.ApplicationId, TransactionStatus.Unknown, "A protocol exception occured during transmission of the request");
                 // "throw ex" resets the stack trace; the original trace is only kept in the log
                 // entry written just before.
                 throw ex;

@@ -417,9 +417,9 @@ namespace DorraBex.Offline.CaseTracking.Forms
 							case "Prepop":
 								string stringResult = CaseManager.DownloadKfi(refCode, null, m_User);
 
-                                // The dialog stays open when the download returns no text. It also
+                                // The dialog stays open when the download failed (no name). It also
                                 // stays open after opening a PDF.
-                                if (stringResult.Length > 0)
+                                if (!string.IsNullOrEmpty(stringResult))
                                 {
 									((IShowForm)m_parentCaseManagement.MdiParent).ShowForm("T2KFI", stringResult, false, true);
                                     Close();
