@@ -47,7 +47,7 @@ namespace LenderServices.Services
 				string surname = Field(data.Descendants("applicant").FirstOrDefault() ?? data, "txtSurname") ?? string.Empty;
 				var figures = new XElement("figures",
 					new XAttribute("loan", loan), new XAttribute("termYears", years), new XAttribute("schemeCode", scheme),
-					new XAttribute("product", Field(data, "productDescription") ?? scheme), new XAttribute("rate", rate.Value),
+					new XAttribute("product", (string)ProductCatalogue.Product(Store, scheme).Element("name")), new XAttribute("rate", rate.Value),
 					new XAttribute("monthlyPayment", monthly), new XAttribute("totalPayable", Math.Round(monthly * years * 12, 2)));
 				byte[] pdf = IllustrationPdf(reference, surname, figures);
 				File.WriteAllBytes(Store.WorkPath("Kfi", reference + ".pdf"), pdf);

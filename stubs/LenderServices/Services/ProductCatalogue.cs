@@ -1,5 +1,6 @@
-// The product catalogue as the illustration stand-in reads it: the yearly interest rate of a scheme code, from the
-// catalogue files under Data/Products (helper i13's data).
+// The product catalogue as the illustration stand-in reads it: Data/Products/products.xml (helper i13's data, the
+// catalogue the product download serves), a product's initial yearly rate as the client reads it (ProductInterestRate):
+// the rate of period 1, its base_rate when positive, else its fixed_rate.
 using System;
 using System.Globalization;
 using System.IO;
@@ -10,41 +11,31 @@ namespace LenderServices.Services
 {
 	public static class ProductCatalogue
 	{
-		/// <summary>The initial yearly rate (per cent) of the product, or null when no catalogue file holds it.</summary>
+		/// <summary>The product of the scheme code, or null when the catalogue has none (or it is withdrawn).</summary>
+		public static XElement Product(Store store, string schemeCode)
+		{
+			string file = store.DataPath("Products", "products.xml");
+			if (string.IsNullOrEmpty(schemeCode) || !File.Exists(file))
+				return null;
+			return XDocument.Load(file).Descendants("product").FirstOrDefault(p =>
+				string.Equals((string)p.Element("scheme_code"), schemeCode, StringComparison.OrdinalIgnoreCase)
+				&& string.IsNullOrEmpty((string)p.Element("withdrawn_date")));
+		}
+
+		/// <summary>The initial yearly rate (per cent) of the product, or null when there is no such product.</summary>
 		public static decimal? Rate(Store store, string schemeCode)
 		{
-			string folder = store.DataPath("Products");
-			if (string.IsNullOrEmpty(schemeCode) || !Directory.Exists(folder))
+			XElement rate = Product(store, schemeCode)?.Descendants("rate").FirstOrDefault(r => (string)r.Element("interest_rate_period_id") == "1");
+			if (rate == null)
 				return null;
-			foreach (string file in Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories))
-			{
-				XElement product = XDocument.Load(file).Descendants()
-					.FirstOrDefault(e => e.Elements().Concat<XObject>(e.Attributes()).Any(v => IsCode(v) && string.Equals(Text(v), schemeCode, StringComparison.OrdinalIgnoreCase)));
-				if (product == null)
-					continue;
-				string rate = product.DescendantsAndSelf().SelectMany(e => e.Elements().Concat<XObject>(e.Attributes()))
-					.Where(v => Name(v).IndexOf("rate", StringComparison.OrdinalIgnoreCase) >= 0)
-					.Select(Text).FirstOrDefault(t => decimal.TryParse(t, NumberStyles.Number, CultureInfo.InvariantCulture, out _));
-				if (rate != null)
-					return decimal.Parse(rate, CultureInfo.InvariantCulture);
-			}
-			return null;
+			decimal baseRate = Number((string)rate.Element("base_rate")), fixedRate = Number((string)rate.Element("fixed_rate"));
+			return baseRate > 0 ? baseRate : fixedRate;
 		}
 
-		private static bool IsCode(XObject value)
+		private static decimal Number(string text)
 		{
-			string name = Name(value).ToLowerInvariant();
-			return name == "scheme_code" || name == "schemecode" || name == "code";
-		}
-
-		private static string Name(XObject value)
-		{
-			return value is XAttribute a ? a.Name.LocalName : ((XElement)value).Name.LocalName;
-		}
-
-		private static string Text(XObject value)
-		{
-			return value is XAttribute a ? a.Value : (((XElement)value).HasElements ? null : ((XElement)value).Value);
+			decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value);
+			return value;
 		}
 	}
 }
