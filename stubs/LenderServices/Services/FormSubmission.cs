@@ -40,7 +40,7 @@ namespace LenderServices.Services
 				reply = Error("The illustration needs a loan amount and a term.");
 			else
 			{
-				decimal monthly = MonthlyPayment(loan, rate.Value, years);
+				decimal monthly = MonthlyPayment(loan, rate.Value, years * 12);
 				long number = Counter.Next(Store, "kfi", 100000000000);
 				string reference = number.ToString("D12", Inv) + "-001";
 				int documentId = (int)Counter.Next(Store, "kfidocument", 1000);
@@ -310,9 +310,8 @@ namespace LenderServices.Services
 			return value;
 		}
 
-		internal static decimal MonthlyPayment(decimal loan, decimal yearlyRatePercent, int years)
+		internal static decimal MonthlyPayment(decimal loan, decimal yearlyRatePercent, int months)
 		{
-			int months = years * 12;
 			double r = (double)yearlyRatePercent / 1200;
 			double payment = r == 0 ? (double)loan / months : (double)loan * r / (1 - Math.Pow(1 + r, -months));
 			return Math.Round((decimal)payment, 2);
