@@ -16,6 +16,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml.Linq;
+using UglyToad.PdfPig.Content;
+using UglyToad.PdfPig.Core;
+using UglyToad.PdfPig.Fonts.Standard14Fonts;
+using UglyToad.PdfPig.Writer;
 
 namespace LenderServices.Services
 {
@@ -343,36 +347,21 @@ namespace LenderServices.Services
 		}
 	}
 
-	/// <summary>The smallest PDF writer: one A4 page of text lines in Helvetica.</summary>
+	/// <summary>A one-page A4 PDF of text lines in Helvetica (PdfPig's document builder).</summary>
 	public static class Pdf
 	{
 		public static byte[] OnePage(IEnumerable<string> lines)
 		{
-			var content = new StringBuilder("BT /F1 12 Tf 50 790 Td 16 TL\n");
+			var builder = new PdfDocumentBuilder();
+			PdfDocumentBuilder.AddedFont font = builder.AddStandard14Font(Standard14Font.Helvetica);
+			PdfPageBuilder page = builder.AddPage(PageSize.A4);
+			double y = 790;
 			foreach (string line in lines)
-				content.Append('(').Append(new string(line.Select(c => c < 128 ? c : '?').ToArray()).Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")).Append(") '\n");
-			content.Append("ET");
-			string[] objects =
 			{
-				"<< /Type /Catalog /Pages 2 0 R >>",
-				"<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
-				"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 4 0 R >> >> /Contents 5 0 R >>",
-				"<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>",
-				"<< /Length " + Encoding.ASCII.GetByteCount(content.ToString()) + " >>\nstream\n" + content + "\nendstream",
-			};
-			var pdf = new StringBuilder("%PDF-1.4\n");
-			var offsets = new List<int>();
-			for (int i = 0; i < objects.Length; i++)
-			{
-				offsets.Add(Encoding.ASCII.GetByteCount(pdf.ToString()));
-				pdf.Append(i + 1).Append(" 0 obj\n").Append(objects[i]).Append("\nendobj\n");
+				page.AddText(line, 12, new PdfPoint(50, y), font);
+				y -= 16;
 			}
-			int xref = Encoding.ASCII.GetByteCount(pdf.ToString());
-			pdf.Append("xref\n0 ").Append(objects.Length + 1).Append("\n0000000000 65535 f \n");
-			foreach (int offset in offsets)
-				pdf.Append(offset.ToString("D10")).Append(" 00000 n \n");
-			pdf.Append("trailer\n<< /Size ").Append(objects.Length + 1).Append(" /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
-			return Encoding.ASCII.GetBytes(pdf.ToString());
+			return builder.Build();
 		}
 	}
 }

@@ -70,7 +70,7 @@ namespace LenderServices.Services
 		}
 	}
 
-	/// <summary>The queued messages, one file each under work/Messages: a MESSAGE element whose id is the application
+	/// <summary>The queued messages, one file each under work/Replies: a MESSAGE element whose id is the application
 	/// number, type the client's MessageRequestTypes number, messageId its own id, user the user it is for,
 	/// underwriter whether it is a decision, read whether the client has read it.</summary>
 	public class MessageQueue
@@ -97,7 +97,7 @@ namespace LenderServices.Services
 				new XAttribute("underwriter", underwriter), new XAttribute("read", false),
 				new XAttribute("queued", DateTime.UtcNow.ToString("o")), content);
 			lock (Lock)
-				message.Save(store.WorkPath("Messages", messageId + ".xml"));
+				message.Save(store.WorkPath("Replies", messageId + ".xml"));
 		}
 
 		public IEnumerable<XElement> Unread(bool underwriterOnly = false)
@@ -121,7 +121,7 @@ namespace LenderServices.Services
 					if (message == null || (bool)message.Attribute("read"))
 						continue;
 					message.SetAttributeValue("read", true);
-					message.Save(store.WorkPath("Messages", id + ".xml"));
+					message.Save(store.WorkPath("Replies", id + ".xml"));
 					read++;
 				}
 			return read;
@@ -129,7 +129,7 @@ namespace LenderServices.Services
 
 		private IEnumerable<XElement> All()
 		{
-			string folder = Path.GetDirectoryName(store.WorkPath("Messages", "x"));
+			string folder = Path.GetDirectoryName(store.WorkPath("Replies", "x"));
 			lock (Lock)
 				return Directory.GetFiles(folder, "*.xml").Select(XElement.Load).ToList();
 		}
