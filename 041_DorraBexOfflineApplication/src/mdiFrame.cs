@@ -1386,10 +1386,16 @@ namespace DorraBex.Offline.Application
 
         /// <summary>
         /// Invoke is synchronous and runs on the UI thread, so callers from worker threads block
-        /// until the text is set. The status bar handle must already exist.
+        /// until the text is set. Before the status bar's handle exists (from the constructor) the
+        /// text is set directly.
         /// </summary>
         public void SetStatusBarText(string text)
         {
+            if (!statusBar.IsHandleCreated)
+            {
+                statusBar.Panels[0].Text = text;
+                return;
+            }
             statusBar.Invoke(new MethodInvoker(() => { statusBar.Panels[0].Text = text; }));
         }
 

@@ -37,33 +37,48 @@ namespace DorraBex.Offline.Storage.SystemParameters
         }
 
         /// <summary>
-        /// A token that was never set gives an empty string.
+        /// A token that was never set throws KeyNotFoundException, which callers with a default
+        /// of their own catch.
         /// </summary>
         public string GetSystemTokenAsString(string name)
         {
+            string value;
+            if (!TryGetSystemToken(name, out value))
+            {
+                throw new KeyNotFoundException(string.Format("System token '{0}' is not set.", name));
+            }
+            return value;
+        }
+
+        private bool TryGetSystemToken(string name, out string value)
+        {
             lock (_lock)
             {
-                string value;
-                return _tokens.TryGetValue(name, out value) && value != null ? value : string.Empty;
+                bool found = _tokens.TryGetValue(name, out value);
+                value = value ?? string.Empty;
+                return found;
             }
         }
 
         public int GetSystemTokenAsInt(string name, int defaultValue)
         {
+            string value;
             int result;
-            return int.TryParse(GetSystemTokenAsString(name), NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
+            return TryGetSystemToken(name, out value) && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
         }
 
         public decimal GetSystemTokenAsDecimal(string name, decimal defaultValue)
         {
+            string value;
             decimal result;
-            return decimal.TryParse(GetSystemTokenAsString(name), NumberStyles.Number, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
+            return TryGetSystemToken(name, out value) && decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
         }
 
         public double GetSystemTokenAsDouble(string name, double defaultValue)
         {
+            string value;
             double result;
-            return double.TryParse(GetSystemTokenAsString(name), NumberStyles.Float, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
+            return TryGetSystemToken(name, out value) && double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
         }
 
         /// <summary>
@@ -71,7 +86,9 @@ namespace DorraBex.Offline.Storage.SystemParameters
         /// </summary>
         public bool GetSystemTokenAsBool(string name, bool defaultValue)
         {
-            string value = GetSystemTokenAsString(name).Trim();
+            string value;
+            TryGetSystemToken(name, out value);
+            value = value.Trim();
             bool result;
             if (bool.TryParse(value, out result)) return result;
             if (value == "1" || value.Equals("Y", StringComparison.OrdinalIgnoreCase)) return true;
