@@ -15,9 +15,9 @@ namespace DorraBex.Offline.Application.MenuTasks
             com.ixveLor.ServiceModel.ServiceClientFactory factory = com.ixveLor.ServiceModel.ServiceClientFactory.Factory;
             DorraBex.Components.IComponentUpdateManager cum = (DorraBex.Components.IComponentUpdateManager)factory.CreateServiceClient(string.Empty,typeof(DorraBex.Components.IComponentUpdateManager));
 
-            // While the documentation is being updated, a reference-data message is shown instead
-            // of the file list.
-            if(cum.IsUpdateInProgress(DorraBex.Components.Core.ComponentName.Documentation))
+            // While the documentation is being updated, or before it was first installed, a
+            // reference-data message is shown instead of the file list.
+            if(cum.IsUpdateInProgress(DorraBex.Components.Core.ComponentName.Documentation) || !System.IO.Directory.Exists(StorageLocator.DocumentationPDFs))
             {
                 string messageText = DorraBex.Offline.Storage.ReferenceDataManager.GetErrorMessage("E0124");
                 BriterioMessageBox.Show(messageText, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);

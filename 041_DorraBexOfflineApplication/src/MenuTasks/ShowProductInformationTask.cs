@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using DorraBex.Offline.Forms.Registration;
 using DorraBex.Offline.Forms.Shared;
+using DorraBex.Offline.Storage.StorageProviders;
 using DorraBex.Shared.Utilities;
 
 namespace DorraBex.Offline.Application.MenuTasks
@@ -39,6 +40,8 @@ namespace DorraBex.Offline.Application.MenuTasks
                         // and the user is told to update online.
                         try
                         {
+                            if (!File.Exists(Path.Combine(StorageLocator.BrochureWare, "Content.html")))
+                                throw new FileNotFoundException("The product brochure index is missing.");
                             brochureWareForm.Show();
                         }
                         catch (Exception)
