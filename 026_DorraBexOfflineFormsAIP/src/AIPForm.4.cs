@@ -263,9 +263,10 @@ namespace DorraBex.Offline.Forms.AIP
                         agreeXmlNode.InnerText = "1";
                         return;
                     }
-                    // Declining the terms closes the form. The close message state is set to silent
-                    // first, so the form closes without the prompt of a normal close.
-                    m_displayCloseMessage = CloseMessageState.Silent;
+                    // Declining the terms closes the form. The close message state is set first so
+                    // the close handling waits for its message rather than prompting as a normal
+                    // close.
+                    DisplayCloseMessageState = CloseMessageState.Logout;
                     Close();
                 });
         }

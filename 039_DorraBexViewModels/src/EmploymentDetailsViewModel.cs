@@ -146,9 +146,11 @@ namespace DorraBex.ViewModels
 			if (propertyName == StringFrom.Expr(() => EmploymentStatus) ||
 				propertyName == StringFrom.Expr(() => nullEmployerAddress.IsUkAddress))
 			{
-				// Only the self-employed with a UK address get the
+				// Only business owners and the self-employed kinds with a UK address get the
 				// search; a null IsUkAddress counts as not UK.
-				_addressSearch.Visible = ((Employment.EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.SelfEmployed) &&
+				_addressSearch.Visible = ((Employment.EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.BusinessOwner ||
+											Employment.EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.SelfEmployed ||
+											Employment.EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.SelfEmployedFreelance) &&
 											Employment.EmployerAddress.IsUkAddress == true);
 			}
 		}
@@ -168,7 +170,7 @@ namespace DorraBex.ViewModels
 		{
 			get
 			{
-				if (EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.SelfEmployed)
+				if (EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.BusinessOwner)
 				{
 					return "Trading Address";
 				}
@@ -180,7 +182,7 @@ namespace DorraBex.ViewModels
 		{
 			get
 			{
-				if (EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.SelfEmployed)
+				if (EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.BusinessOwner)
 				{
 					return "Is the trading address a UK address?";
 				}
@@ -390,7 +392,7 @@ namespace DorraBex.ViewModels
 			{
 				if (EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.Student)
 					return "Date Started as a Student";
-				if (EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.SelfEmployed)
+				if (EmploymentStatus == DorraBex.DataModel.Enums.EmploymentStatus.BusinessOwner)
 					return "Date Business Established";
 				return "Date Employment Started";
 			}

@@ -153,6 +153,9 @@ namespace DorraBex.Offline.Application
                     case DataModel.Enums.FormType.Dip:
                         formType = FormType.Dip;
                         break;
+                    case DataModel.Enums.FormType.SwVcsLoan:
+                        formType = FormType.SwVcsLoan;
+                        break;
                     // Faf, and any value not listed, keeps default(FormType) when the
                     // illustration is looked up.
                     case DataModel.Enums.FormType.Faf:

@@ -1266,12 +1266,14 @@ namespace DorraBex.Offline.Application
             bool saveAndClose = false;
 
             IDisplayCloseMessage idcmform = sender as IDisplayCloseMessage;
-            // Silent and Logout close without saving or asking (a logout has already asked, and
-            // saved when told to), and NotSet, Normal or any other value falls back to the
-            // Yes/No/Cancel prompt.
+            // Silent saves without asking, Logout closes without saving or asking (a logout has
+            // already asked, and saved when told to), and NotSet or any other value falls back to
+            // the Yes/No/Cancel prompt.
             switch (idcmform.DisplayCloseMessageState)
             {
                 case CloseMessageState.Silent:
+                    saveAndClose = true;
+                    break;
                 case CloseMessageState.Logout:
                     saveAndClose = false;
                     break;

@@ -214,6 +214,8 @@ namespace DorraBex.Forms.Controls.Applicant
 				&& ageNow != 0
 				// loan term included in field information check
 				&& loanTerm != 0
+				// when illustration is product match, do not show warning (there is no additional affordability calc)
+				&& _illustrationType != DorraBex.DataModel.Enums.IllustrationType.ProductMatch
 				// when age at end of term falls within the policy age range we should show the warning
 				&&
 				(

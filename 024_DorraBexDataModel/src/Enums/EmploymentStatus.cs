@@ -15,6 +15,13 @@ namespace DorraBex.DataModel.Enums
         EmployedPartTime = 8,
         [Order(3), Description("Self-employed")]
         SelfEmployed = 9,
+        /// <summary>
+        /// Listed with the self-employed; its employer address is the trading address.
+        /// </summary>
+        [Order(3), Description("Business owner")]
+        BusinessOwner = 16,
+        [Order(3), Description("Self-employed (freelance)")]
+        SelfEmployedFreelance = 17,
         [Order(4), Description("Contract")]
         OnContract = 6,
         [Order(5), Description("Homemaker")]

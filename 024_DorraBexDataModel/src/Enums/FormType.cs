@@ -21,6 +21,16 @@ namespace DorraBex.DataModel.Enums
         [Description("Product Transfer")]
         ProductTransfer = 16,
         [Description("Illustration")]
-        KfiT7 = 32
+        KfiT7 = 32,
+        /// <summary>
+        /// A build (self-build) form: its staged payments ask for the land and the build stages.
+        /// </summary>
+        [Description("Build")]
+        Build = 64,
+        /// <summary>
+        /// The loan counterpart of KfiT7 in the saved product-transfer cases (CombinedCaseStorage).
+        /// </summary>
+        [Description("SwVcs Loan")]
+        SwVcsLoan = 128
     }
 }

@@ -14,5 +14,17 @@ namespace DorraBex.DataModel.Enums
         Unknown = 0,
         Residential = 1,
         BuyToLet = 2,
+        /// <summary>
+        /// A product-match illustration: the retirement warning is not shown for it (Retirement).
+        /// </summary>
+        ProductMatch = 4,
+        /// <summary>
+        /// An interest-rate-cap illustration, with its own retirement payback text (product transfer).
+        /// </summary>
+        InterestRateCap = 8,
+        /// <summary>
+        /// Equity release: the regulator permissions check asks Mortgages permissions for it.
+        /// </summary>
+        EquityRelease = 16,
     }
 }

@@ -46,9 +46,9 @@ namespace DorraBex.ViewModels.MortgageViewModels
             StagedPayment8 = RegisterChildViewModel(new StagedPaymentViewModel(_mortgage.StagedPayments.AllItemsForLegacy[7]), () => StagedPayment8);
             StagedPayment9 = RegisterChildViewModel(new StagedPaymentViewModel(_mortgage.StagedPayments.AllItemsForLegacy[8]), () => StagedPayment9);
 
-            // Every form asks for amounts and dates per stage (none of the form types is a build
-            // form).
-            _subHeading = "Please detail the amount required and dates of each stage for the proposed release of funds.";
+            // Build forms ask for land in Stage 1 and the build in Stage 2 when exact stages are
+            // unknown; other forms ask for amounts and dates per stage.
+            _subHeading = formType == FormType.Build ? "Please input the amount required at each stage for the proposed release of funds. If you do not have this information, please input the loan amount required for the land in Stage 1 and the amount required for the build in Stage 2." : "Please detail the amount required and dates of each stage for the proposed release of funds.";
         }
 
         public string SubHeading

@@ -28,6 +28,16 @@ namespace DorraBex.ViewModels.ProductTransfer
 {
     public class ProductSelectionViewModel : SubTabViewModelBase, IProductSelectionViewModel
     {
+        /// <summary>
+        /// The [Passthrough] names of the product group and code: both pass through to the
+        /// mortgage, the data model this view model registers under the empty name.
+        /// </summary>
+        private static class Constants
+        {
+            public const string ProductGroupNotSelectedMessage = "";
+            public const string ProductCodeNotSelectedMessage = "";
+        }
+
         #region Fields
         private readonly ProductTransferDataModel _mrDataModel;
         private readonly Mortgage _model;
@@ -233,7 +243,7 @@ namespace DorraBex.ViewModels.ProductTransfer
             }
         }
 
-        [Passthrough("")]
+        [Passthrough(Constants.ProductGroupNotSelectedMessage)]
         [Label("Please select a product group")]
         public string ProductGroup
         {
@@ -259,7 +269,7 @@ namespace DorraBex.ViewModels.ProductTransfer
             set { _model.ProductName = value; }
         }
 
-        [Passthrough("")]
+        [Passthrough(Constants.ProductCodeNotSelectedMessage)]
         [Label("Product Code")]
         public string ProductCode
         {

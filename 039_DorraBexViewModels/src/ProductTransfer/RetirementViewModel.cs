@@ -250,13 +250,18 @@ namespace DorraBex.ViewModels.ProductTransfer
             public string RetirementPaybackText => _retirementPaybackText;
 
             /// <summary>
-            /// Picks one of two label texts. The borrowing text is used only when additional borrowing
+            /// Picks one of three label texts. An interest-rate-cap illustration wins over
+            /// everything else; otherwise the borrowing text is used only when additional borrowing
             /// is both relevant and explicitly true, so null or false falls through to the general
             /// text.
             /// </summary>
             private void UpdateRetirementPaybackText(ProductTransferDataModel productTransferDataModel)
             {
-                if (productTransferDataModel.IsRelevant(StringFrom.Expr(() => productTransferDataModel.RequiresAdditionalBorrowing)) && productTransferDataModel.RequiresAdditionalBorrowing == true)
+                if (productTransferDataModel.Metadata.IllustrationType == IllustrationType.InterestRateCap)
+                {
+                    _retirementPaybackText = "If term extends into retirement, please confirm how applicant intends to pay";
+                }
+                else if (productTransferDataModel.IsRelevant(StringFrom.Expr(() => productTransferDataModel.RequiresAdditionalBorrowing)) && productTransferDataModel.RequiresAdditionalBorrowing == true)
                 {
                     // Same as the general text, plus the request for evidence of current and
                     // pension income.
