@@ -436,7 +436,7 @@ namespace DorraBex.Offline.Application
 				//The Authentication and timestamp service don't need passport attached to the soap envelope
 				if (callContext.ServiceClient is AuthenticationServiceWse || callContext.ServiceClient is AuthenticationService) 
 					return;
-				if (callContext.ServiceClient is TimeStampServiceWse)
+				if (callContext.ServiceClient is TimeStampServiceWse || callContext.ServiceClient is TimeStampService)
 					return;
 
 				WebServicesClientProtocol client = (WebServicesClientProtocol)callContext.ClientProtocol;

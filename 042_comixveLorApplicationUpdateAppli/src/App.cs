@@ -258,7 +258,8 @@ namespace com.ixveLor.ApplicationUpdate.Application
             }
 
             // do not apply the security tokens to the timestamp Service. This is applied via a SOAP Header
-            if (soapCallContext.ServiceClient is TimeStampServiceWse)
+            if (soapCallContext.ServiceClient is TimeStampServiceWse ||
+                soapCallContext.ServiceClient is TimeStampService)
             {
                 return;
             }

@@ -94,7 +94,7 @@ namespace DorraBex.Offline.Forms.Shared.AddressService
             public AddressServiceWseClientProtocol()
                 : base()
             {
-                this.Url = "http://localhost/BRITERIOWebServices/AddressService.asmx";
+                this.Url = Global.MapWSAUrl("localhost/BRITERIOWebServices/AddressService.asmx");
             }
 
             public event VerifyAddressCompletedEventHandler VerifyAddressCompleted;
