@@ -52,14 +52,15 @@ namespace com.ixveLor.ApplicationUpdate.Facade.Properties {
         /// </summary>
         public static System.Drawing.Icon ApplicationIcon {
             get {
-                // The artwork is not part of the program: the shared blank placeholder.
-                return global::DorraBex.Utilities.Properties.Resources.ApplicationIcon;
+                object obj = ResourceManager.GetObject("ApplicationIcon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
             }
         }
 
         public static global::System.Drawing.Bitmap HorizontalLogo {
             get {
-                return global::DorraBex.Utilities.Properties.Resources.HorizontalLogo;
+                object obj = ResourceManager.GetObject("HorizontalLogo", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
     }
