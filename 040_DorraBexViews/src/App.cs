@@ -44,6 +44,59 @@ namespace DorraBex.Views
                 application.Resources.Add("AutoLabelStyle", autoLabelStyle);
             }
 
+            // The views of the view models that are shown through a content presenter (the form
+            // template's sub-tabs, the dialog templates, the one-of-many items): a view model
+            // finds its view by its type, or by the type it derives from.
+            var viewsOfViewModels = new[,]
+            {
+                { typeof(ViewModels.PersonalViewModel), typeof(PersonalView) },
+                { typeof(ViewModels.CountriesViewModel), typeof(CountriesView) },
+                { typeof(ViewModels.Applicants.OccupiersViewModel), typeof(OccupiersView) },
+                { typeof(ViewModels.EmploymentDetailsViewModel), typeof(ProductTransfer.EmploymentView) },
+                { typeof(ViewModels.ContractViewModel), typeof(ContractView) },
+                { typeof(ViewModels.IncomeViewModel), typeof(Applicant.IncomeView) },
+                { typeof(ViewModels.SelfEmploymentViewModel), typeof(ProductTransfer.SelfEmploymentView) },
+                { typeof(ViewModels.PreviousEmploymentViewModel), typeof(PreviousEmploymentView) },
+                { typeof(ViewModels.TaxDetailsViewModel), typeof(TaxDetailsView) },
+                { typeof(ViewModels.ExistingMortgageViewModel), typeof(Applicant.ExistingMortgageView) },
+                { typeof(ViewModels.MortgageViewModels.StagedPaymentsViewModel), typeof(MortgageViews.StagedPaymentsView) },
+                { typeof(ViewModels.FinancialDetails.FinancialHistoryViewModel), typeof(FinancialHistoryView) },
+                { typeof(ViewModels.ProductTransfer.ProductTransferFinancialHistoryViewModel), typeof(FinancialHistoryView) },
+                { typeof(ViewModels.OtherPropertiesViewModel), typeof(FinancialDetails.OtherPropertiesView) },
+                { typeof(ViewModels.CreditCommitmentsViewModel), typeof(FinancialDetails.CreditCommitmentsView) },
+                { typeof(ViewModels.ArrearsViewModel), typeof(FinancialDetails.ArrearsView) },
+                { typeof(ViewModels.FinancialDetails.CourtJudgementsViewModel), typeof(JudgementsView) },
+                { typeof(ViewModels.RepaymentVehiclesViewModel), typeof(RepaymentVehiclesView) },
+                { typeof(ViewModels.SourcesOfFundingViewModel), typeof(MortgageViews.SourcesOfFundingView) },
+                { typeof(ViewModels.SourceOfFundingViewModel), typeof(MortgageViews.SourceOfFundingView) },
+                { typeof(ViewModels.DirectDebit.DirectDebitInstructionViewModel), typeof(DirectDebitInstructionView) },
+                { typeof(ViewModels.DirectDebit.DirectDebitConfirmationViewModel), typeof(DirectDebit.DirectDebitConfirmationView) },
+                { typeof(ViewModels.DirectDebit.DirectDebitGuaranteeViewModel), typeof(DirectDebit.DirectDebitGuaranteeView) },
+                { typeof(ViewModels.Dialogs.CommunicationsDialogViewModel), typeof(Dialogs.CommunicationsDialogView) },
+                { typeof(ViewModels.Dialogs.ContinueOrCancelApplicationViewModel), typeof(Dialogs.ContinueOrCancelApplicationView) },
+                { typeof(ViewModels.Dialogs.DipTermsOfAgreementViewModel), typeof(Dialogs.DipTermsOfAgreementView) },
+                { typeof(ViewModels.Dialogs.DocumentUploadOptionsViewModel), typeof(Dialogs.DocumentUploadOptionsView) },
+                { typeof(ViewModels.ProductTransfer.CustomerEnquiryViewModel), typeof(ProductTransfer.CustomerEnquiryView) },
+                { typeof(ViewModels.ProductTransfer.CurrentMortgageViewModel), typeof(ProductTransfer.CurrentMortgageView) },
+                { typeof(ViewModels.ProductTransfer.ValuationNotesViewModel), typeof(ProductTransfer.ValuationNotesView) },
+                { typeof(ViewModels.ProductTransfer.RequiredChangesViewModel), typeof(ProductTransfer.RequiredChangesView) },
+                { typeof(ViewModels.ProductTransfer.EmploymentSummaryViewModel), typeof(ProductTransfer.EmploymentSummaryView) },
+                { typeof(ViewModels.ProductTransfer.ProductSelectionViewModel), typeof(ProductTransfer.ProductSelectionView) },
+                { typeof(ViewModels.ProductTransfer.WithinBudgetViewModel), typeof(ProductTransfer.WithinBudgetView) },
+                { typeof(ViewModels.ProductTransfer.PackagingViewModel), typeof(ProductTransfer.PackagingView) },
+                { typeof(ViewModels.ProductTransfer.ProductTransferSummaryViewModel), typeof(ProductTransfer.SummaryView) },
+                { typeof(ViewModels.ProductTransfer.SummaryConfirmationViewModel), typeof(ProductTransfer.SummaryConfirmationView) },
+            };
+
+            for (var i = 0; i < viewsOfViewModels.GetLength(0); i++)
+            {
+                var key = new DataTemplateKey(viewsOfViewModels[i, 0]);
+                if (!application.Resources.Contains(key))
+                {
+                    application.Resources.Add(key, new DataTemplate(viewsOfViewModels[i, 0]) { VisualTree = new FrameworkElementFactory(viewsOfViewModels[i, 1]) });
+                }
+            }
+
             if (!application.Resources.Contains("DefaultControlAlignmentStyle"))
             {
                 var defaultControlAlignmentStyle = new Style(typeof(FrameworkElement));
