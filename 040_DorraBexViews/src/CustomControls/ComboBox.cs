@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Data;
@@ -31,14 +33,23 @@ namespace DorraBex.Views.CustomControls
             ControlBehaviour.ApplyConventions(this, SelectedValueProperty);
 
             var expression = BindingOperations.GetBindingExpression(this, SelectedValueProperty);
-            if (ItemsSource != null || expression == null || expression.ResolvedSource == null)
+            var property = expression == null || expression.ResolvedSource == null ? null : expression.ResolvedSource.GetType().GetProperty(expression.ResolvedSourcePropertyName);
+            if (property == null)
             {
                 return;
             }
 
-            var property = expression.ResolvedSource.GetType().GetProperty(expression.ResolvedSourcePropertyName);
-            var enumType = property == null ? null : Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-            if (enumType == null || !enumType.IsEnum)
+            // An item source keyed by text (as the WinForms combo boxes take it) on a property of
+            // another type: the value is shown as its text and read back from it.
+            var firstKey = ItemsSource == null ? null : ItemsSource.Cast<object>().Select(item => item.GetType().GetProperty("Key")).FirstOrDefault();
+            if (firstKey != null && firstKey.PropertyType == typeof(string) && property.PropertyType != typeof(string) && !(expression.ParentBinding.Converter is KeyTextConverter))
+            {
+                SetBinding(SelectedValueProperty, new Binding(expression.ParentBinding.Path.Path) { Converter = new KeyTextConverter(property.PropertyType) });
+                return;
+            }
+
+            var enumType = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+            if (ItemsSource != null || !enumType.IsEnum)
             {
                 return;
             }
@@ -47,6 +58,26 @@ namespace DorraBex.Views.CustomControls
             ItemsSource = EnumHelpers.GetBindableList(enumType)
                 .Select(item => new KeyValuePair<object, string>(Enum.Parse(enumType, item.Key), item.Value))
                 .ToList();
+        }
+
+        private class KeyTextConverter : IValueConverter
+        {
+            private readonly Type _propertyType;
+
+            public KeyTextConverter(Type propertyType)
+            {
+                _propertyType = propertyType;
+            }
+
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return value == null ? null : value.ToString();
+            }
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return value == null ? null : TypeDescriptor.GetConverter(_propertyType).ConvertFromInvariantString((string)value);
+            }
         }
     }
 }
