@@ -1266,12 +1266,14 @@ namespace DorraBex.Offline.Application
             bool saveAndClose = false;
 
             IDisplayCloseMessage idcmform = sender as IDisplayCloseMessage;
-            // Silent and Logout close without saving or asking (a logout has already asked, and
-            // saved when told to), and NotSet, Normal or any other value falls back to the
-            // Yes/No/Cancel prompt.
+            // Silent saves without asking, Logout closes without saving or asking (a logout has
+            // already asked, and saved when told to), and NotSet or any other value falls back to
+            // the Yes/No/Cancel prompt.
             switch (idcmform.DisplayCloseMessageState)
             {
                 case CloseMessageState.Silent:
+                    saveAndClose = true;
+                    break;
                 case CloseMessageState.Logout:
                     saveAndClose = false;
                     break;
@@ -1386,10 +1388,16 @@ namespace DorraBex.Offline.Application
 
         /// <summary>
         /// Invoke is synchronous and runs on the UI thread, so callers from worker threads block
-        /// until the text is set. The status bar handle must already exist.
+        /// until the text is set. Before the status bar's handle exists (from the constructor) the
+        /// text is set directly.
         /// </summary>
         public void SetStatusBarText(string text)
         {
+            if (!statusBar.IsHandleCreated)
+            {
+                statusBar.Panels[0].Text = text;
+                return;
+            }
             statusBar.Invoke(new MethodInvoker(() => { statusBar.Panels[0].Text = text; }));
         }
 
