@@ -10,6 +10,7 @@ using DorraBex.Registration.Core.Mapping;
 using DorraBex.Registration.Core.Requests;
 using DorraBex.Shared.Encryption;
 using DorraBex.Shared.Utilities;
+using DorraBex.Utilities.Events;
 using DorraBex.Utilities.Logging;
 using DorraBex.Security;
 using UserInfo = DorraBex.Registration.Core.UserInfo;
@@ -176,6 +177,14 @@ namespace DorraBex.Offline.Registration
 		/// is running.
 		/// </summary>
 		private static UserInfo cachedUserInfo;
+
+		/// <summary>
+		/// The cached user information is the logged-out user's: it is dropped at logout.
+		/// </summary>
+		static RegistrationService()
+		{
+			SystemOptions.ApplicationEvents.Subscribe<UserLoggedOut>(userLoggedOut => { lock (cachedUserInfoToken) { cachedUserInfo = null; } });
+		}
 
 		/// <summary>
 		/// Holds a reference to the file holding data out to disk

@@ -132,6 +132,12 @@ namespace DorraBex.Security
   {
     private static readonly object LockObject = new object();
 
+    /// <summary>
+    /// The program's one principal. Mono does not hand the domain's thread principal to thread-pool and timer
+    /// threads, so each thread is given this one when it first asks.
+    /// </summary>
+    private static NrPrincipal principal;
+
     #region Methods
     
     /// <summary>
@@ -139,7 +145,21 @@ namespace DorraBex.Security
     /// </summary>
     public static void Initialise()
     {
-      AppDomain.CurrentDomain.SetThreadPrincipal(new NrPrincipal());
+      principal = new NrPrincipal();
+      AppDomain.CurrentDomain.SetThreadPrincipal(principal);
+    }
+
+    /// <summary>
+    /// Gets the current thread's principal, the program's one principal once initialised, or null if the thread has no NrPrincipal.
+    /// </summary>
+    public static NrPrincipal Principal
+    {
+      get
+      {
+        if (!(Thread.CurrentPrincipal is NrPrincipal) && principal != null)
+          Thread.CurrentPrincipal = principal;
+        return Thread.CurrentPrincipal as NrPrincipal;
+      }
     }
 
     #endregion
@@ -151,8 +171,8 @@ namespace DorraBex.Security
     /// </summary>
     public static NrIdentity CurrentIdentity
     {
-      get { return ((NrPrincipal)Thread.CurrentPrincipal).Identity; }
-      private set { ((NrPrincipal)Thread.CurrentPrincipal).Identity = value; }
+      get { return (Principal ?? (NrPrincipal)Thread.CurrentPrincipal).Identity; }
+      private set { (Principal ?? (NrPrincipal)Thread.CurrentPrincipal).Identity = value; }
     }
 
     /// <summary>

@@ -158,7 +158,7 @@ namespace DorraBex.Offline.Storage
 
         private static string GetUserFolderName()
         {
-            if (!(Thread.CurrentPrincipal is NrPrincipal))
+            if (UserContext.Principal == null)
             {
                 return null;
             }

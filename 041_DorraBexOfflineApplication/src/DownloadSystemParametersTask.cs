@@ -49,6 +49,7 @@ namespace DorraBex.Offline.Application
             {
                 ReportProgress(new ProgressChangedEventArgs("Saving update", 75));
                 storageManager.Add(StorageManager.SYSTEM_PARAMS_KEY, newDoc);
+                ReferenceDataManager.GetReferenceDataManager().ReloadSystemTokenStoreData();
             }
             ReportProgress(new ProgressChangedEventArgs("Update Complete", 100));
         }

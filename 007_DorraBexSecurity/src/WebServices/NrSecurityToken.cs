@@ -45,7 +45,7 @@ namespace DorraBex.Security.WebServices
     /// Initialises a new instance of the class with the specified principal and lifetime in seconds.
     /// </summary>
     public NrSecurityToken()
-      : this(Thread.CurrentPrincipal as NrPrincipal, 300)
+      : this(UserContext.Principal, 300)
     { }
 
     /// <summary>
