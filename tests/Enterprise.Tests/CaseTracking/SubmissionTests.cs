@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using com.ixveLor.ServiceModel.Protocols;
+using DorraBex.Offline.Auditing;
+using DorraBex.Offline.CaseTracking;
+using DorraBex.Offline.CaseTracking.CaseTracking;
+using DorraBex.Offline.CaseTracking.Decisions;
+using DorraBex.Offline.CaseTracking.FormServices;
+using DorraBex.Offline.Registration;
+using DorraBex.Offline.Storage;
+using DorraBex.Offline.Storage.FormIllustration.Types;
+using DorraBex.Offline.Storage.StorageProviders;
+using DorraBex.RemoteServices.FormSubmission;
+using DorraBex.Security;
+using DorraBex.Shared.Utilities.Enums;
+using DorraBex.Utilities.ServiceLocation;
+using Xunit;
+
+namespace Enterprise.Tests.CaseTracking
+{
+    /// <summary>
+    /// Saved cases submitted to the lender's services stand-in through the program's own submitter
+    /// (DefaultFormSubmitter, as CaseManager drives it), the replies read by its MessageReader and written to the
+    /// search index as Case Management does.
+    /// </summary>
+    [Collection("Security")]
+    public class SubmissionTests
+    {
+        private static readonly object AuditLock = new object();
+
+        /// <summary>The form submission service as a lost connection leaves it.</summary>
+        private class LostConnection : IFormSubmission
+        {
+            private static Exception Failure()
+            {
+                return new ClientProtocolException("Call failure: Error: ConnectFailure", new System.Net.WebException("ConnectFailure"));
+            }
+
+            public string SubmitKFIT2(string kfiXml) { throw Failure(); }
+            public string SubmitKFIT3(string kfiXml) { throw Failure(); }
+            public string SubmitKFIT4(string kfiXml) { throw Failure(); }
+            public string SubmitKFIT5(string kfiXml) { throw Failure(); }
+            public string SubmitKFIT6(string kfiXml) { throw Failure(); }
+            public XmlNode SubmitAIP(string aipXml) { throw Failure(); }
+            public XmlNode SubmitCaseTrack(string ctXml) { throw Failure(); }
+        }
+
+        private static string SaveCase(string type, string data)
+        {
+            XmlDocument document = new XmlDocument();
+            document.LoadXml(data);
+            string formId = string.Empty;
+            new StorageManager().AddForm(type, ref formId, string.Empty, document.DocumentElement, true);
+            return formId;
+        }
+
+        private static string Dip(string surname, int loan, int price)
+        {
+            return SaveCase("DIP", "<data mgr_name='aipForm'><field name='yesNoBuyToLet' value='0'/><field name='applicationNumber'/>"
+                + "<applicant_list><applicant><field name='txtForename'>Ann</field><field name='txtSurname'>" + surname + "</field></applicant></applicant_list>"
+                + "<Property_list><Property id='1'><field name='tbSecuredLoanAmount'>" + loan + "</field><field name='tbPurchasePrice'>" + price
+                + "</field><field name='tbTermOfLoan'>25</field></Property></Property_list></data>");
+        }
+
+        private static XmlNode Entry(string formId)
+        {
+            using (XmlReadLock index = SearchIndex.Instance.Read())
+            {
+                XmlDocument entry = new XmlDocument();
+                entry.LoadXml(index.Data.SelectSingleNode("/index/document[formID='" + formId + "']").OuterXml);
+                return entry.DocumentElement;
+            }
+        }
+
+        /// <summary>Polls the message service, as the reader's timer does, until no reply is awaited.</summary>
+        private static void ReadReplies()
+        {
+            for (int i = 0; i < 50 && MessageReader.Instance.PendingMessages.Count > 0; i++)
+            {
+                MessageReader.Instance.Poll();
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.Empty(MessageReader.Instance.PendingMessages);
+        }
+
+        /// <summary>Logs in to the stand-in and opens the user's storage, as the program's login does.</summary>
+        private static string LogIn()
+        {
+            LenderServices.Use();
+            string folder = LenderServices.UseOfflineFolder();
+            UserContext.Clear();
+            Assert.True(LenderServices.LogIn(LenderServices.User, LenderServices.Password, LenderServices.Answers).Completed);
+            RegistrationService registration = new RegistrationService();
+            registration.GetUserInformation(true);
+            ServiceLocator.Instance.TearDown();
+            ServiceLocator.Instance.Register<IRegistrationService>(registration);
+            ServiceLocator.Instance.Register<ISearchIndex>(new SearchIndex());
+            ServiceLocator.Instance.Register<ISearchIndex>("archive", new ArchiveSearchIndex());
+            lock (AuditLock)
+            {
+                if (AuditEnumBuilder.Module.GetType("DorraBex.Offline.Auditing." + Audit.AETYPES_ENUM) == null)
+                    AuditEnumBuilder.BuildEnumerations(new StorageManager().GetConfigData(StorageManager.AUDITING_ENUMS_KEY));
+            }
+            MessageReader.Initialise();
+            return folder;
+        }
+
+        [Fact]
+        public void SubmittedCases_GetTheIllustrationAndItsPdf_TheDecisions_AndTheTrackedStatus_FromTheLender()
+        {
+            string folder = LogIn();
+            try
+            {
+                DefaultFormSubmitter submitter = new DefaultFormSubmitter(RegistrationManager.RegistrationService);
+
+                // An illustration: its reference and PDF land in the case's index entry.
+                string kfi = SaveCase("KFI", "<data mgr_name='kfiForm'><field name='grpIllustrationType' value='1'/>"
+                    + "<field name='txtSecuredLoanAmount'>150000</field><field name='txtLoanTerm'>25</field><field name='txtSchemeCode'>R2FX</field>"
+                    + "<field name='referenceNumber'/><field name='submissionDate'/><field name='t2KFI'/>"
+                    + "<applicant_list><applicant><field name='txtSurname'>Kay</field></applicant></applicant_list></data>");
+                submitter.HandleResponse(FormInfoManager.GetFormInfo(kfi), submitter.SubmitForm(FormInfoManager.GetFormInfo(kfi), FormSubmissionOptions.None));
+                XmlNode illustration = Entry(kfi);
+                string reference = illustration.SelectSingleNode("caseID").InnerText;
+                Assert.Equal(reference, new DorraBex.Shared.Utilities.KfiReference(reference).ToString());
+                Assert.Equal(((int)TransactionStatus.Complete).ToString(), illustration.SelectSingleNode("transactionStatus").InnerText);
+                string pdf = Path.Combine(StorageLocator.PDFsFolder, illustration.SelectSingleNode("pdf").InnerText);
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+
+                // Two DIPs, within and beyond the lender's loan-to-value, each given an application number. Their
+                // decisions come as messages, written to the index as Case Management does.
+                MessageReader.Instance.FormSubmissionMessageReceived += message =>
+                {
+                    DipDecision decision = new DipDecision(message.SelectSingleNode("Decision"));
+                    CaseManager.UpdateDecisionResult(DecisionUpdater.GetResponseType(decision.Result), decision, new StorageManager(), null);
+                };
+                string accepted = Dip("Able", 150000, 200000), declined = Dip("Baker", 190000, 200000);
+                foreach (string dip in new[] { accepted, declined })
+                    submitter.HandleResponse(FormInfoManager.GetFormInfo(dip), submitter.SubmitForm(FormInfoManager.GetFormInfo(dip), FormSubmissionOptions.None));
+                Assert.False(string.IsNullOrEmpty(Entry(declined).SelectSingleNode("caseID").InnerText));
+                ReadReplies();
+                Assert.Equal(((int)Decision.Accept).ToString(), Entry(accepted).SelectSingleNode("decision").InnerText);
+                Assert.Equal("150000", Entry(accepted).SelectSingleNode("generatedSecuredAmount").InnerText);
+                Assert.Equal(((int)Decision.Decline).ToString(), Entry(declined).SelectSingleNode("decision").InnerText);
+
+                // Tracking asks the lender for the stored status of the cases.
+                List<CasetrackApplicationResponse> tracked = new List<CasetrackApplicationResponse>();
+                MessageReader.Instance.CasetrackApplicationMessageReceived += tracked.Add;
+                string acceptedNumber = Entry(accepted).SelectSingleNode("caseID").InnerText;
+                CasetrackService.Instance.RequestCasetrack(new ICaseSummary[] { new CaseSummary(acceptedNumber, new ResiDip(), "Ann Able") });
+                ReadReplies();
+                CasetrackApplicationResponse status = Assert.Single(tracked);
+                Assert.Null(status.Error);
+                Assert.Equal(acceptedNumber, status.ApplicationReference);
+                Assert.Equal("ACCEPT", status.Decision);
+                Assert.Equal(150000, status.SecuredAmount);
+            }
+            finally
+            {
+                MessageReader.Reset();
+                UserContext.Clear();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void ACaseTheNetworkFailedToSend_IsLeftPending_AndResubmittingSendsItOnce()
+        {
+            string folder = LogIn();
+            try
+            {
+                string dip = Dip("Cole", 100000, 200000);
+
+                // The connection fails during the submission itself (after the version check), as the service client
+                // reports it.
+                ServiceLocator.Instance.Register<IFormSubmission>(DorraBex.RemoteServices.RemoteServices.MockServiceContext, new LostConnection());
+                Assert.Throws<ClientProtocolException>(() =>
+                    new DefaultFormSubmitter(RegistrationManager.RegistrationService).SubmitForm(FormInfoManager.GetFormInfo(dip), FormSubmissionOptions.None));
+                ServiceLocator.Instance.Register<IFormSubmission>(DorraBex.RemoteServices.RemoteServices.MockServiceContext, null);
+                FormInfo pending = FormInfoManager.GetFormInfo(dip);
+                Assert.Equal(TransactionStatus.Unknown, pending.TransactionStatus);
+                Assert.False(string.IsNullOrEmpty(pending.MessageId));
+
+                // Re-submitting asks for the message's receipt, which the lender never had, and sends it again.
+                new CaseManager(UserManager.ObsoleteCurrentUser).ResolveFormSubmission(pending, FormSubmissionOptions.None);
+                FormInfo sent = FormInfoManager.GetFormInfo(dip);
+                Assert.Equal(TransactionStatus.Submitted, sent.TransactionStatus);
+                Assert.False(string.IsNullOrEmpty(sent.ApplicationId));
+            }
+            finally
+            {
+                ServiceLocator.Instance.Register<IFormSubmission>(DorraBex.RemoteServices.RemoteServices.MockServiceContext, null);
+                MessageReader.Reset();
+                UserContext.Clear();
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
