@@ -444,6 +444,21 @@ namespace DorraBex.Offline.Storage
             SetValue(entry, "illustrationType", illustration.IllustrationType.ToString());
             SetValue(entry, "status", ((int)(formIsValid ? FormStatus.Complete : FormStatus.PartiallyComplete)).ToString(CultureInfo.InvariantCulture));
             SetValue(entry, "formIsValid", formIsValid ? "true" : "false");
+            // The case's club: the name of the user's route that the form names (cboNetwork, or the
+            // DIP's cmbRoute), which Case Management checks the user's permission level against.
+            uint routeId;
+            string route = DorraBex.Shared.Utilities.XmlUtils.GetAttribute(data, "value", "field[@name='cboNetwork']");
+            if (uint.TryParse(string.IsNullOrEmpty(route) ? DorraBex.Shared.Utilities.XmlUtils.GetAttribute(data, "value", "field[@name='cmbRoute']") : route, out routeId))
+            {
+                DorraBex.Registration.Core.AdministratorInfo user = DorraBex.Offline.Registration.RegistrationManager.RegistrationService?.GetUserInformation() as DorraBex.Registration.Core.AdministratorInfo;
+                DorraBex.Registration.Core.Route club = user == null ? null : user.GetRoute(routeId);
+                if (club != null)
+                {
+                    SetValue(entry, "club", club.Name);
+                }
+            }
+            // The version the form was last saved by, which Case Management checks before submitting.
+            SetValue(entry, "modifiedInVersion", DorraBex.Shared.Utilities.XmlUtils.GetAttribute(data, "value", "form_properties/field[@name='modifiedInVersion']"));
             SetValue(entry, "statusDate", now);
             // Only buy-to-let illustrations carry the flag: residential ones are found by its absence.
             XmlNode buyToLetFlag = entry.SelectSingleNode("isBuyToLetKFI");

@@ -89,6 +89,9 @@ namespace Enterprise.Tests.CaseTracking
         /// <summary>Logs in to the stand-in and opens the user's storage, as the program's login does.</summary>
         private static string LogIn()
         {
+            // The stored forms are read inside their forms' configuration documents (Config/).
+            Assert.NotNull(new StorageManager().GetConfigData(StorageManager.AIP_CONFIG_KEY));
+            Assert.NotNull(new StorageManager().GetConfigData(StorageManager.KFI_CONFIG_KEY));
             LenderServices.Use();
             string folder = LenderServices.UseOfflineFolder();
             UserContext.Clear();
