@@ -55,6 +55,8 @@ namespace Enterprise.Tests.CaseTracking
         private static (FormViewModelErrorsService, Page, List<string>) Start()
         {
             var page = new Page { Id = "Personal", Text = "personal", Error = "Required" };
+            // The form's view model reads the support text, a token of the reference data the program loads at its start.
+            DorraBex.Offline.Storage.ReferenceDataManager.GetReferenceDataManager();
             var form = new Form();
             form.MainTabs.AddMainTab(new MainTabViewModel(new[] { page }) { Id = "Applicant1", Text = "1st Applicant" });
             var service = new FormViewModelErrorsService();

@@ -20,6 +20,8 @@ namespace Enterprise.Tests.FormsKfiAip
         public FormsKfiAipTests()
         {
             ServiceLocator.Instance.Register<IDataModelConfiguration>(DataModelConfiguration.Instance);
+            // The reference data's defaults load first, as at the program's start, so they don't replace these values later.
+            DorraBex.Offline.Storage.ReferenceDataManager.GetReferenceDataManager();
             RALDAROConfiguration.SystemTokenStore.SetSystemToken("GUARANTOR_FUNCTIONALITY", "1");
         }
 

@@ -51,6 +51,12 @@ namespace Enterprise.Tests.ViewModels
             {
             }
 
+            static Form()
+            {
+                // The form's view model reads the support text, a token of the reference data the program loads at its start.
+                DorraBex.Offline.Storage.ReferenceDataManager.GetReferenceDataManager();
+            }
+
             public override IEnumerable<IBusinessRule> BusinessRules => new IBusinessRule[0];
             public override IEnumerable<IRelevanceRule> RelevanceRules => new IRelevanceRule[0];
             public override ICollection<IValidationRule> ValidationRules => new List<IValidationRule>();

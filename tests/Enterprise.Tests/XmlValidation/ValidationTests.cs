@@ -20,6 +20,8 @@ namespace Enterprise.Tests.XmlValidation
             NewLoanDataModel.ClearCurrentFormInstance();
             NewLoanDataModel.SetCurrentFormInstance(new NewLoanDataModel());
             ServiceLocator.Instance.Register<IDataModelConfiguration>(DataModelConfiguration.Instance);
+            // The reference data's defaults load first, as at the program's start, so they don't replace these values later.
+            DorraBex.Offline.Storage.ReferenceDataManager.GetReferenceDataManager();
             RALDAROConfiguration.SystemTokenStore.SetSystemToken("BTL_MAX_LTV", "75");
             RALDAROConfiguration.SystemTokenStore.SetSystemToken("BTL_PORTFOLIO_LANDLORD_MAX_LTV", "85");
         }
