@@ -45,7 +45,12 @@ namespace com.ixveLor.Windows.Forms {
                         NativeMethods.RECT updateRect = new NativeMethods.RECT();
                         // The update rectangle must be read before DefWndProc validates the
                         // window, which empties it.
-                        NativeMethods.GetUpdateRect(new HandleRef(this, Handle), ref updateRect, false);
+                        try {
+                            NativeMethods.GetUpdateRect(new HandleRef(this, Handle), ref updateRect, false);
+                        } catch(EntryPointNotFoundException) {
+                            // Mono's user32 has no GetUpdateRect: the list paints unbuffered there.
+                            break;
+                        }
                         using(Graphics g = Graphics.FromHwnd(Handle)) {
                             drawingBuffer = new Bitmap(ClientSize.Width, ClientSize.Height, g);
                         }

@@ -37,8 +37,13 @@ namespace com.ixveLor.Windows.Forms{
 		public static bool IsApplicationThemed {
 			get { 
 				// The OSFeature check runs first, so uxtheme is not called on systems without
-				// theme support.
-				return OSFeature.Feature.IsPresent(OSFeature.Themes) && NativeMethods.IsAppThemed(); 
+				// theme support. Where uxtheme cannot be loaded (Mono reports Themes present), nothing
+				// is themed.
+				try {
+					return OSFeature.Feature.IsPresent(OSFeature.Themes) && NativeMethods.IsAppThemed(); 
+				} catch(DllNotFoundException) {
+					return false;
+				}
 			}
 		}
 

@@ -140,7 +140,7 @@ namespace LenderServices
 			}
 			Authenticator stamp = authenticators.FirstOrDefault(a => a.Moniker == "TIMESTAMP");
 			if (stamp == null || (stamp.Time - DateTime.UtcNow).Duration() > ClockTolerance)
-				throw new SoapFault("The request's time stamp is missing or too far from the server's time.", "soap:Client");
+				throw new SoapFault("The request's time stamp (" + stamp?.Value + ") is missing or too far from the server's time.", "soap:Client");
 			return authenticators;
 		}
 	}

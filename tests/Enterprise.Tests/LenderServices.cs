@@ -21,13 +21,13 @@ namespace Enterprise.Tests
     {
         /// <summary>An ordinary user of the stand-in's directory (Data/Users/users.xml).</summary>
         public const string User = "jbroker";
-        public const string Password = "Broker2026";
-        public static readonly IDictionary<string, string> Answers = new Dictionary<string, string> { { "Q001", "Oakwood" }, { "Q002", "York" }, { "Q003", "Turner" } };
+        public const string Password = "broker2026";
+        public static readonly IDictionary<string, string> Answers = new Dictionary<string, string> { { "Q001", "oakwood" }, { "Q002", "york" }, { "Q003", "turner" } };
 
         /// <summary>The firm's principal: a managerial user with subordinates (jbroker, cadmin).</summary>
         public const string Principal = "fprincipal";
-        public const string PrincipalPassword = "Principal2026";
-        public static readonly IDictionary<string, string> PrincipalAnswers = new Dictionary<string, string> { { "Q001", "Greenfield" }, { "Q002", "Leeds" }, { "Q003", "Hartley" } };
+        public const string PrincipalPassword = "principal2026";
+        public static readonly IDictionary<string, string> PrincipalAnswers = new Dictionary<string, string> { { "Q001", "greenfield" }, { "Q002", "leeds" }, { "Q003", "hartley" } };
 
         public static readonly string Uri = Environment.GetEnvironmentVariable("LENDER_SERVICES_URI") is string uri && uri.Length > 0 ? uri : "https://localhost:7001/";
 

@@ -121,8 +121,9 @@ namespace LenderServices.Services
 			{
 				return Caller.CheckTimeStamp(key, encrypted);
 			}
-			catch (SoapFault)
+			catch (SoapFault e)
 			{
+				Console.WriteLine("  refused: " + e.Message);
 				throw Fault("FailedLoginException", refusal, 0);
 			}
 		}
