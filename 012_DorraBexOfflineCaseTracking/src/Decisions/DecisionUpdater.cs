@@ -5,6 +5,7 @@ using System.Xml;
 using com.ixveLor.ServiceModel;
 using DorraBex.Offline.CaseTracking.MessageService;
 using DorraBex.Offline.Storage;
+using DorraBex.Security;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities.Logging;
 
@@ -62,7 +63,8 @@ namespace DorraBex.Offline.CaseTracking.Decisions
         /// </summary>
         public int UpdateByUser(string username)
         {
-            if (!NetworkApplicationManager.IsConnected)
+            // A user signed in offline has no session ticket to ask the lender with.
+            if (!NetworkApplicationManager.IsConnected || !UserContext.IsAuthenticatedOnline)
             {
                 return 0;
             }
