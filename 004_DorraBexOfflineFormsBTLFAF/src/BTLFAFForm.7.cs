@@ -95,7 +95,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 BindMainTab(btlFafForm.tabDirectDebit, dataContext.LegacyMainTabs.DirectDebit.MainTabViewModel);
 
                 // Direct Debit is kept in step by BindMainTab through HasErrors, so it gets no
-                // error colouring subscription here.
+                // ErrorsChanged colouring subscription here.
                 var managedTabIds = new [] { MainTabNamesHelpers.ConvertMainTabNameToId(btlFafForm.tabDirectDebit.Name) };
                 // Match is by prefix. A main tab is skipped when its Id starts the converted
                 // Direct Debit id, not only on an exact match. ToList takes a snapshot before
@@ -104,7 +104,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 {
                     // Any error change on the other main tabs recolours every tab, not just this
                     // one.
-                    mainTabViewModel.PropertyChanged += (sender, args) => { if (args.PropertyName == "HasErrors") applyTabColouringCallback(); };
+                    mainTabViewModel.ErrorsChanged += (sender, args) => { applyTabColouringCallback(); };
                 }
             }
 

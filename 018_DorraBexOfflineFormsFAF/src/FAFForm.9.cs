@@ -92,7 +92,7 @@ namespace DorraBex.Offline.Forms.FAF
 
                 foreach (var mainTabViewModel in unmanagedTabs)
                 {
-                    mainTabViewModel.PropertyChanged += (sender, args) => { if (args.PropertyName == "HasErrors") applyTabColouringCallback(); };
+                    mainTabViewModel.ErrorsChanged += (sender, args) => { applyTabColouringCallback(); };
                 }
             }
 

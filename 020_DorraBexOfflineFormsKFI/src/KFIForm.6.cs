@@ -56,11 +56,7 @@ namespace DorraBex.Offline.Forms.KFI
 
                 foreach (var mainTab in dataContext.LegacyMainTabs.GetAllMainTabs().Where(t => !managedTabIds.Any(mt => mt.StartsWith(t.Id))).ToList())
                 {
-                    mainTab.PropertyChanged += (sender, args) =>
-                    {
-                        if (args.PropertyName == "HasErrors")
-                            applyTabColouringCallback();
-                    };
+                    mainTab.ErrorsChanged += (sender, args) => applyTabColouringCallback();
                 }
             }
 

@@ -162,11 +162,7 @@ namespace DorraBex.Offline.Forms.AIP
 				{
 					// Any change in a tab's validation errors repaints all tab colours, since a
 					// sub tab's state can change its parent's colour.
-					mainTabViewModel.PropertyChanged += (sender, args) =>
-					{
-						if (args.PropertyName == "HasErrors")
-							applyTabColouringCallback();
-					};
+					mainTabViewModel.ErrorsChanged += (sender, args) => applyTabColouringCallback();
 				}
             }
 

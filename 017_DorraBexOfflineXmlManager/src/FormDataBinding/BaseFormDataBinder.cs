@@ -50,8 +50,7 @@ namespace DorraBex.Offline.XmlManager.FormDataBinding
         /// </summary>
         /// <param name="context">The field context.</param>
         /// <param name="dataProvider">The form's data provider.</param>
-        /// <exception cref="Exception">Thrown when a node belonging to the given field name cannot be found.</exception>
-        /// <returns>The value of the data node.</returns>
+        /// <returns>The value of the data node; an empty string when the data holds no such node.</returns>
         protected string GetDataValue(FieldContext context, IFormDataProvider dataProvider)
         {
             // The form data document is fetched on each call.
@@ -64,9 +63,8 @@ namespace DorraBex.Offline.XmlManager.FormDataBinding
             XmlNode xmlDataNode = formData.SelectSingleNode(string.Format("/data/{0}", xpath));
             if (xmlDataNode == null)
             {
-                // A missing node throws rather than returning an empty value.
-                throw new Exception(string.Format("Failed to find a data node with the given XPath '{0}'",
-                                                  xpath));
+                //data not supplied
+                return string.Empty;
             }
 
             // An empty node gives string.Empty, so callers get a non-null string.

@@ -148,18 +148,19 @@ namespace DorraBex.Utilities.Logging
         }
 
         /// <summary>
-        /// Each level test assumes that TraceLog levels grow more verbose with higher values, so a
-        /// level is on when the configured level is at or above it.
+        /// A level is on when the configured level lets its channel through: TraceLog's channels
+        /// grow less verbose with higher values, and TraceLog writes a channel at or above its
+        /// configured level.
         /// </summary>
-        public bool IsTraceEnabled { get { return TraceLog.mTraceLog.mLevel >= LogLevel.Trace; } }
-        public bool IsDebugEnabled { get { return TraceLog.mTraceLog.mLevel >= LogLevel.Debug; } }
-        public bool IsErrorEnabled { get { return TraceLog.mTraceLog.mLevel >= LogLevel.Error; } }
+        public bool IsTraceEnabled { get { return TraceLog.mTraceLog.mLevel <= LogChannels.None; } }
+        public bool IsDebugEnabled { get { return TraceLog.mTraceLog.mLevel <= LogChannels.Debug; } }
+        public bool IsErrorEnabled { get { return TraceLog.mTraceLog.mLevel <= LogChannels.Error; } }
         /// <summary>
         /// Fatal is tied to the Error level, matching the Error channel the Fatal methods write to.
         /// </summary>
-        public bool IsFatalEnabled { get { return TraceLog.mTraceLog.mLevel >= LogLevel.Error; } }
+        public bool IsFatalEnabled { get { return TraceLog.mTraceLog.mLevel <= LogChannels.Error; } }
 
-        public bool IsInfoEnabled { get { return TraceLog.mTraceLog.mLevel >= LogLevel.Informational; } }
-        public bool IsWarnEnabled { get { return TraceLog.mTraceLog.mLevel >= LogLevel.Warning; } }
+        public bool IsInfoEnabled { get { return TraceLog.mTraceLog.mLevel <= LogChannels.Information; } }
+        public bool IsWarnEnabled { get { return TraceLog.mTraceLog.mLevel <= LogChannels.Warning; } }
     }
 }

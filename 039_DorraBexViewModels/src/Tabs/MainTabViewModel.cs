@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -32,6 +33,11 @@ namespace DorraBex.ViewModels.Tabs
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Raised with every HasErrors change: a page's errors or its visibility changed.
+        /// </summary>
+        public event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged;
 
         public ObservableCollection<SubTabViewModelBase> SubTabs { get; private set; }
 
@@ -169,6 +175,12 @@ namespace DorraBex.ViewModels.Tabs
             if (handler != null)
             {
                 handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+
+            var errorsHandler = ErrorsChanged;
+            if (propertyName == "HasErrors" && errorsHandler != null)
+            {
+                errorsHandler(this, new DataErrorsChangedEventArgs(null));
             }
         }
     }
