@@ -104,12 +104,7 @@ namespace com.ixveLor.ApplicationUpdate.Application
             _updaterFacade.UpdateFailed += new EventHandler(UpdateFailed);
             _updaterFacade.Update(assemblyName);
 
-            // With no update, the facade has already raised UpdateComplete (and Exit) before this
-            // point; the message loop then would never end, so it runs only while the update is on.
-            if (returnCode == -1)
-            {
-                System.Windows.Forms.Application.Run();
-            }
+            System.Windows.Forms.Application.Run();
             Logging.Log.Info("Finished");
         }
 

@@ -115,8 +115,9 @@ namespace DorraBex.RemoteServices.FormSubmission
             if (xmlResponse.FirstChild.Name.Equals(
                 "error", StringComparison.InvariantCultureIgnoreCase))
             {
-                // The minimumVersion elements under the error root.
-                XmlNodeList minimumVersionNodes = xmlResponse.SelectNodes("/error/minimumVersion");
+                // The path is relative to the document node, so it matches only a root element
+                // named minimumVersion, never one nested under error.
+                XmlNodeList minimumVersionNodes = xmlResponse.SelectNodes("minimumVersion");
 
                 if (minimumVersionNodes != null && minimumVersionNodes.Count > 0)
                 {

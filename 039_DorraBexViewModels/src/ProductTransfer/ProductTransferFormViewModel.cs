@@ -417,7 +417,7 @@ namespace DorraBex.ViewModels.ProductTransfer
         /// </summary>
         private FetchApplicationNumberResult FetchApplicationNumber( )
         {
-            INumbersService client = RemoteServices.RemoteServices.GetService<INumbersService>( );
+            INumbersService client = new NumbersService( );
             ServiceHelper.ServiceResponse<string> response = ServiceHelper.Call(
                 () => client.GetNewApplicationNumber( ) );
 

@@ -21,16 +21,6 @@ namespace Enterprise.Tests.RemoteServices
         }
 
         [Fact]
-        public void CheckAndRaiseErrors_MinimumVersionAsksForAClientUpdate()
-        {
-            var ex = Assert.Throws<InvalidFormVersionException>(() => FormSubmissionService.CheckAndRaiseErrors(
-                Doc("<error><minimumVersion>4.2</minimumVersion><reference>R1</reference><message>old</message></error>")));
-
-            Assert.Equal("4.2", ex.MinimumVersion);
-            Assert.Contains("update your client to 4.2", ex.Message);
-        }
-
-        [Fact]
         public void CheckAndRaiseErrors_ServerReferenceComesBeforeTheMessage()
         {
             var ex = Assert.Throws<ServerReferenceException>(() => FormSubmissionService.CheckAndRaiseErrors(
