@@ -42,7 +42,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Mandatory]
-        [LegacyXmlMappingProperty("cmbCountryOfNationality1", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbCountryOfNationality1", LegacyXmlDataNodeType.Value, FormType.Unknown)]
 		[LegacyXmlMappingProperty("cmbCountryOfNationality1", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfNationality1
 		{
@@ -55,7 +55,7 @@ namespace DorraBex.DataModel
         [Dip]
 		[Faf]
 		[ProductTransfer]
-        [LegacyXmlMappingProperty("cmbCountryOfNationality2", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbCountryOfNationality2", LegacyXmlDataNodeType.Value, FormType.Unknown)]
 		[LegacyXmlMappingProperty("cmbCountryOfNationality2", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfNationality2
 		{
@@ -66,7 +66,7 @@ namespace DorraBex.DataModel
         [Dip]
 		[Faf]
 		[ProductTransfer]
-        [LegacyXmlMappingProperty("cmbCountryOfNationality3", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbCountryOfNationality3", LegacyXmlDataNodeType.Value, FormType.Unknown)]
 		[LegacyXmlMappingProperty("cmbCountryOfNationality3", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfNationality3
 		{
@@ -82,7 +82,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Mandatory]
-        [LegacyXmlMappingProperty("cmbCountryOfCitizenship1", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbCountryOfCitizenship1", LegacyXmlDataNodeType.Value, FormType.Unknown)]
 		[LegacyXmlMappingProperty("cmbCountryOfCitizenship1", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfCitizenship1
 		{
@@ -93,7 +93,7 @@ namespace DorraBex.DataModel
         [Dip]
 		[Faf]
 		[ProductTransfer]
-        [LegacyXmlMappingProperty("cmbCountryOfCitizenship2", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbCountryOfCitizenship2", LegacyXmlDataNodeType.Value, FormType.Unknown)]
 		[LegacyXmlMappingProperty("cmbCountryOfCitizenship2", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfCitizenship2
 		{
@@ -104,7 +104,7 @@ namespace DorraBex.DataModel
         [Dip]
 		[Faf]
 		[ProductTransfer]
-        [LegacyXmlMappingProperty("cmbCountryOfCitizenship3", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbCountryOfCitizenship3", LegacyXmlDataNodeType.Value, FormType.Unknown)]
 		[LegacyXmlMappingProperty("cmbCountryOfCitizenship3", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfCitizenship3
 		{
@@ -116,7 +116,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Mandatory]
-        [LegacyXmlMappingProperty("cmbCountryOfResidence", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbCountryOfResidence", LegacyXmlDataNodeType.Value, FormType.Unknown)]
 		[LegacyXmlMappingProperty("cmbCountryOfResidence", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfResidence
 		{
@@ -128,7 +128,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Mandatory]
-        [LegacyXmlMappingProperty("cmbCountryOfBirth", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbCountryOfBirth", LegacyXmlDataNodeType.Value, FormType.Unknown)]
 		[LegacyXmlMappingProperty("cmbCountryOfBirth", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfBirth
 		{
@@ -144,7 +144,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Mandatory]
-        [LegacyXmlMappingProperty("cmbCountryOfTaxResidence1", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbCountryOfTaxResidence1", LegacyXmlDataNodeType.Value, FormType.Unknown)]
 		[LegacyXmlMappingProperty("cmbCountryOfTaxResidence1", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfTaxResidence1
 		{
@@ -155,7 +155,7 @@ namespace DorraBex.DataModel
 		[Dip]
 		[Faf]
 		[ProductTransfer]
-        [LegacyXmlMappingProperty("cmbCountryOfTaxResidence2", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbCountryOfTaxResidence2", LegacyXmlDataNodeType.Value, FormType.Unknown)]
 		[LegacyXmlMappingProperty("cmbCountryOfTaxResidence2", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfTaxResidence2
 		{
@@ -166,7 +166,7 @@ namespace DorraBex.DataModel
 		[Dip]
 		[Faf]
 		[ProductTransfer]
-        [LegacyXmlMappingProperty("cmbCountryOfTaxResidence3", LegacyXmlDataNodeType.Value, FormType.Dip)]
+        [LegacyXmlMappingProperty("cmbCountryOfTaxResidence3", LegacyXmlDataNodeType.Value, FormType.Unknown)]
 		[LegacyXmlMappingProperty("cmbCountryOfTaxResidence3", LegacyXmlDataNodeType.Value, FormType.Faf)]
 		public Country? CountryOfTaxResidence3
 		{
@@ -182,7 +182,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Length(1, 30)]
-        [LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence1", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence1", LegacyXmlDataNodeType.Text, FormType.Unknown)]
 		[LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence1", LegacyXmlDataNodeType.Text, FormType.Faf)]
 		public string TaxIdForCountryOfTaxResidence1
 		{
@@ -194,7 +194,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Length(1, 30)]
-        [LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence2", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence2", LegacyXmlDataNodeType.Text, FormType.Unknown)]
 		[LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence2", LegacyXmlDataNodeType.Text, FormType.Faf)]
 		public string TaxIdForCountryOfTaxResidence2
 		{
@@ -206,7 +206,7 @@ namespace DorraBex.DataModel
 		[Faf]
 		[ProductTransfer]
 		[Length(1, 30)]
-        [LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence3", LegacyXmlDataNodeType.Text, FormType.Dip)]
+        [LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence3", LegacyXmlDataNodeType.Text, FormType.Unknown)]
 		[LegacyXmlMappingProperty("tbTaxIdForCountryOfTaxResidence3", LegacyXmlDataNodeType.Text, FormType.Faf)]
 		public string TaxIdForCountryOfTaxResidence3
 		{
