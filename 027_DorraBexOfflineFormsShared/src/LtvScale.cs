@@ -126,10 +126,9 @@ namespace DorraBex.Offline.Forms.Shared
 
         private int GetMaxLTVForDwellingType(PropertyType propertyType, int purchasePrice)
         {
-            bool isTwoPlusWithPointFive = PropertyType.House.Equals(propertyType) || PropertyType.Bungalow.Equals(propertyType) || PropertyType.Other.Equals(propertyType);
+            bool isTwoPlusWithPointFive = PropertyType.TwoPlusWithPointFive.Equals(propertyType) || PropertyType.FourPlusWithPointFive.Equals(propertyType) || PropertyType.OtherPlusWithPointFive.Equals(propertyType);
 
-            // Column 6 for houses, bungalows and other dwellings, 7 for flats, maisonettes and an
-            // unspecified type.
+            // Column 6 for the three "PlusWithPointFive" property types, 7 for all others.
             int ltvValueColumn = isTwoPlusWithPointFive ? 6 : 7;
 
             int ltv = ConvertToInt(GetLTVValueNodeFromColumn(ltvValueColumn, purchasePrice));

@@ -11,6 +11,13 @@ namespace DorraBex.Shared.Utilities.Enums
         Flat = 2,
         Bungalow = 3,
         Maisonette = 4,
-        Other = 5
+        Other = 5,
+        /// <summary>
+        /// The dwelling types that take the LTV scale's sixth column (LtvScale); no lookup value
+        /// of the forms is one of them.
+        /// </summary>
+        TwoPlusWithPointFive = 6,
+        FourPlusWithPointFive = 7,
+        OtherPlusWithPointFive = 8
     }
 }

@@ -31,9 +31,9 @@ namespace DorraBex.ViewModels.Services.Submission
                     string.Format("Provided Data Model does not implement {0}, permission level cannot be determined",
                         typeof(IExposeMetadata).Name));
 
-            // Residential lending needs at least Level1. Every other type needs Level0, and the
-            // comparison relies on the enum's ordering.
-            var minimumRequiredPermissions = exposeMetadata.Metadata.IllustrationType == IllustrationType.Residential
+            // Equity release needs at least Level1 (Mortgages). Every other type needs Level0
+            // (GeneralInsurance), and the comparison relies on the enum's ordering.
+            var minimumRequiredPermissions = exposeMetadata.Metadata.IllustrationType == IllustrationType.EquityRelease
                 ? FsaPermissionLevel.Level1
                 : FsaPermissionLevel.Level0;
             var currentPermissions = FsaPermissionLevel.Unknown;
