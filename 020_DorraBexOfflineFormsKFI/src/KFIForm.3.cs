@@ -98,8 +98,8 @@ namespace DorraBex.Offline.Forms.KFI
 
                     Storage.IStorageManager storageManager = new Storage.StorageManager();
                     kfiTransformLoadResult = Storage.PrePopulation.GenerateForm(storageManager,
-                                                                                Storage.raldaroFormType.DIP,
                                                                                 Storage.raldaroFormType.KFI,
+                                                                                Storage.raldaroFormType.DIP,
                                                                                 dipFileRefNo,
                                                                                 out dipformId,
                                                                                 m_user);

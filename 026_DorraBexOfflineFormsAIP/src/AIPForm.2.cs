@@ -202,13 +202,25 @@ namespace DorraBex.Offline.Forms.AIP
 
             var legacyAdaptor = new LegacyFrameworkAdaptor(_frameworkModel, _frameworkModel.Metadata,
                 mgrDictionary.getXmlManager("aipForm").DomDataStore.SelectSingleNode("/data"),
-                dataNode => validationManager.formDataChange(dataNode), false);
+                dataNode =>
+                {
+                    // While data changes are suppressed, nothing is propagated at all. Changes
+                    // that came from the legacy side are not sent back into validation, so one
+                    // edit does not bounce between the two models.
+                    if (LegacyEventSuppression.IsDataChangeSuppressed()) return;
+
+                    // propagate change back to legacy if not from legacy
+                    if (!LegacyChangeDetector.IsLegacyOriginatedChange())
+                        TryPropagateToLegacy(() => validationManager.formDataChange(dataNode));
+                }, false);
 
             validationManager.SetModelAdaptor(legacyAdaptor);
 
             FormMetadata.Initialise(_frameworkModel);
 
             tabManager.FrameworkAdaptor = legacyAdaptor;
+
+            new DipFormSaveHandler(_frameworkModel, this);
 
             XmlManager.DataModelHook.LegacyDataChangeConduit.Instance.SetSubscriber(legacyAdaptor.LegacyModelChanged);
 

@@ -334,6 +334,10 @@ namespace DorraBex.Offline.Forms.AIP
             if (aipManager.saveForm(ref _formID,
                 _frameworkModel.AnyItemHasErrors()))
             {
+                if (FormSaved != null)
+                {
+                    FormSaved(this, EventArgs.Empty);
+                }
                 // Passing false saves silently, with no message on success or failure.
                 if (notifyUser)
                 {
@@ -346,6 +350,22 @@ namespace DorraBex.Offline.Forms.AIP
                 {
                     BriterioMessageBox.Show("There was a problem saving the form");
                 }
+            }
+        }
+
+        /// <summary>
+        /// Passes a change of the framework model on to the legacy form. A failure there is logged
+        /// and does not reach the model that raised the change.
+        /// </summary>
+        private void TryPropagateToLegacy(Action propagate)
+        {
+            try
+            {
+                propagate();
+            }
+            catch (Exception ex)
+            {
+                DorraBex.Utilities.Logging.Logging.Log.Error("A data model change could not be passed to the DIP form", ex);
             }
         }
 

@@ -163,7 +163,7 @@ namespace DorraBex.Offline.Forms.AIP
                             //generate the form (load/save it)
                             string illId = "KFI" + id;
                             string raldaroId;
-                            formLoadResult load = PrePopulation.GenerateForm(m_storageManager, raldaroFormType.KFI, raldaroFormType.DIP, illId, out raldaroId, UserManager.ObsoleteCurrentUser);
+                            formLoadResult load = PrePopulation.GenerateForm(m_storageManager, raldaroFormType.AIP, raldaroFormType.DIP, illId, out raldaroId, UserManager.ObsoleteCurrentUser);
 
                             //is it OK?
                             if (load == formLoadResult.Success)

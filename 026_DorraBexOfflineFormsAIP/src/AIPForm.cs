@@ -106,6 +106,7 @@ namespace DorraBex.Offline.Forms.AIP
         public new event EventHandler FormClosing;
         public event EventHandler PreviousButtonClicked;
         public event EventHandler NextButtonClicked;
+        public event EventHandler FormSaved;
 
         // Legacy->Framework
         #region Fields

@@ -23,12 +23,18 @@ namespace DorraBex.Offline.Storage
         private const string DecisionDeclined = "1";
 
         /// <summary>
-        /// Generates a form of the target type from the form stored under sourceFormKey (e.g.
-        /// "DIP12"). On success newFormId is the new form's id; otherwise it holds the reason.
+        /// Generates a form from the form stored under sourceFormKey (e.g. "DIP12"), whose type the
+        /// key names. The callers name the new form's type and the type it is made from in either
+        /// order (a KFI from a DIP as KFI, DIP; a FAF from a DIP as DIP, FAF), so the new form is of
+        /// the named type that is not the key's own (the DIP types counting as one), or of the
+        /// key's own type when both are. On success newFormId is the new form's id; otherwise it
+        /// holds the reason.
         /// </summary>
         /// <exception cref="FsaPermissionPrePopException">The user may not create the target form.</exception>
-        public static formLoadResult GenerateForm(IStorageManager storageManager, raldaroFormType sourceFormType, raldaroFormType targetFormType, string sourceFormKey, out string newFormId, User user)
+        public static formLoadResult GenerateForm(IStorageManager storageManager, raldaroFormType formType, raldaroFormType otherFormType, string sourceFormKey, out string newFormId, User user)
         {
+            raldaroFormType sourceFormType = GetSourceFormType(sourceFormKey);
+            raldaroFormType targetFormType = formType == sourceFormType || (IsDip(formType) && IsDip(sourceFormType)) ? otherFormType : formType;
             XmlElement data;
             formLoadResult result = CreateFormData(storageManager, sourceFormType, targetFormType, sourceFormKey, user, out data, out newFormId);
             if (result == formLoadResult.Success)

@@ -227,10 +227,15 @@ namespace DorraBex.Offline.Storage
 
         /// <summary>
         /// The blank form template for a form and illustration type: the DIP form serves both
-        /// residential and buy-to-let, the full application has one form for each.
+        /// residential and buy-to-let, the full application has one form for each. An illustration
+        /// of any type (also one whose type is not chosen yet) uses the illustration's form.
         /// </summary>
         public XmlDocument GetFormConfigData(DorraBex.DataModel.Enums.FormType formType, DorraBex.DataModel.Enums.IllustrationType illustrationType)
         {
+            if (formType == DorraBex.DataModel.Enums.FormType.Kfi)
+            {
+                return GetConfigData(KFI_CONFIG_KEY);
+            }
             return GetConfigData(GetFormConfigKey(FormIllustrationFactory.GetFormIllustration(formType, illustrationType).RaldaroFormType));
         }
 

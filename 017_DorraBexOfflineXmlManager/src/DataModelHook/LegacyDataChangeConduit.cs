@@ -13,16 +13,32 @@ namespace DorraBex.Offline.XmlManager.DataModelHook
     {
         private Action<string, string> _subscriber;
 
+        [ThreadStatic]
+        private static int _relaying;
+
         private LegacyDataChangeConduit()
         {
         }
 
         public static LegacyDataChangeConduit Instance => Nested.instance;
 
+        /// <summary>
+        /// True while a legacy change is being passed to the subscriber on this thread.
+        /// </summary>
+        public static bool IsRelaying => _relaying > 0;
+
         public void LegacyDataChanged(string xPath, string value)
         {
             // With no subscriber, changes are dropped.
-            _subscriber?.Invoke(xPath, value);
+            _relaying++;
+            try
+            {
+                _subscriber?.Invoke(xPath, value);
+            }
+            finally
+            {
+                _relaying--;
+            }
         }
 
         public void SetSubscriber(Action<string, string> subscriber)
