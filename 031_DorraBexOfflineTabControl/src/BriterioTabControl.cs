@@ -10,7 +10,7 @@ namespace DorraBex.Offline.TabControl
     /// controls of the shared control page are moved onto each page as it is selected. Unless
     /// SupportThemes is set, the strip is painted by BriterioTabControlRenderer.
     /// </summary>
-    public class BriterioTabControl : System.Windows.Forms.TabControl
+    public class BriterioTabControl : System.Windows.Forms.TabControl, System.ComponentModel.ISupportInitialize
     {
         private readonly BriterioTabPageCollection _allTabPages = new BriterioTabPageCollection();
         private readonly List<Control> _sharedControls = new List<Control>();
@@ -33,6 +33,17 @@ namespace DorraBex.Offline.TabControl
             SelectedTabEvents = true;
             SetStyle(ControlStyles.UserPaint, true);
             _renderer = new BriterioTabControlRenderer(this);
+        }
+
+        /// <summary>
+        /// The forms' designer code brackets the control's setup with these; nothing waits for it.
+        /// </summary>
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
         }
 
         public BriterioTabPageCollection AllTabPages

@@ -50,6 +50,8 @@ namespace Enterprise.Tests.FormsControls
             ContextualInfo INROForm.ContextualInfo { get { return null; } }
         }
 
+        private static readonly string ConfigFile = Path.Combine(StorageManager.ConfigFolder, StorageManager.FAF_CONFIG_KEY + ".xml");
+
         private readonly FafForm _form = new FafForm { Width = 800 };
         private readonly BriterioTabControl _tabs = new BriterioTabControl();
         private readonly TabLabel _mainA = new TabLabel { Name = "mainA", Index = 0 };
@@ -63,7 +65,10 @@ namespace Enterprise.Tests.FormsControls
             var document = new XmlDocument();
             document.LoadXml(Config);
             Directory.CreateDirectory(StorageManager.ConfigFolder);
-            document.Save(Path.Combine(StorageManager.ConfigFolder, StorageManager.FAF_CONFIG_KEY + ".xml"));
+            // The shipped configuration is put back afterwards.
+            if (File.Exists(ConfigFile))
+                File.Copy(ConfigFile, ConfigFile + ".shipped", true);
+            document.Save(ConfigFile);
 
             foreach (string page in new[] { "tabA1", "tabA2", "tabA3", "tabB1", "tabB2" })
                 _tabs.Controls.Add(new BriterioTabPageControl { Name = page, Visible = page.StartsWith("tabA") });
@@ -84,7 +89,9 @@ namespace Enterprise.Tests.FormsControls
         public void Dispose()
         {
             _form.Dispose();
-            File.Delete(Path.Combine(StorageManager.ConfigFolder, StorageManager.FAF_CONFIG_KEY + ".xml"));
+            File.Delete(ConfigFile);
+            if (File.Exists(ConfigFile + ".shipped"))
+                File.Move(ConfigFile + ".shipped", ConfigFile);
         }
 
         private string[] VisiblePages()

@@ -85,25 +85,16 @@ namespace Enterprise.Tests.Storage
         [Fact]
         public void StoredForm_IsReadBackInsideItsTemplate()
         {
-            string configFile = Path.Combine(StorageManager.ConfigFolder, StorageManager.KFI_CONFIG_KEY + ".xml");
-            Directory.CreateDirectory(StorageManager.ConfigFolder);
-            File.WriteAllText(configFile, "<form config_path='config' data_path='data'><config><tab/></config><data/></form>");
-            try
-            {
-                string surname = NewSurname();
-                string formId = string.Empty;
-                new StorageManager().AddForm("KFI", ref formId, string.Empty, KfiData(surname, "1"), true);
+            // The illustration's template is the shipped Config/KFI_CONFIG.xml.
+            string surname = NewSurname();
+            string formId = string.Empty;
+            new StorageManager().AddForm("KFI", ref formId, string.Empty, KfiData(surname, "1"), true);
 
-                XmlDocument form = (XmlDocument)new StorageManager().GetData("KFI" + formId);
+            XmlDocument form = (XmlDocument)new StorageManager().GetData("KFI" + formId);
 
-                Assert.NotNull(form.SelectSingleNode("/form/config/tab"));
-                Assert.Equal(surname, form.SelectSingleNode("/form/data/applicant_list/applicant/field").InnerText);
-                Assert.Single(form.SelectNodes("/form/data"));
-            }
-            finally
-            {
-                File.Delete(configFile);
-            }
+            Assert.NotNull(form.SelectSingleNode("/form/config/maintab"));
+            Assert.Equal(surname, form.SelectSingleNode("/form/data/applicant_list/applicant/field").InnerText);
+            Assert.Single(form.SelectNodes("/form/data"));
         }
 
         [Fact]

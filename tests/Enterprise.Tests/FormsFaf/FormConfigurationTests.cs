@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using DorraBex.DataModel;
+using DorraBex.DataModel.Enums;
+using DorraBex.Offline.Storage;
+using DorraBex.Offline.Storage.StorageIndex;
+using DorraBex.Offline.XmlManager;
+using DorraBex.Utilities.ServiceLocation;
+using Enterprise.Tests.FormsKfiAip;
+using Xunit;
+
+namespace Enterprise.Tests.FormsFaf
+{
+    /// <summary>
+    /// The full applications' configuration documents load and validate as the forms do, and a
+    /// DIP saved through its form manager is found again and pre-populates a full application.
+    /// </summary>
+    public class FormConfigurationTests : IDisposable
+    {
+        private const string Missing = "3 Warning: This field is mandatory.";
+        private const string Given = "1 This field is mandatory.";
+        private const string Surname = "applicant_list/applicant/field[@name='tbSurnameApp2']";
+
+        public FormConfigurationTests()
+        {
+            // As at the program's start
+            ServiceLocator.Instance.Register<IDataModelConfiguration>(DataModelConfiguration.Instance);
+        }
+
+        public void Dispose()
+        {
+            ServiceLocator.Instance.Register<IDataModelConfiguration>(null);
+            NewLoanDataModel.ClearCurrentFormInstance();
+        }
+
+        private static void OpenSearchIndex()
+        {
+            ServiceLocator.Instance.TearDown();
+            ServiceLocator.Instance.Register<IDataModelConfiguration>(DataModelConfiguration.Instance);
+            ServiceLocator.Instance.Register<ISearchIndex>(new SearchIndex());
+        }
+
+        [Theory]
+        [InlineData(StorageManager.FAF_CONFIG_KEY, 2, IllustrationType.Residential)]
+        [InlineData(StorageManager.BTLFAF_CONFIG_KEY, 6, IllustrationType.BuyToLet)]
+        public void FullApplication_LoadsItsConfiguration_AndItsValidationReportsAMissingMandatoryField(string configKey, int validatorType, IllustrationType illustrationType)
+        {
+            // Each full application has its own form.
+            Assert.Equal(new StorageManager().GetConfigData(configKey).OuterXml, new StorageManager().GetFormConfigData(FormType.Faf, illustrationType).OuterXml);
+
+            using (var form = new Form())
+            {
+                var faf = new FormConfigurations(configKey, validatorType, form, null, FormType.Faf, illustrationType);
+
+                Assert.Equal(Missing, faf.Validate(Surname));
+                faf.Data.SelectSingleNode(Surname).InnerText = "Smith";
+                Assert.Equal(Given, faf.Validate(Surname));
+            }
+        }
+
+        [Fact]
+        public void SavedDip_IsFoundAgain_AndPrePopulatesAFullApplication()
+        {
+            if (Environment.GetEnvironmentVariable("PROGRAMDATA") == null)
+                Environment.SetEnvironmentVariable("PROGRAMDATA", Path.Combine(Path.GetTempPath(), "Enterprise.Tests." + Guid.NewGuid().ToString("N")));
+            OpenSearchIndex();
+            string surname = "S" + Guid.NewGuid().ToString("N");
+
+            // The DIP form's own load and save: its blank form from AIP_CONFIG, saved as a DIP.
+            string dipId = string.Empty;
+            using (var form = new Form())
+            {
+                XmlNode config = new StorageManager().GetConfigData(StorageManager.AIP_CONFIG_KEY).SelectSingleNode("/form/config");
+                var controls = FormConfigurations.ControlsNamedBy(config);
+                var dip = new formManager(form, controls, FormConfigurations.Coordinator(1, form, config, controls));
+                dip.loadForm("DIP", string.Empty);
+                dip.getDataNode("applicant_list/applicant/field[@name='tbSurname2']").InnerText = surname;
+                dip.getDataNode("field[@name='outsHousekeeping']/@value").Value = "250";
+                dip.getDataNode("applicant_list/applicant/field[@name='cmbGender']/@value").Value = "2";
+                dip.saveForm(ref dipId, false);
+            }
+
+            // Found again, as Case Management lists it at the next login.
+            OpenSearchIndex();
+            Case found = new SearchIndexCaseReader(SearchIndex.Instance).GetCases().Single(c => c.Applicant1Surname == surname);
+            Assert.Equal("DIP", found.Type);
+
+            // Case Management's full application from the DIP.
+            string fafId = PrePopulation.GenerateFaf(new StorageManager(), found.StorageKey, null);
+
+            XmlDocument faf = (XmlDocument)new StorageManager().GetData("FAF" + fafId);
+            Assert.Equal("fafForm", faf.SelectSingleNode("/form/config/@mgr_name").Value);
+            // The fields the two forms share carry over.
+            Assert.Equal("250", faf.SelectSingleNode("/form/data/field[@name='outsHousekeeping']/@value").Value);
+            Assert.Equal("2", faf.SelectSingleNode("/form/data/applicant_list/applicant/field[@name='cmbGender']/@value").Value);
+            Assert.Equal(found.StorageKey, faf.SelectSingleNode("/form/data/formids/sourceformid/@value").Value);
+        }
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Windows.Forms;
+using DorraBex.DataModel;
+using System.Xml;
+using DorraBex.DataModel.Enums;
+using DorraBex.Offline.Forms.KFI;
+using DorraBex.Offline.Forms.Shared;
+using DorraBex.Offline.Storage;
+using DorraBex.Utilities.ServiceLocation;
+using Xunit;
+
+namespace Enterprise.Tests.FormsKfiAip
+{
+    /// <summary>
+    /// The Illustration's and the DIP's configuration documents load as the forms load them, and
+    /// their validation reports a mandatory field left blank and passes it once given.
+    /// </summary>
+    public class FormConfigurationTests : IDisposable
+    {
+        // A blank mandatory field is a problem (level 3); once given, it is only marked mandatory
+        // (level 1), which the form shows without an error.
+        private const string Missing = "3 Warning: This field is mandatory.";
+        private const string Given = "1 This field is mandatory.";
+
+        public FormConfigurationTests()
+        {
+            // As at the program's start
+            ServiceLocator.Instance.Register<IDataModelConfiguration>(DataModelConfiguration.Instance);
+        }
+
+        public void Dispose()
+        {
+            ServiceLocator.Instance.Register<IDataModelConfiguration>(null);
+            NewLoanDataModel.ClearCurrentFormInstance();
+        }
+
+        private sealed class Frame : Form, IShowForm
+        {
+            public Frame() { IsMdiContainer = true; }
+            public void ShowForm(string formType, string formID) { }
+            public void ShowForm(string formType, string formID, bool readOnly) { }
+            public void ShowForm(string formType, string formID, bool readOnly, bool generateNewForm) { }
+            public void EnableSave(bool enabled) { }
+            public void EnableSaveAndClose(bool enabled) { }
+            public void EnableExport(bool enabled) { }
+            public void EnableExit(bool enabled) { }
+            public void EnableClose(bool enabled) { }
+            public void SetStatusBarText(string text) { }
+            public void ReopenForm(string formType, string newFormID, string oldFormID) { }
+            public bool FormsOpen(bool showMessage) { return false; }
+        }
+
+        [Fact]
+        public void Illustration_OfNoTypeYet_LoadsItsConfiguration_AndItsValidationReportsAMissingMandatoryField()
+        {
+            // Every illustration starts with its type not chosen.
+            XmlDocument byType = new StorageManager().GetFormConfigData(FormType.Kfi, IllustrationType.Unknown);
+            Assert.Equal("kfiForm", byType.SelectSingleNode("/form/config/@mgr_name").Value);
+
+            using (var frame = new Frame())
+            {
+                // The configuration names the Illustration form's own controls.
+                var form = new KFIForm(frame, IllustrationType.Unknown);
+                var kfi = new FormConfigurations(StorageManager.KFI_CONFIG_KEY, 5, form, form.GetControlDictionary(), FormType.Kfi, IllustrationType.Residential);
+
+                Assert.Equal(Missing, kfi.Validate("field[@name='txtSecuredLoanAmount']"));
+                Assert.Equal(Missing, kfi.Validate("applicant_list/applicant/field[@name='txtSurname']"));
+
+                kfi.Data.SelectSingleNode("field[@name='txtSecuredLoanAmount']").InnerText = "150000";
+                kfi.Data.SelectSingleNode("applicant_list/applicant/field[@name='txtSurname']").InnerText = "Smith";
+                Assert.Equal(Given, kfi.Validate("field[@name='txtSecuredLoanAmount']"));
+                Assert.Equal(Given, kfi.Validate("applicant_list/applicant/field[@name='txtSurname']"));
+            }
+        }
+
+        [Fact]
+        public void Dip_OfEitherType_LoadsItsConfiguration_AndItsValidationReportsAMissingMandatoryField()
+        {
+            XmlDocument residential = new StorageManager().GetFormConfigData(FormType.Dip, IllustrationType.Residential);
+            XmlDocument buyToLet = new StorageManager().GetFormConfigData(FormType.Dip, IllustrationType.BuyToLet);
+            Assert.Equal(residential.OuterXml, buyToLet.OuterXml);
+
+            using (var form = new Form())
+            {
+                var dip = new FormConfigurations(StorageManager.AIP_CONFIG_KEY, 1, form, null, FormType.Dip, IllustrationType.Residential);
+
+                Assert.Equal(Missing, dip.Validate("applicant_list/applicant/field[@name='tbSurname2']"));
+                dip.Data.SelectSingleNode("applicant_list/applicant/field[@name='tbSurname2']").InnerText = "Smith";
+                Assert.Equal(Given, dip.Validate("applicant_list/applicant/field[@name='tbSurname2']"));
+            }
+        }
+    }
+}
