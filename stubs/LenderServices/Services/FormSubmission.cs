@@ -40,14 +40,14 @@ namespace LenderServices.Services
 				reply = Error("The illustration needs a loan amount and a term.");
 			else
 			{
-				decimal monthly = MonthlyPayment(loan, rate.Value, years);
+				decimal monthly = MonthlyPayment(loan, rate.Value, years * 12);
 				long number = Counter.Next(Store, "kfi", 100000000000);
 				string reference = number.ToString("D12", Inv) + "-001";
 				int documentId = (int)Counter.Next(Store, "kfidocument", 1000);
 				string surname = Field(data.Descendants("applicant").FirstOrDefault() ?? data, "txtSurname") ?? string.Empty;
 				var figures = new XElement("figures",
 					new XAttribute("loan", loan), new XAttribute("termYears", years), new XAttribute("schemeCode", scheme),
-					new XAttribute("product", Field(data, "productDescription") ?? scheme), new XAttribute("rate", rate.Value),
+					new XAttribute("product", (string)ProductCatalogue.Product(Store, scheme).Element("name")), new XAttribute("rate", rate.Value),
 					new XAttribute("monthlyPayment", monthly), new XAttribute("totalPayable", Math.Round(monthly * years * 12, 2)));
 				byte[] pdf = IllustrationPdf(reference, surname, figures);
 				File.WriteAllBytes(Store.WorkPath("Kfi", reference + ".pdf"), pdf);
@@ -310,9 +310,8 @@ namespace LenderServices.Services
 			return value;
 		}
 
-		internal static decimal MonthlyPayment(decimal loan, decimal yearlyRatePercent, int years)
+		internal static decimal MonthlyPayment(decimal loan, decimal yearlyRatePercent, int months)
 		{
-			int months = years * 12;
 			double r = (double)yearlyRatePercent / 1200;
 			double payment = r == 0 ? (double)loan / months : (double)loan * r / (1 - Math.Pow(1 + r, -months));
 			return Math.Round((decimal)payment, 2);
