@@ -14,9 +14,7 @@ namespace LenderServices.Services
 		[Operation("AcceptAuditLog")]
 		public XElement AcceptAuditLog(SoapRequest request)
 		{
-			string user = Callers.UserName(request);
-			if (user == null)
-				throw new SoapFault("The audit log does not say whose it is.", "soap:Client");
+			string user = Caller.NameOf(request, Store);
 			XElement log;
 			try
 			{

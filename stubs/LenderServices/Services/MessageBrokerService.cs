@@ -1,7 +1,7 @@
 // Stand-in for the lender's secure message broker (MessageBroker.asmx). Messages for a user are placed in the work
 // folder, Messages/<user>/<message id>.xml (a kfi-notification: application-id, document-id, kfi-reference,
 // time-stamp). receiveMessages answers a query ("query://<user>@<system>/KfiOfferPack?application=n:n") with that
-// user's messages for the applications it names; acknowledgeMessage moves a message to Messages/<user>/acknowledged/.
+// caller's messages for the applications it names; acknowledgeMessage moves a message to Messages/<user>/acknowledged/.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,8 +29,7 @@ namespace LenderServices.Services
 				if (!query.Success)
 					throw new SoapFault("The message broker does not understand the query " + body + ".", "soap:Client");
 				string user = query.Groups["user"].Value;
-				string caller = Callers.UserName(request);
-				if (caller != null && !string.Equals(caller, user, StringComparison.OrdinalIgnoreCase))
+				if (!string.Equals(Caller.NameOf(request, Store), user, StringComparison.OrdinalIgnoreCase))
 					throw new SoapFault("A user may ask only for his own messages.", "soap:Client");
 				var applications = new HashSet<int>(query.Groups["applications"].Value.Split(new[] { ':' }, StringSplitOptions.RemoveEmptyEntries)
 					.Select(n => int.Parse(n, CultureInfo.InvariantCulture)));
@@ -56,16 +55,16 @@ namespace LenderServices.Services
 		[Operation("acknowledgeMessage")]
 		public XElement AcknowledgeMessage(SoapRequest request)
 		{
+			string user = Caller.NameOf(request, Store);
 			string id = request.Value("messageId");
-			DirectoryInfo messages = new DirectoryInfo(Path.Combine(Store.WorkFolder, "Messages"));
-			FileInfo file = string.IsNullOrEmpty(id) || id.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || !messages.Exists ? null
-				: messages.GetDirectories().Select(d => new FileInfo(Path.Combine(d.FullName, id + ".xml"))).FirstOrDefault(f => f.Exists);
-			if (file == null)
-				throw new SoapFault("There is no message " + id + " waiting.", "soap:Client");
-			string acknowledged = Store.WorkPath("Messages", file.Directory.Name, "acknowledged", file.Name);
+			string waiting = string.IsNullOrEmpty(id) || id.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || id.Contains("..") ? null
+				: Path.Combine(Store.WorkFolder, "Messages", user, id + ".xml");
+			if (waiting == null || !File.Exists(waiting))
+				throw new SoapFault("There is no message " + id + " waiting for " + user + ".", "soap:Client");
+			string acknowledged = Store.WorkPath("Messages", user, "acknowledged", id + ".xml");
 			if (File.Exists(acknowledged))
 				File.Delete(acknowledged);
-			file.MoveTo(acknowledged);
+			File.Move(waiting, acknowledged);
 			return Response(request);
 		}
 

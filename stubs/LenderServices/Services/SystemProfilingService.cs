@@ -18,6 +18,7 @@ namespace LenderServices.Services
 		[Operation("UploadAndUpdateProfiles")]
 		public XElement UploadAndUpdateProfiles(SoapRequest request)
 		{
+			string user = Caller.NameOf(request, Store);
 			string systemId = SystemId(request);
 			XElement uploaded = Profiles(request.Value("profileXml"));
 			XElement updated = Profiles(request.Value("updateProfileXml"));
@@ -42,7 +43,7 @@ namespace LenderServices.Services
 					}
 				}
 				kept.SetAttributeValue("lastSeen", DateTime.UtcNow.ToString("s", CultureInfo.InvariantCulture));
-				kept.SetAttributeValue("user", Callers.UserName(request));
+				kept.SetAttributeValue("user", user);
 				kept.Save(path);
 			}
 			return Response(request, E(request, "UploadAndUpdateProfilesResult", "true"));

@@ -11,12 +11,24 @@ namespace Enterprise.Tests.Components
     /// The components the lender's stand-in publishes, fetched and installed through the program's
     /// updater: the roster, the download, the manifest and the integrity check.
     /// </summary>
-    public class ComponentDownloadTests
+    [Collection("Security")]
+    public class ComponentDownloadTests : IDisposable
     {
+        private readonly string folder;
+
         public ComponentDownloadTests()
         {
-            StandInServices.Configure();
+            LenderServices.Use();
+            folder = LenderServices.UseOfflineFolder();
+            DorraBex.Security.UserContext.Clear();
+            Assert.True(LenderServices.LogIn(LenderServices.User, LenderServices.Password, LenderServices.Answers).Completed);
             ComponentUpdateManager.Initialise();
+        }
+
+        public void Dispose()
+        {
+            DorraBex.Security.UserContext.Clear();
+            Directory.Delete(folder, true);
         }
 
         [Fact]
