@@ -182,10 +182,14 @@ namespace com.ixveLor.ApplicationUpdate.Facade
 
 					_updateSession.SelectMethod();
 
-					// With no method selected, no event is raised; the finally blocks still close
-					// the form and the session.
+					// With no method selected the update cannot be applied, which is reported as a
+					// failure; the finally blocks still close the form and the session.
 					if (_updateSession.SelectedMethod == null)
 					{
+						if (UpdateFailed != null)
+						{
+							UpdateFailed(null, EventArgs.Empty);
+						}
 						return;
 					}
 
@@ -254,10 +258,18 @@ namespace com.ixveLor.ApplicationUpdate.Facade
 					
 					
 					// Activation runs only after a complete download. UpdateComplete is raised
-					// here only when activation leaves the session Activated.
+					// here only when activation leaves the session Activated; an activation error
+					// (the session is then in ActivationError) is reported as a failure.
 					if (_updateSession.State == UpdateSessionState.Downloaded)
 					{
-						_updateSession.Activate();
+						try
+						{
+							_updateSession.Activate();
+						}
+						catch (Exception e)
+						{
+							Logging.Log.Error("Activation of the update failed", e);
+						}
 
 						if (_updateSession.State == UpdateSessionState.Activated)
 						{
@@ -267,6 +279,10 @@ namespace com.ixveLor.ApplicationUpdate.Facade
 							{
 								UpdateComplete(null, EventArgs.Empty);
 							}
+						}
+						else if (UpdateFailed != null)
+						{
+							UpdateFailed(null, EventArgs.Empty);
 						}
 					}
 					else

@@ -142,14 +142,16 @@ namespace com.ixveLor.ApplicationUpdate.Application
                 returnCode = 0;
             }
             
-			System.Windows.Forms.Application.Exit();
+			// Under Mono, Application.Exit from the update thread (or before the message loop
+			// starts) does not end the main thread's message loop: the process ends with the code.
+			Environment.Exit(returnCode);
         }
 
         private void UpdateFailed(object sender, EventArgs e)
         {
             Logging.Log.Info("Application Updated Failed");
             returnCode = 3;
-			System.Windows.Forms.Application.Exit();
+			Environment.Exit(returnCode);
         }
 
         private void Restart(object sender, EventArgs e)
