@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using com.ixveLor.ApplicationUpdate;
+using com.ixveLor.ApplicationUpdate.Facade;
+using com.ixveLor.ServiceModel;
+using com.ixveLor.ServiceModel.Configuration;
+using DorraBex.Offline.Forms.Shared.UpdateService;
+using Xunit;
+
+namespace Enterprise.Tests.Updater
+{
+    /// <summary>
+    /// The application update through the updater's own classes against the lender's stand-in
+    /// (LENDER_SERVICES_URI, or the application's https://localhost:7001/): a newer version is placed in the
+    /// stand-in's update folder for the test and removed after it.
+    /// </summary>
+    public class ApplicationUpdateTests : IDisposable
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Static;
+        private static readonly Version Installed = new Version(99, 0, 0, 0);
+        private static readonly Version Newer = new Version(99, 0, 0, 1);
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "app-update-" + Guid.NewGuid().ToString("N"));
+        private readonly string _app;
+        private readonly string _published;
+
+        public ApplicationUpdateTests()
+        {
+            // The stand-in run by CI (or LENDER_SERVICES_URI) serves the update folder of this working copy.
+            string updates = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                "..", "..", "..", "..", "..", "stubs", "LenderServices", "Data", "Public", "Updates"));
+            _published = Path.Combine(updates, Newer.ToString());
+            Directory.CreateDirectory(Path.Combine(_published, "Help"));
+            File.WriteAllText(Path.Combine(_published, "ReleaseNotes.txt"), "Release notes of " + Newer);
+            File.WriteAllBytes(Path.Combine(_published, "Help", "Guide.bin"), Encoding.UTF8.GetBytes("guide of " + Newer));
+
+            _app = Directory.CreateDirectory(Path.Combine(_root, "app")).FullName;
+            File.WriteAllText(Path.Combine(_app, "ReleaseNotes.txt"), "Release notes of " + Installed);
+
+            // The update service as the application and the updater register it (ServiceManager, CysaLix).
+            string baseUri = Environment.GetEnvironmentVariable("LENDER_SERVICES_URI");
+            baseUri = string.IsNullOrEmpty(baseUri) ? "https://localhost:7001/" : baseUri.TrimEnd('/') + "/";
+            ServiceIdentifier id = new ServiceIdentifier(string.Empty, typeof(IUpdateService));
+            ServiceConfiguration.RemoveService(id);
+            ServiceConfiguration.AddService(id, typeof(UpdateServiceWse));
+            ServiceConfiguration.Web.Add(typeof(UpdateServiceWse), new WebConfiguration(ServiceConfiguration.Web.Default) { Url = baseUri + "UpdateService.asmx" });
+
+            // The facade is initialised once a process (CysaLix); each test starts it afresh.
+            typeof(ApplicationUpdater).GetField("_updateManager", Private).SetValue(null, null);
+            ApplicationUpdater.Initialize(Client());
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_published, true);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+
+        private AssemblyName Client()
+        {
+            var name = new AssemblyName("BRITERIOApplication") { Version = Installed };
+            name.CodeBase = new Uri(Path.Combine(_app, "BRITERIOApplication.exe")).AbsoluteUri;
+            return name;
+        }
+
+        private static UpdateManager Manager()
+        {
+            return (UpdateManager)typeof(ApplicationUpdater).GetField("_updateManager", Private).GetValue(null);
+        }
+
+        [Fact]
+        public void ANewerVersionIsDueDownloadedCheckedAndAppliedToTheApplicationFolder()
+        {
+            // The application's check after login, then the facade's manifest (validated against Manifest.xsd).
+            Assert.True(new DorraBex.Offline.Application.UpdateServiceClient().UpdateRequired(Installed.ToString(), ""));
+            Assert.False(new DorraBex.Offline.Application.UpdateServiceClient().UpdateRequired(Newer.ToString(), ""));
+
+            using (UpdateSession session = Manager().CheckForUpdate(Client()))
+            {
+                Assert.Equal(Newer.ToString(), session.ManifestId);
+                Assert.Equal(Newer.ToString(), session.ReplaceVariables("${NewVersion}"));
+                session.Download();
+                Assert.Equal(UpdateSessionState.Downloaded, session.State);
+                session.Activate();
+                Assert.Equal(UpdateSessionState.Activated, session.State);
+            }
+
+            Assert.Equal("Release notes of " + Newer, File.ReadAllText(Path.Combine(_app, "ReleaseNotes.txt")));
+            Assert.Equal("guide of " + Newer, File.ReadAllText(Path.Combine(_app, "Help", "Guide.bin")));
+        }
+
+        [Fact]
+        public void AFileWhoseMd5DoesNotMatchTheManifestIsRefusedAndNothingIsApplied()
+        {
+            using (UpdateSession session = Manager().CheckForUpdate(Client()))
+            {
+                // The published file changes after its manifest was issued.
+                File.WriteAllText(Path.Combine(_published, "ReleaseNotes.txt"), "Release notes, altered");
+
+                var refused = Assert.Throws<HttpDownloadException>(() => session.Download());
+
+                Assert.Contains("hash codes do not match", refused.Message);
+                Assert.Equal(UpdateSessionState.DownloadError, session.State);
+                Assert.False(File.Exists(Path.Combine(session.DownloadPath, Newer.ToString(), "ReleaseNotes.txt")));
+            }
+            Assert.Equal("Release notes of " + Installed, File.ReadAllText(Path.Combine(_app, "ReleaseNotes.txt")));
+        }
+
+        [Fact]
+        public void WithNoNewerVersionThereIsNoUpdate()
+        {
+            Directory.Delete(_published, true);
+            Directory.CreateDirectory(_published);
+
+            Assert.Null(Manager().CheckForUpdate(Client()));
+        }
+    }
+}
