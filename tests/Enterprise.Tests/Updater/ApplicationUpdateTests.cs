@@ -7,14 +7,14 @@ using com.ixveLor.ApplicationUpdate.Facade;
 using com.ixveLor.ServiceModel;
 using com.ixveLor.ServiceModel.Configuration;
 using DorraBex.Offline.Forms.Shared.UpdateService;
+using DorraBex.Security;
 using Xunit;
 
 namespace Enterprise.Tests.Updater
 {
     /// <summary>
-    /// The application update through the updater's own classes against the lender's stand-in
-    /// (LENDER_SERVICES_URI, or the application's https://localhost:7001/): a newer version is placed in the
-    /// stand-in's update folder for the test and removed after it.
+    /// The application update through the updater's own classes against the lender's stand-in (LenderServices.Uri):
+    /// a newer version is placed in the stand-in's update folder for the test and removed after it.
     /// </summary>
     public class ApplicationUpdateTests : IDisposable
     {
@@ -25,9 +25,20 @@ namespace Enterprise.Tests.Updater
         private readonly string _root = Path.Combine(Path.GetTempPath(), "app-update-" + Guid.NewGuid().ToString("N"));
         private readonly string _app;
         private readonly string _published;
+        private readonly string _offline;
 
         public ApplicationUpdateTests()
         {
+            // The update service as the application registers it (ServiceManager), in place of any fake a test left.
+            ServiceIdentifier id = new ServiceIdentifier(string.Empty, typeof(IUpdateService));
+            ServiceConfiguration.RemoveService(id);
+            LenderServices.Use();
+            if (ServiceConfiguration.GetService(id) == null)
+                ServiceConfiguration.AddService(id, typeof(UpdateServiceWse));
+            // The update check runs after login and carries the session ticket.
+            _offline = LenderServices.UseOfflineFolder();
+            Assert.True(LenderServices.LogIn(LenderServices.User, LenderServices.Password, LenderServices.Answers).Completed);
+
             // The stand-in run by CI (or LENDER_SERVICES_URI) serves the update folder of this working copy.
             string updates = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                 "..", "..", "..", "..", "..", "stubs", "LenderServices", "Data", "Public", "Updates"));
@@ -39,14 +50,6 @@ namespace Enterprise.Tests.Updater
             _app = Directory.CreateDirectory(Path.Combine(_root, "app")).FullName;
             File.WriteAllText(Path.Combine(_app, "ReleaseNotes.txt"), "Release notes of " + Installed);
 
-            // The update service as the application and the updater register it (ServiceManager, CysaLix).
-            string baseUri = Environment.GetEnvironmentVariable("LENDER_SERVICES_URI");
-            baseUri = string.IsNullOrEmpty(baseUri) ? "https://localhost:7001/" : baseUri.TrimEnd('/') + "/";
-            ServiceIdentifier id = new ServiceIdentifier(string.Empty, typeof(IUpdateService));
-            ServiceConfiguration.RemoveService(id);
-            ServiceConfiguration.AddService(id, typeof(UpdateServiceWse));
-            ServiceConfiguration.Web.Add(typeof(UpdateServiceWse), new WebConfiguration(ServiceConfiguration.Web.Default) { Url = baseUri + "UpdateService.asmx" });
-
             // The facade is initialised once a process (CysaLix); each test starts it afresh.
             typeof(ApplicationUpdater).GetField("_updateManager", Private).SetValue(null, null);
             ApplicationUpdater.Initialize(Client());
@@ -54,6 +57,8 @@ namespace Enterprise.Tests.Updater
 
         public void Dispose()
         {
+            UserContext.Clear();
+            Directory.Delete(_offline, true);
             Directory.Delete(_published, true);
             try { Directory.Delete(_root, true); } catch (IOException) { }
         }

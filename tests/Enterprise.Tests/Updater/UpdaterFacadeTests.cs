@@ -61,6 +61,8 @@ namespace Enterprise.Tests.Updater
 
         public void Dispose()
         {
+            // The fake goes, so the program's own registration (ServiceManager) can be made after these tests.
+            ServiceConfiguration.RemoveService(new ServiceIdentifier(string.Empty, typeof(IUpdateService)));
             Directory.SetCurrentDirectory(_oldDirectory);
             try { Directory.Delete(_root, true); } catch (IOException) { }
         }
