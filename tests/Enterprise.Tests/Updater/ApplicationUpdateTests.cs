@@ -37,7 +37,8 @@ namespace Enterprise.Tests.Updater
                 ServiceConfiguration.AddService(id, typeof(UpdateServiceWse));
             // The update check runs after login and carries the session ticket.
             _offline = LenderServices.UseOfflineFolder();
-            Assert.True(LenderServices.LogIn(LenderServices.User, LenderServices.Password, LenderServices.Answers).Completed);
+            LenderServices.LoginResult login = LenderServices.LogIn(LenderServices.User, LenderServices.Password, LenderServices.Answers);
+            Assert.True(login.Completed, string.Join("; ", login.Failures));
 
             // The stand-in run by CI (or LENDER_SERVICES_URI) serves the update folder of this working copy.
             string updates = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
