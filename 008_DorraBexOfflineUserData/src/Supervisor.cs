@@ -15,8 +15,10 @@ namespace DorraBex.Offline.UserData
 		public Supervisor()
 			: base()
 		{
-			// Replaces the Intermediary role set by the base constructor.
-			userRole = UserRole.Supervisor;
+			// Replaces the Intermediary role set by the base constructor. The lender's Supervisor is the firm's
+			// principal (it registers the firm's intermediaries and enables its administrators), the role the
+			// menus test for as BrokerPrincipal.
+			userRole = UserRole.BrokerPrincipal;
 			// Always true for supervisors; CreateFrom does not read the matching permission, so it
 			// stays true.
 			PowerToEnableAdmins = true;

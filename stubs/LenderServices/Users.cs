@@ -40,7 +40,7 @@ namespace LenderServices
 	{
 		public static IList<DirectoryUser> All(Store store)
 		{
-			return XDocument.Load(store.DataPath("Users", "users.xml")).Root.Elements("user").Select(e => new DirectoryUser(e)).ToList();
+			return UserDirectory.Load(store).Root.Elements("user").Select(e => new DirectoryUser(e)).ToList();
 		}
 
 		/// <summary>The user of this name (case does not count; a "USER:RALDARO\name" identity name is accepted), or null.</summary>

@@ -9,7 +9,7 @@ using System.Xml.Linq;
 namespace LenderServices.Services
 {
 	[Service("Authentication.asmx", "http://authentication.webservice.raldaro.ixvelor.com")]
-	public class AuthenticationService : SoapService
+	public partial class AuthenticationService : SoapService
 	{
 		private const string Namespace = "http://authentication.webservice.raldaro.ixvelor.com";
 		private const string PasswordMoniker = "RALDARO.PasswordCredentials";
@@ -58,6 +58,8 @@ namespace LenderServices.Services
 			Authenticate(key, Bytes(body, "authenticators"), moniker[0] == PasswordMoniker ? "The user name or password is not correct." : "The memorable information is not correct.");
 			if (!user.Active)
 				throw Fault("IllegalAccountStateException", "The account is not active.", 0x0002);
+			if (moniker[0] == PasswordMoniker && UserDirectory.HoldsOneTimePassword(user))
+				return OneTimePasswordTicket(request, body, user, key);
 
 			// The memorable question asked next: one of the user's answers, at random.
 			string[] known = user.Answers.Keys.OrderBy(q => q, StringComparer.Ordinal).ToArray();

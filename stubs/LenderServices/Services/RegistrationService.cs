@@ -7,7 +7,7 @@ using System.Xml.Linq;
 namespace LenderServices.Services
 {
 	[Service("RegistrationService.asmx", "http://ixvelor.co.uk/webservices/raldaro")]
-	public class RegistrationService : SoapService
+	public partial class RegistrationService : SoapService
 	{
 		/// <summary>The client's date format for LastUpdated and lastDownloaded.</summary>
 		private const string StampFormat = "ddMMyyyy HH:mm:ss";

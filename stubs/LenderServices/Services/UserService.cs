@@ -5,7 +5,7 @@ using System.Xml.Linq;
 namespace LenderServices.Services
 {
 	[Service("User.asmx", "http://user.webservice.raldaro.ixvelor.com")]
-	public class UserService : SoapService
+	public partial class UserService : SoapService
 	{
 		/// <summary>The caller's role, permissions, IMPI registration, routes, subordinates, superior and personal details.</summary>
 		[Operation("getUserInformation")]
