@@ -1253,7 +1253,7 @@ namespace DorraBex.Offline.Forms.Registration
         /// </summary>
         public static bool ValidateControls(Control control, ErrorProvider errorProvider)
         {
-            foreach (Control ctrl in control.Controls)
+            foreach (Control ctrl in FormUtils.Children(control))
             {
                 // Nested panels are searched depth first, and the first visible error stops the
                 // search.

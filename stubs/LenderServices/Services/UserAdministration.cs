@@ -321,7 +321,8 @@ namespace LenderServices.Services
 
 		private static bool SamePostCode(string a, string b)
 		{
-			return string.Equals((a ?? string.Empty).Replace(" ", string.Empty), (b ?? string.Empty).Replace(" ", string.Empty), StringComparison.OrdinalIgnoreCase);
+			// The client sends the two halves joined by a dash ("LS1-4AB"); the directory writes "LS1 4AB".
+			return string.Equals(new string((a ?? string.Empty).Where(char.IsLetterOrDigit).ToArray()), new string((b ?? string.Empty).Where(char.IsLetterOrDigit).ToArray()), StringComparison.OrdinalIgnoreCase);
 		}
 	}
 

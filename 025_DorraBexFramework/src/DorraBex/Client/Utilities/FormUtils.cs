@@ -195,7 +195,7 @@ namespace DorraBex.Client.Utilities
         /// </summary>
         public static bool ValidateControls(Control container, ErrorProvider errorProvider)
         {
-            foreach (Control control in container.Controls)
+            foreach (Control control in Children(container))
             {
                 if (!string.IsNullOrEmpty(errorProvider.GetError(control)) || !ValidateControls(control, errorProvider))
                     return false;
@@ -208,11 +208,27 @@ namespace DorraBex.Client.Utilities
         /// </summary>
         public static void RemoveExistingErrors(Control container, ErrorProvider errorProvider)
         {
-            foreach (Control control in container.Controls)
+            foreach (Control control in Children(container))
             {
                 errorProvider.SetError(control, string.Empty);
                 RemoveExistingErrors(control, errorProvider);
             }
+        }
+
+        /// <summary>
+        /// The container's controls as they are now, without an error provider's own icon windows: Mono's
+        /// ErrorProvider adds one to the parent for each control it is asked about, so walking the live
+        /// collection never ends.
+        /// </summary>
+        public static Control[] Children(Control container)
+        {
+            ArrayList children = new ArrayList();
+            foreach (Control control in container.Controls)
+            {
+                if (control.GetType().DeclaringType != typeof(ErrorProvider))
+                    children.Add(control);
+            }
+            return (Control[])children.ToArray(typeof(Control));
         }
 
         /// <summary>
