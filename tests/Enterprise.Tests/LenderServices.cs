@@ -33,6 +33,7 @@ namespace Enterprise.Tests
 
         private static readonly object Sync = new object();
         private static bool initialised;
+        private static bool principalSet;
 
         /// <summary>Points the program at the stand-in, once a test run, and drops any stand-in factory a test left.</summary>
         public static void Use()
@@ -50,7 +51,9 @@ namespace Enterprise.Tests
                         configuration.AppSettings.Settings.Remove("BaseRaldaroWebServiceUri");
                         configuration.AppSettings.Settings.Add("BaseRaldaroWebServiceUri", Uri);
                     }
-                    UserContext.Initialise();
+                    if (!principalSet)
+                        UserContext.Initialise();
+                    principalSet = true;
                     ServiceManager.Initialize();
                     initialised = true;
                 }
