@@ -7,6 +7,7 @@ using DorraBex.DataModel;
 using DorraBex.Framework.MarkupConverter;
 using DorraBex.Offline.Auditing;
 using DorraBex.Offline.CaseTracking;
+using DorraBex.Offline.Forms.Shared.FAF;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.Configuration;
@@ -65,10 +66,10 @@ namespace Enterprise.Tests.Application
             }
 
             var used = new List<Tuple<string, string>>();
-            foreach (Type holder in new[] { typeof(ClientRegistration), typeof(Audit) })
+            foreach (Type holder in new[] { typeof(ClientRegistration), typeof(Audit), typeof(FeeManualOverrideAudit) })
             {
                 var constants = holder.GetFields(BindingFlags.Public | BindingFlags.Static)
-                    .Where(f => f.IsLiteral && f.Name.StartsWith("AE") && !f.Name.StartsWith("AEDESC_") && !f.Name.EndsWith("_ENUM"))
+                    .Where(f => f.FieldType == typeof(string) && f.Name.StartsWith("AE") && !f.Name.StartsWith("AEDESC_") && !f.Name.EndsWith("_ENUM"))
                     .ToList();
                 foreach (FieldInfo field in constants)
                 {
