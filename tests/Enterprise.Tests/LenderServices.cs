@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Reflection;
+using com.ixveLor.ServiceModel;
 using com.ixveLor.ServiceModel.Configuration;
 using DorraBex.Offline.Application;
 using DorraBex.Security;
@@ -51,9 +52,22 @@ namespace Enterprise.Tests
                         configuration.AppSettings.Settings.Remove("BaseRaldaroWebServiceUri");
                         configuration.AppSettings.Settings.Add("BaseRaldaroWebServiceUri", Uri);
                     }
-                    if (!principalSet)
-                        UserContext.Initialise();
+                    // The program's start sets the thread principal first of all. Under Mono an earlier test's read of
+                    // Thread.CurrentPrincipal fixes the domain's one; UserContext still hands its principal to each thread.
+                    try
+                    {
+                        if (!principalSet)
+                            UserContext.Initialise();
+                    }
+                    catch (System.Security.Policy.PolicyException)
+                    {
+                    }
                     principalSet = true;
+                    // The program's start registers the services once; drop what earlier tests registered.
+                    var registered = new System.Collections.Hashtable();
+                    ServiceConfiguration.GetServices(registered);
+                    foreach (ServiceIdentifier id in registered.Keys)
+                        ServiceConfiguration.RemoveService(id);
                     ServiceManager.Initialize();
                     initialised = true;
                 }

@@ -61,14 +61,20 @@ namespace Enterprise.Tests.Application
             Thread.CurrentPrincipal = new NrPrincipal();
             ServiceLocator.Instance.Register<DorraBex.Offline.Registration.IRegistrationService>(new DorraBex.Offline.Registration.RegistrationService());
             ComponentUpdateManager.Initialise();
-            ServiceConfiguration.AddService(new ServiceIdentifier(DorraBex.Components.Core.ComponentUpdateService.CoreServiceContext, typeof(DorraBex.Components.Core.Service.IComponentUpdateService)),
-                typeof(DorraBex.Components.Core.Service.ComponentUpdateServiceWse));
-            ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IComponentUpdateManager)), typeof(ComponentUpdateManager));
+            // The services as the program's start registers them (other tests may have registered them already).
+            foreach (var service in new[] {
+                Tuple.Create(new ServiceIdentifier(DorraBex.Components.Core.ComponentUpdateService.CoreServiceContext, typeof(DorraBex.Components.Core.Service.IComponentUpdateService)), typeof(DorraBex.Components.Core.Service.ComponentUpdateServiceWse)),
+                Tuple.Create(new ServiceIdentifier(string.Empty, typeof(IComponentUpdateManager)), typeof(ComponentUpdateManager)) })
+            {
+                ServiceConfiguration.RemoveService(service.Item1);
+                ServiceConfiguration.AddService(service.Item1, service.Item2);
+            }
             var target = new MenuTarget();
 
             MenuBuilder.Instance.BuildMenuButtons(target, MenuBuilder.MenuType.MainMenu);
 
-            var enabled = target.All().Where(i => i.Enabled).Select(i => i.Name).OrderBy(n => n);
+            // Help Contents and Index follow the installed help component, which other tests may have installed.
+            var enabled = target.All().Where(i => i.Enabled && i.Name != "HelpContents" && i.Name != "HelpIndex").Select(i => i.Name).OrderBy(n => n);
             Assert.Equal(new[] { "About", "Actions", "GoTo", "Help", "Login" }, enabled);
             Assert.Contains(target.All(), i => i.Name == "Logout" && !i.Enabled);
             Assert.Contains(target.All(), i => i.Name == "KFI" && !i.Enabled);

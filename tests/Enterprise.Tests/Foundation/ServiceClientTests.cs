@@ -17,7 +17,7 @@ namespace Enterprise.Tests.Foundation
             public object[] Invoke(CallContext callContext, object[] parameters) { Calls++; throw Failure; }
             public IAsyncResult BeginInvoke(CallContext callContext, object[] parameters, AsyncCallback callback, object asyncState) { throw new NotSupportedException(); }
             public object[] EndInvoke(IAsyncResult asyncResult) { throw new NotSupportedException(); }
-            public CallContext CreateCallContext(object serviceClient, string methodName) { return new CallContext(serviceClient, this, methodName); }
+            public CallContext CreateCallContext(object serviceClient, string methodName) { return new SoapCallContext(serviceClient, this, methodName); }
         }
 
         private class Client : ServiceClient
