@@ -147,11 +147,23 @@ namespace Enterprise.Tests.Components
             MethodInfo[] register = configType.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Where(m => m.Name == "RegisterUpdateMechanism").ToArray();
             MethodInfo lookup = configType.GetMethod("GetUpdateMechanismImpl", BindingFlags.Instance | BindingFlags.NonPublic);
 
-            register.Single(m => m.GetParameters().Length == 2).Invoke(config, new object[] { UpdateFormatType.RawFile, typeof(string) });
-            register.Single(m => m.GetParameters().Length == 3).Invoke(config, new object[] { ComponentName.BrochureWare, UpdateFormatType.RawFile, typeof(int) });
+            // The program's own registrations are put back afterwards, for the tests that install components.
+            var mechanisms = (System.Collections.IDictionary)configType.GetField("updateMechanisms", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(config);
+            var saved = new System.Collections.Hashtable();
+            foreach (System.Collections.DictionaryEntry entry in mechanisms) saved[entry.Key] = entry.Value;
+            try
+            {
+                register.Single(m => m.GetParameters().Length == 2).Invoke(config, new object[] { UpdateFormatType.RawFile, typeof(string) });
+                register.Single(m => m.GetParameters().Length == 3).Invoke(config, new object[] { ComponentName.BrochureWare, UpdateFormatType.RawFile, typeof(int) });
 
-            Assert.Equal(typeof(int), lookup.Invoke(config, new object[] { ComponentName.BrochureWare, UpdateFormatType.RawFile }));
-            Assert.Equal(typeof(string), lookup.Invoke(config, new object[] { ComponentName.LTVBand, UpdateFormatType.RawFile }));
+                Assert.Equal(typeof(int), lookup.Invoke(config, new object[] { ComponentName.BrochureWare, UpdateFormatType.RawFile }));
+                Assert.Equal(typeof(string), lookup.Invoke(config, new object[] { ComponentName.LTVBand, UpdateFormatType.RawFile }));
+            }
+            finally
+            {
+                mechanisms.Clear();
+                foreach (System.Collections.DictionaryEntry entry in saved) mechanisms[entry.Key] = entry.Value;
+            }
         }
     }
 }
