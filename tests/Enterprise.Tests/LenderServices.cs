@@ -1,21 +1,25 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Reflection;
+using System.Threading;
+using com.ixveLor.ServiceModel;
 using com.ixveLor.ServiceModel.Configuration;
 using DorraBex.Offline.Application;
 using DorraBex.Security;
 using DorraBex.Security.Configuration;
 using DorraBex.Security.Login.Workflow;
+using DorraBex.Security.Principal;
 
 namespace Enterprise.Tests
 {
     /// <summary>
     /// The lender's services stand-in (stubs/LenderServices) for the tests that need it: at the address in the
     /// environment variable LENDER_SERVICES_URI, else https://localhost:7001/, where .ci/run starts it. Use() points
-    /// the program at it and registers the service clients as the program's start does (ServiceManager.Initialize);
-    /// LogIn signs a user of its directory in through the program's login workflow.
+    /// the program at it and registers the service clients as the program's start does (ServiceManager.Initialize),
+    /// for a using block; LogIn signs a user of its directory in through the program's login workflow.
     /// </summary>
     public static class LenderServices
     {
@@ -32,14 +36,21 @@ namespace Enterprise.Tests
         public static readonly string Uri = Environment.GetEnvironmentVariable("LENDER_SERVICES_URI") is string uri && uri.Length > 0 ? uri : "https://localhost:7001/";
 
         private static readonly object Sync = new object();
-        private static bool initialised;
+        private static Hashtable programServices;
 
-        /// <summary>Points the program at the stand-in, once a test run, and drops any stand-in factory a test left.</summary>
-        public static void Use()
+        /// <summary>
+        /// Points the program at the stand-in with the service clients its start registers (ServiceManager.Initialize,
+        /// run once a test run), in place of whatever other tests registered, until the returned scope is disposed.
+        /// A stand-in factory a test left is dropped.
+        /// </summary>
+        public static IDisposable Use()
         {
             lock (Sync)
             {
-                if (!initialised)
+                Hashtable before = Registrations();
+                foreach (ServiceIdentifier id in before.Keys)
+                    ServiceConfiguration.RemoveService(id);
+                if (programServices == null)
                 {
                     if (ConfigurationManager.AppSettings["BaseRaldaroWebServiceUri"] != Uri)
                     {
@@ -50,20 +61,87 @@ namespace Enterprise.Tests
                         configuration.AppSettings.Settings.Remove("BaseRaldaroWebServiceUri");
                         configuration.AppSettings.Settings.Add("BaseRaldaroWebServiceUri", Uri);
                     }
-                    UserContext.Initialise();
+                    try
+                    {
+                        UserContext.Initialise();
+                    }
+                    catch (System.Security.Policy.PolicyException)
+                    {
+                        // Mono fixes the domain's principal at the first read of a thread's principal, which an
+                        // earlier test may have made: each test thread then gets its own below.
+                    }
                     ServiceManager.Initialize();
-                    initialised = true;
+                    programServices = Registrations();
                 }
+                else
+                {
+                    Register(programServices);
+                }
+                if (UserContext.Principal == null)
+                    Thread.CurrentPrincipal = new NrPrincipal();
+                ServiceConfiguration.ActiveFactory = null;
+                return new Scope(before);
             }
-            ServiceConfiguration.ActiveFactory = null;
         }
 
-        /// <summary>A fresh folder for the offline credentials, as the program keeps them under the user folder.</summary>
-        public static string UseOfflineFolder()
+        private static Hashtable Registrations()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "lender-" + Guid.NewGuid().ToString("N"));
-            SecurityConfiguration.BaseOfflineDataPath = folder;
-            return folder;
+            var services = new Hashtable();
+            ServiceConfiguration.GetServices(services);
+            return services;
+        }
+
+        private static void Register(Hashtable services)
+        {
+            foreach (ServiceIdentifier id in Registrations().Keys)
+                ServiceConfiguration.RemoveService(id);
+            foreach (DictionaryEntry service in services)
+                ServiceConfiguration.AddService((ServiceIdentifier)service.Key, (Type)service.Value);
+        }
+
+        private sealed class Scope : IDisposable
+        {
+            private readonly Hashtable before;
+
+            public Scope(Hashtable before)
+            {
+                this.before = before;
+            }
+
+            public void Dispose()
+            {
+                lock (Sync)
+                {
+                    ServiceConfiguration.ActiveFactory = null;
+                    Register(before);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A fresh folder for the offline credentials (the program keeps them under the user folder); when disposed,
+        /// the user is logged out (UserContext.Clear, as Logout does) and the folder deleted.
+        /// </summary>
+        public static IDisposable OfflineFolder()
+        {
+            return new OfflineFolderScope();
+        }
+
+        private sealed class OfflineFolderScope : IDisposable
+        {
+            private readonly string folder = Path.Combine(Path.GetTempPath(), "lender-" + Guid.NewGuid().ToString("N"));
+
+            public OfflineFolderScope()
+            {
+                SecurityConfiguration.BaseOfflineDataPath = folder;
+            }
+
+            public void Dispose()
+            {
+                UserContext.Clear();
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
         }
 
         /// <summary>

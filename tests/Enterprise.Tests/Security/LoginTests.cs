@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using DorraBex.Offline.Registration;
 using DorraBex.Registration.Core;
@@ -20,9 +19,8 @@ namespace Enterprise.Tests.Security
         [Fact]
         public void Login_WithPasswordAndTheAnswerAsked_SignsInOnline_AndAWrongPasswordIsRefused()
         {
-            LenderServices.Use();
-            string folder = LenderServices.UseOfflineFolder();
-            try
+            using (LenderServices.Use())
+            using (LenderServices.OfflineFolder())
             {
                 UserContext.Clear();
                 LenderServices.LoginResult refused = LenderServices.LogIn(LenderServices.User, "Wrong2026", LenderServices.Answers);
@@ -39,19 +37,13 @@ namespace Enterprise.Tests.Security
                 Assert.True(UserContext.IsAuthenticatedOnline);
                 Assert.False(string.IsNullOrEmpty(UserContext.CurrentIdentity.UserEncryptionKey));
             }
-            finally
-            {
-                UserContext.Clear();
-                Directory.Delete(folder, true);
-            }
         }
 
         [Fact]
         public void WrongAnswer_IsRefused_AndTheSameQuestionIsAskedAgain()
         {
-            LenderServices.Use();
-            string folder = LenderServices.UseOfflineFolder();
-            try
+            using (LenderServices.Use())
+            using (LenderServices.OfflineFolder())
             {
                 UserContext.Clear();
                 LenderServices.LoginResult refused = LenderServices.LogIn(LenderServices.User, LenderServices.Password, new System.Collections.Generic.Dictionary<string, string>());
@@ -60,19 +52,13 @@ namespace Enterprise.Tests.Security
                 Assert.Equal(AuthenticationExceptionStatus.InvalidCredentials, Assert.IsType<AuthenticationException>(Assert.Single(refused.Failures)).Status);
                 Assert.False(UserContext.CurrentIdentity.IsAuthenticated);
             }
-            finally
-            {
-                UserContext.Clear();
-                Directory.Delete(folder, true);
-            }
         }
 
         [Fact]
         public void AfterAnOnlineLogin_TheSameUserLogsInOffline_WithTheSameKeyForLocalData()
         {
-            LenderServices.Use();
-            string folder = LenderServices.UseOfflineFolder();
-            try
+            using (LenderServices.Use())
+            using (LenderServices.OfflineFolder())
             {
                 UserContext.Clear();
                 Assert.True(LenderServices.LogIn(LenderServices.User, LenderServices.Password, LenderServices.Answers).Completed);
@@ -87,20 +73,13 @@ namespace Enterprise.Tests.Security
                 Assert.True(UserContext.CurrentIdentity.IsAuthenticated);
                 Assert.Equal(key, UserContext.CurrentIdentity.UserEncryptionKey);
             }
-            finally
-            {
-                com.ixveLor.ServiceModel.Configuration.ServiceConfiguration.ActiveFactory = null;
-                UserContext.Clear();
-                Directory.Delete(folder, true);
-            }
         }
 
         [Fact]
         public void Logout_ClearsTheUser_AndTheNextUserDoesNotSeeTheFormerUsersDetails()
         {
-            LenderServices.Use();
-            string folder = LenderServices.UseOfflineFolder();
-            try
+            using (LenderServices.Use())
+            using (LenderServices.OfflineFolder())
             {
                 UserContext.Clear();
                 Assert.True(LenderServices.LogIn(LenderServices.User, LenderServices.Password, LenderServices.Answers).Completed);
@@ -116,11 +95,6 @@ namespace Enterprise.Tests.Security
                 UserInfo principal = new RegistrationService().GetUserInformation(true);
                 Assert.Equal("Fiona", principal.Forename);
                 Assert.Equal(new[] { "cadmin", "jbroker" }, Assert.IsType<SupervisorInfo>(principal).Subordinates.Select(s => s.Username).OrderBy(n => n));
-            }
-            finally
-            {
-                UserContext.Clear();
-                Directory.Delete(folder, true);
             }
         }
     }
