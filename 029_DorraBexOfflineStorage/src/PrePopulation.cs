@@ -23,12 +23,18 @@ namespace DorraBex.Offline.Storage
         private const string DecisionDeclined = "1";
 
         /// <summary>
-        /// Generates a form of the target type from the form stored under sourceFormKey (e.g.
-        /// "DIP12"). On success newFormId is the new form's id; otherwise it holds the reason.
+        /// Generates a form from the form stored under sourceFormKey (e.g. "DIP12"), whose type the
+        /// key names. The callers name the new form's type and the type it is made from in either
+        /// order (a KFI from a DIP as KFI, DIP; a FAF from a DIP as DIP, FAF), so the new form is of
+        /// the named type that is not the key's own (the DIP types counting as one), or of the
+        /// key's own type when both are. On success newFormId is the new form's id; otherwise it
+        /// holds the reason.
         /// </summary>
         /// <exception cref="FsaPermissionPrePopException">The user may not create the target form.</exception>
-        public static formLoadResult GenerateForm(IStorageManager storageManager, raldaroFormType sourceFormType, raldaroFormType targetFormType, string sourceFormKey, out string newFormId, User user)
+        public static formLoadResult GenerateForm(IStorageManager storageManager, raldaroFormType formType, raldaroFormType otherFormType, string sourceFormKey, out string newFormId, User user)
         {
+            raldaroFormType sourceFormType = GetSourceFormType(sourceFormKey);
+            raldaroFormType targetFormType = formType == sourceFormType || (IsDip(formType) && IsDip(sourceFormType)) ? otherFormType : formType;
             XmlElement data;
             formLoadResult result = CreateFormData(storageManager, sourceFormType, targetFormType, sourceFormKey, user, out data, out newFormId);
             if (result == formLoadResult.Success)
@@ -53,8 +59,10 @@ namespace DorraBex.Offline.Storage
 
         /// <summary>
         /// The full application for a decision in principle: a FAF from a DIP, a BTL FAF from a BTL
-        /// DIP (without the properties that were declined). The new form's index entry names the
-        /// DIP as its dipSource. Empty when it could not be made.
+        /// DIP (without the properties that were declined). Its data is stored for the form to open
+        /// as a generated form, without an index entry: the form drops the id and its first save
+        /// makes the case, whose entry names the DIP as its dipSource (from formids/sourceformid).
+        /// Empty when it could not be made.
         /// </summary>
         public static string GenerateFaf(IStorageManager storageManager, string sourceFormKey, User user)
         {
@@ -74,17 +82,8 @@ namespace DorraBex.Offline.Storage
                 RemoveDeclinedProperties(data, sourceId);
             }
 
-            string newFormId = Save(storageManager, target, sourceFormKey, data);
-
-            using (XmlWriteLock writeLock = SearchIndex.Instance.CheckOut(true))
-            {
-                XmlElement entry = writeLock.Data.SelectSingleNode(string.Format("/index/document[type='{0}' and formID='{1}']", target, newFormId)) as XmlElement;
-                if (entry != null)
-                {
-                    XmlNode dipSource = entry.SelectSingleNode("dipSource") ?? entry.AppendChild(writeLock.Data.CreateElement("dipSource"));
-                    dipSource.InnerText = sourceId;
-                }
-            }
+            string newFormId = string.Empty;
+            storageManager.AddForm(target.ToString(), ref newFormId, sourceFormKey, data, false);
             return newFormId;
         }
 

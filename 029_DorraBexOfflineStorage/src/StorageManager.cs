@@ -227,10 +227,15 @@ namespace DorraBex.Offline.Storage
 
         /// <summary>
         /// The blank form template for a form and illustration type: the DIP form serves both
-        /// residential and buy-to-let, the full application has one form for each.
+        /// residential and buy-to-let, the full application has one form for each. An illustration
+        /// of any type (also one whose type is not chosen yet) uses the illustration's form.
         /// </summary>
         public XmlDocument GetFormConfigData(DorraBex.DataModel.Enums.FormType formType, DorraBex.DataModel.Enums.IllustrationType illustrationType)
         {
+            if (formType == DorraBex.DataModel.Enums.FormType.Kfi)
+            {
+                return GetConfigData(KFI_CONFIG_KEY);
+            }
             return GetConfigData(GetFormConfigKey(FormIllustrationFactory.GetFormIllustration(formType, illustrationType).RaldaroFormType));
         }
 
@@ -469,6 +474,15 @@ namespace DorraBex.Offline.Storage
             if (!string.IsNullOrEmpty(sourceFormId))
             {
                 AddSourceForm(index, entry, formName, formID, sourceFormId);
+            }
+
+            // A full application made from a DIP names it in its data ("DIP12"); its entry links
+            // the DIP as dipSource.
+            XmlAttribute dipSource = data.SelectSingleNode("formids/sourceformid/@value") as XmlAttribute;
+            if ((formName == raldaroFormType.FAF.ToString() || formName == raldaroFormType.BTLFAF.ToString()) && dipSource != null
+                && (GetFormName(dipSource.Value) == raldaroFormType.DIP.ToString() || GetFormName(dipSource.Value) == raldaroFormType.BTLDIP.ToString()))
+            {
+                SetValue(entry, "dipSource", dipSource.Value.Substring(GetFormName(dipSource.Value).Length));
             }
         }
 
