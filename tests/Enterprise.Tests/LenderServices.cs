@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading;
 using com.ixveLor.ServiceModel;
 using com.ixveLor.ServiceModel.Configuration;
+using com.ixveLor.ServiceModel.Protocols;
 using DorraBex.Offline.Application;
 using DorraBex.Security;
 using DorraBex.Security.Configuration;
@@ -76,11 +77,27 @@ namespace Enterprise.Tests
                 else
                 {
                     Register(programServices);
+                    Handlers(true);
                 }
                 if (UserContext.Principal == null)
                     Thread.CurrentPrincipal = new NrPrincipal();
                 ServiceConfiguration.ActiveFactory = null;
                 return new Scope(before);
+            }
+        }
+
+        /// <summary>ServiceManager's handlers of every SOAP call (the security header, the failure handling), which the
+        /// tests' own protocol stand-ins must not meet: added while a scope lasts.</summary>
+        private static void Handlers(bool add)
+        {
+            foreach (string name in new[] { "Initialize", "Failed" })
+            {
+                EventInfo handlerEvent = typeof(WebClientProtocolHandler).GetEvent(name);
+                Delegate handler = Delegate.CreateDelegate(handlerEvent.EventHandlerType,
+                    typeof(ServiceManager).GetMethod(name == "Initialize" ? "InitializeSoapCall" : "SoapCallFailed", BindingFlags.Static | BindingFlags.NonPublic));
+                handlerEvent.RemoveEventHandler(WebClientProtocolHandler.Default, handler);
+                if (add)
+                    handlerEvent.AddEventHandler(WebClientProtocolHandler.Default, handler);
             }
         }
 
@@ -99,6 +116,21 @@ namespace Enterprise.Tests
                 ServiceConfiguration.AddService((ServiceIdentifier)service.Key, (Type)service.Value);
         }
 
+        /// <summary>
+        /// The "Security" collection's fixture (the tests that use the stand-in are in it): after the collection, the
+        /// service registrations are those from before it, and ServiceManager's call handlers are gone, for the tests
+        /// that register stand-ins of their own.
+        /// </summary>
+        public sealed class Restoration : IDisposable
+        {
+            private readonly Scope scope = new Scope(Registrations());
+
+            public void Dispose()
+            {
+                scope.Dispose();
+            }
+        }
+
         private sealed class Scope : IDisposable
         {
             private readonly Hashtable before;
@@ -114,8 +146,17 @@ namespace Enterprise.Tests
                 {
                     ServiceConfiguration.ActiveFactory = null;
                     Register(before);
+                    Handlers(false);
                 }
             }
+        }
+
+        /// <summary>A fresh folder for the offline credentials, as the program keeps them under the user folder.</summary>
+        public static string UseOfflineFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "lender-" + Guid.NewGuid().ToString("N"));
+            SecurityConfiguration.BaseOfflineDataPath = folder;
+            return folder;
         }
 
         /// <summary>
@@ -129,12 +170,7 @@ namespace Enterprise.Tests
 
         private sealed class OfflineFolderScope : IDisposable
         {
-            private readonly string folder = Path.Combine(Path.GetTempPath(), "lender-" + Guid.NewGuid().ToString("N"));
-
-            public OfflineFolderScope()
-            {
-                SecurityConfiguration.BaseOfflineDataPath = folder;
-            }
+            private readonly string folder = UseOfflineFolder();
 
             public void Dispose()
             {

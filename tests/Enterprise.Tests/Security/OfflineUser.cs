@@ -13,7 +13,7 @@ using Xunit;
 namespace Enterprise.Tests.Security
 {
     [CollectionDefinition("Security", DisableParallelization = true)]
-    public class SecurityCollection
+    public class SecurityCollection : ICollectionFixture<LenderServices.Restoration>
     {
     }
 

@@ -16,6 +16,7 @@ namespace Enterprise.Tests.Updater
     /// The application update through the updater's own classes against the lender's stand-in (LenderServices.Uri):
     /// a newer version is placed in the stand-in's update folder for the test and removed after it.
     /// </summary>
+    [Collection("Security")]
     public class ApplicationUpdateTests : IDisposable
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Static;
