@@ -34,6 +34,8 @@ namespace Enterprise.Tests.FormsFaf
         {
             ServiceLocator.Instance.Register<IDataModelConfiguration>(null);
             NewLoanDataModel.ClearCurrentFormInstance();
+            // As a closing form leaves it
+            xmlManagerDictionary.getXmlManagerDictionary().clearDictionary();
         }
 
         private static void OpenSearchIndex()

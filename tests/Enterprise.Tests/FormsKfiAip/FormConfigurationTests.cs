@@ -6,6 +6,8 @@ using DorraBex.DataModel.Enums;
 using DorraBex.Offline.Forms.KFI;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Storage;
+using DorraBex.Offline.Storage.FormIllustration.Types;
+using DorraBex.Offline.XmlManager;
 using DorraBex.Utilities.ServiceLocation;
 using Xunit;
 
@@ -32,6 +34,8 @@ namespace Enterprise.Tests.FormsKfiAip
         {
             ServiceLocator.Instance.Register<IDataModelConfiguration>(null);
             NewLoanDataModel.ClearCurrentFormInstance();
+            // As a closing form leaves it
+            xmlManagerDictionary.getXmlManagerDictionary().clearDictionary();
         }
 
         private sealed class Frame : Form, IShowForm
@@ -70,6 +74,30 @@ namespace Enterprise.Tests.FormsKfiAip
                 kfi.Data.SelectSingleNode("applicant_list/applicant/field[@name='txtSurname']").InnerText = "Smith";
                 Assert.Equal(Given, kfi.Validate("field[@name='txtSecuredLoanAmount']"));
                 Assert.Equal(Given, kfi.Validate("applicant_list/applicant/field[@name='txtSurname']"));
+            }
+        }
+
+        [Fact]
+        public void Illustration_LoadsItsBlankForm_WithTheManagersTheFormCasts()
+        {
+            using (var frame = new Frame())
+            {
+                var form = new KFIForm(frame, IllustrationType.Unknown);
+                XmlNode config = new StorageManager().GetConfigData(StorageManager.KFI_CONFIG_KEY).SelectSingleNode("/form/config");
+
+                // As KFIForm.Initialise loads a new Illustration
+                var kfi = new formManager(form, form.GetControlDictionary(), FormConfigurations.Coordinator(5, form, config, form.GetControlDictionary()));
+                kfi.loadForm(new Kfi().RaldaroFormType.ToString(), string.Empty);
+
+                xmlManagerDictionary managers = xmlManagerDictionary.getXmlManagerDictionary();
+                Assert.NotNull(managers.getXmlManager("kfiForm").getNode("field[@name='txtSecuredLoanAmountProxy']"));
+                Assert.IsType<xmlTabManager>(managers.getXmlManager("applicant"));
+                Assert.NotNull(managers.getXmlManager("illustration_type"));
+                foreach (string list in new[] { "valuation", "repayment", "country" })
+                    Assert.IsType<xmlFilteredListManager>(managers.getXmlManager(list));
+                foreach (string field in new[] { "purchase_price", "secured_term", "unsecured_term", "oustanding_balance", "unsecured_loan", "secured_loan" })
+                    Assert.IsType<textBoxManager>(managers.getFieldManager(field));
+                Assert.IsType<textControlManager>(managers.getFieldManager("dob"));
             }
         }
 
