@@ -104,12 +104,7 @@ namespace com.ixveLor.ApplicationUpdate.Application
             _updaterFacade.UpdateFailed += new EventHandler(UpdateFailed);
             _updaterFacade.Update(assemblyName);
 
-            // With no update, the facade has already raised UpdateComplete (and Exit) before this
-            // point; the message loop then would never end, so it runs only while the update is on.
-            if (returnCode == -1)
-            {
-                System.Windows.Forms.Application.Run();
-            }
+            System.Windows.Forms.Application.Run();
             Logging.Log.Info("Finished");
         }
 
@@ -142,14 +137,16 @@ namespace com.ixveLor.ApplicationUpdate.Application
                 returnCode = 0;
             }
             
-			System.Windows.Forms.Application.Exit();
+			// Under Mono, Application.Exit from the update thread (or before the message loop
+			// starts) does not end the main thread's message loop: the process ends with the code.
+			Environment.Exit(returnCode);
         }
 
         private void UpdateFailed(object sender, EventArgs e)
         {
             Logging.Log.Info("Application Updated Failed");
             returnCode = 3;
-			System.Windows.Forms.Application.Exit();
+			Environment.Exit(returnCode);
         }
 
         private void Restart(object sender, EventArgs e)
