@@ -4,6 +4,7 @@ using System.Security.Principal;
 namespace DorraBex.Security.Authentication
 {
     [global::DorraBex.Security.Authentication.Authenticator("TIMESTAMP")]
+    [Serializable]
     public class TimeStampAuthenticator
     {
         private DateTime timeStamp;
