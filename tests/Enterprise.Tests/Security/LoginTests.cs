@@ -94,7 +94,10 @@ namespace Enterprise.Tests.Security
                 Assert.NotEqual("James", new RegistrationService().GetUserInformation(false)?.Forename);
                 UserInfo principal = new RegistrationService().GetUserInformation(true);
                 Assert.Equal("Fiona", principal.Forename);
-                Assert.Equal(new[] { "cadmin", "jbroker" }, Assert.IsType<SupervisorInfo>(principal).Subordinates.Select(s => s.Username).OrderBy(n => n));
+                // The principal's own subordinates (the register test may have added more).
+                var subordinates = Assert.IsType<SupervisorInfo>(principal).Subordinates.Select(s => s.Username).ToList();
+                Assert.Contains("cadmin", subordinates);
+                Assert.Contains("jbroker", subordinates);
             }
         }
     }
