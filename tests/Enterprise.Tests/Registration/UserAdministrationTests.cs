@@ -28,13 +28,17 @@ namespace Enterprise.Tests.Registration
     [Collection("Security")]
     public class UserAdministrationTests : IDisposable
     {
+        /// <summary>The principal of the directory's second firm, whose subordinates these tests register.</summary>
+        private const string Principal = "hprincipal", PrincipalPassword = "harbour2026";
+        private static readonly IDictionary<string, string> PrincipalAnswers = new Dictionary<string, string> { { "Q001", "westgate" }, { "Q002", "hull" }, { "Q003", "fisher" } };
         private const string Questions = "Q001 Q002 Q003";
         private static readonly string[] NewAnswers = { "parkview", "derby", "walker" };
+        private readonly IDisposable services;
         private readonly string folder;
 
         public UserAdministrationTests()
         {
-            LenderServices.Use();
+            services = LenderServices.Use();
             folder = LenderServices.UseOfflineFolder();
             UserContext.Clear();
             // As the program's start registers it (the forms and the current user reach it through the locator).
@@ -44,6 +48,8 @@ namespace Enterprise.Tests.Registration
         public void Dispose()
         {
             UserContext.Clear();
+            DorraBex.Utilities.ServiceLocation.ServiceLocator.Instance.Register<IRegistrationService>(null);
+            services.Dispose();
             Directory.Delete(folder, true);
         }
 
@@ -98,7 +104,7 @@ namespace Enterprise.Tests.Registration
             Assert.True(FirstLogin(registered, "first2027x"));
 
             UserContext.Clear();
-            Assert.True(LenderServices.LogIn(LenderServices.Principal, LenderServices.PrincipalPassword, LenderServices.PrincipalAnswers).Completed);
+            Assert.True(LenderServices.LogIn(Principal, PrincipalPassword, PrincipalAnswers).Completed);
             var service = new RegistrationService();
             SubordinateUser subordinate = Assert.IsType<SupervisorInfo>(service.GetUserInformation(true)).GetSubordinate(registered.NewUsername);
             Assert.True(subordinate.IsActive);
@@ -205,10 +211,10 @@ namespace Enterprise.Tests.Registration
             Assert.Equal(UserRole.Intermediary, UserManager.ObsoleteCurrentUser.usrRole);
         }
 
-        /// <summary>Signs the principal in and registers a new intermediary of the firm (a name of its own).</summary>
+        /// <summary>Signs the second firm's principal in and registers a new intermediary of the firm (a name of its own).</summary>
         private static RegistrationResults RegisterSubordinate(out string forename)
         {
-            Assert.True(LenderServices.LogIn(LenderServices.Principal, LenderServices.PrincipalPassword, LenderServices.PrincipalAnswers).Completed);
+            Assert.True(LenderServices.LogIn(Principal, PrincipalPassword, PrincipalAnswers).Completed);
             Assert.IsType<SupervisorInfo>(new RegistrationService().GetUserInformation(true));
             forename = "T" + Guid.NewGuid().ToString("N").Where(char.IsLetter).Take(6).Aggregate(string.Empty, (s, c) => s + c);
             return new RegistrationService().AddUser(Request(Role.Intermediary, forename));
@@ -220,7 +226,7 @@ namespace Enterprise.Tests.Registration
             {
                 UserRole = role,
                 UserInfo = new UserInfo { Title = Title.Mr, Forename = forename, Surname = "Newman", DateOfBirth = new DateTime(1985, 6, 15), EmailAddress = "new@example.org" },
-                ImpiInfo = new ImpiInfo { Identifier = 304512, PostCode = "LS1-4AB" },
+                ImpiInfo = new ImpiInfo { Identifier = 407733, PostCode = "HU1-2AA" },
                 Permissions = new List<UserPermission> { UserPermission.ReceiveSubordinateCaseEmails, UserPermission.SubmitDecisionInPrinciple, UserPermission.SubmitKeyFeaturesIllustration },
             };
         }
