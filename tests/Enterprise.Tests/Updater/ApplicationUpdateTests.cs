@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Security.Principal;
 using System.Text;
+using System.Threading;
 using com.ixveLor.ApplicationUpdate;
 using com.ixveLor.ApplicationUpdate.Facade;
 using com.ixveLor.ServiceModel;
@@ -95,6 +97,28 @@ namespace Enterprise.Tests.Updater
 
             Assert.Equal("Release notes of " + Newer, File.ReadAllText(Path.Combine(_app, "ReleaseNotes.txt")));
             Assert.Equal("guide of " + Newer, File.ReadAllText(Path.Combine(_app, "Help", "Guide.bin")));
+        }
+
+        [Fact]
+        public void TheSignedInUserIsPassedToCysaLix()
+        {
+            // The application serialises its principal onto CysaLix's command line; CysaLix takes it as its own.
+            Type helper = typeof(DorraBex.Offline.Application.ApplicationUpdateHelper);
+            object instance = helper.GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance)[0].Invoke(new object[] { null, null, null });
+            string principal = (string)helper.GetMethod("SerializePrincipal", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(instance, null);
+            IPrincipal signedIn = Thread.CurrentPrincipal;
+            try
+            {
+                new com.ixveLor.ApplicationUpdate.Application.CysaLix(Path.Combine(_app, "BRITERIOApplication.exe"), _app, principal);
+
+                Assert.NotSame(signedIn, Thread.CurrentPrincipal);
+                Assert.Equal(LenderServices.User, UserContext.CurrentUsername);
+                Assert.True(UserContext.IsAuthenticatedOnline);
+            }
+            finally
+            {
+                Thread.CurrentPrincipal = signedIn;
+            }
         }
 
         [Fact]
