@@ -43,8 +43,10 @@ namespace LenderServices.Services
 		}
 
 		/// <summary>
-		/// The manifest of the newest version: each of its files downloaded from baseSourcePath with its MD5, then copied
-		/// from the download folder into the application folder.
+		/// The manifest of the newest version: each of its files downloaded from baseSourcePath with its MD5; on
+		/// activation the installed copies are removed (a running program keeps the file it has open, where an
+		/// overwrite in place would change it under it) and the version's files copied from the download folder into the
+		/// application folder.
 		/// </summary>
 		private XElement Manifest(SoapRequest request, Version client, Version newest)
 		{
@@ -61,6 +63,13 @@ namespace LenderServices.Services
 							new XAttribute("target", newest + "/" + file),
 							new XAttribute("hash", UpdateFolder.Md5(Path.Combine(folder, file)))))),
 					new XElement(ManifestNs + "ActivationTasks",
+						files.Select(file => new XElement(ManifestNs + "Task",
+							new XAttribute("name", "Remove the installed " + file),
+							new XAttribute("type", "com.ixveLor.ApplicationUpdate.Tasks.DeleteFileTask, BRITERIOApplication"),
+							new XAttribute("isMandatory", "false"),
+							new XElement(ManifestNs + "Initialization",
+								new XAttribute("fileName", "${$ApplicationPath}/" + file),
+								new XAttribute("fileMustExist", "false")))),
 						new XElement(ManifestNs + "Task",
 							new XAttribute("name", "Copy the files of version " + newest + " into the application folder"),
 							new XAttribute("type", "com.ixveLor.ApplicationUpdate.Tasks.CopyFolderTask, BRITERIOApplication"),
