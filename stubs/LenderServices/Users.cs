@@ -40,7 +40,7 @@ namespace LenderServices
 	{
 		public static IList<DirectoryUser> All(Store store)
 		{
-			return XDocument.Load(store.DataPath("Users", "users.xml")).Root.Elements("user").Select(e => new DirectoryUser(e)).ToList();
+			return UserDirectory.Load(store).Root.Elements("user").Select(e => new DirectoryUser(e)).ToList();
 		}
 
 		/// <summary>The user of this name (case does not count; a "USER:RALDARO\name" identity name is accepted), or null.</summary>
@@ -140,7 +140,7 @@ namespace LenderServices
 			}
 			Authenticator stamp = authenticators.FirstOrDefault(a => a.Moniker == "TIMESTAMP");
 			if (stamp == null || (stamp.Time - DateTime.UtcNow).Duration() > ClockTolerance)
-				throw new SoapFault("The request's time stamp is missing or too far from the server's time.", "soap:Client");
+				throw new SoapFault("The request's time stamp (" + stamp?.Value + ") is missing or too far from the server's time.", "soap:Client");
 			return authenticators;
 		}
 	}
