@@ -76,7 +76,7 @@ namespace Enterprise.Tests.FormsFaf
             using (var form = new Form())
             {
                 XmlNode config = new StorageManager().GetConfigData(StorageManager.AIP_CONFIG_KEY).SelectSingleNode("/form/config");
-                var controls = FormConfigurations.ControlsNamedBy(config);
+                var controls = FormConfigurations.DipControls();
                 var dip = new formManager(form, controls, FormConfigurations.Coordinator(1, form, config, controls));
                 dip.loadForm("DIP", string.Empty);
                 dip.getDataNode("applicant_list/applicant/field[@name='tbSurname2']").InnerText = surname;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Windows.Forms;
 using DorraBex.DataModel;
 using System.Xml;
@@ -102,6 +103,40 @@ namespace Enterprise.Tests.FormsKfiAip
         }
 
         [Fact]
+        public void Dip_LoadsItsBlankForm_WithTheManagersTheFormAndItsTabsCast()
+        {
+            using (var form = new Form())
+            {
+                Hashtable controls = FormConfigurations.DipControls();
+                XmlNode config = new StorageManager().GetConfigData(StorageManager.AIP_CONFIG_KEY).SelectSingleNode("/form/config");
+
+                // As AIPForm.Initialise loads a new DIP
+                var dip = new formManager(form, controls, FormConfigurations.Coordinator(1, form, config, controls));
+                dip.loadForm("DIP", string.Empty);
+
+                xmlManagerDictionary managers = xmlManagerDictionary.getXmlManagerDictionary();
+                Assert.IsType<xmlTabManager>(managers.getXmlManager("applicant"));
+                Assert.IsType<xmlTabManager>(managers.getXmlManager("property"));
+                foreach (string records in new[] { "prev_address", "existingBtl", "additional_borrowing" })
+                    Assert.IsType<xmlOneOfXItemsManager>(managers.getXmlManager(records));
+                foreach (string list in new[] { "repayment_method", "loan_purpose", "tenure", "source_of_deposit", "additional_borrowing_purpose" })
+                    Assert.IsType<xmlFilteredListManager>(managers.getXmlManager(list));
+                foreach (string loanType in new[] { "new_loan_or_remortgage", "new_loan_or_remortgage_btl" })
+                    Assert.IsType<XmlRadioButtonManager>(managers.getXmlManager(loanType));
+                foreach (string question in new[] { "increase_expenditure", "decrease_income", "future_credit" })
+                    Assert.IsType<XmlYesNoManager>(managers.getXmlManager(question));
+                foreach (string field in new[] { "capital_and_interest", "interest_only", "outstanding_mortgage", "secured_loan", "term_of_loan", "additional_borrowing_portion", "retirement_age" })
+                    Assert.IsType<textBoxManager>(managers.getFieldManager(field));
+
+                // As AIPForm.FilterLoanPurposeListBox filters the purposes for a remortgage
+                var loanPurpose = (xmlFilteredListManager)managers.getXmlManager("loan_purpose");
+                loanPurpose.setFilterContext(new[] { "type", "2", "totalLoan", "0", "outstandingMortgageBalance", "-1" });
+                loanPurpose.showData();
+                Assert.Equal(5, loanPurpose.length);
+            }
+        }
+
+        [Fact]
         public void Dip_OfEitherType_LoadsItsConfiguration_AndItsValidationReportsAMissingMandatoryField()
         {
             XmlDocument residential = new StorageManager().GetFormConfigData(FormType.Dip, IllustrationType.Residential);
@@ -110,11 +145,13 @@ namespace Enterprise.Tests.FormsKfiAip
 
             using (var form = new Form())
             {
-                var dip = new FormConfigurations(StorageManager.AIP_CONFIG_KEY, 1, form, null, FormType.Dip, IllustrationType.Residential);
+                // The DIP's personal details are on a WPF view; its loan is on a WinForms tab.
+                var dip = new FormConfigurations(StorageManager.AIP_CONFIG_KEY, 1, form, FormConfigurations.DipControls(), FormType.Dip, IllustrationType.Residential);
+                const string securedLoan = "Property_list/Property/field[@name='tbSecuredLoanAmount']";
 
-                Assert.Equal(Missing, dip.Validate("applicant_list/applicant/field[@name='tbSurname2']"));
-                dip.Data.SelectSingleNode("applicant_list/applicant/field[@name='tbSurname2']").InnerText = "Smith";
-                Assert.Equal(Given, dip.Validate("applicant_list/applicant/field[@name='tbSurname2']"));
+                Assert.Equal(Missing, dip.Validate(securedLoan));
+                dip.Data.SelectSingleNode(securedLoan).InnerText = "150000";
+                Assert.Equal(Given, dip.Validate(securedLoan));
             }
         }
     }

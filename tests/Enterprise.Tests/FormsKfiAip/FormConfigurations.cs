@@ -9,6 +9,7 @@ using DorraBex.Offline.Forms.TabControlLib;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.TabControl;
 using DorraBex.Offline.XmlManager;
+using DorraBex.Client.Utilities;
 
 namespace Enterprise.Tests.FormsKfiAip
 {
@@ -84,6 +85,54 @@ namespace Enterprise.Tests.FormsKfiAip
             for (int property = 1; property <= 15; property++)
                 controls["tabProperty" + property] = new TabLabel { Name = "tabProperty" + property };
             return controls;
+        }
+
+        /// <summary>
+        /// The control dictionary a form builds (BuildControlDictionary): its tab labels, and the
+        /// named controls of the WinForms tab controls it puts on its tab pages, by
+        /// AddControlsToDictionary (its WPF views can't be made here).
+        /// </summary>
+        public static Hashtable ControlsOf(string[] tabLabels, params Control[] tabControls)
+        {
+            var controls = new Hashtable();
+            foreach (string label in tabLabels)
+                controls[label] = new TabLabel { Name = label };
+            foreach (Control tabControl in tabControls)
+            {
+                var page = new BriterioTabPageControl();
+                page.Controls.Add(tabControl);
+                controls.AddControlsToDictionary(page.Controls);
+            }
+            return controls;
+        }
+
+        /// <summary>
+        /// The applicant tab labels and the fifteen property tab labels of the DIP and the buy-to-let
+        /// full application.
+        /// </summary>
+        public static string[] TabLabels(bool properties)
+        {
+            var labels = new System.Collections.Generic.List<string> { "tab1stApp", "tab2ndApp" };
+            for (int property = 1; properties && property <= 15; property++)
+                labels.Add("tabProperty" + property);
+            return labels.ToArray();
+        }
+
+        /// <summary>
+        /// The DIP's (AIPForm.InitializeComponent) tab controls that hold the controls its
+        /// configuration binds to managers.
+        /// </summary>
+        public static Hashtable DipControls()
+        {
+            return ControlsOf(TabLabels(true),
+                new DorraBex.Forms.Controls.Forms.Dip.TabIntIntroUserControl(),
+                new DorraBex.Forms.Controls.Forms.Dip.TabPreviousAddressesApp2UserControl(),
+                new DorraBex.Forms.Controls.Applicant.Retirement(),
+                new DorraBex.Forms.Controls.Forms.Dip.TabMortgageUserControl(),
+                new DorraBex.Forms.Controls.Forms.Dip.TabPropertyUserControl(),
+                new DorraBex.Forms.Controls.Forms.Dip.TabSourceOfDepositUserControl(),
+                new DorraBex.Forms.Controls.Forms.Dip.TabExistingBtlUserControl(),
+                new DorraBex.Forms.Controls.Financial.FutureChanges());
         }
 
         private sealed class NoTabs : ITabController
