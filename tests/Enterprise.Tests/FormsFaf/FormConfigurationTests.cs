@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -60,6 +61,43 @@ namespace Enterprise.Tests.FormsFaf
                 Assert.Equal(Missing, faf.Validate(Surname));
                 faf.Data.SelectSingleNode(Surname).InnerText = "Smith";
                 Assert.Equal(Given, faf.Validate(Surname));
+            }
+        }
+
+        [Fact]
+        public void FullApplication_LoadsItsBlankForm_WithTheManagersTheFormAndItsTabsCast()
+        {
+            using (var form = new Form())
+            {
+                Hashtable controls = FormConfigurations.FafControls();
+                XmlNode config = new StorageManager().GetConfigData(StorageManager.FAF_CONFIG_KEY).SelectSingleNode("/form/config");
+
+                // As FAFForm.Initialise loads a new full application
+                var faf = new formManager(form, controls, FormConfigurations.Coordinator(2, form, config, controls));
+                faf.loadForm("FAF", string.Empty);
+
+                xmlManagerDictionary managers = xmlManagerDictionary.getXmlManagerDictionary();
+                Assert.IsType<xmlTabManager>(managers.getXmlManager("applicant"));
+                Assert.IsType<xmlOneOfXItemsManager>(managers.getXmlManager("additional_borrowing"));
+                foreach (string list in new[] { "repayment_method", "loan_purpose", "tenure", "valuation", "source_of_deposit", "additional_borrowing_purpose" })
+                    Assert.IsType<xmlFilteredListManager>(managers.getXmlManager(list));
+                Assert.IsType<xmlFilteredListManager>(managers.getFieldManager("repayment_method"));
+                foreach (string radios in new[] { "new_loan_or_remortgage", "paymentMethod_valuation", "paymentMethod_application", "paymentMethod_arrange" })
+                    Assert.IsType<XmlRadioButtonManager>(managers.getXmlManager(radios));
+                foreach (string question in new[] { "increase_expenditure", "decrease_income", "future_credit" })
+                    Assert.IsType<XmlYesNoManager>(managers.getXmlManager(question));
+                Assert.IsType<textControlManager>(managers.getFieldManager("kfi"));
+                foreach (string field in new[] { "purchase_price", "secured_loan", "mortgage_amount_required", "secured_term", "outstanding_mortgage", "additional_borrowing_portion",
+                                                 "outsTaxUtilities", "outsHousekeeping", "outsInvestInsure", "outsChildcare", "outsTravel", "outsChildMaint" })
+                    Assert.IsType<textBoxManager>(managers.getFieldManager(field));
+                Assert.NotNull(managers.GetEventManager("expenditure"));
+
+                // As FAFForm.ValuationTypeFilter filters the valuations for a property outside
+                // Scotland that is no custom build
+                var valuation = (xmlFilteredListManager)managers.getXmlManager("valuation");
+                valuation.setFilterContext(new[] { "country", "1", "is_custom_build", "N" });
+                valuation.showData();
+                Assert.Equal(1, valuation.length);
             }
         }
 

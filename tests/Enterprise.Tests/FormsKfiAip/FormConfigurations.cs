@@ -135,6 +135,29 @@ namespace Enterprise.Tests.FormsKfiAip
                 new DorraBex.Forms.Controls.Financial.FutureChanges());
         }
 
+        /// <summary>
+        /// The full application's (FAFForm.InitializeComponent) tab controls that hold the
+        /// controls its configuration binds.
+        /// </summary>
+        public static Hashtable FafControls()
+        {
+            return ControlsOf(TabLabels(false),
+                new DorraBex.Forms.Controls.Forms.Faf.TabIntIntroUserControl(),
+                new DorraBex.Forms.Controls.Forms.Faf.TabPersonalApp2UserControl(),
+                new DorraBex.Forms.Controls.Financial.Outgoings(),
+                new DorraBex.Forms.Controls.Financial.FutureChanges(),
+                new DorraBex.Forms.Controls.Financial.Expenditure { Name = "expenditure1" },
+                new DorraBex.Forms.Controls.Financial.Expenditure { Name = "expenditure2" },
+                new DorraBex.Forms.Controls.Financial.Expenditure { Name = "expenditure3" },
+                new DorraBex.Forms.Controls.Financial.Expenditure { Name = "expenditure4" },
+                new DorraBex.Forms.Controls.Financial.Expenditure { Name = "expenditure5" },
+                new DorraBex.Forms.Controls.Forms.Faf.TabMortgageUserControl(),
+                new DorraBex.Forms.Controls.Forms.Faf.TabSourceOfDepositUserControl(),
+                new DorraBex.Forms.Controls.Forms.Faf.TabPropertyUserControl(),
+                new DorraBex.Forms.Controls.Forms.Faf.TabValuationUserControl(),
+                new DorraBex.Forms.Controls.Forms.Faf.TabKFIFeesUserControl());
+        }
+
         private sealed class NoTabs : ITabController
         {
             public void displayValidationResults(XmlNode selectSingleNode, Hashtable getManagerDictionary) { }
