@@ -102,6 +102,41 @@ namespace Enterprise.Tests.FormsFaf
         }
 
         [Fact]
+        public void BuyToLetFullApplication_LoadsItsBlankForm_WithTheManagersTheFormAndItsTabsCast()
+        {
+            using (var form = new Form())
+            {
+                Hashtable controls = FormConfigurations.BtlFafControls();
+                XmlNode config = new StorageManager().GetConfigData(StorageManager.BTLFAF_CONFIG_KEY).SelectSingleNode("/form/config");
+
+                // As BTLFAFForm.Initialise loads a new buy-to-let full application
+                var faf = new formManager(form, controls, FormConfigurations.Coordinator(6, form, config, controls));
+                faf.loadForm("BTLFAF", string.Empty);
+
+                xmlManagerDictionary managers = xmlManagerDictionary.getXmlManagerDictionary();
+                Assert.IsType<xmlTabManager>(managers.getXmlManager("applicant"));
+                Assert.IsType<xmlTabManager>(managers.getXmlManager("property"));
+                foreach (string records in new[] { "additional_borrowing", "existingBtl" })
+                    Assert.IsType<xmlOneOfXItemsManager>(managers.getXmlManager(records));
+                foreach (string list in new[] { "loan_purpose", "valuation", "source_of_deposit", "additional_borrowing_purpose" })
+                    Assert.IsType<xmlFilteredListManager>(managers.getXmlManager(list));
+                Assert.IsType<xmlFilteredListManager>(managers.getFieldManager("repayment_method"));
+                foreach (string radios in new[] { "new_loan_or_remortgage_btl", "paymentMethod_valuation", "paymentMethod_application", "paymentMethod_arrange" })
+                    Assert.IsType<XmlRadioButtonManager>(managers.getXmlManager(radios));
+                foreach (string question in new[] { "increase_expenditure", "decrease_income", "future_credit" })
+                    Assert.IsType<XmlYesNoManager>(managers.getXmlManager(question));
+                foreach (string field in new[] { "purchase_price", "secured_loan", "secured_term", "outstanding_mortgage", "additional_borrowing_portion" })
+                    Assert.IsType<textBoxManager>(managers.getFieldManager(field));
+
+                // As BTLFAFForm.FilterSourceOfDeposit filters the sources for a buy to let
+                var sourceOfDeposit = (xmlFilteredListManager)managers.getXmlManager("source_of_deposit");
+                sourceOfDeposit.setFilterContext(new[] { "illustration_type", "2" });
+                sourceOfDeposit.showData();
+                Assert.Equal(6, sourceOfDeposit.length);
+            }
+        }
+
+        [Fact]
         public void SavedDip_IsFoundAgain_AndPrePopulatesAFullApplication()
         {
             if (Environment.GetEnvironmentVariable("PROGRAMDATA") == null)

@@ -158,6 +158,22 @@ namespace Enterprise.Tests.FormsKfiAip
                 new DorraBex.Forms.Controls.Forms.Faf.TabKFIFeesUserControl());
         }
 
+        /// <summary>
+        /// The buy-to-let full application's (BTLFAFForm.InitializeComponent) tab controls that
+        /// hold the controls its configuration binds.
+        /// </summary>
+        public static Hashtable BtlFafControls()
+        {
+            return ControlsOf(TabLabels(true),
+                new DorraBex.Forms.Controls.Forms.BtlFaf.TabPersonalApp2UserControl(),
+                new DorraBex.Forms.Controls.Forms.Dip.TabExistingBtlUserControl(),
+                new DorraBex.Forms.Controls.Financial.FutureChanges(),
+                new DorraBex.Forms.Controls.Forms.BtlFaf.TabMortgageUserControl(),
+                new DorraBex.Forms.Controls.Forms.BtlFaf.TabKFIFeesUserControl(),
+                new DorraBex.Forms.Controls.Forms.Faf.TabSourceOfDepositUserControl(),
+                new DorraBex.Forms.Controls.Forms.BtlFaf.TabValuationUserControl());
+        }
+
         private sealed class NoTabs : ITabController
         {
             public void displayValidationResults(XmlNode selectSingleNode, Hashtable getManagerDictionary) { }
