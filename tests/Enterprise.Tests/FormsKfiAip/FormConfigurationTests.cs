@@ -9,6 +9,10 @@ using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.FormIllustration.Types;
 using DorraBex.Offline.XmlManager;
+using DorraBex.Offline.Forms.Shared.Model;
+using DorraBex.Offline.Forms.Shared.Model.DIP;
+using DorraBex.Offline.Storage.FormIllustration;
+using DorraBex.Forms.Controls.Financial;
 using DorraBex.Utilities.ServiceLocation;
 using Xunit;
 
@@ -127,6 +131,14 @@ namespace Enterprise.Tests.FormsKfiAip
                     Assert.IsType<XmlYesNoManager>(managers.getXmlManager(question));
                 foreach (string field in new[] { "capital_and_interest", "interest_only", "outstanding_mortgage", "secured_loan", "term_of_loan", "additional_borrowing_portion", "retirement_age" })
                     Assert.IsType<textBoxManager>(managers.getFieldManager(field));
+
+                // As AIPForm.Initialise starts the tab controls that look up managers themselves
+                validationCoordinator coordinator = FormConfigurations.Coordinator(1, form, config, controls);
+                var data = new DIPDataModel(managers.getXmlManager("aipForm").DomDataStore);
+                managers.getXmlManager("additional_borrowing").Update();
+                ((DorraBex.Forms.Controls.Mortgage.AdditionalBorrowing)controls["additionalBorrowing"]).Initialise(FormIllustrationFactory.GetFormIllustration(FormType.Dip, IllustrationType.Residential),
+                    (IPropertyList<IProperty>)data.Properties, new ErrorBinder(new ErrorProvider(), new ErrorProvider(), config, form), coordinator);
+                ((FutureChanges)controls["FutureChanges"]).Initialise(data.Financials, coordinator);
 
                 // As AIPForm.FilterLoanPurposeListBox filters the purposes for a remortgage
                 var loanPurpose = (xmlFilteredListManager)managers.getXmlManager("loan_purpose");
