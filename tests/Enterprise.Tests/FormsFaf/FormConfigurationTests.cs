@@ -9,6 +9,11 @@ using DorraBex.DataModel.Enums;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.StorageIndex;
 using DorraBex.Offline.XmlManager;
+using DorraBex.Offline.Forms.Shared.Model.FAF;
+using DorraBex.Offline.Forms.Shared.Model.BTLFAF;
+using DorraBex.Offline.Storage.FormIllustration;
+using DorraBex.Forms.Controls.Financial;
+using AdditionalBorrowing = DorraBex.Forms.Controls.Mortgage.AdditionalBorrowing;
 using DorraBex.Utilities.ServiceLocation;
 using Enterprise.Tests.FormsKfiAip;
 using Xunit;
@@ -92,6 +97,14 @@ namespace Enterprise.Tests.FormsFaf
                     Assert.IsType<textBoxManager>(managers.getFieldManager(field));
                 Assert.NotNull(managers.GetEventManager("expenditure"));
 
+                // As FAFForm.Initialise starts the tab controls that look up managers themselves
+                validationCoordinator coordinator = FormConfigurations.Coordinator(2, form, config, controls);
+                var data = new FafDataModel(managers.getXmlManager("fafForm").DomDataStore);
+                managers.getXmlManager("additional_borrowing").Update();
+                ((FutureChanges)controls["FutureChanges"]).Initialise(data.Financials, coordinator);
+                ((AdditionalBorrowing)controls["additionalBorrowing1"]).Initialise(FormIllustrationFactory.GetFormIllustration(FormType.Faf, IllustrationType.Residential),
+                    data.Properties, new ErrorBinder(new ErrorProvider(), new ErrorProvider(), config, form), coordinator);
+
                 // As FAFForm.ValuationTypeFilter filters the valuations for a property outside
                 // Scotland that is no custom build
                 var valuation = (xmlFilteredListManager)managers.getXmlManager("valuation");
@@ -127,6 +140,15 @@ namespace Enterprise.Tests.FormsFaf
                     Assert.IsType<XmlYesNoManager>(managers.getXmlManager(question));
                 foreach (string field in new[] { "purchase_price", "secured_loan", "secured_term", "outstanding_mortgage", "additional_borrowing_portion" })
                     Assert.IsType<textBoxManager>(managers.getFieldManager(field));
+
+                // As BTLFAFForm.Initialise starts the tab controls that look up managers themselves
+                validationCoordinator coordinator = FormConfigurations.Coordinator(6, form, config, controls);
+                var data = new BTLFAFDataModel(managers.getXmlManager("btlfafForm").DomDataStore);
+                managers.getXmlManager("property").Update();
+                managers.getXmlManager("additional_borrowing").Update();
+                ((FutureChanges)controls["FutureChanges"]).Initialise(data.Financials, coordinator);
+                ((AdditionalBorrowing)controls["additionalBorrowing"]).Initialise(FormIllustrationFactory.GetFormIllustration(FormType.Faf, IllustrationType.BuyToLet),
+                    data.Properties, new ErrorBinder(new ErrorProvider(), new ErrorProvider(), config, form), coordinator);
 
                 // As BTLFAFForm.FilterSourceOfDeposit filters the sources for a buy to let
                 var sourceOfDeposit = (xmlFilteredListManager)managers.getXmlManager("source_of_deposit");
