@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,6 +9,11 @@ using DorraBex.DataModel.Enums;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.StorageIndex;
 using DorraBex.Offline.XmlManager;
+using DorraBex.Offline.Forms.Shared.Model.FAF;
+using DorraBex.Offline.Forms.Shared.Model.BTLFAF;
+using DorraBex.Offline.Storage.FormIllustration;
+using DorraBex.Forms.Controls.Financial;
+using AdditionalBorrowing = DorraBex.Forms.Controls.Mortgage.AdditionalBorrowing;
 using DorraBex.Utilities.ServiceLocation;
 using Enterprise.Tests.FormsKfiAip;
 using Xunit;
@@ -64,6 +70,95 @@ namespace Enterprise.Tests.FormsFaf
         }
 
         [Fact]
+        public void FullApplication_LoadsItsBlankForm_WithTheManagersTheFormAndItsTabsCast()
+        {
+            using (var form = new Form())
+            {
+                Hashtable controls = FormConfigurations.FafControls();
+                XmlNode config = new StorageManager().GetConfigData(StorageManager.FAF_CONFIG_KEY).SelectSingleNode("/form/config");
+
+                // As FAFForm.Initialise loads a new full application
+                var faf = new formManager(form, controls, FormConfigurations.Coordinator(2, form, config, controls));
+                faf.loadForm("FAF", string.Empty);
+
+                xmlManagerDictionary managers = xmlManagerDictionary.getXmlManagerDictionary();
+                Assert.IsType<xmlTabManager>(managers.getXmlManager("applicant"));
+                Assert.IsType<xmlOneOfXItemsManager>(managers.getXmlManager("additional_borrowing"));
+                foreach (string list in new[] { "repayment_method", "loan_purpose", "tenure", "valuation", "source_of_deposit", "additional_borrowing_purpose" })
+                    Assert.IsType<xmlFilteredListManager>(managers.getXmlManager(list));
+                Assert.IsType<xmlFilteredListManager>(managers.getFieldManager("repayment_method"));
+                foreach (string radios in new[] { "new_loan_or_remortgage", "paymentMethod_valuation", "paymentMethod_application", "paymentMethod_arrange" })
+                    Assert.IsType<XmlRadioButtonManager>(managers.getXmlManager(radios));
+                foreach (string question in new[] { "increase_expenditure", "decrease_income", "future_credit" })
+                    Assert.IsType<XmlYesNoManager>(managers.getXmlManager(question));
+                Assert.IsType<textControlManager>(managers.getFieldManager("kfi"));
+                foreach (string field in new[] { "purchase_price", "secured_loan", "mortgage_amount_required", "secured_term", "outstanding_mortgage", "additional_borrowing_portion",
+                                                 "outsTaxUtilities", "outsHousekeeping", "outsInvestInsure", "outsChildcare", "outsTravel", "outsChildMaint" })
+                    Assert.IsType<textBoxManager>(managers.getFieldManager(field));
+                Assert.NotNull(managers.GetEventManager("expenditure"));
+
+                // As FAFForm.Initialise starts the tab controls that look up managers themselves
+                validationCoordinator coordinator = FormConfigurations.Coordinator(2, form, config, controls);
+                var data = new FafDataModel(managers.getXmlManager("fafForm").DomDataStore);
+                managers.getXmlManager("additional_borrowing").Update();
+                ((FutureChanges)controls["FutureChanges"]).Initialise(data.Financials, coordinator);
+                ((AdditionalBorrowing)controls["additionalBorrowing1"]).Initialise(FormIllustrationFactory.GetFormIllustration(FormType.Faf, IllustrationType.Residential),
+                    data.Properties, new ErrorBinder(new ErrorProvider(), new ErrorProvider(), config, form), coordinator);
+
+                // As FAFForm.ValuationTypeFilter filters the valuations for a property outside
+                // Scotland that is no custom build
+                var valuation = (xmlFilteredListManager)managers.getXmlManager("valuation");
+                valuation.setFilterContext(new[] { "country", "1", "is_custom_build", "N" });
+                valuation.showData();
+                Assert.Equal(1, valuation.length);
+            }
+        }
+
+        [Fact]
+        public void BuyToLetFullApplication_LoadsItsBlankForm_WithTheManagersTheFormAndItsTabsCast()
+        {
+            using (var form = new Form())
+            {
+                Hashtable controls = FormConfigurations.BtlFafControls();
+                XmlNode config = new StorageManager().GetConfigData(StorageManager.BTLFAF_CONFIG_KEY).SelectSingleNode("/form/config");
+
+                // As BTLFAFForm.Initialise loads a new buy-to-let full application
+                var faf = new formManager(form, controls, FormConfigurations.Coordinator(6, form, config, controls));
+                faf.loadForm("BTLFAF", string.Empty);
+
+                xmlManagerDictionary managers = xmlManagerDictionary.getXmlManagerDictionary();
+                Assert.IsType<xmlTabManager>(managers.getXmlManager("applicant"));
+                Assert.IsType<xmlTabManager>(managers.getXmlManager("property"));
+                foreach (string records in new[] { "additional_borrowing", "existingBtl" })
+                    Assert.IsType<xmlOneOfXItemsManager>(managers.getXmlManager(records));
+                foreach (string list in new[] { "loan_purpose", "valuation", "source_of_deposit", "additional_borrowing_purpose" })
+                    Assert.IsType<xmlFilteredListManager>(managers.getXmlManager(list));
+                Assert.IsType<xmlFilteredListManager>(managers.getFieldManager("repayment_method"));
+                foreach (string radios in new[] { "new_loan_or_remortgage_btl", "paymentMethod_valuation", "paymentMethod_application", "paymentMethod_arrange" })
+                    Assert.IsType<XmlRadioButtonManager>(managers.getXmlManager(radios));
+                foreach (string question in new[] { "increase_expenditure", "decrease_income", "future_credit" })
+                    Assert.IsType<XmlYesNoManager>(managers.getXmlManager(question));
+                foreach (string field in new[] { "purchase_price", "secured_loan", "secured_term", "outstanding_mortgage", "additional_borrowing_portion" })
+                    Assert.IsType<textBoxManager>(managers.getFieldManager(field));
+
+                // As BTLFAFForm.Initialise starts the tab controls that look up managers themselves
+                validationCoordinator coordinator = FormConfigurations.Coordinator(6, form, config, controls);
+                var data = new BTLFAFDataModel(managers.getXmlManager("btlfafForm").DomDataStore);
+                managers.getXmlManager("property").Update();
+                managers.getXmlManager("additional_borrowing").Update();
+                ((FutureChanges)controls["FutureChanges"]).Initialise(data.Financials, coordinator);
+                ((AdditionalBorrowing)controls["additionalBorrowing"]).Initialise(FormIllustrationFactory.GetFormIllustration(FormType.Faf, IllustrationType.BuyToLet),
+                    data.Properties, new ErrorBinder(new ErrorProvider(), new ErrorProvider(), config, form), coordinator);
+
+                // As BTLFAFForm.FilterSourceOfDeposit filters the sources for a buy to let
+                var sourceOfDeposit = (xmlFilteredListManager)managers.getXmlManager("source_of_deposit");
+                sourceOfDeposit.setFilterContext(new[] { "illustration_type", "2" });
+                sourceOfDeposit.showData();
+                Assert.Equal(6, sourceOfDeposit.length);
+            }
+        }
+
+        [Fact]
         public void SavedDip_IsFoundAgain_AndPrePopulatesAFullApplication()
         {
             if (Environment.GetEnvironmentVariable("PROGRAMDATA") == null)
@@ -76,7 +171,7 @@ namespace Enterprise.Tests.FormsFaf
             using (var form = new Form())
             {
                 XmlNode config = new StorageManager().GetConfigData(StorageManager.AIP_CONFIG_KEY).SelectSingleNode("/form/config");
-                var controls = FormConfigurations.ControlsNamedBy(config);
+                var controls = FormConfigurations.DipControls();
                 var dip = new formManager(form, controls, FormConfigurations.Coordinator(1, form, config, controls));
                 dip.loadForm("DIP", string.Empty);
                 dip.getDataNode("applicant_list/applicant/field[@name='tbSurname2']").InnerText = surname;
