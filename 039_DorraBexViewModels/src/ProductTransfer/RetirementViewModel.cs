@@ -172,13 +172,13 @@ namespace DorraBex.ViewModels.ProductTransfer
             }
 
             /// <summary>
-            /// State benefits show only for the retired status and only while the
+            /// State benefits show only for the benefits status and only while the
             /// income model also deems them relevant; any other status hides them even if a value
             /// is held.
             /// </summary>
             [CollapseWhenInvisible]
             public bool BenefitsVisible =>
-                _dataModel.EmploymentStatus == DataModel.Enums.EmploymentStatus.Retired &&
+                _dataModel.EmploymentStatus == DataModel.Enums.EmploymentStatus.Benefits &&
                 _income.IsRelevant(StringFrom.Expr(() => _income.Benefits));
 
             protected override void HandleLocalPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
