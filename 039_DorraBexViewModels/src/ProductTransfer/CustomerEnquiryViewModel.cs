@@ -31,7 +31,7 @@ namespace DorraBex.ViewModels.ProductTransfer
     /// </summary>
     public class CustomerEnquiryViewModel : SubTabViewModelBase, IDisposable
     {
-        private const FsaPermissionLevel RequiredFsaPermissionLevel = FsaPermissionLevel.Level1;
+        private const FsaPermissionLevel RequiredFsaPermissionLevel = FsaPermissionLevel.Level0;
         private const string ErrorCodeNotFound = "B043";
         private const string ErrorCodeBlocked = "B044";
 
