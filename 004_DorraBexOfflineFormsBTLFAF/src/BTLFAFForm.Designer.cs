@@ -79,7 +79,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
 			this.taxDetailsElementHost = new DorraBex.Views.CustomControls.BriterioElementHost();
 			this.taxDetailsView = new DorraBex.Views.TaxDetailsView();
 			this.tabExistingBtl = new DorraBex.Offline.TabControl.BriterioTabPageControl();
-			this.tabExistingBtlUserControl = new DorraBex.Forms.Controls.Forms.Dip.TabExistingBtlUserControl();
+			this.tabExistingBtlUserControl = new DorraBex.Forms.Controls.Forms.BtlFaf.TabExistingBtlUserControl();
 			this.tabFinancialHistory = new DorraBex.Offline.TabControl.BriterioTabPageControl();
 			this.elementHostFinancialHistory = new DorraBex.Views.CustomControls.BriterioElementHost();
 			this.viewFinancialHistory = new DorraBex.Views.FinancialHistoryView();
@@ -116,7 +116,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
 			this.tabRemortgageDetails = new DorraBex.Offline.TabControl.BriterioTabPageControl();
 			this.tabRemortgageDetailsUserControl = new DorraBex.Forms.Controls.Forms.BtlFaf.TabRemortgageDetailsUserControl();
 			this.tabSourceOfDeposit = new DorraBex.Offline.TabControl.BriterioTabPageControl();
-			this.tabSourceOfDepositUserControl = new DorraBex.Forms.Controls.Forms.Faf.TabSourceOfDepositUserControl();
+			this.tabSourceOfDepositUserControl = new DorraBex.Forms.Controls.Forms.BtlFaf.TabSourceOfDepositUserControl();
 			this.tabRepaymentSplit = new DorraBex.Offline.TabControl.BriterioTabPageControl();
 			this.tabRepaymentSplitUserControl = new DorraBex.Forms.Controls.Forms.BtlFaf.TabRepaymentSplitUserControl();
 			this.tabProperty = new DorraBex.Offline.TabControl.BriterioTabPageControl();
@@ -147,11 +147,11 @@ namespace DorraBex.Offline.Forms.BTLFAF
 			this.elementHostDirectDebitGuarantee = new DorraBex.Views.CustomControls.BriterioElementHost();
 			this.directDebitGuaranteeView = new DorraBex.Views.DirectDebit.DirectDebitGuaranteeView();
 			this.tabDeclaration = new DorraBex.Offline.TabControl.BriterioTabPageControl();
-			this.tabDeclarationUserControl = new DorraBex.Forms.Controls.Forms.Faf.TabDeclarationUserControl();
+			this.tabDeclarationUserControl = new DorraBex.Forms.Controls.Forms.BtlFaf.TabDeclarationUserControl();
 			this.tabSupportingInformation = new DorraBex.Offline.TabControl.BriterioTabPageControl();
 			this.supportingInformation1 = new DorraBex.Forms.Controls.Confirmation.SupportingInformation();
 			this.tabSummary = new DorraBex.Offline.TabControl.BriterioTabPageControl();
-			this.tabSummaryUserControl = new DorraBex.Forms.Controls.Forms.Dip.TabBtlSummaryUserControl();
+			this.tabSummaryUserControl = new DorraBex.Forms.Controls.Forms.BtlFaf.TabSummaryUserControl();
 			this.tabHiddenFields = new DorraBex.Offline.TabControl.BriterioTabPageControl();
 			this.tabHiddenFieldsUserControl = new DorraBex.Forms.Controls.Forms.BtlFaf.TabHiddenFieldsUserControl();
 			this.tabConfirmSave = new DorraBex.Offline.TabControl.BriterioTabPageControl();

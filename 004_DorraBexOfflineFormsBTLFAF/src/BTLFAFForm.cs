@@ -431,7 +431,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabMortgage;
         private DorraBex.Forms.Controls.Forms.BtlFaf.TabMortgageUserControl tabMortgageUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabSourceOfDeposit;
-        private DorraBex.Forms.Controls.Forms.Faf.TabSourceOfDepositUserControl tabSourceOfDepositUserControl;
+        private DorraBex.Forms.Controls.Forms.BtlFaf.TabSourceOfDepositUserControl tabSourceOfDepositUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabProperty;
         private DorraBex.Forms.Controls.Forms.BtlFaf.TabPropertyUserControl tabPropertyUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabDependants;
@@ -454,7 +454,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabFees;
         private DorraBex.Forms.Controls.Forms.BtlFaf.TabFeesUserControl tabFeesUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabDeclaration;
-        private DorraBex.Forms.Controls.Forms.Faf.TabDeclarationUserControl tabDeclarationUserControl;
+        private DorraBex.Forms.Controls.Forms.BtlFaf.TabDeclarationUserControl tabDeclarationUserControl;
         private DorraBex.Offline.Forms.TabControlLib.TabLabel tabPayment;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabRemortgageDetails;
         private DorraBex.Forms.Controls.Forms.BtlFaf.TabRemortgageDetailsUserControl tabRemortgageDetailsUserControl;
@@ -482,7 +482,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         private DorraBex.Forms.Controls.Forms.BtlFaf.TabKFIPremiumsUserControl tabKFIPremiumsUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabKFIOther;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabExistingBtl;
-        private DorraBex.Forms.Controls.Forms.Dip.TabExistingBtlUserControl tabExistingBtlUserControl;
+        private DorraBex.Forms.Controls.Forms.BtlFaf.TabExistingBtlUserControl tabExistingBtlUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabFinancialHistory;
         private DorraBex.Views.CustomControls.BriterioElementHost elementHostFinancialHistory;
         private FinancialHistoryView viewFinancialHistory;
@@ -491,7 +491,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabLetting;
         private DorraBex.Forms.Controls.Forms.BtlFaf.TabLettingUserControl tabLettingUserControl;
         private TabControl.BriterioTabPageControl tabSummary;
-        private DorraBex.Forms.Controls.Forms.Dip.TabBtlSummaryUserControl tabSummaryUserControl;
+        private DorraBex.Forms.Controls.Forms.BtlFaf.TabSummaryUserControl tabSummaryUserControl;
         private DorraBex.Offline.TabControl.BriterioMainTabNavigator mainTabScrollBar;
         private BriterioButton btnPreviousStep;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabConfirmSave;

@@ -139,7 +139,7 @@ namespace DorraBex.Offline.Forms.FAF
 			this.tabExpenditure5 = new DorraBex.Offline.TabControl.BriterioTabPageControl();
 			this.expenditure5 = new DorraBex.Forms.Controls.Financial.Expenditure();
 			this.tabProductSelection = new DorraBex.Offline.TabControl.BriterioTabPageControl();
-			this.tabProductSelectionUserControl = new DorraBex.Forms.Controls.Forms.BtlFaf.TabProductSelectionUserControl();
+			this.tabProductSelectionUserControl = new DorraBex.Forms.Controls.Forms.Faf.TabProductSelectionUserControl();
 			this.tabKFIOther = new DorraBex.Offline.TabControl.BriterioTabPageControl();
 			this.natureOfAdvice = new DorraBex.Forms.Controls.Summary.NatureOfAdvice();
 			this.tabRepaymentSplit = new DorraBex.Offline.TabControl.BriterioTabPageControl();

@@ -291,7 +291,7 @@ namespace DorraBex.Offline.Forms.FAF
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabMortgage;
         private DorraBex.Forms.Controls.Forms.Faf.TabMortgageUserControl tabMortgageUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabProductSelection;
-        private DorraBex.Forms.Controls.Forms.BtlFaf.TabProductSelectionUserControl tabProductSelectionUserControl;
+        private DorraBex.Forms.Controls.Forms.Faf.TabProductSelectionUserControl tabProductSelectionUserControl;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabKFIOther;
         private DorraBex.Forms.Controls.Summary.NatureOfAdvice natureOfAdvice;
         private DorraBex.Offline.TabControl.BriterioTabPageControl tabRepaymentSplit;
