@@ -442,7 +442,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             tabPropertyUserControl.postcodeProperty.Validated += propertyAddressField_Validated;
 
             // The KFI date of issue is not editable on this form.
-            tabIntIntroUserControl.kfiRef.DisableField(1);
+            tabIntIntroUserControl.kfiRef.DisableField(KFIIds.DateOfIssue);
 
             // making the Fees section in the Payment tab reevaluate the refund and total fees payable when the selected card changes
             tabFeesUserControl.grpFeesCardholder.rbApp1.CheckedChanged += delegate(object sender, EventArgs e)
