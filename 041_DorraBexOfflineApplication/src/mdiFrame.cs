@@ -740,6 +740,11 @@ namespace DorraBex.Offline.Application
         [STAThread]
         static int Main(string[] args)
         {
+            // The forms' AutoScaleBaseSize (5, 13) is "Microsoft Sans Serif" 8.25 as Windows measures it, so
+            // Windows loads them at their designer size. Mono measures its substitute font wider and would
+            // stretch every form at load (the main menu's buttons past the page's edge); it skips that when
+            // MONO_MWF_SCALING is "disable". Windows reads no such variable.
+            Environment.SetEnvironmentVariable("MONO_MWF_SCALING", "disable");
             // Process exit codes are -1 when startup checks say exit, 2 for a restart, 0 when
             // another instance is already running, and otherwise returnCode.
             StartupCheckResult result = ApplicationStartup.PerformStartupChecks();

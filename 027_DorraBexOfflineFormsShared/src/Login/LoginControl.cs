@@ -1830,7 +1830,7 @@ namespace DorraBex.Offline.Forms.Shared.Login
             // LoginControl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.BackColor = System.Drawing.SystemColors.Window;
             this.Controls.Add(this.changeCredentialsButtonPanel);
             this.Controls.Add(this.changePersonalInfoPanel);
