@@ -768,6 +768,10 @@ namespace DorraBex.Offline.Forms.Shared.Login
 				{
                     childControl.Width = control.ClientSize.Width - childControl.Left - this.errorProvider.Icon.Width;
 				}
+				// Mono's ErrorProvider puts its icon window in the panel, ending at the panel's edge; its margin
+				// grew the auto-sized panel, so the boxes, at every layout.
+				else if (childControl.GetType().DeclaringType == typeof(ErrorProvider))
+					childControl.Margin = Padding.Empty;
 			}
 		}
 
