@@ -768,6 +768,10 @@ namespace DorraBex.Offline.Forms.Shared.Login
 				{
                     childControl.Width = control.ClientSize.Width - childControl.Left - this.errorProvider.Icon.Width;
 				}
+				// Mono's ErrorProvider puts its icon window in the panel, ending at the panel's edge; its margin
+				// grew the auto-sized panel, so the boxes, at every layout.
+				else if (childControl.GetType().DeclaringType == typeof(ErrorProvider))
+					childControl.Margin = Padding.Empty;
 			}
 		}
 
@@ -1830,7 +1834,7 @@ namespace DorraBex.Offline.Forms.Shared.Login
             // LoginControl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.BackColor = System.Drawing.SystemColors.Window;
             this.Controls.Add(this.changeCredentialsButtonPanel);
             this.Controls.Add(this.changePersonalInfoPanel);
