@@ -73,10 +73,11 @@ namespace DorraBex.Offline.CaseTracking.Forms
         {
             InitializeComponent();
 
+            MdiParent = frame as Form;
+
             // force creation of handle so BeginInvoke does not throw an exception at some later point
             while (!IsHandleCreated) { IntPtr handle = Handle; }
 
-            MdiParent = frame as Form;
             m_messageReader = messageReader;
             m_kfiOfferHandler = kfiOfferHandler;
             _caseStorage = caseStorage;
