@@ -2037,6 +2037,7 @@ namespace DorraBex.Offline.Application
 
         public void ClearMenuItems()
         {
+            DropMaximizedMenuCopies();
             var menuItems = Menu.MenuItems;
             // Iterates backwards, because removing an item shifts the indices of the ones after
             // it.
@@ -2069,7 +2070,22 @@ namespace DorraBex.Offline.Application
 
         public void UpdateMenuItem(MenuItemDefinition definition)
         {
+            DropMaximizedMenuCopies();
             UpdateMenuItem(definition, menu);
+        }
+
+        /// <summary>
+        /// Mono shows a maximized child under a copy of this menu made the first time that child was
+        /// maximized (for the main menu page, the logged-out menu) and never copies it again, so the
+        /// copies are dropped whenever the menu changes. Windows has no such copy to drop.
+        /// </summary>
+        private void DropMaximizedMenuCopies()
+        {
+            foreach (Form child in MdiChildren)
+            {
+                object windowManager = typeof(Form).GetProperty("WindowManager", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(child);
+                windowManager?.GetType().GetField("maximized_menu", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(windowManager, null);
+            }
         }
 
         /// <summary>
