@@ -183,6 +183,8 @@ namespace DorraBex.Offline.Storage
                     return new BtlFaf();
                 case raldaroFormType.KFI:
                     return new Kfi();
+                case raldaroFormType.T2KFI:
+                    return new T2Kfi();
                 default:
                     return new UnknownFormIllustration();
             }

@@ -252,6 +252,7 @@ namespace DorraBex.Offline.Storage
                 case raldaroFormType.BTLFAF:
                     return BTLFAF_CONFIG_KEY;
                 case raldaroFormType.KFI:
+                case raldaroFormType.T2KFI:
                     return KFI_CONFIG_KEY;
                 default:
                     throw new ArgumentOutOfRangeException("formType", formType, "No form configuration for this form type.");
@@ -298,10 +299,15 @@ namespace DorraBex.Offline.Storage
         }
 
         /// <summary>
-        /// The form type part of a form's key: its leading capital letters, e.g. "BTLDIP" of "BTLDIP12".
+        /// The form type part of a form's key: its leading capital letters, e.g. "BTLDIP" of "BTLDIP12",
+        /// or T2KFI of a downloaded illustration's "T2KFI" and reference.
         /// </summary>
         private static string GetFormName(string key)
         {
+            if (key.StartsWith(raldaroFormType.T2KFI.ToString(), StringComparison.Ordinal))
+            {
+                return raldaroFormType.T2KFI.ToString();
+            }
             int length = 0;
             while (length < key.Length && key[length] >= 'A' && key[length] <= 'Z')
             {

@@ -659,6 +659,7 @@ namespace DorraBex.Offline.Application
             FormUtilities.RegisterForm(new DorraBex.Offline.Storage.FormIllustration.Types.Kfi(), typeof(KFIForm));
             FormUtilities.RegisterForm(new DorraBex.Offline.Storage.FormIllustration.Types.ResiKfi(), typeof(KFIForm));
             FormUtilities.RegisterForm(new DorraBex.Offline.Storage.FormIllustration.Types.BtlKfi(), typeof(KFIForm));
+            FormUtilities.RegisterForm(new DorraBex.Offline.Storage.FormIllustration.Types.T2Kfi(), typeof(KFIForm));
 
             // The DIP and full application forms host WPF views. Where the runtime has no WPF
             // (Mono) their types cannot load; they then stay unregistered and the frame still starts.

@@ -479,9 +479,9 @@ namespace DorraBex.Offline.CaseTracking.Forms
             // ListItem selection, as InitialiseComboboxes sets index 0.
             string selectedType = ((ListItem)cmbType.SelectedItem).Value;
 
-            // An online search is offered only when the local search returned nothing for the
-            // "KFI" type; data is the current-cases list, not the archive one.
-            if (selectedType == "KFI" && data.Count == 0)
+            // An online search is offered only when the local search returned nothing for an
+            // illustration type (its token "Kfi|..."); data is the current-cases list, not the archive one.
+            if (selectedType.StartsWith(FormType.Kfi + "|") && data.Count == 0)
             {
                 // Do NOT start an online search when we could not find any results in the database, the network status
                 // is not connected, no club or network has been entered and no search constraints have been given.

@@ -418,10 +418,11 @@ namespace DorraBex.Offline.CaseTracking.Forms
 								string stringResult = CaseManager.DownloadKfi(refCode, null, m_User);
 
                                 // The dialog stays open when the download failed (no name). It also
-                                // stays open after opening a PDF.
+                                // stays open after opening a PDF. The form loads the stored data by
+                                // its type and id: the name is "T2KFI" followed by the reference.
                                 if (!string.IsNullOrEmpty(stringResult))
                                 {
-									((IShowForm)m_parentCaseManagement.MdiParent).ShowForm("T2KFI", stringResult, false, true);
+									((IShowForm)m_parentCaseManagement.MdiParent).ShowForm("T2KFI", stringResult.Substring("T2KFI".Length), false, true);
                                     Close();
                                 }
 		

@@ -120,7 +120,8 @@ namespace Enterprise.Tests.CaseTracking
                 DefaultFormSubmitter submitter = new DefaultFormSubmitter(RegistrationManager.RegistrationService);
 
                 // An illustration: its reference and PDF land in the case's index entry.
-                string kfi = SaveCase("KFI", "<data mgr_name='kfiForm'><field name='grpIllustrationType' value='1'/>"
+                string kfi = SaveCase("KFI", "<data mgr_name='kfiForm'><formids><formid value=''/></formids><form_properties><field name='modifiedInVersion' value='1.0.0.0'/></form_properties>"
+                    + "<field name='grpIllustrationType' value='1'/>"
                     + "<field name='txtSecuredLoanAmount'>150000</field><field name='txtLoanTerm'>25</field><field name='txtSchemeCode'>R2FX</field>"
                     + "<field name='referenceNumber'/><field name='submissionDate'/><field name='t2KFI'/>"
                     + "<applicant_list><applicant><field name='txtSurname'>Kay</field></applicant></applicant_list></data>");
@@ -131,6 +132,14 @@ namespace Enterprise.Tests.CaseTracking
                 Assert.Equal(((int)TransactionStatus.Complete).ToString(), illustration.SelectSingleNode("transactionStatus").InnerText);
                 string pdf = Path.Combine(StorageLocator.PDFsFolder, illustration.SelectSingleNode("pdf").InnerText);
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+
+                // Its downloaded data (T2), stored under "T2KFI" and the reference, pre-populates a new Illustration from
+                // Case Management's online search (KFIT4Results): the form registered for "T2KFI" loads it by that name.
+                Assert.Equal("T2KFI" + reference, ((XmlDocument)new StorageManager().GetDataWithoutConfig("KFI" + kfi)).SelectSingleNode("data/field[@name='t2KFI']").InnerText);
+                string kfiType = FormTypeUtils.GetFormIllustration(FormTypeUtils.GetRaldaroFormTypeFromString("T2KFI")).RaldaroFormType.ToString();
+                XmlDocument downloaded = new StorageManager().GetMigratedFormData(kfiType + reference);
+                Assert.Equal("kfiForm", downloaded.SelectSingleNode("/form/config/@mgr_name").Value);
+                Assert.Equal("150000", downloaded.SelectSingleNode("/form/data/field[@name='txtSecuredLoanAmount']").InnerText);
 
                 // Two DIPs, within and beyond the lender's loan-to-value, each given an application number. Their
                 // decisions come as messages, written to the index as Case Management does.
