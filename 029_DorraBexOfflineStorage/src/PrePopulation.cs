@@ -15,8 +15,8 @@ namespace DorraBex.Offline.Storage
     /// data the two forms share: each template field with a field of the same name at the same
     /// place in the source gets the source's value, and each list (an "X_list" element) gets one
     /// item per source item. (The DIP types share one form, so one is copied to another whole.)
-    /// The new form is saved (and indexed) with the source recorded as the
-    /// form it was made from.
+    /// The new form is saved (and indexed, but for a full application) with the source recorded
+    /// as the form it was made from.
     /// </summary>
     public static class PrePopulation
     {
@@ -269,11 +269,15 @@ namespace DorraBex.Offline.Storage
             return template.DocumentElement.SelectSingleNode(string.IsNullOrEmpty(dataPath) ? "data" : dataPath);
         }
 
+        /// <summary>
+        /// A full application is stored without an index entry, as GenerateFaf stores it: its form
+        /// opens it as a generated form, drops the id, and its first save makes the case.
+        /// </summary>
         private static string Save(IStorageManager storageManager, raldaroFormType targetFormType, string sourceFormKey, XmlElement data)
         {
             string formName = targetFormType == raldaroFormType.AIP ? raldaroFormType.DIP.ToString() : targetFormType.ToString();
             string newFormId = string.Empty;
-            storageManager.AddForm(formName, ref newFormId, sourceFormKey, data, true);
+            storageManager.AddForm(formName, ref newFormId, sourceFormKey, data, targetFormType != raldaroFormType.FAF && targetFormType != raldaroFormType.BTLFAF);
             return newFormId;
         }
 

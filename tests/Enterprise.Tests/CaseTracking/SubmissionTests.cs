@@ -9,9 +9,11 @@ using DorraBex.Offline.CaseTracking;
 using DorraBex.Offline.CaseTracking.CaseTracking;
 using DorraBex.Offline.CaseTracking.Decisions;
 using DorraBex.Offline.CaseTracking.FormServices;
+using DorraBex.Offline.CaseTracking.PrePopulation;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.FormIllustration.Types;
+using DorraBex.Offline.Storage.StorageIndex;
 using DorraBex.Offline.Storage.StorageProviders;
 using DorraBex.RemoteServices.FormSubmission;
 using DorraBex.Security;
@@ -156,6 +158,17 @@ namespace Enterprise.Tests.CaseTracking
                 Assert.Equal(((int)Decision.Accept).ToString(), Entry(accepted).SelectSingleNode("decision").InnerText);
                 Assert.Equal("150000", Entry(accepted).SelectSingleNode("generatedSecuredAmount").InnerText);
                 Assert.Equal(((int)Decision.Decline).ToString(), Entry(declined).SelectSingleNode("decision").InnerText);
+
+                // Case Management pre-populates a full application from the accepted DIP: the form opens it as a generated
+                // form and drops its id, so it is no case until its first save, which makes one case linked to the DIP.
+                Case acceptedCase = new SearchIndexCaseReader(SearchIndex.Instance).GetCases().Single(c => c.StorageKey == "DIP" + accepted);
+                PrePopResult faf = PrePopUtils.PrePop(PrePopUtils.GetPrePopSourceForm(acceptedCase, UserManager.ObsoleteCurrentUser), new ResiFaf());
+                Assert.Equal(formLoadResult.Success, faf.FormLoadResult);
+                string fafId = string.Empty;
+                new StorageManager().AddForm(faf.FormType, ref fafId, string.Empty, ((XmlDocument)new StorageManager().GetDataWithoutConfig(faf.FormType + faf.FormId)).DocumentElement, true);
+                using (XmlReadLock index = SearchIndex.Instance.Read())
+                    Assert.Equal(fafId, Assert.Single(index.Data.SelectNodes("/index/document[type='FAF']").Cast<XmlNode>()).SelectSingleNode("formID").InnerText);
+                Assert.Equal(accepted, Entry(fafId).SelectSingleNode("dipSource").InnerText);
 
                 // Tracking asks the lender for the stored status of the cases.
                 List<CasetrackApplicationResponse> tracked = new List<CasetrackApplicationResponse>();
