@@ -468,6 +468,10 @@ namespace DorraBex.Offline.Storage
                     SetValue(entry, "club", club.Name);
                 }
             }
+            // The case's intermediary: the registration ID the form names (cboIntermediary, or the DIP's
+            // cmbIntermediary), which Case Management's search filters by.
+            string intermediary = DorraBex.Shared.Utilities.XmlUtils.GetAttribute(data, "value", "field[@name='cboIntermediary']");
+            SetValue(entry, "RALDAROUserID", string.IsNullOrEmpty(intermediary) ? DorraBex.Shared.Utilities.XmlUtils.GetAttribute(data, "value", "field[@name='cmbIntermediary']") : intermediary);
             // The version the form was last saved by, which Case Management checks before submitting.
             SetValue(entry, "modifiedInVersion", DorraBex.Shared.Utilities.XmlUtils.GetAttribute(data, "value", "form_properties/field[@name='modifiedInVersion']"));
             SetValue(entry, "statusDate", now);

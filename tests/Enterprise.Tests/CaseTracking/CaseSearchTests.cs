@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using System.Xml;
+using DorraBex.Offline.Storage;
+using DorraBex.Offline.Storage.StorageIndex;
+using DorraBex.Utilities.ServiceLocation;
+using Xunit;
+
+namespace Enterprise.Tests.CaseTracking
+{
+    /// <summary>
+    /// Case Management's search by intermediary finds a saved case by the intermediary its form names.
+    /// </summary>
+    public class CaseSearchTests
+    {
+        [Fact]
+        public void ASavedCase_IsFoundByTheIntermediaryItsFormNames()
+        {
+            if (Environment.GetEnvironmentVariable("PROGRAMDATA") == null)
+                Environment.SetEnvironmentVariable("PROGRAMDATA", Path.Combine(Path.GetTempPath(), "Enterprise.Tests." + Guid.NewGuid().ToString("N")));
+            ServiceLocator.Instance.TearDown();
+            ServiceLocator.Instance.Register<ISearchIndex>(new SearchIndex());
+
+            XmlNode data = new StorageManager().GetConfigData(StorageManager.KFI_CONFIG_KEY).SelectSingleNode("/form/data");
+            data.SelectSingleNode("field[@name='cboIntermediary']/@value").Value = "304512";
+            string id = string.Empty;
+            new StorageManager().AddForm("KFI", ref id, string.Empty, data, true);
+
+            var cases = new ApplicationMetadataRepository(new SearchIndexCaseReader(SearchIndex.Instance));
+            Assert.Contains(cases.GetApplicationMetadata(new FilterOptions { Intermediary = 304512 }), c => c.StorageKey == "KFI" + id);
+            Assert.DoesNotContain(cases.GetApplicationMetadata(new FilterOptions { Intermediary = 407733 }), c => c.StorageKey == "KFI" + id);
+        }
+    }
+}
