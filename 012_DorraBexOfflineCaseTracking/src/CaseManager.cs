@@ -2357,7 +2357,9 @@ namespace DorraBex.Offline.CaseTracking
                                 XmlNode kfiIdNode = xmlDoc.SelectSingleNode("data/field[@name='t2KFI']");
                                 if (kfiIdNode != null && kfiIdNode.InnerText != null)
                                 {
-                                    XmlDocument kfiXmlDoc = (XmlDocument)storageManager.GetDataWithoutConfig(kfiIdNode.InnerText);
+                                    XmlDocument kfiXmlDoc = (XmlDocument)(action == ArchiveAction.Archive
+                                        ? storageManager.GetDataWithoutConfig(kfiIdNode.InnerText)
+                                        : storageManager.GetDataFromArchive(kfiIdNode.InnerText));
                                     if (kfiXmlDoc != null)
                                     {
                                         MoveItemsInStorage(action, kfiIdNode.InnerText, kfiXmlDoc);

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Xml;
 using DorraBex.Offline.Storage.Lockable;
 using DorraBex.Utilities.ServiceLocation;
@@ -47,6 +48,8 @@ namespace DorraBex.Offline.Storage
                 index.DocumentElement.AppendChild(index.CreateElement("lastArchivedDate"));
                 storageManager.AddToArchive(StorageManager.ARCHIVE_SEARCH_INDEX_KEY, index);
             }
+            // Archiving moves the cases' illustration PDFs and decision certificates into this folder.
+            Directory.CreateDirectory(storageManager.ArchivePdfDirectoryLocation());
             return index;
         }
     }
