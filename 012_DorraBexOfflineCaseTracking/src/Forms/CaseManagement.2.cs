@@ -352,6 +352,15 @@ namespace DorraBex.Offline.CaseTracking.Forms
             {
                 //Re-synch the datasource & datagrid and repaint the datagrid
                 grid.BindingContext[gridsDataSource].ResumeBinding();
+                // Mono's ResumeBinding only lifts the suspension: its grid keeps the rows it had (none for the archive
+                // grid, bound to its empty list first) and its list position, however the list was refilled. There
+                // the grid reads the list afresh under a new binding context, its selection of the old rows cleared
+                // first, as a list reset does.
+                if (Type.GetType("Mono.Runtime") != null && grid.DataSource == gridsDataSource)
+                {
+                    typeof(DataGrid).GetMethod("ResetSelection", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, null);
+                    grid.BindingContext = new BindingContext();
+                }
             }
 
             // Search may reach here already off the UI thread, so DisplayResults is marshalled
