@@ -9,9 +9,11 @@ using DorraBex.Offline.CaseTracking;
 using DorraBex.Offline.CaseTracking.CaseTracking;
 using DorraBex.Offline.CaseTracking.Decisions;
 using DorraBex.Offline.CaseTracking.FormServices;
+using DorraBex.Offline.CaseTracking.Forms;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.FormIllustration.Types;
+using DorraBex.Offline.Storage.StorageIndex;
 using DorraBex.Offline.Storage.StorageProviders;
 using DorraBex.RemoteServices.FormSubmission;
 using DorraBex.Security;
@@ -195,6 +197,54 @@ namespace Enterprise.Tests.CaseTracking
             finally
             {
                 ServiceLocator.Instance.Register<IFormSubmission>(DorraBex.RemoteServices.RemoteServices.MockServiceContext, null);
+                MessageReader.Reset();
+                UserContext.Clear();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void AnArchivedIllustration_IsRestoredWithItsPdfAndItsStoredIllustrationData()
+        {
+            string folder = LogIn();
+            try
+            {
+                string kfi = SaveCase("KFI", "<data mgr_name='kfiForm'><field name='grpIllustrationType' value='1'/>"
+                    + "<field name='txtSecuredLoanAmount'>90000</field><field name='txtLoanTerm'>20</field><field name='txtSchemeCode'>R2FX</field>"
+                    + "<field name='referenceNumber'/><field name='submissionDate'/><field name='t2KFI'/>"
+                    + "<applicant_list><applicant><field name='txtSurname'>Lane</field></applicant></applicant_list></data>");
+                DefaultFormSubmitter submitter = new DefaultFormSubmitter(RegistrationManager.RegistrationService);
+                submitter.HandleResponse(FormInfoManager.GetFormInfo(kfi), submitter.SubmitForm(FormInfoManager.GetFormInfo(kfi), FormSubmissionOptions.None));
+                StorageManager storage = new StorageManager();
+                string pdf = Entry(kfi).SelectSingleNode("pdf").InnerText;
+                string illustrationData = ((XmlDocument)storage.GetDataWithoutConfig("KFI" + kfi)).SelectSingleNode("data/field[@name='t2KFI']").InnerText;
+                Assert.True(storage.Contains(illustrationData));
+
+                // Archived and restored as Case Management does, from the case as its index lists it: the PDF and the
+                // stored illustration data go into the archive and come back.
+                CaseManager manager = new CaseManager(UserManager.ObsoleteCurrentUser, storage, MessageReader.Instance);
+                foreach (ArchiveAction action in new[] { ArchiveAction.Archive, ArchiveAction.Restore })
+                {
+                    ISearchIndex from = action == ArchiveAction.Archive ? (ISearchIndex)SearchIndex.Instance : ArchiveSearchIndex.Instance;
+                    Case illustration = new SearchIndexCaseReader(from).GetCases().Single(c => c.FormID.ToString() == kfi);
+                    DorraBex.Offline.CaseTracking.Forms.ProgressBar progress = new DorraBex.Offline.CaseTracking.Forms.ProgressBar(ProgressBarModes.Archiving, 1);
+                    try
+                    {
+                        Assert.Equal(string.Empty, manager.ArchiveOrRestoreCases(new List<Case> { illustration }, action, progress));
+                    }
+                    finally
+                    {
+                        progress.Close();
+                    }
+                    bool archived = action == ArchiveAction.Archive;
+                    Assert.Equal(archived, File.Exists(Path.Combine(storage.ArchivePdfDirectoryLocation(), pdf)));
+                    Assert.Equal(!archived, File.Exists(Path.Combine(StorageLocator.PDFsFolder, pdf)));
+                    Assert.Equal(archived, storage.ArchiveContains(illustrationData));
+                    Assert.Equal(!archived, storage.Contains(illustrationData));
+                }
+            }
+            finally
+            {
                 MessageReader.Reset();
                 UserContext.Clear();
                 Directory.Delete(folder, true);
