@@ -320,12 +320,11 @@ namespace DorraBex.Offline.CaseTracking.Forms
                                         // If PDFPath is rooted, Path.Combine returns it unchanged
                                         // and the PDFs folder is ignored.
                                         String fullPath = Path.Combine(StorageLocator.PDFsFolder, PDFPath);
-                                        ProcessStartInfo startInfo = new ProcessStartInfo(fullPath);
-                                        startInfo.UseShellExecute = true;
 
                                         try
                                         {
-                                            Process.Start(startInfo);
+                                            // Opened with the viewer the system has for it (shell execute on Windows, xdg-open on Unix).
+                                            DorraBex.Shared.Utilities.FileUtils.ProcessStartFile(fullPath);
                                             closeForm = true;
                                         }
                                         catch (Exception)
