@@ -212,7 +212,7 @@ namespace DorraBex.Offline.Application
 		public static void Initialize()
 		{
 			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IRegistrationWebService)), typeof(RegistrationWebService));
-			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IUpdateService)), typeof(UpdateServiceWse));
+			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IUpdateService)), typeof(UpdateService));
 			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IAddressService)), typeof(AddressService));
 			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IMessageService)), typeof(MessageService));
 			ServiceConfiguration.AddService(new ServiceIdentifier(string.Empty, typeof(IAuditInfo)), typeof(AuditInfo));
@@ -230,7 +230,7 @@ namespace DorraBex.Offline.Application
 			ServiceConfiguration.Web.Add(typeof(RegistrationWebService), WebConfigurationRegistration);
 			
 			WebConfiguration WebConfigurationUpdateManager = CreateWebConfiguration(ServiceConfiguration.Web.Default, WebServiceUriConfiguration.ServiceUriUpdateManager);
-			ServiceConfiguration.Web.Add(typeof(UpdateServiceWse), WebConfigurationUpdateManager);
+			ServiceConfiguration.Web.Add(typeof(UpdateService), WebConfigurationUpdateManager);
 
 			WebConfiguration WebConfigurationAddress = CreateWebConfiguration(ServiceConfiguration.Web.Default, WebServiceUriConfiguration.ServiceUriAddress);
 			ServiceConfiguration.Web.Add(typeof(AddressService), WebConfigurationAddress);

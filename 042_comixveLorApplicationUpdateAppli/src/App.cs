@@ -196,12 +196,12 @@ namespace com.ixveLor.ApplicationUpdate.Application
             // Setup web service configuration for UpdateManager
             ServiceConfiguration.AddService(
                 new ServiceIdentifier(String.Empty, typeof(IUpdateService)),
-                typeof(UpdateServiceWse));
+                typeof(UpdateService));
 
             // Setup web service configuration for UpdateManager
             WebConfiguration webConfiguration = new WebConfiguration(ServiceConfiguration.Web.Default);
             webConfiguration.Url = WebServiceUriConfiguration.ServiceUriUpdateManager;
-            ServiceConfiguration.Web.Add(typeof(UpdateServiceWse), webConfiguration);
+            ServiceConfiguration.Web.Add(typeof(UpdateService), webConfiguration);
 
             // Setup web service configuration for ApplicationUpdater
             ServiceConfiguration.AddService(

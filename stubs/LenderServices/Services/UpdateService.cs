@@ -1,6 +1,7 @@
 // Stand-in for the lender's application update service (UpdateService.asmx): whether a client version needs an
 // update, and the update manifest, computed from the newest version in the update folder Data/Public/Updates/<version>/
 // (the files of that version as they sit in the application folder, served over https at /Updates/<version>/).
+// UpdateRequired and GetUpdates answer a signed-in caller only (the client's AuthHeader, see Caller.Of).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,15 +19,17 @@ namespace LenderServices.Services
 		[Operation("UpdateRequired")]
 		public XElement UpdateRequired(SoapRequest request)
 		{
+			string caller = Caller.NameOf(request, Store);
 			Version newest = UpdateFolder.Newest(Store);
 			bool required = newest != null && newest > ClientVersion(request);
-			Console.WriteLine("  update check for " + request.Value("clientVersion") + ": newest " + (newest?.ToString() ?? "none") + ", update " + required);
+			Console.WriteLine("  update check by " + caller + " for " + request.Value("clientVersion") + ": newest " + (newest?.ToString() ?? "none") + ", update " + required);
 			return Response(request, E(request, "UpdateRequiredResult", required ? "true" : "false"));
 		}
 
 		[Operation("GetUpdates")]
 		public XElement GetUpdates(SoapRequest request)
 		{
+			Caller.Of(request, Store);
 			Version client = ClientVersion(request);
 			Version newest = UpdateFolder.Newest(Store);
 			var result = E(request, "GetUpdatesResult");

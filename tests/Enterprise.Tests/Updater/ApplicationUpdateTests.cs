@@ -37,7 +37,7 @@ namespace Enterprise.Tests.Updater
             ServiceConfiguration.RemoveService(id);
             LenderServices.Use();
             if (ServiceConfiguration.GetService(id) == null)
-                ServiceConfiguration.AddService(id, typeof(UpdateServiceWse));
+                ServiceConfiguration.AddService(id, typeof(UpdateService));
             // The update check runs after login and carries the session ticket.
             _offline = LenderServices.UseOfflineFolder();
             LenderServices.LoginResult login = LenderServices.LogIn(LenderServices.User, LenderServices.Password, LenderServices.Answers);
