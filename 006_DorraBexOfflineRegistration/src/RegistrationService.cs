@@ -344,7 +344,7 @@ namespace DorraBex.Offline.Registration
 				}
 			}
 
-			if (request.Permissions.Contains(UserPermission.EnableSubordinateAdminDetail))
+			if (request.Permissions.Contains(UserPermission.EnableAdministrators))
 			{
 				if (!(Role.Intermediary.Equals(request.UserRole) ||
 					  Role.Supervisor.Equals(request.UserRole)))
@@ -458,7 +458,7 @@ namespace DorraBex.Offline.Registration
 			{
 				// Only intermediaries are checked and toggled. For any other role the method
 				// returns without doing anything and without an error.
-				if (!GetUserInformation().HasPermission(UserPermission.EnableSubordinateAdminDetail))
+				if (!GetUserInformation().HasPermission(UserPermission.EnableAdministrators))
 				{
 					throw new RegistrationException(RegistrationResult.PermissionDenied, "ToggleUserActive",
 						"You do not have permission to enable/disable administrators");

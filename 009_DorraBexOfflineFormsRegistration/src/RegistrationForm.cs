@@ -1125,19 +1125,19 @@ namespace DorraBex.Offline.Forms.Registration
                 List<UserPermission> permissions = new List<UserPermission>();
                 if (registrationRequest.UserRole.Equals(Role.Intermediary))
                 {
-                    if (rdoWithRights.Checked && !permissions.Contains(UserPermission.EnableSubordinateAdminDetail))
+                    if (rdoWithRights.Checked && !permissions.Contains(UserPermission.EnableAdministrators))
                     {
-                        permissions.Add(UserPermission.EnableSubordinateAdminDetail);
+                        permissions.Add(UserPermission.EnableAdministrators);
                     }
-                    if (rdoWithoutRights.Checked && permissions.Contains(UserPermission.EnableSubordinateAdminDetail))
+                    if (rdoWithoutRights.Checked && permissions.Contains(UserPermission.EnableAdministrators))
                     {
-                        permissions.Remove(UserPermission.EnableSubordinateAdminDetail);
+                        permissions.Remove(UserPermission.EnableAdministrators);
                     }
                 }
                 else if (registrationRequest.UserRole.Equals(Role.Supervisor))
                 {
                     //No GUI for this. but on Save we need to add the Supervisor one automatically                
-                    permissions.Add(UserPermission.EnableSubordinateAdminDetail);
+                    permissions.Add(UserPermission.EnableAdministrators);
                 }
 
                 // Visible is false whenever any parent panel is hidden. That happens for

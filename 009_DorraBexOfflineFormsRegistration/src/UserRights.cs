@@ -881,15 +881,15 @@ namespace DorraBex.Offline.Forms.Registration
                     }
 
                     // For brokers and intermediaries these radios were loaded from the user. When
-                    // neither is checked, EnableSubordinateAdminDetail is left as it was.
-                    if (rdoWithRights.Checked && !permissions.Contains(UserPermission.EnableSubordinateAdminDetail))
+                    // neither is checked, EnableAdministrators is left as it was.
+                    if (rdoWithRights.Checked && !permissions.Contains(UserPermission.EnableAdministrators))
                     {
-                        permissions.Add(UserPermission.EnableSubordinateAdminDetail);
+                        permissions.Add(UserPermission.EnableAdministrators);
                     }
 
-                    if (rdoWithoutRights.Checked && permissions.Contains(UserPermission.EnableSubordinateAdminDetail))
+                    if (rdoWithoutRights.Checked && permissions.Contains(UserPermission.EnableAdministrators))
                     {
-                        permissions.Remove(UserPermission.EnableSubordinateAdminDetail);
+                        permissions.Remove(UserPermission.EnableAdministrators);
                     }
 
                     // Yes/No is loaded for every role at retrieval, so for non-administrators
@@ -1058,9 +1058,9 @@ namespace DorraBex.Offline.Forms.Registration
                     errorProviderMandatory.SetError(cmbAdminUsers, this.m_strMandatoryToolTip);
                     errorProvider.SetError(cmbAdminUsers, string.Empty);
                
-					// Only a supervisor with EnableSubordinateAdminDetail may change the user's status;
+					// Only a supervisor with EnableAdministrators may change the user's status;
 					// otherwise the status radios are shown disabled.
-					if(supervisor.HasPermission(UserPermission.EnableSubordinateAdminDetail))
+					if(supervisor.HasPermission(UserPermission.EnableAdministrators))
 					{
 						EnableEnableDisableRdoBtns();
 					}
@@ -1217,8 +1217,8 @@ namespace DorraBex.Offline.Forms.Registration
 
 		private void SetIntermediaryFields(SubordinateUser intermediary)
 		{
-            rdoWithRights.Checked   =  intermediary.HasPermission(UserPermission.EnableSubordinateAdminDetail);
-			rdoWithoutRights.Checked = !intermediary.HasPermission(UserPermission.EnableSubordinateAdminDetail);
+            rdoWithRights.Checked   =  intermediary.HasPermission(UserPermission.EnableAdministrators);
+			rdoWithoutRights.Checked = !intermediary.HasPermission(UserPermission.EnableAdministrators);
         }
         #endregion
 

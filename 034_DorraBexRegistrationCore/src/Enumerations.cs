@@ -51,7 +51,6 @@ namespace DorraBex.Registration.Core
         ViewCompanyDraftCases = 11,
         CreateCompanyParentCases = 12,
         EditCompanyParentCases = 13,
-        EnableSubordinateAdminDetail = 14,
     }
 
     public enum RoutePermission

@@ -184,7 +184,7 @@ namespace LenderServices.Services
 				XElement target = UserDirectory.Find(directory, subordinate);
 				if (target == null)
 					return ReturnCode.UserNotFound;
-				if (!IsSuperiorOf(caller, target) || !caller.Permissions.Contains("EnableSubordinateAdminDetail"))
+				if (!IsSuperiorOf(caller, target) || !caller.Permissions.Contains("EnableAdministrators"))
 					return ReturnCode.InsufficientPrivileges;
 				target.SetAttributeValue("active", isActive);
 				return ReturnCode.Ok;
