@@ -16,11 +16,12 @@ namespace DorraBex.DataModel.Enums
         [Order(3), Description("Self-employed")]
         SelfEmployed = 9,
         /// <summary>
-        /// Listed with the self-employed; its employer address is the trading address.
+        /// The view models' names for statuses this enum's lists do not offer (ReadOnly): a business
+        /// owner's employer address is the trading address.
         /// </summary>
-        [Order(3), Description("Business owner")]
+        [Order(3), Description("Business owner"), ReadOnly(true)]
         BusinessOwner = 16,
-        [Order(3), Description("Self-employed (freelance)")]
+        [Order(3), Description("Self-employed (freelance)"), ReadOnly(true)]
         SelfEmployedFreelance = 17,
         [Order(4), Description("Contract")]
         OnContract = 6,
