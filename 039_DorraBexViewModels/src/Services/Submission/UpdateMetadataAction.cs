@@ -56,7 +56,7 @@ namespace DorraBex.ViewModels.Services.Submission
                     context.BlockSubmission();
                     break;
                 default:
-                    exposeMetadata.Metadata.SummaryStatus = SummaryStatus.Complete;
+                    exposeMetadata.Metadata.SummaryStatus = SummaryStatus.OfferAvailable;
                     break;
             }
 
