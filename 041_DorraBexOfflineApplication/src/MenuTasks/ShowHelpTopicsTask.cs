@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using DorraBex.Components;
 using DorraBex.Offline.Forms.Shared;
+using DorraBex.Shared.Utilities;
 
 namespace DorraBex.Offline.Application.MenuTasks
 {
@@ -31,7 +32,14 @@ namespace DorraBex.Offline.Application.MenuTasks
                 // Help is shown only when the frame is open and the file is on disk; otherwise
                 // nothing happens.
                 if (mdiFrame != null && helpFileFileInfo.Exists)
-                    Help.ShowHelp(mdiFrame, helpFileFileInfo.FullName, this.navigator);
+                {
+                    // Mono's Help.ShowHelp does nothing, so on Unix the help file is opened with the
+                    // system's handler (without the navigator, which only the Windows help viewer takes).
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        FileUtils.ProcessStartFile(helpFileFileInfo.FullName);
+                    else
+                        Help.ShowHelp(mdiFrame, helpFileFileInfo.FullName, this.navigator);
+                }
             }
         }
 
