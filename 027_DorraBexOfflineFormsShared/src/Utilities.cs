@@ -22,11 +22,7 @@ namespace DorraBex.Offline.Forms.Shared
 				// The wait cursor is reset only on success. If Process.Start throws, the cursor is
 				// left as the wait cursor.
 				Cursor.Current = Cursors.WaitCursor;
-				ProcessStartInfo startInfo = new ProcessStartInfo(fileName);
-				// Shell execute is what lets a document path open in its associated viewer instead
-				// of being run as an executable.
-				startInfo.UseShellExecute = true;
-				Process.Start(startInfo);
+				DorraBex.Shared.Utilities.FileUtils.ProcessStartFile(fileName);
 				Cursor.Current = Cursors.Default;
 			}
 			catch
@@ -46,9 +42,7 @@ namespace DorraBex.Offline.Forms.Shared
 			try
 			{
 				Cursor.Current = Cursors.WaitCursor;
-				ProcessStartInfo startInfo = new ProcessStartInfo(fileName);
-				startInfo.UseShellExecute = true;
-				Process.Start(startInfo);
+				DorraBex.Shared.Utilities.FileUtils.ProcessStartFile(fileName);
 				Cursor.Current = Cursors.Default;
 			}
 			catch (Exception ex)
