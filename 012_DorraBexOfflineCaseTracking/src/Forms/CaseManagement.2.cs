@@ -352,6 +352,9 @@ namespace DorraBex.Offline.CaseTracking.Forms
             {
                 //Re-synch the datasource & datagrid and repaint the datagrid
                 grid.BindingContext[gridsDataSource].ResumeBinding();
+                // Mono's ResumeBinding does not tell the grid the list changed (it kept its old row
+                // count, and selecting a new row threw): the refresh does.
+                ((CurrencyManager)grid.BindingContext[gridsDataSource]).Refresh();
             }
 
             // Search may reach here already off the UI thread, so DisplayResults is marshalled
