@@ -194,7 +194,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
         {
             kfiSelectorGrid.AutoSize = true;
             // Day first with a 24-hour clock, to the second.
-            kfiSelectorGrid.Columns["Timestamp"].DefaultCellStyle.Format = "dd/MM/yyyy HH:mm:ss";
+            kfiSelectorGrid.Columns["TimeStamp"].DefaultCellStyle.Format = "dd/MM/yyyy HH:mm:ss";
             RefreshColumnHeaders();
         }
 
