@@ -388,7 +388,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
             {
                 // Marshals onto the UI thread and returns at once, so grid and property view are
                 // touched only on the thread that owns them.
-                this.Invoke(new MethodInvoker(this.UpdateSelectedCasePropertyList), ca_DataGrid);
+                this.Invoke(new MethodInvoker(this.UpdateSelectedCasePropertyList));
                 return;
             }
 
