@@ -22,7 +22,6 @@ namespace DorraBex.Offline.Forms.Shared
 				// The wait cursor is reset only on success. If Process.Start throws, the cursor is
 				// left as the wait cursor.
 				Cursor.Current = Cursors.WaitCursor;
-				// Opened with the viewer the system has for it (shell execute on Windows, xdg-open on Unix).
 				DorraBex.Shared.Utilities.FileUtils.ProcessStartFile(fileName);
 				Cursor.Current = Cursors.Default;
 			}
