@@ -486,6 +486,29 @@ namespace DorraBex.Offline.Storage
                 entry.RemoveChild(buyToLetFlag);
             }
 
+            // A buy-to-let DIP lists its properties (Property_list/Property, the first the master), each kept
+            // under its id for the application number, status and decision its submission and decision give it.
+            if (formName == raldaroFormType.BTLDIP.ToString())
+            {
+                int record = 0;
+                foreach (XmlElement property in data.SelectNodes("Property_list/Property"))
+                {
+                    string id = property.GetAttribute("id");
+                    XmlElement item = entry.SelectSingleNode(string.Format("properties/property[id='{0}']", id)) as XmlElement;
+                    if (item == null)
+                    {
+                        item = (XmlElement)(entry.SelectSingleNode("properties") ?? entry.AppendChild(index.CreateElement("properties"))).AppendChild(index.CreateElement("property"));
+                        SetValue(item, "id", id);
+                        SetValue(item, "caseID", string.Empty);
+                        SetValue(item, "transactionStatus", "0");
+                        SetValue(item, "errorText", string.Empty);
+                    }
+                    SetValue(item, "propertyRecordNumber", (++record).ToString(CultureInfo.InvariantCulture));
+                    SetValue(item, "isMasterProperty", record == 1 ? "true" : "false");
+                    SetValue(item, "loanAmount", GetFieldValue(property, "tbSecuredLoanAmount"));
+                }
+            }
+
             for (int applicant = 1; applicant <= 2; applicant++)
             {
                 XmlNode applicantData = data.SelectSingleNode(string.Format("applicant_list/applicant[{0}]", applicant));
