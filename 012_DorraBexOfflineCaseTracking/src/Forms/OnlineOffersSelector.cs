@@ -107,9 +107,8 @@ namespace DorraBex.Offline.CaseTracking.Forms
             {
                 try
                 {
-                    // On .NET Framework this starts through the shell, so the file opens in the
-                    // viewer registered for PDFs.
-                    Process.Start(offerSelected.OfferPdfFilePath);
+                    // The file opens in the viewer the system has for PDFs.
+                    FileUtils.ProcessStartFile(offerSelected.OfferPdfFilePath);
                 }
                 catch (IOException ex)
                 {
