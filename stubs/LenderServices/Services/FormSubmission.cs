@@ -3,7 +3,8 @@
 // plain stated rule here:
 // - an illustration (KFIT3) is the loan, the term and the product's yearly rate from the catalogue, the monthly
 //   payment by the ordinary repayment formula P*r/(1-(1+r)^-n) with r the monthly rate and n the months, and a
-//   one-page PDF of those figures; KFIT2/KFIT6 answer a stored illustration's data, KFIT5 its PDF, KFIT4 finds them;
+//   one-page PDF of those figures; KFIT2/KFIT6 answer a stored illustration's data, KFIT5 its PDF (or an offer's,
+//   see SubmitKfiT5), KFIT4 finds them;
 // - a DIP is accepted when its loan is at most the maximum loan-to-value (Data/Cases/lending.xml) of the property's
 //   price, else declined; the decision is queued for the user as a message (MessageService);
 // - a full application is stored and numbered;
@@ -81,17 +82,49 @@ namespace LenderServices.Services
 			return Response(request, E(request, "SubmitKFIT6Result", KfiData(request.Value("kfiXml"), "T6").ToString(SaveOptions.DisableFormatting)));
 		}
 
-		/// <summary>The illustration document of a document id.</summary>
+		/// <summary>The document of a document id: a stored illustration's PDF, else the offer that a message placed for the
+		/// caller (Messages/&lt;user&gt;/, acknowledged or not) names, its PDF written from the stored application's figures.</summary>
 		[Operation("SubmitKFIT5")]
 		public XElement SubmitKfiT5(SoapRequest request)
 		{
 			XElement payload = XElement.Parse(request.Value("kfiXml"));
-			string documentId = (string)payload.Descendants("T5_documentId").FirstOrDefault();
+			string documentId = (string)payload.Descendants("T5_documentIdentifier").FirstOrDefault();
 			XElement kfi = StoredKfis().FirstOrDefault(k => (string)k.Attribute("documentId") == documentId);
-			XElement reply = kfi == null ? Error("No illustration document " + documentId + ".")
-				: KfiOutput(new XElement("T5_retrieveKFIDocumentOutput", new XElement("T5_documentType", "KFI"),
-					new XElement("T5_document", Convert.ToBase64String(File.ReadAllBytes(Store.WorkPath("Kfi", (string)kfi.Attribute("reference") + ".pdf"))))));
+			byte[] pdf = kfi != null ? File.ReadAllBytes(Store.WorkPath("Kfi", (string)kfi.Attribute("reference") + ".pdf"))
+				: OfferPdf(Path.GetFileName((string)payload.Attribute("uid") ?? string.Empty), documentId);
+			XElement reply = pdf == null ? Error("No illustration or offer document " + documentId + ".")
+				: KfiOutput(new XElement("T5_retrieveKFIDocumentOutput", new XElement("T5_documentType", kfi != null ? "KFI" : "OFFER"),
+					new XElement("T5_document", Convert.ToBase64String(pdf))));
 			return Response(request, E(request, "SubmitKFIT5Result", reply.ToString(SaveOptions.DisableFormatting)));
+		}
+
+		/// <summary>The offer of loan of the user's offer message with this document id, from its application's stored case;
+		/// null when there is no such message or case.</summary>
+		private byte[] OfferPdf(string user, string documentId)
+		{
+			string folder = Path.Combine(Store.WorkFolder, "Messages", user);
+			XElement notification = string.IsNullOrEmpty(user) || string.IsNullOrEmpty(documentId) ? null
+				: new[] { folder, Path.Combine(folder, "acknowledged") }.Where(Directory.Exists)
+					.SelectMany(f => Directory.GetFiles(f, "*.xml")).Select(XElement.Load)
+					.FirstOrDefault(m => (string)m.Element("document-id") == documentId);
+			if (notification == null)
+				return null;
+			string number = (string)notification.Element("application-id");
+			XElement stored = StoredCase(number);
+			if (stored == null)
+				return null;
+			XElement data = stored.Element("payload")?.Element("data") ?? new XElement("data");
+			XElement property = data.Element("Property_list")?.Elements("Property").FirstOrDefault() ?? data;
+			return Pdf.OnePage(new[]
+			{
+				"Offer of loan " + (string)notification.Element("kfi-reference") + " (document " + documentId + ")",
+				"Application: " + number,
+				"Applicant: " + Surname(stored),
+				"Loan: " + Loan(stored).ToString("N2", Inv),
+				"Purchase price: " + Number(Field(property, "tbPurchasePrice")).ToString("N2", Inv),
+				"Term: " + (int)Number(Field(property, "tbTermOfLoan")) + " years",
+				"Decision: " + ((string)stored.Descendants("Result").FirstOrDefault() ?? (string)stored.Attribute("status")),
+			});
 		}
 
 		/// <summary>Finds the stored illustrations by route, applicant surname, dates or reference (each optional).</summary>

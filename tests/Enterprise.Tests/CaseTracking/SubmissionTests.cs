@@ -200,5 +200,41 @@ namespace Enterprise.Tests.CaseTracking
                 Directory.Delete(folder, true);
             }
         }
+
+        /// <summary>Opening an offer (OnlineOffersSelector): the program's T5 request for the offer's document, which a
+        /// message of the lender names for a submitted application, gets its PDF and saves it.</summary>
+        [Fact]
+        public void AnOfferOfASubmittedApplication_IsDownloadedAsItsPdf()
+        {
+            string folder = LogIn();
+            string message = null;
+            try
+            {
+                string dip = Dip("Dale", 150000, 200000);
+                DefaultFormSubmitter submitter = new DefaultFormSubmitter(RegistrationManager.RegistrationService);
+                submitter.HandleResponse(FormInfoManager.GetFormInfo(dip), submitter.SubmitForm(FormInfoManager.GetFormInfo(dip), FormSubmissionOptions.None));
+                ReadReplies();
+                int number = int.Parse(Entry(dip).SelectSingleNode("caseID").InnerText);
+                long documentId = 900000000 + new Random().Next(1000000);
+                DirectoryInfo root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!Directory.Exists(Path.Combine(root.FullName, "stubs", "LenderServices")))
+                    root = root.Parent;
+                message = Path.Combine(root.FullName, "stubs", "LenderServices", "work", "Messages", LenderServices.User, documentId + ".xml");
+                Directory.CreateDirectory(Path.GetDirectoryName(message));
+                File.WriteAllText(message, "<kfi-notification><application-id>" + number + "</application-id><document-id>" + documentId
+                    + "</document-id><kfi-reference>000000000001-001</kfi-reference><time-stamp>14/12/2026 09:00:00</time-stamp></kfi-notification>");
+
+                string pdf = new T5OfferRequest(new OnlineOffer(number, documentId, "000000000001-001", "14/12/2026 09:00:00")).GetOfferPDF();
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+            }
+            finally
+            {
+                if (message != null)
+                    File.Delete(message);
+                MessageReader.Reset();
+                UserContext.Clear();
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }

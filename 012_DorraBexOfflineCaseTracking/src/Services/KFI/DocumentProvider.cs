@@ -20,7 +20,7 @@ namespace DorraBex.Offline.CaseTracking.Services.KFI
         {
             XmlDocument payload = KfiService.CreatePayload("KFIT5");
             XmlElement input = KfiService.AppendElement(payload.DocumentElement, "T5_retrieveKFIDocumentInput", null);
-            KfiService.AppendElement(input, "T5_documentId", documentId.ToString(CultureInfo.InvariantCulture));
+            KfiService.AppendElement(input, "T5_documentIdentifier", documentId.ToString(CultureInfo.InvariantCulture));
 
             XmlDocument reply = KfiService.LoadReply(new FormSubmissionService().GetKfiDocument(payload.OuterXml));
             KfiService.CheckStatus(reply);
