@@ -162,6 +162,9 @@ namespace DorraBex.Offline.Storage.StorageIndex
                     newCase.Decision = GetBtlDipMasterDecision(newCase);
                 }
                 newCase.DecisionDate = GetElementInnerTextAsDate(indexEntry, "decisionDate");
+                // A buy-to-let decision is written on its properties only: the first one's date, as its certificate.
+                if (isBTL && newCase.DecisionDate == DateTime.MinValue)
+                    newCase.DecisionDate = newCase.PropertyList[0].DecisionDate;
                 newCase.DeclineReason = GetElementInnerTextAsInt(indexEntry, "declineReason", 0);
 
                 if (!string.IsNullOrEmpty(GetElementInnerText(indexEntry, "decisionCertificatePDF")))

@@ -60,9 +60,9 @@ namespace Enterprise.Tests.CaseTracking
             return formId;
         }
 
-        private static string Dip(string surname, int loan, int price)
+        private static string Dip(string surname, int loan, int price, string type = "DIP")
         {
-            return SaveCase("DIP", "<data mgr_name='aipForm'><field name='yesNoBuyToLet' value='0'/><field name='applicationNumber'/>"
+            return SaveCase(type, "<data mgr_name='aipForm'><field name='yesNoBuyToLet' value='" + (type == "DIP" ? 0 : 1) + "'/><field name='applicationNumber'/>"
                 + "<applicant_list><applicant><field name='txtForename'>Ann</field><field name='txtSurname'>" + surname + "</field></applicant></applicant_list>"
                 + "<Property_list><Property id='1'><field name='tbSecuredLoanAmount'>" + loan + "</field><field name='tbPurchasePrice'>" + price
                 + "</field><field name='tbTermOfLoan'>25</field></Property></Property_list></data>");
@@ -170,6 +170,13 @@ namespace Enterprise.Tests.CaseTracking
                 using (XmlReadLock index = SearchIndex.Instance.Read())
                     Assert.Equal(fafId, Assert.Single(index.Data.SelectNodes("/index/document[type='FAF']").Cast<XmlNode>()).SelectSingleNode("formID").InnerText);
                 Assert.Equal(accepted, Entry(fafId).SelectSingleNode("dipSource").InnerText);
+
+                // An accepted buy-to-let DIP's decision is written on its property; Case Management reads the case's
+                // decision date, which the pre-populate check ages (a missing one is years old).
+                string btl = Dip("Dale", 150000, 200000, "BTLDIP");
+                submitter.HandleResponse(FormInfoManager.GetFormInfo(btl), submitter.SubmitForm(FormInfoManager.GetFormInfo(btl), FormSubmissionOptions.None));
+                ReadReplies();
+                Assert.Equal(DateTime.Today, new SearchIndexCaseReader(SearchIndex.Instance).GetCases().Single(c => c.StorageKey == "BTLDIP" + btl).DecisionDate.Date);
 
                 // Tracking asks the lender for the stored status of the cases.
                 List<CasetrackApplicationResponse> tracked = new List<CasetrackApplicationResponse>();
