@@ -23,6 +23,8 @@ namespace DorraBex.Offline.Storage.StorageIndex
 
             property.Product = GetElementInnerText(propertyNode, "product");
             property.LoanAmount = GetElementInnerTextAsFloat(propertyNode, "loanAmount");
+            property.GeneratedSecuredAmount = GetElementInnerTextAsFloat(propertyNode, "generatedSecuredAmount");
+            property.GeneratedUnsecuredAmount = GetElementInnerTextAsFloat(propertyNode, "generatedUnsecuredAmount");
             property.Decision = GetElementInnerTextAsInt(propertyNode, "decision");
             property.DecisionName = GetElementInnerText(propertyNode, "decisionName");
             property.DecisionDate = GetElementInnerTextAsDate(propertyNode, "decisionDate");

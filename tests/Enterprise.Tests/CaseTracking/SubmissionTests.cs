@@ -176,7 +176,10 @@ namespace Enterprise.Tests.CaseTracking
                 string btl = Dip("Dale", 150000, 200000, "BTLDIP");
                 submitter.HandleResponse(FormInfoManager.GetFormInfo(btl), submitter.SubmitForm(FormInfoManager.GetFormInfo(btl), FormSubmissionOptions.None));
                 ReadReplies();
-                Assert.Equal(DateTime.Today, new SearchIndexCaseReader(SearchIndex.Instance).GetCases().Single(c => c.StorageKey == "BTLDIP" + btl).DecisionDate.Date);
+                Case btlCase = new SearchIndexCaseReader(SearchIndex.Instance).GetCases().Single(c => c.StorageKey == "BTLDIP" + btl);
+                Assert.Equal(DateTime.Today, btlCase.DecisionDate.Date);
+                // View BTL's Details shows the secured amount the decision wrote on the property.
+                Assert.Equal(150000f, btlCase.PropertyList[0].GeneratedSecuredAmount);
 
                 // Tracking asks the lender for the stored status of the cases.
                 List<CasetrackApplicationResponse> tracked = new List<CasetrackApplicationResponse>();
