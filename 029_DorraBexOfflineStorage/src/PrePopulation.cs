@@ -12,8 +12,9 @@ namespace DorraBex.Offline.Storage
     /// <summary>
     /// Generates a new form from a stored one (pre-population). A form of the same type is a copy
     /// of the source's data. A form of another type starts from its blank template and takes the
-    /// data the two forms share: each template field with a field of the same name at the same
-    /// place in the source gets the source's value, and each list (an "X_list" element) gets one
+    /// data the two forms share: each template field with a field of the same name (or, for an
+    /// applicant's detail, of the same Person property) at the same place in the source gets the
+    /// source's value, and each list (an "X_list" element) gets one
     /// item per source item. (The DIP types share one form, so one is copied to another whole.)
     /// The new form is saved (and indexed, but for a full application) with the source recorded
     /// as the form it was made from.
@@ -208,7 +209,8 @@ namespace DorraBex.Offline.Storage
                 XmlElement targetChild = (XmlElement)child;
                 if (targetChild.Name == "field")
                 {
-                    XmlElement sourceField = source.SelectSingleNode(string.Format("field[@name={0}]", XPathLiteral(targetChild.GetAttribute("name")))) as XmlElement;
+                    XmlElement sourceField = source.SelectSingleNode(string.Format("field[@name={0}]", XPathLiteral(targetChild.GetAttribute("name")))) as XmlElement
+                        ?? GetApplicantField(source, targetChild.GetAttribute("name"));
                     if (sourceField != null)
                     {
                         if (sourceField.HasAttribute("value"))
@@ -251,6 +253,35 @@ namespace DorraBex.Offline.Storage
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The source's field for an applicant's detail that the forms name differently (the DIP's
+        /// tbSurname2 is the full application's tbSurnameApp2 and the illustration's txtSurname), as
+        /// the data model's Person maps one property to each form's field.
+        /// </summary>
+        private static XmlElement GetApplicantField(XmlNode source, string name)
+        {
+            foreach (System.Reflection.PropertyInfo property in typeof(DorraBex.DataModel.Person).GetProperties())
+            {
+                List<string> names = new List<string>();
+                foreach (DorraBex.DataModel.LegacyIntegration.Attributes.Mapping.LegacyXmlMappingPropertyAttribute mapping in property.GetCustomAttributes(typeof(DorraBex.DataModel.LegacyIntegration.Attributes.Mapping.LegacyXmlMappingPropertyAttribute), true))
+                {
+                    names.Add(mapping.ElementName);
+                }
+                if (names.Contains(name))
+                {
+                    foreach (string other in names)
+                    {
+                        XmlElement field = source.SelectSingleNode(string.Format("field[@name={0}]", XPathLiteral(other))) as XmlElement;
+                        if (field != null)
+                        {
+                            return field;
+                        }
+                    }
+                }
+            }
+            return null;
         }
 
         private static bool IsDip(raldaroFormType formType)

@@ -170,6 +170,8 @@ namespace Enterprise.Tests.CaseTracking
                 using (XmlReadLock index = SearchIndex.Instance.Read())
                     Assert.Equal(fafId, Assert.Single(index.Data.SelectNodes("/index/document[type='FAF']").Cast<XmlNode>()).SelectSingleNode("formID").InnerText);
                 Assert.Equal(accepted, Entry(fafId).SelectSingleNode("dipSource").InnerText);
+                // It carries the DIP's applicant, whose fields the full application names differently, into its list entry.
+                Assert.Equal("Able", Entry(fafId).SelectSingleNode("applicant1Surname").InnerText);
 
                 // An accepted buy-to-let DIP's decision is written on its property; Case Management reads the case's
                 // decision date, which the pre-populate check ages (a missing one is years old).
