@@ -20,6 +20,9 @@ namespace DorraBex.Offline.Storage.StorageIndex
             property.FlatOrFloorNumber = GetElementInnerText(propertyNode, "flatOrFloorNumber");
             property.PropertyStreet = GetElementInnerText(propertyNode, "propertyStreet");
             property.Applicant1DisplayName = masterCase.Applicant1DisplayName;
+            property.Applicant1Title = masterCase.Applicant1Title;
+            property.Applicant1Forename = masterCase.Applicant1Forename;
+            property.Applicant1Surname = masterCase.Applicant1Surname;
 
             property.Product = GetElementInnerText(propertyNode, "product");
             property.LoanAmount = GetElementInnerTextAsFloat(propertyNode, "loanAmount");

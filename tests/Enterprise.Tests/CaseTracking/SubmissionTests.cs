@@ -180,8 +180,9 @@ namespace Enterprise.Tests.CaseTracking
                 ReadReplies();
                 Case btlCase = new SearchIndexCaseReader(SearchIndex.Instance).GetCases().Single(c => c.StorageKey == "BTLDIP" + btl);
                 Assert.Equal(DateTime.Today, btlCase.DecisionDate.Date);
-                // View BTL's Details shows the secured amount the decision wrote on the property.
+                // View BTL's Details shows the case's applicant and the secured amount the decision wrote on the property.
                 Assert.Equal(150000f, btlCase.PropertyList[0].GeneratedSecuredAmount);
+                Assert.Equal("Dale", btlCase.PropertyList[0].Applicant1Surname);
 
                 // Tracking asks the lender for the stored status of the cases.
                 List<CasetrackApplicationResponse> tracked = new List<CasetrackApplicationResponse>();
