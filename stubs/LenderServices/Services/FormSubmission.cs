@@ -257,7 +257,7 @@ namespace LenderServices.Services
 					new XElement("CreditScore", price > 0 ? (int)(1000 - 1000 * loan / price) : 0),
 					new XElement("DeclineReason", accepted ? "0" : (string)lending.Attribute("declineReason")),
 					new XElement("Applicants", data.Descendants("applicant").Select(a => new XElement("Applicant",
-						new XElement("Name", (Field(a, "txtForename") + " " + Field(a, "txtSurname")).Trim()), new XElement("MonthlyCommitment", 0)))),
+						new XElement("Name", ((Field(a, "txtForename") ?? Field(a, "tbForename12")) + " " + (Field(a, "txtSurname") ?? Field(a, "tbSurname2"))).Trim()), new XElement("MonthlyCommitment", 0)))),
 					new XElement("RequiredDocuments")));
 		}
 
