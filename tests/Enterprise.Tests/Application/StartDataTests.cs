@@ -81,9 +81,10 @@ namespace Enterprise.Tests.Application
             // The owner of an entry is the user's role.
             used.AddRange(Enum.GetNames(typeof(UserRole)).Select(role => Tuple.Create(role, "AuditEventOwners")));
 
+            // Each name has a code of its own, which the lender reads back as that name.
             foreach (var name in used)
             {
-                AuditEnumBuilder.GetEnumValue(name.Item1, name.Item2);
+                Assert.Equal(name.Item1, AuditEnumBuilder.GetEnumFieldName(AuditEnumBuilder.GetEnumValue(name.Item1, name.Item2), name.Item2));
             }
         }
     }

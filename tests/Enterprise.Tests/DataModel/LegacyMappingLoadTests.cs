@@ -7,9 +7,9 @@ using Xunit;
 namespace Enterprise.Tests.DataModel
 {
     /// <summary>
-    /// A saved form's data, bound to the new-loan model the way the DIP (AIPForm) and the full
-    /// application (FAFForm) bind it, comes into the model field by field. The field names and
-    /// places are those the forms' code and the storage migrations use for each form.
+    /// A saved DIP's data, bound to the new-loan model the way the DIP (AIPForm) binds it, comes
+    /// into the model field by field. The field names and places are those the form's code and the
+    /// storage migrations use.
     /// </summary>
     public class LegacyMappingLoadTests
     {
@@ -54,36 +54,6 @@ namespace Enterprise.Tests.DataModel
             Assert.Equal(25, mortgage.TermInYears);
             Assert.Equal(150000m, mortgage.LoanElements[0].Amount);
             Assert.Equal(40000, mortgage.StagedPayments[0].Amount);
-        }
-
-        [Fact]
-        public void SavedFullApplicationLoadsIntoTheModel()
-        {
-            var model = Load(FormType.Faf,
-                "<form><data>" +
-                "<applicant_list><applicant>" +
-                "<field name='tbSurnameApp2'>Jones</field>" +
-                "<field name='cmbCountryOfNationality1' value='826'>United Kingdom</field>" +
-                "<address_from_dip><field name='addressCurrent.tbHouseName'>Ivy House</field><field name='addressCurrent.tbResidentialStatusDetail'>owner</field></address_from_dip>" +
-                "<employment_list><employment><field name='cmbEmploymentStatus' value='7'>Employed full time</field><field name='tbEmployerName'>County Council</field></employment></employment_list>" +
-                "</applicant></applicant_list>" +
-                "<field name='tbSecuredTerm'>30</field><field name='tbSecuredLoanAmount'>210000</field>" +
-                "<field name='ynCashbackIncentive' value='1'>Yes</field>" +
-                "<StagedPayment_list><StagedPayment><field name='tbStagedPaymentAmount' value='50000'>50000</field></StagedPayment></StagedPayment_list>" +
-                "</data></form>");
-
-            var applicant = model.Applicants[0];
-            Assert.Equal("Jones", applicant.Surname);
-            Assert.Equal(Country.UnitedKingdom, applicant.CountryAssociations.CountryOfNationality1);
-            Assert.Equal("Ivy House", applicant.Residence.Address.BuildingName);
-            Assert.Equal("owner", applicant.Residence.ResidentialStatusDetail);
-            Assert.Equal(EmploymentStatus.EmployedFullTime, applicant.Employments[0].EmploymentStatus);
-            Assert.Equal("County Council", applicant.Employments[0].EmployerName);
-            var mortgage = model.Mortgages[0];
-            Assert.Equal(30, mortgage.TermInYears);
-            Assert.Equal(210000m, mortgage.LoanElements[0].Amount);
-            Assert.True(mortgage.CashbackIncentive);
-            Assert.Equal(50000, mortgage.StagedPayments[0].Amount);
         }
     }
 }

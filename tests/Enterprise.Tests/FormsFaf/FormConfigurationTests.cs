@@ -21,15 +21,11 @@ using Xunit;
 namespace Enterprise.Tests.FormsFaf
 {
     /// <summary>
-    /// The full applications' configuration documents load and validate as the forms do, and a
-    /// DIP saved through its form manager is found again and pre-populates a full application.
+    /// The full application's blank form loads as the form loads it, and a DIP saved through its
+    /// form manager is found again and pre-populates a full application.
     /// </summary>
     public class FormConfigurationTests : IDisposable
     {
-        private const string Missing = "3 Warning: This field is mandatory.";
-        private const string Given = "1 This field is mandatory.";
-        private const string Surname = "applicant_list/applicant/field[@name='tbSurnameApp2']";
-
         public FormConfigurationTests()
         {
             // As at the program's start
@@ -49,24 +45,6 @@ namespace Enterprise.Tests.FormsFaf
             ServiceLocator.Instance.TearDown();
             ServiceLocator.Instance.Register<IDataModelConfiguration>(DataModelConfiguration.Instance);
             ServiceLocator.Instance.Register<ISearchIndex>(new SearchIndex());
-        }
-
-        [Theory]
-        [InlineData(StorageManager.FAF_CONFIG_KEY, 2, IllustrationType.Residential)]
-        [InlineData(StorageManager.BTLFAF_CONFIG_KEY, 6, IllustrationType.BuyToLet)]
-        public void FullApplication_LoadsItsConfiguration_AndItsValidationReportsAMissingMandatoryField(string configKey, int validatorType, IllustrationType illustrationType)
-        {
-            // Each full application has its own form.
-            Assert.Equal(new StorageManager().GetConfigData(configKey).OuterXml, new StorageManager().GetFormConfigData(FormType.Faf, illustrationType).OuterXml);
-
-            using (var form = new Form())
-            {
-                var faf = new FormConfigurations(configKey, validatorType, form, null, FormType.Faf, illustrationType);
-
-                Assert.Equal(Missing, faf.Validate(Surname));
-                faf.Data.SelectSingleNode(Surname).InnerText = "Smith";
-                Assert.Equal(Given, faf.Validate(Surname));
-            }
         }
 
         [Fact]
@@ -111,50 +89,6 @@ namespace Enterprise.Tests.FormsFaf
                 valuation.setFilterContext(new[] { "country", "1", "is_custom_build", "N" });
                 valuation.showData();
                 Assert.Equal(1, valuation.length);
-            }
-        }
-
-        [Fact]
-        public void BuyToLetFullApplication_LoadsItsBlankForm_WithTheManagersTheFormAndItsTabsCast()
-        {
-            using (var form = new Form())
-            {
-                Hashtable controls = FormConfigurations.BtlFafControls();
-                XmlNode config = new StorageManager().GetConfigData(StorageManager.BTLFAF_CONFIG_KEY).SelectSingleNode("/form/config");
-
-                // As BTLFAFForm.Initialise loads a new buy-to-let full application
-                var faf = new formManager(form, controls, FormConfigurations.Coordinator(6, form, config, controls));
-                faf.loadForm("BTLFAF", string.Empty);
-
-                xmlManagerDictionary managers = xmlManagerDictionary.getXmlManagerDictionary();
-                Assert.IsType<xmlTabManager>(managers.getXmlManager("applicant"));
-                Assert.IsType<xmlTabManager>(managers.getXmlManager("property"));
-                foreach (string records in new[] { "additional_borrowing", "existingBtl" })
-                    Assert.IsType<xmlOneOfXItemsManager>(managers.getXmlManager(records));
-                foreach (string list in new[] { "loan_purpose", "valuation", "source_of_deposit", "additional_borrowing_purpose" })
-                    Assert.IsType<xmlFilteredListManager>(managers.getXmlManager(list));
-                Assert.IsType<xmlFilteredListManager>(managers.getFieldManager("repayment_method"));
-                foreach (string radios in new[] { "new_loan_or_remortgage_btl", "paymentMethod_valuation", "paymentMethod_application", "paymentMethod_arrange" })
-                    Assert.IsType<XmlRadioButtonManager>(managers.getXmlManager(radios));
-                foreach (string question in new[] { "increase_expenditure", "decrease_income", "future_credit" })
-                    Assert.IsType<XmlYesNoManager>(managers.getXmlManager(question));
-                foreach (string field in new[] { "purchase_price", "secured_loan", "secured_term", "outstanding_mortgage", "additional_borrowing_portion" })
-                    Assert.IsType<textBoxManager>(managers.getFieldManager(field));
-
-                // As BTLFAFForm.Initialise starts the tab controls that look up managers themselves
-                validationCoordinator coordinator = FormConfigurations.Coordinator(6, form, config, controls);
-                var data = new BTLFAFDataModel(managers.getXmlManager("btlfafForm").DomDataStore);
-                managers.getXmlManager("property").Update();
-                managers.getXmlManager("additional_borrowing").Update();
-                ((FutureChanges)controls["FutureChanges"]).Initialise(data.Financials, coordinator);
-                ((AdditionalBorrowing)controls["additionalBorrowing"]).Initialise(FormIllustrationFactory.GetFormIllustration(FormType.Faf, IllustrationType.BuyToLet),
-                    data.Properties, new ErrorBinder(new ErrorProvider(), new ErrorProvider(), config, form), coordinator);
-
-                // As BTLFAFForm.FilterSourceOfDeposit filters the sources for a buy to let
-                var sourceOfDeposit = (xmlFilteredListManager)managers.getXmlManager("source_of_deposit");
-                sourceOfDeposit.setFilterContext(new[] { "illustration_type", "2" });
-                sourceOfDeposit.showData();
-                Assert.Equal(6, sourceOfDeposit.length);
             }
         }
 

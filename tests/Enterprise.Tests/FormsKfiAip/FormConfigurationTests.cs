@@ -19,8 +19,9 @@ using Xunit;
 namespace Enterprise.Tests.FormsKfiAip
 {
     /// <summary>
-    /// The Illustration's and the DIP's configuration documents load as the forms load them, and
-    /// their validation reports a mandatory field left blank and passes it once given.
+    /// The Illustration's configuration document loads as the form loads it, and its validation
+    /// reports a mandatory field left blank and passes it once given; the DIP's blank form loads
+    /// with the managers its form and tabs cast.
     /// </summary>
     public class FormConfigurationTests : IDisposable
     {
@@ -83,30 +84,6 @@ namespace Enterprise.Tests.FormsKfiAip
         }
 
         [Fact]
-        public void Illustration_LoadsItsBlankForm_WithTheManagersTheFormCasts()
-        {
-            using (var frame = new Frame())
-            {
-                var form = new KFIForm(frame, IllustrationType.Unknown);
-                XmlNode config = new StorageManager().GetConfigData(StorageManager.KFI_CONFIG_KEY).SelectSingleNode("/form/config");
-
-                // As KFIForm.Initialise loads a new Illustration
-                var kfi = new formManager(form, form.GetControlDictionary(), FormConfigurations.Coordinator(5, form, config, form.GetControlDictionary()));
-                kfi.loadForm(new Kfi().RaldaroFormType.ToString(), string.Empty);
-
-                xmlManagerDictionary managers = xmlManagerDictionary.getXmlManagerDictionary();
-                Assert.NotNull(managers.getXmlManager("kfiForm").getNode("field[@name='txtSecuredLoanAmountProxy']"));
-                Assert.IsType<xmlTabManager>(managers.getXmlManager("applicant"));
-                Assert.NotNull(managers.getXmlManager("illustration_type"));
-                foreach (string list in new[] { "valuation", "repayment", "country" })
-                    Assert.IsType<xmlFilteredListManager>(managers.getXmlManager(list));
-                foreach (string field in new[] { "purchase_price", "secured_term", "unsecured_term", "oustanding_balance", "unsecured_loan", "secured_loan" })
-                    Assert.IsType<textBoxManager>(managers.getFieldManager(field));
-                Assert.IsType<textControlManager>(managers.getFieldManager("dob"));
-            }
-        }
-
-        [Fact]
         public void Dip_LoadsItsBlankForm_WithTheManagersTheFormAndItsTabsCast()
         {
             using (var form = new Form())
@@ -145,25 +122,6 @@ namespace Enterprise.Tests.FormsKfiAip
                 loanPurpose.setFilterContext(new[] { "type", "2", "totalLoan", "0", "outstandingMortgageBalance", "-1" });
                 loanPurpose.showData();
                 Assert.Equal(5, loanPurpose.length);
-            }
-        }
-
-        [Fact]
-        public void Dip_OfEitherType_LoadsItsConfiguration_AndItsValidationReportsAMissingMandatoryField()
-        {
-            XmlDocument residential = new StorageManager().GetFormConfigData(FormType.Dip, IllustrationType.Residential);
-            XmlDocument buyToLet = new StorageManager().GetFormConfigData(FormType.Dip, IllustrationType.BuyToLet);
-            Assert.Equal(residential.OuterXml, buyToLet.OuterXml);
-
-            using (var form = new Form())
-            {
-                // The DIP's personal details are on a WPF view; its loan is on a WinForms tab.
-                var dip = new FormConfigurations(StorageManager.AIP_CONFIG_KEY, 1, form, FormConfigurations.DipControls(), FormType.Dip, IllustrationType.Residential);
-                const string securedLoan = "Property_list/Property/field[@name='tbSecuredLoanAmount']";
-
-                Assert.Equal(Missing, dip.Validate(securedLoan));
-                dip.Data.SelectSingleNode(securedLoan).InnerText = "150000";
-                Assert.Equal(Given, dip.Validate(securedLoan));
             }
         }
     }

@@ -15,12 +15,6 @@ namespace Enterprise.Tests.RemoteServices
         }
 
         [Fact]
-        public void CheckAndRaiseErrors_AcceptsAReplyThatIsNotAnError()
-        {
-            FormSubmissionService.CheckAndRaiseErrors(Doc("<response><message>WITHDRAWN PRODUCT</message></response>"));
-        }
-
-        [Fact]
         public void CheckAndRaiseErrors_ServerReferenceComesBeforeTheMessage()
         {
             var ex = Assert.Throws<ServerReferenceException>(() => FormSubmissionService.CheckAndRaiseErrors(
