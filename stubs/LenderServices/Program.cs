@@ -1,5 +1,6 @@
 // Stand-in for the lender's web services: listens on https://localhost:<Port>/ (App.config), answers the SOAP
-// requests posted to each .asmx name, and serves the files under Data/Public for GET requests.
+// requests posted to each .asmx name, serves the files under Data/Public for GET requests, and the document upload
+// pages (DocumentUpload).
 using System;
 using System.Configuration;
 using System.IO;
@@ -52,6 +53,8 @@ namespace LenderServices
 					byte[] bytes = new UTF8Encoding(false).GetBytes(reply.Declaration + reply.ToString(SaveOptions.DisableFormatting));
 					response.OutputStream.Write(bytes, 0, bytes.Length);
 				}
+				else if (DocumentUpload.Serves(store, path))
+					DocumentUpload.Answer(store, path, request, response);
 				else if (request.HttpMethod == "GET" && File.Exists(Path.Combine(store.DataFolder, "Public", path)) && !path.Contains(".."))
 				{
 					Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " GET " + path);
