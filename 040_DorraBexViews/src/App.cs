@@ -61,7 +61,7 @@ namespace DorraBex.Views
                 { typeof(ViewModels.ExistingMortgageViewModel), typeof(Applicant.ExistingMortgageView) },
                 { typeof(ViewModels.MortgageViewModels.StagedPaymentsViewModel), typeof(MortgageViews.StagedPaymentsView) },
                 { typeof(ViewModels.FinancialDetails.FinancialHistoryViewModel), typeof(FinancialHistoryView) },
-                { typeof(ViewModels.ProductTransfer.ProductTransferFinancialHistoryViewModel), typeof(FinancialHistoryView) },
+                { typeof(ViewModels.ProductTransfer.ProductTransferFinancialHistoryViewModel), typeof(ProductTransfer.ProductTransferFinancialHistoryView) },
                 { typeof(ViewModels.OtherPropertiesViewModel), typeof(FinancialDetails.OtherPropertiesView) },
                 { typeof(ViewModels.CreditCommitmentsViewModel), typeof(FinancialDetails.CreditCommitmentsView) },
                 { typeof(ViewModels.ArrearsViewModel), typeof(FinancialDetails.ArrearsView) },
