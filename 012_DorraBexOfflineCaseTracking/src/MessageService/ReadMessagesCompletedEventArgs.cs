@@ -1,27 +1,27 @@
 namespace DorraBex.Offline.CaseTracking.MessageService
 {
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.1434")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class ReadMessagesCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
-    {
-        private object[] results;
+	/// <remarks/>
+	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.1434")]
+	[System.Diagnostics.DebuggerStepThroughAttribute()]
+	[System.ComponentModel.DesignerCategoryAttribute("code")]
+	public class ReadMessagesCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+	{
+		private object[] results;
 
-        internal ReadMessagesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-            base(exception, cancelled, userState)
-        {
-            this.results = results;
-        }
+		internal ReadMessagesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
+			base(exception, cancelled, userState)
+		{
+			this.results = results;
+		}
 
-        /// <remarks/>
-        public string Result
-        {
-            get
-            {
-                this.RaiseExceptionIfNecessary();
-                return ((string)(this.results[0]));
-            }
-        }
-    }
+		/// <remarks/>
+		public string Result
+		{
+			get
+			{
+				this.RaiseExceptionIfNecessary();
+				return ((string)(this.results[0]));
+			}
+		}
+	}
 }
