@@ -19,5 +19,7 @@ namespace com.ixveLor.Net
     {
         None = 0,
         GZip = 1,
+        Deflate = 2,
+        GzipOrDeflate = GZip | Deflate,
     }
 }

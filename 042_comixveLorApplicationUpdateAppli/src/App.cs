@@ -189,7 +189,7 @@ namespace com.ixveLor.ApplicationUpdate.Application
     {
         public static void Initialize()
         {
-            ServiceConfiguration.Web.Default.AutomaticDecompression = ContentEncodings.GZip;
+            ServiceConfiguration.Web.Default.AutomaticDecompression = ContentEncodings.GzipOrDeflate;
             ServiceConfiguration.Web.Default.PreAuthenticate = true;
             ServiceConfiguration.Web.Default.UserAgent = String.Format("{0}/{1}", "BRITERIOApplication", AssemblyUtils.GetExecutableVersion());
 

@@ -13,7 +13,7 @@ using com.ixveLor.Net;
 namespace com.ixveLor.ServiceModel.Protocols
 {
     /// <summary>
-    /// Wraps a WebResponse and, when allowed, unpacks a gzip body while the stream is being read.
+    /// Wraps a WebResponse and, when allowed, unpacks a gzip or deflate body while the stream is being read.
     /// </summary>
     [Serializable]
     public class ClientProtocolWebResponse : WebResponse, ISerializable
@@ -76,8 +76,8 @@ namespace com.ixveLor.ServiceModel.Protocols
         }
 
 		private Stream WrapResponseStream( Stream responseStream ) {
-			// Decompression happens only when gzip decoding is enabled and the Content-Encoding
-			// header mentions gzip.
+			// Decompression happens only when gzip (deflate) decoding is enabled and the
+			// Content-Encoding header mentions gzip (deflate).
 			if( mDecodeMethods != 0 ) {
 				string s = Headers["Content-Encoding"];
 				if( s != null && ( mDecodeMethods & ContentEncodings.GZip ) != 0 && s.IndexOf( "gzip" ) != -1 ) {
@@ -87,6 +87,11 @@ namespace com.ixveLor.ServiceModel.Protocols
 
 					mContentLength = -1;
 					responseStream = new GZipInputStream( responseStream );
+				}
+				else if( s != null && ( mDecodeMethods & ContentEncodings.Deflate ) != 0 && s.IndexOf( "deflate" ) != -1 ) {
+					Headers.Remove( "Content-Encoding" );
+					mContentLength = -1;
+					responseStream = new InflaterInputStream( responseStream );
 				}
 			}
 			

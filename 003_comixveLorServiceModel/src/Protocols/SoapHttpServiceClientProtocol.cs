@@ -44,6 +44,10 @@ namespace com.ixveLor.ServiceModel.Protocols
 			{
 				baseRequest.Headers.Add("Accept-Encoding", "gzip");
 			}
+			if ((mAutomaticDecompression & ContentEncodings.Deflate) != 0)
+			{
+				baseRequest.Headers.Add("Accept-Encoding", "deflate");
+			}
 
 			return baseRequest;
 		}
