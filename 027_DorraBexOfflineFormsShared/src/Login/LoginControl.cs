@@ -1834,7 +1834,11 @@ namespace DorraBex.Offline.Forms.Shared.Login
             // LoginControl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // Mono measures this font at 7x14 against the 6x13 above and, at ResumeLayout, would stretch the control:
+            // there it inherits its form's scaling, which Main turns off (MONO_MWF_SCALING).
+            if (Type.GetType("Mono.Runtime") != null)
+                this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.BackColor = System.Drawing.SystemColors.Window;
             this.Controls.Add(this.changeCredentialsButtonPanel);
             this.Controls.Add(this.changePersonalInfoPanel);
