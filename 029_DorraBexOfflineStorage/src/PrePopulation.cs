@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Xml;
 using DorraBex.DataModel.Enums;
+using DorraBex.DataModel.LegacyIntegration;
+using DorraBex.Framework.Extensions;
+using DorraBex.Framework.Model;
 using DorraBex.Offline.Storage.FormIllustration;
 using DorraBex.Offline.UserData;
 using DorraBex.Registration.Core;
@@ -12,10 +16,11 @@ namespace DorraBex.Offline.Storage
     /// <summary>
     /// Generates a new form from a stored one (pre-population). A form of the same type is a copy
     /// of the source's data. A form of another type starts from its blank template and takes the
-    /// data the two forms share: each template field with a field of the same name (or, for an
-    /// applicant's detail, of the same Person property) at the same place in the source gets the
-    /// source's value, and each list (an "X_list" element) gets one
-    /// item per source item. (The DIP types share one form, so one is copied to another whole.)
+    /// data the two forms share: each template field with a field of the same name at the same
+    /// place in the source gets the source's value, each list (an "X_list" element) gets one
+    /// item per source item, and each field the data model maps for both forms' types gets the
+    /// value of the source's field for the same property, wherever and under whatever name the
+    /// source keeps it. (The DIP types share one form, so one is copied to another whole.)
     /// The new form is saved (and indexed, but for a full application) with the source recorded
     /// as the form it was made from.
     /// </summary>
@@ -97,7 +102,7 @@ namespace DorraBex.Offline.Storage
         {
             XmlElement data;
             string message;
-            if (CreateFormData(storageManager, sourceFormType, raldaroFormType.KFI, sourceFormKey, user, out data, out message) != formLoadResult.Success)
+            if (CreateFormData(storageManager, sourceFormType, raldaroFormType.KFI, sourceFormKey, user, out data, out message, propertyRecordNumber) != formLoadResult.Success)
             {
                 return string.Empty;
             }
@@ -145,7 +150,7 @@ namespace DorraBex.Offline.Storage
         /// <summary>
         /// Builds the new form's data element without saving it.
         /// </summary>
-        public static formLoadResult CreateFormData(IStorageManager storageManager, raldaroFormType sourceFormType, raldaroFormType targetFormType, string sourceFormKey, User user, out XmlElement data, out string message)
+        public static formLoadResult CreateFormData(IStorageManager storageManager, raldaroFormType sourceFormType, raldaroFormType targetFormType, string sourceFormKey, User user, out XmlElement data, out string message, int propertyRecordNumber = 1)
         {
             data = null;
             message = string.Empty;
@@ -184,6 +189,16 @@ namespace DorraBex.Offline.Storage
                 }
                 newForm.AppendChild(newForm.ImportNode(blankData, true));
                 CopySharedFields(source.DocumentElement, newForm.DocumentElement);
+
+                // The data model maps only a form's first property to a form of one property (the
+                // residential full application, the illustration): an illustration is made from the
+                // property chosen, put first.
+                XmlNode property = source.DocumentElement.SelectSingleNode(string.Format("Property_list/Property[{0}]", propertyRecordNumber));
+                if (property != null)
+                {
+                    property.ParentNode.PrependChild(property);
+                }
+                CopyModelFields(source.DocumentElement, sourceFormType, newForm.DocumentElement, targetFormType);
             }
 
             XmlElement sourceFormId = newForm.DocumentElement.SelectSingleNode("formids/sourceformid") as XmlElement;
@@ -209,8 +224,7 @@ namespace DorraBex.Offline.Storage
                 XmlElement targetChild = (XmlElement)child;
                 if (targetChild.Name == "field")
                 {
-                    XmlElement sourceField = source.SelectSingleNode(string.Format("field[@name={0}]", XPathLiteral(targetChild.GetAttribute("name")))) as XmlElement
-                        ?? GetApplicantField(source, targetChild.GetAttribute("name"));
+                    XmlElement sourceField = source.SelectSingleNode(string.Format("field[@name={0}]", XPathLiteral(targetChild.GetAttribute("name")))) as XmlElement;
                     if (sourceField != null)
                     {
                         if (sourceField.HasAttribute("value"))
@@ -256,32 +270,71 @@ namespace DorraBex.Offline.Storage
         }
 
         /// <summary>
-        /// The source's field for an applicant's detail that the forms name differently (the DIP's
-        /// tbSurname2 is the full application's tbSurnameApp2 and the illustration's txtSurname), as
-        /// the data model's Person maps one property to each form's field.
+        /// Copies into target each value that the data model maps in both forms: every property of the
+        /// form's model (NewLoanDataModel) with a legacy path for the source's form type and one for the
+        /// target's (LegacyModelXPathGenerator, by the properties' LegacyXmlMappingProperty and
+        /// LegacyXmlMappingIgnore and their models' places) takes the source's value, wherever and
+        /// under whatever name each form keeps it (the DIP's loan and price in Property_list/Property
+        /// are the full application's own fields, its cmbRoute the full application's cboNetwork). A
+        /// list the forms place or name differently gets one item (a copy of its first) per source
+        /// item, as the model's binding adds them.
         /// </summary>
-        private static XmlElement GetApplicantField(XmlNode source, string name)
+        private static void CopyModelFields(XmlNode source, raldaroFormType sourceFormType, XmlNode target, raldaroFormType targetFormType)
         {
-            foreach (System.Reflection.PropertyInfo property in typeof(DorraBex.DataModel.Person).GetProperties())
+            IFormIllustration from = FormTypeUtils.GetFormIllustration(sourceFormType);
+            IFormIllustration to = FormTypeUtils.GetFormIllustration(targetFormType);
+            // An illustration is of the type of the form it is made from.
+            IllustrationType illustrationType = to.IllustrationType == IllustrationType.Unknown ? from.IllustrationType : to.IllustrationType;
+            // Sized as the forms size theirs (AIPForm, BTLFAFForm): a buy-to-let form holds up to the system parameter's properties.
+            DorraBex.DataModel.NewLoanDataModel model = new DorraBex.DataModel.NewLoanDataModel(
+                illustrationType == IllustrationType.BuyToLet ? ReferenceDataManager.ObsoleteGetSystemParameterAsInt("BTL_MAX_PROPERTIES") : 1,
+                DorraBex.DataModel.DataModelConfiguration.Instance.GetMaximumArrears(illustrationType));
+
+            model.ForEachCollection((collection, property) =>
             {
-                List<string> names = new List<string>();
-                foreach (DorraBex.DataModel.LegacyIntegration.Attributes.Mapping.LegacyXmlMappingPropertyAttribute mapping in property.GetCustomAttributes(typeof(DorraBex.DataModel.LegacyIntegration.Attributes.Mapping.LegacyXmlMappingPropertyAttribute), true))
+                if (((ModelBase)collection).GetLegacyXmlPath(from.FormType, illustrationType) == null || ((ModelBase)collection).GetLegacyXmlPath(to.FormType, illustrationType) == null)
                 {
-                    names.Add(mapping.ElementName);
+                    return;
                 }
-                if (names.Contains(name))
+                ModelBase first = collection.InnerList.Cast<ModelBase>().First();
+                string sourceItems = GetItemsPath(first.GetLegacyXmlPath(from.FormType, illustrationType));
+                string targetItems = GetItemsPath(first.GetLegacyXmlPath(to.FormType, illustrationType));
+                XmlNode blankItem = sourceItems == null || targetItems == null ? null : target.SelectSingleNode(targetItems + "[1]");
+                for (int count = blankItem == null ? 0 : target.SelectNodes(targetItems).Count; blankItem != null && count < source.SelectNodes(sourceItems).Count; count++)
                 {
-                    foreach (string other in names)
-                    {
-                        XmlElement field = source.SelectSingleNode(string.Format("field[@name={0}]", XPathLiteral(other))) as XmlElement;
-                        if (field != null)
-                        {
-                            return field;
-                        }
-                    }
+                    blankItem.ParentNode.AppendChild(blankItem.CloneNode(true));
                 }
-            }
-            return null;
+            });
+
+            model.ForEachProperty((modelBase, property) =>
+            {
+                string sourcePath = property.PropertyType.IsModelBase() ? null : modelBase.GetLegacyXmlPath(property.Name, from.FormType, illustrationType);
+                string targetPath = string.IsNullOrEmpty(sourcePath) ? null : modelBase.GetLegacyXmlPath(property.Name, to.FormType, illustrationType);
+                XmlNode value = string.IsNullOrEmpty(targetPath) ? null : source.SelectSingleNode(sourcePath);
+                // A path ends at the field's value attribute or its text (at the field itself it has no value).
+                XmlElement field = value == null || value.Value == null ? null : target.SelectSingleNode(targetPath.Substring(0, targetPath.LastIndexOf('/'))) as XmlElement;
+                if (field == null)
+                {
+                    return;
+                }
+                if (targetPath.EndsWith("/@value", StringComparison.Ordinal))
+                {
+                    field.SetAttribute("value", value.Value);
+                }
+                else
+                {
+                    (field.SelectSingleNode("text()") ?? field.AppendChild(field.OwnerDocument.CreateTextNode(string.Empty))).Value = value.Value;
+                }
+            });
+        }
+
+        /// <summary>
+        /// The path of a list's items from the path of its first ("X_list/X[1]"), or null for a model
+        /// that is no item of a list in the form.
+        /// </summary>
+        private static string GetItemsPath(string firstItemPath)
+        {
+            return firstItemPath != null && firstItemPath.EndsWith("[1]", StringComparison.Ordinal) ? firstItemPath.Substring(0, firstItemPath.Length - 3) : null;
         }
 
         private static bool IsDip(raldaroFormType formType)

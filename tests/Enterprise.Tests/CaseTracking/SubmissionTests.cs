@@ -62,8 +62,10 @@ namespace Enterprise.Tests.CaseTracking
 
         private static string Dip(string surname, int loan, int price, string type = "DIP")
         {
+            // Its route and intermediary are the user's (jbroker's route 11 of intermediary 304512), which the case's club is read from.
             return SaveCase(type, "<data mgr_name='aipForm'><field name='yesNoBuyToLet' value='" + (type == "DIP" ? 0 : 1) + "'/><field name='applicationNumber'/>"
-                + "<applicant_list><applicant><field name='txtForename'>Ann</field><field name='txtSurname'>" + surname + "</field></applicant></applicant_list>"
+                + "<field name='cmbRoute' value='11'/><field name='cmbIntermediary' value='304512'/>"
+                + "<applicant_list><applicant><field name='tbForename12'>Ann</field><field name='tbSurname2'>" + surname + "</field></applicant></applicant_list>"
                 + "<Property_list><Property id='1'><field name='tbSecuredLoanAmount'>" + loan + "</field><field name='tbPurchasePrice'>" + price
                 + "</field><field name='tbTermOfLoan'>25</field></Property></Property_list></data>");
         }
@@ -170,8 +172,14 @@ namespace Enterprise.Tests.CaseTracking
                 using (XmlReadLock index = SearchIndex.Instance.Read())
                     Assert.Equal(fafId, Assert.Single(index.Data.SelectNodes("/index/document[type='FAF']").Cast<XmlNode>()).SelectSingleNode("formID").InnerText);
                 Assert.Equal(accepted, Entry(fafId).SelectSingleNode("dipSource").InnerText);
-                // It carries the DIP's applicant, whose fields the full application names differently, into its list entry.
+                // It carries what the data model maps for both forms, which the full application places and names differently:
+                // the DIP's applicant, its property's loan and price, and its route, which gives the case its club.
                 Assert.Equal("Able", Entry(fafId).SelectSingleNode("applicant1Surname").InnerText);
+                XmlNode fafData = ((XmlDocument)new StorageManager().GetDataWithoutConfig("FAF" + fafId)).DocumentElement;
+                Assert.Equal("150000", fafData.SelectSingleNode("field[@name='tbSecuredLoanAmount']").InnerText);
+                Assert.Equal("200000", fafData.SelectSingleNode("field[@name='tbPurchasePrice']").InnerText);
+                Assert.Equal("304512", fafData.SelectSingleNode("field[@name='cboIntermediary']/@value").Value);
+                Assert.Equal("Principal Mortgages Ltd", Entry(fafId).SelectSingleNode("club").InnerText);
 
                 // An accepted buy-to-let DIP's decision is written on its property; Case Management reads the case's
                 // decision date, which the pre-populate check ages (a missing one is years old).
