@@ -275,9 +275,9 @@ namespace DorraBex.Offline.Storage
         /// target's (LegacyModelXPathGenerator, by the properties' LegacyXmlMappingProperty and
         /// LegacyXmlMappingIgnore and their models' places) takes the source's value, wherever and
         /// under whatever name each form keeps it (the DIP's loan and price in Property_list/Property
-        /// are the full application's own fields, its cmbRoute the full application's cboNetwork). A
-        /// list the forms place or name differently gets one item (a copy of its first) per source
-        /// item, as the model's binding adds them.
+        /// are the full application's own fields, its loan the illustration's txtSecuredLoanAmount, its
+        /// cmbRoute the full application's cboNetwork). A list the forms place or name differently gets
+        /// one item (a copy of its first) per source item, as the model's binding adds them.
         /// </summary>
         private static void CopyModelFields(XmlNode source, raldaroFormType sourceFormType, XmlNode target, raldaroFormType targetFormType)
         {
@@ -308,8 +308,8 @@ namespace DorraBex.Offline.Storage
 
             model.ForEachProperty((modelBase, property) =>
             {
-                string sourcePath = property.PropertyType.IsModelBase() ? null : modelBase.GetLegacyXmlPath(property.Name, from.FormType, illustrationType);
-                string targetPath = string.IsNullOrEmpty(sourcePath) ? null : modelBase.GetLegacyXmlPath(property.Name, to.FormType, illustrationType);
+                string sourcePath = property.PropertyType.IsModelBase() ? null : GetPropertyPath(modelBase, property.Name, from.FormType, illustrationType);
+                string targetPath = string.IsNullOrEmpty(sourcePath) ? null : GetPropertyPath(modelBase, property.Name, to.FormType, illustrationType);
                 XmlNode value = string.IsNullOrEmpty(targetPath) ? null : source.SelectSingleNode(sourcePath);
                 // A path ends at the field's value attribute or its text (at the field itself it has no value).
                 XmlElement field = value == null || value.Value == null ? null : target.SelectSingleNode(targetPath.Substring(0, targetPath.LastIndexOf('/'))) as XmlElement;
@@ -326,6 +326,18 @@ namespace DorraBex.Offline.Storage
                     (field.SelectSingleNode("text()") ?? field.AppendChild(field.OwnerDocument.CreateTextNode(string.Empty))).Value = value.Value;
                 }
             });
+        }
+
+        /// <summary>
+        /// A property's legacy path for a form type. The loan is one value that the illustration keeps as
+        /// LoanElement.AmountKfi (whose setter sets Amount): Amount takes its path where it has none of its own.
+        /// </summary>
+        private static string GetPropertyPath(ModelBase model, string propertyName, FormType formType, IllustrationType illustrationType)
+        {
+            return model.GetLegacyXmlPath(propertyName, formType, illustrationType)
+                ?? (model is DorraBex.DataModel.LoanElement && propertyName == nameof(DorraBex.DataModel.LoanElement.Amount)
+                    ? model.GetLegacyXmlPath(nameof(DorraBex.DataModel.LoanElement.AmountKfi), formType, illustrationType)
+                    : null);
         }
 
         /// <summary>

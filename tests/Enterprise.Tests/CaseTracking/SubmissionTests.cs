@@ -180,6 +180,9 @@ namespace Enterprise.Tests.CaseTracking
                 Assert.Equal("200000", fafData.SelectSingleNode("field[@name='tbPurchasePrice']").InnerText);
                 Assert.Equal("304512", fafData.SelectSingleNode("field[@name='cboIntermediary']/@value").Value);
                 Assert.Equal("Principal Mortgages Ltd", Entry(fafId).SelectSingleNode("club").InnerText);
+                // An illustration made from it takes its loan, which the data model keeps for the illustration as AmountKfi.
+                string kfiFromDip = DorraBex.Offline.Storage.PrePopulation.GenerateKfi(new StorageManager(), "DIP" + accepted, UserManager.ObsoleteCurrentUser, 1, raldaroFormType.DIP);
+                Assert.Equal("150000", ((XmlDocument)new StorageManager().GetDataWithoutConfig("KFI" + kfiFromDip)).SelectSingleNode("data/field[@name='txtSecuredLoanAmount']").InnerText);
 
                 // An accepted buy-to-let DIP's decision is written on its property; Case Management reads the case's
                 // decision date, which the pre-populate check ages (a missing one is years old).
