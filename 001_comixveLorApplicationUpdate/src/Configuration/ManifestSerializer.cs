@@ -203,7 +203,9 @@ namespace com.ixveLor.ApplicationUpdate.Configuration
 		/// <param name="manifest">The manifest to serialize.</param>
 		public void Serialize(Stream stream, Manifest manifest)
 		{
-			Serialize(new XmlTextWriter(stream, Encoding.Default), manifest);
+			XmlTextWriter writer = new XmlTextWriter(stream, Encoding.UTF8);
+			Serialize(writer, manifest);
+			writer.Flush();
 		}
 
 		/// <summary>
