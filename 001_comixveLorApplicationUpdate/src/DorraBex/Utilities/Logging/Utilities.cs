@@ -128,11 +128,9 @@ namespace DorraBex.Utilities.Logging
 			com.ixveLor.CodeBase.TraceLog.TraceLog.Write(com.ixveLor.CodeBase.TraceLog.LogChannels.Warning, message.ToString());
 		}
 
-		/// <summary>
-		/// Only the exception is written here, not the message.
-		/// </summary>
 		public void Warn(object message, Exception exception)
 		{
+			com.ixveLor.CodeBase.TraceLog.TraceLog.Write(com.ixveLor.CodeBase.TraceLog.LogChannels.Warning, message.ToString());
 			com.ixveLor.CodeBase.TraceLog.TraceLog.Write(com.ixveLor.CodeBase.TraceLog.LogChannels.Warning, exception);
 		}
 
@@ -154,6 +152,7 @@ namespace DorraBex.Utilities.Logging
 
 		public void Error(object message, Exception exception)
 		{
+			com.ixveLor.CodeBase.TraceLog.TraceLog.Write(com.ixveLor.CodeBase.TraceLog.LogChannels.Error, message.ToString());
 			com.ixveLor.CodeBase.TraceLog.TraceLog.Write(com.ixveLor.CodeBase.TraceLog.LogChannels.Error, exception);
 		}
 
@@ -178,6 +177,7 @@ namespace DorraBex.Utilities.Logging
 
 		public void Fatal(object message, Exception exception)
 		{
+			com.ixveLor.CodeBase.TraceLog.TraceLog.Write(com.ixveLor.CodeBase.TraceLog.LogChannels.Error, message.ToString());
 			com.ixveLor.CodeBase.TraceLog.TraceLog.Write(com.ixveLor.CodeBase.TraceLog.LogChannels.Error, exception);
 		}
 
