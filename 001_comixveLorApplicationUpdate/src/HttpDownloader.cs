@@ -356,6 +356,9 @@ namespace com.ixveLor.ApplicationUpdate
 									return;
 								}
 
+								if( !CanRetry( mResponse.StatusCode ) )
+									throw new HttpDownloadException( "Download failed." );
+
 							break;
 							
 							case HttpStatusCode.NotImplemented:
