@@ -138,6 +138,11 @@ namespace com.ixveLor.ApplicationUpdate.Tasks
 
             Logging.Log.InfoFormat("Detected {0} as the latest .Net runtime.", version);
 
+            if (version == "None")
+            {
+                return false;
+            }
+
             int major = int.Parse(version.Substring(0, 1));
 
             if (major < 2)
