@@ -21,15 +21,25 @@ namespace com.ixveLor.ApplicationUpdate.Tasks
 
 			try
 			{
-				// After variable substitution, doubled backslashes are collapsed to one. A
+				// After variable substitution, doubled backslashes are collapsed to one, except a
+				// leading pair. A
 				// variable ending in \ followed by a literal \ still gives a usable path. UndoFile
 				// is not passed on.
-				Package.Apply(ReplaceVariables(taskInfo.PatchFile).Replace(@"\\", @"\"), ReplaceVariables(taskInfo.Target).Replace(@"\\", @"\"));
+				Package.Apply(CollapseBackslashes(ReplaceVariables(taskInfo.PatchFile)), CollapseBackslashes(ReplaceVariables(taskInfo.Target)));
 			}
 			catch
 			{
 				throw;
 			}
+		}
+
+		private static string CollapseBackslashes(string path)
+		{
+			if (path.StartsWith(@"\\"))
+			{
+				return @"\" + path.Substring(1).Replace(@"\\", @"\");
+			}
+			return path.Replace(@"\\", @"\");
 		}
 	}
 
