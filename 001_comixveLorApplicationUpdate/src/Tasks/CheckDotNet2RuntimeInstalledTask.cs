@@ -95,7 +95,7 @@ namespace com.ixveLor.ApplicationUpdate.Tasks
 
         /// <summary>
         /// With the default shell execute, a URL opens in its registered handler. The call blocks
-        /// until the started process exits.
+        /// until the started process exits, when a new process was started.
         /// </summary>
         private void LaunchDownloadUrl()
         {
@@ -104,9 +104,12 @@ namespace com.ixveLor.ApplicationUpdate.Tasks
 
             System.Diagnostics.Process downloadProcess = new System.Diagnostics.Process();
             downloadProcess.StartInfo = info;
-            downloadProcess.Start();
+            bool started = downloadProcess.Start();
             Logging.Log.InfoFormat("Started {0}...", mTaskData.SourceUri);
-            downloadProcess.WaitForExit();
+            if (started)
+            {
+                downloadProcess.WaitForExit();
+            }
             Logging.Log.InfoFormat("Process {0} has completed", mTaskData.SourceUri);
 
             return;
