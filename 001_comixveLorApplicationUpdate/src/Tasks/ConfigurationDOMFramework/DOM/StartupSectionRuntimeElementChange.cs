@@ -29,7 +29,7 @@ namespace com.ixveLor.ApplicationUpdate.Tasks.ConfigurationDOMFramework.DOM
             XmlDocument currentSectionXmlDoc = new XmlDocument();
             // Edits a copy of the section's raw XML. The configuration only changes when SetRawXml
             // runs at the end.
-            currentSectionXmlDoc.LoadXml(startupSection.SectionInformation.GetRawXml());
+            currentSectionXmlDoc.LoadXml(startupSection.SectionInformation.GetRawXml() ?? "<startup />");
 
             // Only the first supportedRuntime element is touched; one is appended when none
             // exists. For example, <startup/> with Version "v4.0" and no Sku becomes
