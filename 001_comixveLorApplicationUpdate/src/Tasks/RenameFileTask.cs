@@ -41,6 +41,10 @@ namespace com.ixveLor.ApplicationUpdate.Tasks
 				//Get a FileInfo for the file that's being moved
 				FileInfo origFile = new FileInfo(sOrigPath);
 
+				// The target is not deleted when it names the source itself (or in another case).
+				if (File.Exists(sNewPath) && 0 != string.Compare(origFile.FullName, new FileInfo(sNewPath).FullName, true))
+					File.Delete(sNewPath);
+
 				origFile.MoveTo(sNewPath);
 			}
 			else
