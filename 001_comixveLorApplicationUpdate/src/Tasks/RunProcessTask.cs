@@ -77,7 +77,7 @@ namespace com.ixveLor.ApplicationUpdate.Tasks
 
         #endregion
 
-        private bool _waitForExit;
+        private bool _waitForExit = true;
         private string _target;
         private string _arguments;
 
