@@ -56,7 +56,7 @@ namespace com.ixveLor.ApplicationUpdate.Utility
 			DirectoryInfo targetDir = new DirectoryInfo( target );
 			if ( targetDir.Exists ) 
 			{
-				if ( targetDir.Equals( sourceDir ) ) 
+				if ( 0 == string.Compare( AppendDirectorySeparator( targetDir.FullName ), sourceDir.FullName, true ) ) 
 				{
 					// source == target
 					return;
@@ -65,7 +65,7 @@ namespace com.ixveLor.ApplicationUpdate.Utility
 				targetDir = targetDir.Parent;
 				while ( targetDir != null ) 
 				{
-					if ( targetDir.Equals( sourceDir ) ) 
+					if ( 0 == string.Compare( AppendDirectorySeparator( targetDir.FullName ), sourceDir.FullName, true ) ) 
 					{
 						throw new IOException( "Target folder is a subfolder of the source folder." );
 					}
