@@ -580,10 +580,12 @@ namespace com.ixveLor.CodeBase.TraceLog
 					Monitor.Enter(staticLogFieldAccessLock);
 					try
 					{
+						string newFilename = TraceLog.CreateFilename();
+						// A failed open leaves the current Writer open, and writes continue to it.
+						StreamWriter newWriter = new StreamWriter(newFilename);
 						Writer.Close();
-						mFilename = TraceLog.CreateFilename();
-						// A failed open leaves Writer closed, and later writes then throw.
-						Writer = new StreamWriter(mFilename);						
+						Writer = newWriter;
+						mFilename = newFilename;
 					}
 					catch (IOException)
 					{
