@@ -33,7 +33,13 @@ namespace com.ixveLor.ApplicationUpdate.ActivePatch
 
 		~Package()
 		{
-			Close();
+			try
+			{
+				Close();
+			}
+			catch (ActivePatchException)
+			{
+			}
 		}
 
 		public static Package Create(string fileName, PatchOptions options, UpdateFlags updateFlags, string referencePath, string updatePath, string installPath, string excludeMask)
@@ -96,7 +102,8 @@ namespace com.ixveLor.ApplicationUpdate.ActivePatch
 		public void Flush()
 		{
 			CheckHandle();
-			NativeMethods.FlushPackage(mHandle);
+			if (!NativeMethods.FlushPackage(mHandle))
+				throw new ActivePatchException();
 		}
 
 		public void Close()
@@ -107,9 +114,15 @@ namespace com.ixveLor.ApplicationUpdate.ActivePatch
 
 			// Flush must run before mHandle is zeroed, because its CheckHandle throws once the
 			// handle is 0.
-			Flush();
-			NativeMethods.ClosePackage(mHandle);
-			mHandle = 0;
+			try
+			{
+				Flush();
+			}
+			finally
+			{
+				NativeMethods.ClosePackage(mHandle);
+				mHandle = 0;
+			}
 		}
 
 		private void CheckHandle()
