@@ -100,9 +100,9 @@ namespace com.ixveLor.ApplicationUpdate.ActivePatch
 			}
 			foreach (FileInfo exclude in immediateExcludes)
 			{
-				// Hashtable.Add throws on a duplicate key, so a file matched by two exclude
-				// patterns causes an ArgumentException.
-				excludes.Add(exclude.FullName.ToLower(), null);
+				// The indexer replaces a duplicate key, so a file matched by two exclude
+				// patterns is stored once.
+				excludes[exclude.FullName.ToLower()] = null;
 			}
 			if (excludes.Count == 0)
 			{
