@@ -23,6 +23,7 @@ namespace com.ixveLor.ServiceModel.Configuration
                 {
                     redirections.Add(redirection.Key, redirection.Value);
                 }
+                _timeoutOverride = parent._timeoutOverride;
             }
         }
 
