@@ -298,9 +298,8 @@ namespace com.ixveLor.ServiceModel.Description
                 return true;
             }
             StringBuilder sbs = new StringBuilder(methodName);
-            // Throws when methodName is empty after the prefix is removed, because the index
-            // becomes -1.
-            while (char.IsNumber(sbs[sbs.Length - 1]))
+            // A methodName that is empty after the prefix is removed matches no operation.
+            while (sbs.Length > 0 && char.IsNumber(sbs[sbs.Length - 1]))
             {
                 sbs.Length--;
                 object item = this.mOperations[sbs.ToString()];
