@@ -171,7 +171,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                                  MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 //revert change
-                dataModel.Properties[currentProperty].RelativeToOccupy = true;
+                dataModel.Properties[currentProperty].RelativeToOccupy = false;
                 // Marking the event handled stops the control from completing the change. The
                 // validation manager is still told, so the field is revalidated with the model
                 // value set just above.
@@ -189,8 +189,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
             if (!m_loaded) return;
 
             // The loop starts at 2 because tab 1 is always present. Each tab i is placed right
-            // after tab i-1, and only even-numbered tabs are shown. For example, with 5
-            // properties, tabs 2 and 4 are shown and tabs 3 and 5 are placed but hidden.
+            // after tab i-1, and even-numbered tabs are shown as half tabs beneath it. For example,
+            // with 5 properties, tabs 2 and 4 are half tabs and tabs 3 and 5 are full tabs.
             for (int i = 2; i <= m_propMgr.length; i++)
             {
                 bool show = (i % 2) == 0;
