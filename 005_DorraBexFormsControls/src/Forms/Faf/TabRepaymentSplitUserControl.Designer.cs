@@ -51,6 +51,7 @@ namespace DorraBex.Forms.Controls.Forms.Faf
             // lblDisplayUnsecuredLoanAmount
             // 
             this.lblDisplayUnsecuredLoanAmount.Location = new System.Drawing.Point(186, 104);
+            this.lblDisplayUnsecuredLoanAmount.Visible = false;
             this.lblDisplayUnsecuredLoanAmount.Name = "lblDisplayUnsecuredLoanAmount";
             this.lblDisplayUnsecuredLoanAmount.Size = new System.Drawing.Size(190, 16);
             this.lblDisplayUnsecuredLoanAmount.TabIndex = 615;
