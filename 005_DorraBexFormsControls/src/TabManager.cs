@@ -444,13 +444,15 @@ namespace DorraBex.Forms.Controls
             {
                 SetSubTabVisibilityForSpecificContext(subTabKey, visibility, PropertyIndex);
             }
-            if (subtabDefinition.ParentTab.IsApplicantMainTab)
+            else if (subtabDefinition.ParentTab.IsApplicantMainTab)
             {
                 SetSubTabVisibilityForSpecificContext(subTabKey, visibility, ApplicantIndex);
             }
-            // The all-contexts call always follows, so in the end every state with this key gets
-            // the same visibility.
-            SetSubTabVisibilityForAllContexts(subTabKey, visibility);
+            // Any other sub tab gets the same visibility in every context.
+            else
+            {
+                SetSubTabVisibilityForAllContexts(subTabKey, visibility);
+            }
         }
 
         public void SetSubTabVisibilityForSpecificContext(string subTabKey, bool visibility, int index)
@@ -689,7 +691,7 @@ namespace DorraBex.Forms.Controls
         private void PreviousTab(int tabIndex)
         {
             //check requested tab is in range and not disposed
-            if (_tabControl.IsDisposed || tabIndex < 1)
+            if (_tabControl.IsDisposed || tabIndex < 0)
             {
                 //do nothing
                 return;
@@ -715,8 +717,8 @@ namespace DorraBex.Forms.Controls
                 .Where(t => subTabs.Any(st => st.Key == t.Name) && t.Visible)
                 .ToList();
 
-            // With no candidates this passes 0, which PreviousTab ignores.
-            int latestTab = visibleSubTabs.IsEmpty() ? 0 : visibleSubTabs.Max(tab => tab.Index);
+            // With no candidates this passes -1, which PreviousTab ignores.
+            int latestTab = visibleSubTabs.IsEmpty() ? -1 : visibleSubTabs.Max(tab => tab.Index);
 
             PreviousTab(latestTab);
         }
@@ -1038,12 +1040,11 @@ namespace DorraBex.Forms.Controls
             {
                 case "config":
                     {
-                        // The results of the children are not combined, so a "config" node always
-                        // returns true.
+                        // Every child is walked and the results of the children are combined.
                         parserNavigator = configNavigator.Select(_childNodes);
                         while (parserNavigator.MoveNext())
                         {
-                            PerformTabColouring(parserNavigator.Current, dataNavigator, applicantContext, propertyContext, employmentContext, cxContexts, mainTabViewModel);
+                            isTabValid &= PerformTabColouring(parserNavigator.Current, dataNavigator, applicantContext, propertyContext, employmentContext, cxContexts, mainTabViewModel);
                         }
                         break;
                     }
