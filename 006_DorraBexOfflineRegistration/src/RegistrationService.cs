@@ -787,8 +787,8 @@ namespace DorraBex.Offline.Registration
 			//non-existence results in a null return
 			if (DetailsFile.Exists)
 			{
-				// Only XmlException is caught, so errors from decryption or IO still propagate to
-				// the caller.
+				// Only XmlException and InvalidOperationException are caught, so errors from
+				// decryption or IO still propagate to the caller.
 				try
 				{
 					StorageManager sm = new StorageManager();
@@ -814,6 +814,11 @@ namespace DorraBex.Offline.Registration
 					// uses only {0}, so the message shows the exception's text.
 					Logging.Log.ErrorFormat("Failed to deserialise User Information: {0}", 
 						xEx, xEx.Message);
+				}
+				catch (InvalidOperationException ioEx)
+				{
+					Logging.Log.ErrorFormat("Failed to deserialise User Information: {0}",
+						ioEx.Message);
 				}
 			}
 
