@@ -66,8 +66,8 @@ namespace DorraBex.Security.Authentication
 				if (timeStampAuthenticator != null)
 				{
 					writer.WriteUtf(
-						timeStampAuthenticator.TimeStamp.ToString(TimeStampFormat) + 
-						string.Format("{0:d3}", timeStampAuthenticator.TimeStamp.Millisecond));
+						timeStampAuthenticator.TimeStamp.ToString(TimeStampFormat, CultureInfo.InvariantCulture) + 
+						string.Format(CultureInfo.InvariantCulture, "{0:d3}", timeStampAuthenticator.TimeStamp.Millisecond));
 				}
 				else 
 				{
