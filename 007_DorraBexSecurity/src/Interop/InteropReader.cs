@@ -399,7 +399,7 @@ namespace DorraBex.Security.Interop
     /// <returns>Byte.</returns>
     public byte ReadByte(bool checkOverflow)
     {
-      return (byte)ReadNumber(InteropUtility.TypeCodeInt16, checkOverflow);
+      return (byte)ReadNumber(InteropUtility.TypeCodeInt8, checkOverflow);
     }
 
     /// <summary>
