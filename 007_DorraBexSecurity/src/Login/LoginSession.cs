@@ -330,6 +330,7 @@ namespace DorraBex.Security.Login
             }
             catch (AuthenticationException e)
             {
+                bool fallbackAttempted = false;
                 try
                 {
                     // If the server can't be reached, sign-in falls back to the local store. A
@@ -339,6 +340,7 @@ namespace DorraBex.Security.Login
                     {
                         try
                         {
+                            fallbackAttempted = true;
                             ticket = GetTicketGrantingTicketOffline(credentials);
                         }
                         catch (AuthenticationException f)
@@ -358,8 +360,12 @@ namespace DorraBex.Security.Login
                 catch (AuthenticationException f)
                 {
                     // Every failure from the online call or the fallback is recorded as an online
-                    // password failure before it is rethrown.
-                    PasswordAuthenticationFailure(true, f);
+                    // password failure before it is rethrown, except a wrong password in the
+                    // fallback, which the offline path has already recorded.
+                    if (!(fallbackAttempted && f.Status == AuthenticationExceptionStatus.InvalidCredentials))
+                    {
+                        PasswordAuthenticationFailure(true, f);
+                    }
                     throw;
                 }
             }

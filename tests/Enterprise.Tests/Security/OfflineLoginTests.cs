@@ -59,9 +59,10 @@ namespace Enterprise.Tests.Security
                 AssertStatus(AuthenticationExceptionStatus.InvalidCredentials, () => SignIn(session, "Secret124"));
                 SignIn(session, OfflineUser.Password);
 
-                // Each offline failure is counted for the store and again as an online failure.
+                // Each offline failure is counted once, so the third one clears the store.
                 AssertStatus(AuthenticationExceptionStatus.InvalidCredentials, () => SignIn(session, "Secret124"));
                 AssertStatus(AuthenticationExceptionStatus.InvalidCredentials, () => SignIn(session, "Secret125"));
+                AssertStatus(AuthenticationExceptionStatus.InvalidCredentials, () => SignIn(session, "Secret126"));
 
                 AssertStatus(AuthenticationExceptionStatus.CommunicationError, () => SignIn(session, OfflineUser.Password));
             }
