@@ -162,8 +162,9 @@ namespace DorraBex.Security.Login.Workflow
         private void ProcessUserPasswordTicket(SecurityTicket ticket)
         {
             this.Context.Properties["TICKET"]=ticket;
-            // This matches only when ChangeCredentials is the sole flag set.
-            if (ticket.Flags==TicketFlags.ChangeCredentials)
+            // Tests only the bit, so other flags set alongside ChangeCredentials still lead to the
+            // new-credentials prompt.
+            if ((ticket.Flags & TicketFlags.ChangeCredentials)==TicketFlags.ChangeCredentials)
             {
                 Enqueue(new NewPasswordAndPersonalInfoRequest(this.session.User, string.Empty, PersonalInfoQuestions.DefaultQuestions, null), new EventHandler(NewPasswordAndPersonalInfoRequestStatusChanged));
                 return;
