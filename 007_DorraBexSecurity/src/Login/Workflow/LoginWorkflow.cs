@@ -147,13 +147,23 @@ namespace DorraBex.Security.Login.Workflow
     /// </summary>
     protected virtual void OnLoginComplete()
     {
-      // The context is disposed and cleared before subscribers are told. From here Session throws
-      // NullReferenceException, including inside LoginComplete handlers.
-      loginContext.Dispose();
-      this.loginContext=null;
-      if(LoginComplete!=null)
+      // Subscribers are told first, then the context is disposed and cleared, unless a
+      // subscriber has already disposed the workflow. From here Session throws
+      // NullReferenceException.
+      try
       {
-        LoginComplete(this, EventArgs.Empty);
+        if(LoginComplete!=null)
+        {
+          LoginComplete(this, EventArgs.Empty);
+        }
+      }
+      finally
+      {
+        if(loginContext!=null)
+        {
+          loginContext.Dispose();
+          this.loginContext=null;
+        }
       }
     }
 
