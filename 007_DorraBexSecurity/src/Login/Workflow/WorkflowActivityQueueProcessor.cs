@@ -112,7 +112,7 @@ namespace DorraBex.Security.Login.Workflow
 					{
 						currentActivity = null;
 
-						if (!inProcessNextActivity)
+						if (!inProcessNextActivity && isActive)
 						{
 							ProcessNextActivity();
 						}
