@@ -173,7 +173,7 @@ namespace DorraBex.Security.Principal
       get 
       {
         CredentialsMoniker userKeyMoniker = new CredentialsMoniker("RALDARO.UserSpecificKey", CredentialsFormat.PlainText);
-        return (UserData.ContainsKey(userKeyMoniker.ToString()) ? UserData[userKeyMoniker.ToString()] as string : null);
+        return (UserData != null && UserData.ContainsKey(userKeyMoniker.ToString()) ? UserData[userKeyMoniker.ToString()] as string : null);
       }
     }
 
