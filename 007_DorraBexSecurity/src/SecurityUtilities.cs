@@ -31,6 +31,8 @@ namespace DorraBex.Security
     string reference;
     string message;
 
+    static readonly Dictionary<string, XmlSerializer> serializers = new Dictionary<string, XmlSerializer>();
+
     #region Methods
 
     /// <summary>
@@ -68,7 +70,15 @@ namespace DorraBex.Security
           ns = DefaultNamespace;
         }
 
-        XmlSerializer serializer = new XmlSerializer(typeof(ServerFault), new XmlRootAttribute("fault") { Namespace = ns });
+        XmlSerializer serializer;
+        lock (serializers)
+        {
+          if (!serializers.TryGetValue(ns, out serializer))
+          {
+            serializer = new XmlSerializer(typeof(ServerFault), new XmlRootAttribute("fault") { Namespace = ns });
+            serializers.Add(ns, serializer);
+          }
+        }
         return (ServerFault)serializer.Deserialize(reader);
       }
       catch
