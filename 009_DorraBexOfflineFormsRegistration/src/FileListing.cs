@@ -16,6 +16,7 @@ namespace DorraBex.Offline.Forms.Registration
 	{
 		private string m_RootFolder;
 		private ArrayList m_Files;
+		private IList<string> m_Excludes;
 
 		private LinkLabel link;
 		private DorraBex.Offline.Forms.Shared.BriterioButton btnClose;
@@ -137,9 +138,10 @@ namespace DorraBex.Offline.Forms.Registration
 			this.Text = title;
 
 			// Set file listing
-			m_RootFolder = rootFolder.Trim( new char[] {'\\'} );
-			// The raw rootFolder is used for the folder scan, while m_RootFolder (with backslashes
-			// trimmed from both ends) is used for the file paths below.
+			m_RootFolder = rootFolder;
+			m_Excludes = excludes;
+			// The raw rootFolder is used for the folder scan, while m_RootFolder (kept as given,
+			// including any leading or trailing backslashes) is used for the file paths below.
 			string targetDirectory = rootFolder;
 
 			// Add Folders to combo box
@@ -289,7 +291,7 @@ namespace DorraBex.Offline.Forms.Registration
 
 		private void cboSubFolder_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			m_Files = ConstructFileList( Path.Combine(m_RootFolder, cboSubFolder.SelectedItem.ToString()) );
+			m_Files = ConstructFileList( Path.Combine(m_RootFolder, cboSubFolder.SelectedItem.ToString()), m_Excludes );
 			ListFiles();
 		}
 	}
