@@ -1089,6 +1089,10 @@ namespace DorraBex.Offline.Forms.Registration
                     {
                         this.tbEmail.Enabled = false;
                     }
+                    else
+                    {
+                        this.tbEmail.Enabled = true;
+                    }
 
                     this.ynReceiveParentsEmails.YesChecked = requestedUser.HasPermission(UserPermission.ReceiveParentCaseEmails);
                     this.ynReceiveParentsEmails.NoChecked = !requestedUser.HasPermission(UserPermission.ReceiveParentCaseEmails);
