@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Text;
 using System.Xml;
 
@@ -133,13 +134,12 @@ namespace DorraBex.Offline.Auditing
         {
             StringBuilder returnValue = new StringBuilder();
             // The time is formatted with the current culture. User name, application id and trace
-            // go in unescaped, and AuditWriter parses this text as XML, so they must not contain
-            // markup characters.
+            // are escaped, because AuditWriter parses this text as XML.
             returnValue.AppendFormat("<Trace event=\"{0}\" location=\"{1}\" owner=\"{2}\" time=\"{3}\" ", m_eventType, m_location, m_owner, m_time);
-            returnValue.AppendFormat("target=\"{0}\" status=\"{1}\" user=\"{2}\" application=\"{3}\" ", m_target, m_status, m_userName, m_applicationId);
+            returnValue.AppendFormat("target=\"{0}\" status=\"{1}\" user=\"{2}\" application=\"{3}\" ", m_target, m_status, SecurityElement.Escape(m_userName), SecurityElement.Escape(m_applicationId));
             // XmlConvert writes "true" or "false" in lower case, whereas bool.ToString gives
             // "True".
-            returnValue.AppendFormat("error=\"{0}\">{1}</Trace>", XmlConvert.ToString(m_isError), m_trace);
+            returnValue.AppendFormat("error=\"{0}\">{1}</Trace>", XmlConvert.ToString(m_isError), SecurityElement.Escape(m_trace));
 
             return returnValue.ToString();
         }
