@@ -132,6 +132,13 @@ namespace DorraBex.Offline.Auditing
                     doCleanup = true;
                     doc = null;
                 }
+                catch (System.Xml.XmlException xexp)
+                {
+                    // A file that cannot be parsed is deleted, and its entries are lost.
+                    Logging.Log.ErrorFormat("Error Sending Audit Log. Couldn't parse file so deleting : {0}", xexp, xexp.Message);
+                    doCleanup = true;
+                    doc = null;
+                }
                 if (doc != null)
                 {
                     System.Xml.XmlNode ret = null;
