@@ -73,10 +73,10 @@ namespace com.ixveLor.Windows.Forms{
 			}
 			set { 
 				if(minimumWidth != value) { 
-					if(minimumWidth > maximumWidth) {
+					if(value > maximumWidth) {
 						throw new ArgumentOutOfRangeException("value", value, "MinimumWidth must be less than or equal to MaximumWidth");
 					}
-					if(minimumWidth < 0) {
+					if(value < 0) {
 						throw new ArgumentOutOfRangeException("value", value, "Non-negative value expected.");
 					}
 					minimumWidth = value; 
@@ -95,10 +95,10 @@ namespace com.ixveLor.Windows.Forms{
 			}
 			set { 
 				if(maximumWidth != value) { 
-					if(maximumWidth < minimumWidth) {
+					if(value < minimumWidth) {
 						throw new ArgumentOutOfRangeException("value", value, "MinimumWidth must be less than or equal to MaximumWidth");
 					}
-					if(maximumWidth < 0) {
+					if(value < 0) {
 						throw new ArgumentOutOfRangeException("value", value, "Non-negative value expected.");
 					}
 					maximumWidth = value; 
