@@ -220,10 +220,16 @@ namespace com.ixveLor.Windows.Forms{
 		[DllImport("user32.dll", CharSet=CharSet.Auto)]
 		internal static extern IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, ref HDLAYOUT lParam);
 
-		[DllImport("user32.dll", CharSet=CharSet.Auto)]
-		internal static extern long GetWindowLong(IntPtr hWnd, int index);
-		[DllImport("user32.dll", CharSet=CharSet.Auto)]
-		internal static extern long SetWindowLong(IntPtr hWnd, int index, long value);
+		[DllImport("user32.dll", EntryPoint="GetWindowLong", CharSet=CharSet.Auto)]
+		private static extern int GetWindowLongNative(IntPtr hWnd, int index);
+		[DllImport("user32.dll", EntryPoint="SetWindowLong", CharSet=CharSet.Auto)]
+		private static extern int SetWindowLongNative(IntPtr hWnd, int index, int value);
+		internal static long GetWindowLong(IntPtr hWnd, int index) {
+			return GetWindowLongNative(hWnd, index);
+		}
+		internal static long SetWindowLong(IntPtr hWnd, int index, long value) {
+			return SetWindowLongNative(hWnd, index, unchecked((int)value));
+		}
 		[DllImport("user32.dll", CharSet=CharSet.Auto)]
 		internal static extern long SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int X, int Y, int cx, int cy, uint uFlags);
 
