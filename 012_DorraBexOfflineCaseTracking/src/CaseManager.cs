@@ -69,6 +69,7 @@ namespace DorraBex.Offline.CaseTracking
         private List<XmlNode> nodesRemoved;
         private List<XmlNode> nodesAdded;
         private List<string> formsMoved;
+        private List<Storage.Case> casesMoved;
      
         private string storageBackupLocation;
         private string storageBackUpSource;
@@ -2006,6 +2007,7 @@ namespace DorraBex.Offline.CaseTracking
             StringBuilder extraDetails = new StringBuilder();
             bool archiveSucceeded = true;
             bool deleteBackedUpStorageIfFinishedSucess = true;
+            List<Storage.Case> failedCases = new List<Storage.Case>();
 
             // The timestamp makes each run's backup folder unique, for example "...\StorageBackup
             // 05032024 142501". Because the name shares the "StorageBackup" prefix, CopyTo can
@@ -2052,9 +2054,10 @@ namespace DorraBex.Offline.CaseTracking
                             nodesRemoved = new List<XmlNode>();
                             nodesAdded = new List<XmlNode>();
                             formsMoved = new List<string>();
-                            // This flag is reset for each case, so after the loop it reflects only
-                            // the last case processed. The audit status written below therefore
-                            // depends on that case alone. Note that extraDetails is not reset
+                            casesMoved = new List<Storage.Case>();
+                            // This flag is reset for each case. Each failed case is recorded
+                            // below, so the audit status of every case depends on its own
+                            // outcome. Note that extraDetails is not reset
                             // here, so failure reasons from earlier cases carry into later failure
                             // messages.
                             archiveSucceeded = true;
@@ -2112,6 +2115,7 @@ namespace DorraBex.Offline.CaseTracking
 
                             if (!archiveSucceeded)
                             {
+                                failedCases.Add(caseToAction);
                                 results.AppendFormat("\nCase {0}:{1} and all its associated cases not {2}d.", caseToAction.Type, caseToAction.CaseID, action.ToString().ToLower());
                                 results.Append(extraDetails.ToString());
 
@@ -2137,25 +2141,13 @@ namespace DorraBex.Offline.CaseTracking
                             progressBar.Increment();
                         }
 
-                        // Every selected case gets the same audit status, taken from the flag left
-                        // by the final iteration.
-                        if (archiveSucceeded)
+                        // Each selected case gets the audit status of its own outcome.
+                        foreach (Storage.Case c in selectedCasesToAction)
                         {
-                            foreach (Storage.Case c in selectedCasesToAction)
-                            {
-                                string targetType = c.Type;
+                            string targetType = c.Type;
+                            string auditStatus = failedCases.Contains(c) ? Audit.AESTATUS_FAILED : Audit.AESTATUS_SUCCESS;
 
-                                WriteAuditEntry(user.RALDAROUserID, auditEventType, user.usrRole.ToString(), targetType, Audit.AESTATUS_SUCCESS, auditEvent, c.CaseID, true);
-                            }
-                        }
-                        else
-                        {
-                            foreach (Storage.Case c in selectedCasesToAction)
-                            {
-                                string targetType = c.Type;
-
-                                WriteAuditEntry(user.RALDAROUserID, auditEventType, user.usrRole.ToString(), targetType, Audit.AESTATUS_FAILED, auditEvent, c.CaseID, true);
-                            }
+                            WriteAuditEntry(user.RALDAROUserID, auditEventType, user.usrRole.ToString(), targetType, auditStatus, auditEvent, c.CaseID, true);
                         }
                     }
                 }
@@ -2324,6 +2316,11 @@ namespace DorraBex.Offline.CaseTracking
                         // Move the xml node
                         caseNode.ParentNode.RemoveChild(caseNode);
 
+                        // The node goes on this list as soon as it leaves the source index.
+                        // Rollback re-adds it to the source index, which is the toIndex inside the
+                        // rollback method.
+                        nodesRemoved.Add(caseNode);
+
                         using (XmlWriteLock toWriteLock = toIndex.CheckOut(true))
                         {
                             XmlNode tempNode = toWriteLock.Data.ImportNode(caseNode, true);
@@ -2376,6 +2373,7 @@ namespace DorraBex.Offline.CaseTracking
 							// nothing to add to or remove from the message reader.
 							if (caseToAction.CaseID != string.Empty)
 							{
+								casesMoved.Add(caseToAction);
 								UpdateMessageReader(action, caseToAction);
 							}
                         }
@@ -2389,9 +2387,6 @@ namespace DorraBex.Offline.CaseTracking
                     }
                 }
 
-                // The node goes on this list only once the whole move has succeeded. Rollback
-                // re-adds it to the source index, which is the toIndex inside the rollback method.
-                nodesRemoved.Add(caseNode);
             }
             catch (IOException ioe)
             {
@@ -2428,8 +2423,8 @@ namespace DorraBex.Offline.CaseTracking
                 fromIndex = SearchIndex.Instance;
                 toIndex = ArchiveSearchIndex.Instance;
 
-                fromPath = m_ArchivePdfLocation;
-                toPath = m_CurrentKfiPdfLocation;
+                fromPath = m_CurrentKfiPdfLocation;
+                toPath = m_ArchivePdfLocation;
                 // When undoing a restore, decision certificates go back to the archive PDFs
                 // folder, which is where archiving put them.
                 dddDecisionDirectory = m_ArchivePdfLocation;
@@ -2474,6 +2469,16 @@ namespace DorraBex.Offline.CaseTracking
                 using (XmlWriteLock toWriteLock = toIndex.CheckOut(true))
                 {
                     XmlNode tempNode = toWriteLock.Data.ImportNode(nodeToReplace, true);
+                    // A certificate path rewritten by the move points back at the folder the
+                    // certificate was returned to.
+                    foreach (string certificateXPath in new string[] { "decisionCertificatePDF", "properties/property/decisionCertificatePDF" })
+                    {
+                        XmlNode certificateNode = tempNode.SelectSingleNode(certificateXPath);
+                        if (certificateNode != null && decisionPdfsMoved.Contains(Path.GetFullPath(certificateNode.InnerText)))
+                        {
+                            certificateNode.InnerText = string.Format("{0}\\{1}", dddDecisionDirectory, Path.GetFileName(certificateNode.InnerText));
+                        }
+                    }
                     toWriteLock.Data.DocumentElement.AppendChild(tempNode);
                 }
             }
@@ -2496,10 +2501,9 @@ namespace DorraBex.Offline.CaseTracking
                 foreach (string storageid in formsMoved)
                 {
                     XmlDocument xmlDoc = (XmlDocument)storageManager.GetDataFromArchive(storageid);
-                    // The action value itself is passed on, so this call re-runs the original
-                    // move. After an archive, the rollback reads each form from the archive and
-                    // moves it into the archive again rather than back to live storage.
-                    MoveItemsInStorage(action, storageid, xmlDoc);
+                    // The reverse action is passed on, so each form read from the archive is
+                    // moved back to live storage.
+                    MoveItemsInStorage(ArchiveAction.Restore, storageid, xmlDoc);
                 }
             }
             else
@@ -2507,17 +2511,16 @@ namespace DorraBex.Offline.CaseTracking
                 foreach (string storageid in formsMoved)
                 {
                     XmlDocument xmlDoc = (XmlDocument)storageManager.GetDataWithoutConfig(storageid);
-                    MoveItemsInStorage(action, storageid, xmlDoc);
+                    MoveItemsInStorage(ArchiveAction.Archive, storageid, xmlDoc);
                 }
             }
 
-            // Only the caseID and type of the last node in nodesAdded reach this call, so just
-            // that one case has its message reader entries updated. When nothing was added, both
-            // values are null.
-            Storage.Case caseToUpdateMessageReader = new Storage.Case(null);
-            caseToUpdateMessageReader.CaseID = caseID;
-            caseToUpdateMessageReader.Type = type;
-            UpdateMessageReader(action, caseToUpdateMessageReader);
+            // Every case whose message reader entries were updated by the move has them put
+            // back by the reverse action.
+            foreach (Storage.Case caseToUpdateMessageReader in casesMoved)
+            {
+                UpdateMessageReader(action == ArchiveAction.Archive ? ArchiveAction.Restore : ArchiveAction.Archive, caseToUpdateMessageReader);
+            }
         }
 
         /// <summary>
