@@ -442,7 +442,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
                 responseHandler.HandleResponse(formInfoKfi, KFIresponse);
 
                 //Reloasd the form document as has ws been updated post ws call
-                materialChangeDoc = (XmlDocument)storageManager.GetData(destinationFormKey);
+                materialChangeDoc = (XmlDocument)storageManager.GetData(formInfoKfi.StorageKey);
 
                 //UPdate the FAF kfiRef with the new KFI (if we have one)
                 XmlNode newKFIRefNode = materialChangeDoc.SelectSingleNode("/form/data/field[@name='referenceNumber']");
