@@ -3,8 +3,8 @@ using System;
 namespace DorraBex.Offline.CaseTracking.FormServices
 {
     /// <summary>
-    /// Keeps the service's response text separately in ResponseMessage. The innerException and
-    /// message arguments are accepted but never passed to the base Exception.
+    /// Keeps the service's response text separately in ResponseMessage. The innerException is
+    /// passed to the base Exception; the message argument is accepted but never passed to it.
     /// </summary>
     public class ServiceResponseErrorException : Exception
     {
@@ -15,6 +15,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
             this.responseMessage = responseMessage;
         }
         public ServiceResponseErrorException(string responseMessage, Exception innerException)
+            : base((string)null, innerException)
         {
             this.responseMessage = responseMessage;
         }
