@@ -841,11 +841,10 @@ namespace DorraBex.Offline.CaseTracking.Forms
 					
 					for (int j = 0; j < associatedForms.Count; j++)
 					{
-						// The indexer throws KeyNotFoundException when a parent lists a KFI that
-						// is absent from kfiCases, for example one already placed under an earlier
-						// parent or one not in the result set, so the null check below never sees
-						// a missing entry.
-						kfi = kfiCases[(int)associatedForms[j]];
+						// A parent may list a KFI that is absent from kfiCases, for example one
+						// already placed under an earlier parent or one not in the result set;
+						// kfi is then null and the entry is skipped.
+						kfiCases.TryGetValue((int)associatedForms[j], out kfi);
 						if (kfi != null)
 						{
 							// The "+" prefix marks a KFI shown under its parent; the check keeps
@@ -858,11 +857,17 @@ namespace DorraBex.Offline.CaseTracking.Forms
 							// Insert the KFI just after its parent
 							caseList.Insert(i + 1, kfi);							
 							kfiCases.Remove(kfi.FormID);
-						}
 
-						// Skip a space to the right place in the list.
-						i++;
+							// Skip a space to the right place in the list.
+							i++;
+						}
 					}
+				}
+
+				// KFIs whose parents are not in the list keep a place of their own at the end.
+				foreach (Case orphan in kfiCases.Values)
+				{
+					caseList.Add(orphan);
 				}
 			}
         }
