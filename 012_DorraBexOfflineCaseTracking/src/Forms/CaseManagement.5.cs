@@ -531,7 +531,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 
             // The grid is searched again before looking for the case, so that row indexes match
             // the updated data.
-            this.Search(false, true);
+            this.Invoke(new MethodInvoker(() => this.Search(false, true)));
 
             for (int i = 0; i < data.Count; i++)
             {
@@ -555,7 +555,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
             else
                 CaseManager.UpdateCaseTrackByRouteResponse(response);
 
-            this.Search(false, true);
+            this.Invoke(new MethodInvoker(() => this.Search(false, true)));
 
             BriterioMessageBox.Show("The results of your case track by club or network request have been added to the Case Management grid. These rows can be selected and case tracked to receive more detailed case information.", "Case Track by club or network results received");
         }
@@ -791,23 +791,22 @@ namespace DorraBex.Offline.CaseTracking.Forms
                                             // The node's name tells which lookup found it. A
                                             // document node reads its own type and formID, and a
                                             // property node reads its grandparent's.
-                                            if (currCaseSearchIndex.Name == "document")
+                                            if (currCaseSearchIndex != null && currCaseSearchIndex.Name == "document")
                                             {
                                                 xmlDocInnerText = XmlUtils.GetInnerText(currCaseSearchIndex, "type")
                                                                   + XmlUtils.GetInnerText(currCaseSearchIndex, "formID");
                                             }
-                                            else if (currCaseSearchIndex.Name == "property")
+                                            else if (currCaseSearchIndex != null && currCaseSearchIndex.Name == "property")
                                             {
                                                 xmlDocInnerText = XmlUtils.GetInnerText(currCaseSearchIndex.ParentNode.ParentNode, "type")
                                                                    + XmlUtils.GetInnerText(currCaseSearchIndex.ParentNode.ParentNode, "formID");
                                             }
 
-                                            XmlDocument partXmlContainer = (XmlDocument)this.storageManager.GetData(xmlDocInnerText);
+                                            XmlDocument partXmlContainer = currCaseSearchIndex != null ? (XmlDocument)this.storageManager.GetData(xmlDocInnerText) : null;
 
-                                            // This null test runs after the node has already been
-                                            // dereferenced above. So a decision with no matching
-                                            // document or property fails earlier and never reaches
-                                            // here.
+                                            // A decision with no matching document or property
+                                            // is not processed here, but its message ID is still
+                                            // collected below.
                                             if (currCaseSearchIndex != null)
                                             {
                                                 XmlNode responses = referenceData.SelectSingleNode(string.Format("caseTracking/omigaDecisionResponses/responses/response[text()='{0}']", dipDecision.Result));
@@ -847,7 +846,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
                                     }
 
                                     // Update GUI
-                                    this.Search(false, true);
+                                    this.Invoke(new MethodInvoker(() => this.Search(false, true)));
                                 }
                                 else
                                 {
