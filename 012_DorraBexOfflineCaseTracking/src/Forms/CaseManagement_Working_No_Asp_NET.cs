@@ -165,13 +165,12 @@ namespace DorraBex.Offline.CaseTracking.Forms
             // "DIP42".
             string storageKey = currentCase.Type + currentCase.FormID.ToString();
             // The file goes in the folder chosen in the dialog as "<Type>_<chosen
-            // name>_<dd-MM-yyyy HH-mm-ss><extension>". Picking "cases.csv" for a DIP gives
-            // "DIP_cases_" plus the timestamp plus ".csv". Two cases of the same type exported
-            // within the same second get the same name, and FileMode.Create then overwrites the
-            // earlier file.
+            // name>_<dd-MM-yyyy HH-mm-ss>_<form id><extension>". Picking "cases.csv" for a DIP gives
+            // "DIP_cases_" plus the timestamp, "_", the form id and ".csv". The form id keeps apart
+            // the names of cases of the same type exported within the same second.
             string exportFileName = Path.GetDirectoryName(saveFileDialog1.FileName) + "\\" + currentCase.Type + "_"
                 + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "_"
-                + DateTime.Now.ToString("dd-MM-yyyy HH-mm-ss")
+                + DateTime.Now.ToString("dd-MM-yyyy HH-mm-ss") + "_" + currentCase.FormID.ToString()
                 + Path.GetExtension(saveFileDialog1.FileName);
 
             XmlDocument formData = (XmlDocument)storageManager.GetData(storageKey);
