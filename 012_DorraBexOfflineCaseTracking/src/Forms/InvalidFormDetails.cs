@@ -712,6 +712,12 @@ public class InvalidFormDetails : Form
 
 	protected override void Dispose(bool disposing)
 	{
+		if (disposing && m_form != null)
+		{
+			m_form.FormClosing -= m_form_FormClosing;
+			((Form)m_form).Closing -= InvalidFormDetails_Closing;
+			m_form.DataChanged -= m_form_DataChanged;
+		}
 		if (disposing && components != null)
 		{
 			components.Dispose();
