@@ -99,7 +99,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
                 lblKFIRef.Height = 16;
                 pnlKFIList.Controls.Add(lblKFIRef);
                 // "2" enables Edit and Submit, "0" only Edit, and "1" only View/Print. Any other
-                // value adds the label but no buttons, and btnOK counts three buttons per row.
+                // value adds the label and three disabled buttons, as btnOK counts three buttons per row.
                 switch (((ArrayList)KFIs[k])[5].ToString())
                 {
                     case ("2"):
@@ -118,6 +118,9 @@ namespace DorraBex.Offline.CaseTracking.Forms
                         AddViewPrintRadioButton(i, true);
                         break;
                     default:
+                        AddEditRadioButton(i, false);
+                        AddSubmitRadioButton(i, false);
+                        AddViewPrintRadioButton(i, false);
                         break;
                 }
 				
