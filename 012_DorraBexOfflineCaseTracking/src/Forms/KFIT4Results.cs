@@ -126,7 +126,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 
 				
 				//Secured Loan Amount
-				string secloanAmt = aResult.SecuredAmount.Value.ToString();				
+				string secloanAmt = aResult.SecuredAmount.HasValue ? aResult.SecuredAmount.Value.ToString() : string.Empty;
 				results_Desc.Add(secloanAmt);
 
 				Label lblsecloanAmt = new Label();
