@@ -65,6 +65,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 
         private void RefreshData()
         {
+            _DisplayList.Clear();
             if (_PropertyToDisplay != null)
             {
 				foreach (OnlineOffer offer in _PropertyToDisplay.AssociatedOnlineOffers)
@@ -83,7 +84,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
             // The List does not notify the grid of changes, so the grid only picks up items
             // through this binding. Binding raises DataBindingComplete, which sets the date format
             // and the column titles.
-            kfiSelectorGrid.DataSource = _DisplayList;
+            kfiSelectorGrid.DataSource = _DisplayList.ToArray();
             kfiSelectorGrid.Refresh(); 
         }
 
@@ -111,6 +112,10 @@ namespace DorraBex.Offline.CaseTracking.Forms
                     FileUtils.ProcessStartFile(offerSelected.OfferPdfFilePath);
                 }
                 catch (IOException ex)
+                {
+                    BriterioMessageBox.Show(string.Format("Failed to open {0} . {1}", offerSelected.OfferPdfFilePath, ex.Message));
+                }
+                catch (Win32Exception ex)
                 {
                     BriterioMessageBox.Show(string.Format("Failed to open {0} . {1}", offerSelected.OfferPdfFilePath, ex.Message));
                 }
