@@ -487,7 +487,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
             // three are disabled.
             if(selected == 1)
             {
-                var property = m_data[dataGrid.CurrentCell.RowNumber] as Property;
+                var property = GetSelectedProperty();
                 // Only a Referred decision allows an illustration to be pre-populated.
                 decisioned = property?.Decision == (int) Decision.Refer;
                 btnDetails.Enabled = true;
@@ -531,7 +531,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 
         private void btnDetails_Click(object sender, EventArgs e)
         {
-            var prop = m_data[dataGrid.CurrentCell.RowNumber] as Property;
+            var prop = GetSelectedProperty();
             // In FAFDetails mode Details shows the history. Otherwise it opens decision details
             // only once the property has been decisioned.
             if(m_FormMode == PropertyFormMode.FAFDetails)
@@ -556,7 +556,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
         private void btnPrepopulate_Click(object sender, EventArgs e)
         {
             var currentUser = UserManager.ObsoleteCurrentUser;
-            var prop = m_data[dataGrid.CurrentCell.RowNumber] as Property;
+            var prop = GetSelectedProperty();
             var offlineIm = new StorageManager();
             if(prop != null)
             {
