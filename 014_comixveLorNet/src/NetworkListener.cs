@@ -32,8 +32,8 @@ namespace com.ixveLor.Net
 
         /// <summary>
         /// mVersion counts handled changes. mThreadPoolVersion is the count when the waits were
-        /// last registered, so a callback armed before a later change sees a mismatch and does
-        /// nothing.
+        /// last registered, so a callback armed before a later change sees a mismatch and raises
+        /// nothing; it still renews its wait.
         /// </summary>
         private int mVersion;
         private int mThreadPoolVersion;
@@ -145,15 +145,17 @@ namespace com.ixveLor.Net
         /// </summary>
         private void NetworkChangedCallback(object state, bool signaled)
         {
-            if (mIsDisposed || mThreadPoolVersion != mVersion)
+            if (mIsDisposed)
                 return;
 
             lock (this)
             {
-                if (mIsDisposed || mThreadPoolVersion != mVersion)
+                if (mIsDisposed)
                     return;
 
-                OnNetworkChanged((IPVersions)state);
+                // A change that CheckForChanges has already handled is not raised again.
+                if (mThreadPoolVersion == mVersion)
+                    OnNetworkChanged((IPVersions)state);
 
                 // Registrations fire only once, so they are renewed only while subscribers remain.
                 if (mNetworkChanged != null)
@@ -171,12 +173,12 @@ namespace com.ixveLor.Net
 
             // Timeout -1 waits without limit; executeOnlyOnce ends the registration after one
             // signal.
-            if (mIpV4Socket != null && (IPVersions & IPVersions.Version4) != 0)
+            if (mIpV4Socket != null && (ipVersions & IPVersions.Version4) != 0)
                 mIpV4StopHandle = ThreadPool.UnsafeRegisterWaitForSingleObject(mIpV4WaitHandle,
                                                                                 NetworkChangedCallback,
                                                                                 IPVersions.Version4,
                                                                                 -1, true);
-            if (mIpV6Socket != null && (IPVersions & IPVersions.Version6) != 0)
+            if (mIpV6Socket != null && (ipVersions & IPVersions.Version6) != 0)
                 mIpV6StopHandle = ThreadPool.UnsafeRegisterWaitForSingleObject(mIpV6WaitHandle,
                                                                                 NetworkChangedCallback,
                                                                                 IPVersions.Version6,
