@@ -338,6 +338,7 @@ namespace com.ixveLor.Tasks.Forms
 			private ITask task;
 			private ProgressChangedEventArgs progress;
 			private bool isComplete;
+			private bool completionReported;
 			private TaskProgressDialog owner;
 
 			/// <summary>
@@ -406,13 +407,16 @@ namespace com.ixveLor.Tasks.Forms
 				lock (this)
 				{
 					// Owner is null after StopTracking, so events that arrive late are dropped.
-					if (owner != null)
+					// Reports after the completion report has been passed on are dropped as well,
+					// so the result is counted once.
+					if (owner != null && !completionReported)
 					{
 						ProgressChangedEventArgs previous = this.progress;
 						this.progress = e;
 						// Runs under the tracker lock, and TrackerUpdated then takes the dialog
 						// lock. TaskRemoved takes them in the same order, tracker then dialog.
 						owner.TrackerUpdated(this, previous);
+						completionReported = isComplete;
 					}
 				}
 			}
