@@ -86,9 +86,15 @@ namespace com.ixveLor.Tasks
 						SetState(TaskRunnerState.Stopping);
 					}
 	
-					// Blocks the caller, while holding syncRoot, until the running task's finally
+					// Blocks the caller, with syncRoot released, until the running task's finally
 					// sets the event.
-					taskWaitEvent.WaitOne();
+					Monitor.Exit(syncRoot);
+					try {
+						taskWaitEvent.WaitOne();
+					}
+					finally {
+						Monitor.Enter(syncRoot);
+					}
 					SetState(TaskRunnerState.Stopped);
 				}
 			}
