@@ -59,7 +59,7 @@ namespace com.ixveLor.ApplicationUpdate.Common
 						foreach(AssemblyDescription assemblyDescription in assemblyDescriptions)
 						{
 							// check if we have this downloaded
-							if (assemblyDescription.Equals(dependencyAssemblyDescription))
+							if (assemblyDescription.Equals(dependencyAssemblyDescription) && !returnCollection.ContainsName(versionManifestAssembly.Name))
 							{
 								returnCollection.Add(new AssemblyDescription(versionManifestAssembly.Name, versionManifestAssembly.Version, versionManifestAssembly.Path));
 							}
