@@ -42,10 +42,13 @@ namespace com.ixveLor.ApplicationUpdate.Common
 			ApplicationUpdaterManifestAssemblyDescription manifestAssemblyDescription = null;
 			manifestAssemblyDescription = new ApplicationUpdaterManifestAssemblyDescription(assemblyDescription.Name, assemblyDescription.Version, assemblyDescription.Path);
 			XmlNode requiresNodes = node.SelectSingleNode("Requires");
-			AssemblyDescriptionCollection requiredAssemblies = AssemblyDescriptionCollection.Deserialize(requiresNodes.ChildNodes);
-			foreach(AssemblyDescription requiresAssembly in requiredAssemblies)
+			if (requiresNodes != null)
 			{
-				manifestAssemblyDescription.Requires.Add(requiresAssembly);
+				AssemblyDescriptionCollection requiredAssemblies = AssemblyDescriptionCollection.Deserialize(requiresNodes.ChildNodes);
+				foreach(AssemblyDescription requiresAssembly in requiredAssemblies)
+				{
+					manifestAssemblyDescription.Requires.Add(requiresAssembly);
+				}
 			}
 			return manifestAssemblyDescription;
 		}
