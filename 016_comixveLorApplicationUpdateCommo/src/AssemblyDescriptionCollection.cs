@@ -89,15 +89,15 @@ namespace com.ixveLor.ApplicationUpdate.Common
 			{
 				throw new ArgumentNullException("nodes", "Mandatory parameter not supplied.");
 			}
-			XmlNode[] nodeArray = new XmlNode[nodes.Count];
-			for (int i = 0; i < nodeArray.Length; ++i)
+			ArrayList nodeArray = new ArrayList(nodes.Count);
+			for (int i = 0; i < nodes.Count; ++i)
 			{
 				if (nodes[i].NodeType == XmlNodeType.Element)
 				{
-					nodeArray[i] = nodes[i];
+					nodeArray.Add(nodes[i]);
 				}
 			}
-			return Deserialize(nodeArray);
+			return Deserialize((XmlNode[])nodeArray.ToArray(typeof(XmlNode)));
 		}
 		public static AssemblyDescriptionCollection Deserialize(XmlNode[] nodes)
 		{
