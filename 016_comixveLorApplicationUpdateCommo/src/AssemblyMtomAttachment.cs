@@ -119,7 +119,7 @@ namespace com.ixveLor.ApplicationUpdate.Common
 				}
 				if (attribute.Name == "file")
 				{
-					file = ascii.GetBytes(node.Attributes["file"].Value);
+					file = Convert.FromBase64String(node.Attributes["file"].Value);
 				}
 				if (attribute.Name == "path")
 				{
