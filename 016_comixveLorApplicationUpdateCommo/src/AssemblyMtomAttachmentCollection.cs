@@ -64,14 +64,15 @@ namespace com.ixveLor.ApplicationUpdate.Common
 			{
 				throw new ArgumentNullException("nodes", "Mandatory parameter not supplied.");
 			}
-			XmlNode[] nodeArray = new XmlNode[nodes.Count];
-			for (int i = 0; i < nodeArray.Length; ++i)
+			ArrayList elementNodes = new ArrayList();
+			for (int i = 0; i < nodes.Count; ++i)
 			{
 				if (nodes[i].NodeType == XmlNodeType.Element)
 				{
-					nodeArray[i] = nodes[i];
+					elementNodes.Add(nodes[i]);
 				}
 			}
+			XmlNode[] nodeArray = (XmlNode[])elementNodes.ToArray(typeof(XmlNode));
 			return Deserialize(nodeArray);
 		}
 		public static AssemblyMtomAttachmentCollection Deserialize(XmlNode[] nodes)
