@@ -19,7 +19,7 @@ namespace DorraBex.Offline.XmlManager.Extensions
             if (_xmlDataManager != null && _dataPath != null && _dataPath.Length > 0)
             {
                 // DataPath is spliced into the expression as is and must select the list child.
-                return _xmlDataManager.evaluateXPath(string.Format("count({0}/parent::*/preceding-sibling::*)+1", this._dataPath));
+                return _xmlDataManager.evaluateXPath(string.Format("count({0}/preceding-sibling::*)+1", this._dataPath));
             }
             else
             {
