@@ -35,8 +35,8 @@ namespace DorraBex.Offline.XmlManager.FormDataBinding
                 // Drops the manager's XPath length from the end of data_ref_path and appends the
                 // manager's trimmed XPath, e.g. "a/b/c" with XPath "c" gives "//a/b/c".
                 string xPathToDocPath =
-                    "//" + this.configNode.Attributes["data_ref_path"].Value.Trim().Substring(0,
-                           this.configNode.Attributes["data_ref_path"].Value.Length - manager.XPath.Trim().Length) +
+                    "//" + dataRefPath.Trim().Substring(0,
+                           dataRefPath.Length - manager.XPath.Trim().Length) +
                     xpathSplitter + manager.XPath.Trim();
 
                 XmlNode refNode = xmlNode.SelectSingleNode(xPathToDocPath);
