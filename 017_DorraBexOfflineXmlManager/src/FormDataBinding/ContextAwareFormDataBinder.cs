@@ -16,8 +16,8 @@ namespace DorraBex.Offline.XmlManager.FormDataBinding
 
         public override void BindFormData(FieldContext context, IFormControlProvider controlProvider, IFormDataProvider dataProvider)
         {
-            // A null parent passes this check, but the cast below then yields null and
-            // listContext.Index throws.
+            // A null parent passes this check; the cast below then yields null, which is
+            // tested before listContext.Index is read.
             if (context.ParentContext != null && !typeof(ListContext).IsAssignableFrom(context.ParentContext.GetType()))
             {
                 throw new ArgumentException("For ContextAwareFormDataBinder the parent context should be a ListBindingContext");
@@ -36,7 +36,7 @@ namespace DorraBex.Offline.XmlManager.FormDataBinding
                     xmlDataManager manager = dict.getXmlManager(value);
                     // ListContext.Index counts from 1 while selectedIndex counts from 0, so row 1
                     // matches selectedIndex 0.
-                    if (manager != null && listContext.Index - 1 == manager.selectedIndex)
+                    if (manager != null && listContext != null && listContext.Index - 1 == manager.selectedIndex)
                     {
                         // The actual binding is delegated to a fresh SimpleFormDataBinder sharing
                         // this binder's config node.
