@@ -185,7 +185,7 @@ namespace DorraBex.Offline.XmlManager
         {
             if (_elementList != null)
             {
-                if (_elementList.Length > currentContextIndex)
+                if (_elementList.Length > currentContextIndex && currentContextIndex > -1)
                 {
                     if (_elementList.Length > 0 && DataIsLoaded)
                     {
@@ -1429,7 +1429,7 @@ namespace DorraBex.Offline.XmlManager
 
             // With no match the control drops back to row 0 and the context follows it, so a
             // failed search still leaves a record selected.
-            if (index == -1)//invalidate button after search if no matches
+            if (index == -1 && cxSelectorArrayList != null && cxSelectorArrayList.Count > 0)//invalidate button after search if no matches
             {
                 _cxSelector.SelectedIndex = 0;
                 onContextChange(_cxSelector.SelectedIndex);
