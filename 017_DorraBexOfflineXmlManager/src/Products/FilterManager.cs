@@ -228,6 +228,10 @@ namespace DorraBex.Offline.XmlManager.Products
                         // Should only be one row, because by def it has to be 1-->M
                         // there is no row to row relationship - i.e. M-->M
                         //
+                        if (childRows.Length == 0)
+                        {
+                            continue;
+                        }
                         rowToUse = childRows[0];
                     }
 
