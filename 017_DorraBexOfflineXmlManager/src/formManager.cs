@@ -320,7 +320,10 @@ public class formManager
                                 {
                                     // The marker is appended to any existing Tag text rather than
                                     // replacing it.
-                                    theControl.Tag = theControl.Tag?.ToString() + "disable_legacy_scope";
+                                    if (theControl != null)
+                                    {
+                                        theControl.Tag = theControl.Tag?.ToString() + "disable_legacy_scope";
+                                    }
                                     var theLabelControlName = readerFormConfig.GetAttribute("label_control") ?? "";
                                     var label_control = getControl(theLabelControlName);
                                     if (label_control != null)
