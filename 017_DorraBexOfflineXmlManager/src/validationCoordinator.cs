@@ -541,11 +541,11 @@ namespace DorraBex.Offline.XmlManager
         {
             foreach (Control ctlToSetScope in controls)
             {
-                // The first control tagged disable_legacy_scope ends the whole loop, so its later
-                // siblings are skipped too.
+                // A control tagged disable_legacy_scope is skipped, and the loop goes on with its
+                // later siblings.
                 if (((string)ctlToSetScope.Tag ?? "").Contains("disable_legacy_scope"))
                 {
-                    return;
+                    continue;
                 }
                 if (isInScope)
                 {
