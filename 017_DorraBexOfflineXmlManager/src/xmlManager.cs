@@ -69,8 +69,8 @@ namespace DorraBex.Offline.XmlManager
 		}
 
 		/// <summary>
-		/// This overload does not hook SelectedIndexChanged, so selection changes in the list box
-		/// do not change the manager's context.
+		/// This overload hooks SelectedIndexChanged, so selection changes in the list box
+		/// change the manager's context.
 		/// </summary>
 		public xmlManager(XmlDocument xmlDoc, string xPath, ListBox cxSelector, string displayField_xPath, string valueField_xPath) : base((XmlNode)xmlDoc, xPath)
 		{
@@ -82,6 +82,7 @@ namespace DorraBex.Offline.XmlManager
 				_compiledValueXpath = xPathNavigator.Compile(valueField_xPath);
 
 				_cxSelector = cxSelector;
+				_cxSelector.SelectedIndexChanged += new EventHandler(_cxSelector_SelectedIndexChanged);
 
 				subscriptionCallBack();
 			}
@@ -147,12 +148,11 @@ namespace DorraBex.Offline.XmlManager
 				{
 				}
 
-				// The value lookup is outside the try block, so a node with no value match throws
-				// out of this method.
+				// The value lookup is outside the try block; a node with no value match gets an
+				// empty valueText.
 				xpIterator = null;
 				xpIterator = node.CreateNavigator().Select(_compiledValueXpath);
-				xpIterator.MoveNext();
-				valueText = xpIterator.Current.Value;
+				valueText = xpIterator.MoveNext() ? xpIterator.Current.Value : "";
 
 				xpIterator = null;
 
