@@ -763,10 +763,10 @@ namespace DorraBex.Offline.Forms.FAF
             
             // if not flat then hide the flat details tab
             int propertyType = tabPropertyDescriptionUserControl.cmbPropertyType.SelectedIndex;
-            // Assumes a property type is selected; types 2 and 4 keep the flat details tab in
-            // scope.
-            displayData displayData = tabPropertyDescriptionUserControl.cmbPropertyType.Items[propertyType] as displayData;
-            if (displayData.ValueText != "2" && displayData.ValueText != "4") 
+            // Types 2 and 4 keep the flat details tab in scope; with no type selected it is
+            // hidden.
+            displayData displayData = propertyType > -1 ? tabPropertyDescriptionUserControl.cmbPropertyType.Items[propertyType] as displayData : null;
+            if (displayData == null || (displayData.ValueText != "2" && displayData.ValueText != "4")) 
             {
                 validationManager.setTabScope(tabControl.AllTabPages["tabFlatDetails"], false);
             }
