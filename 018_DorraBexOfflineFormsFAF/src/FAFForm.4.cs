@@ -237,12 +237,12 @@ namespace DorraBex.Offline.Forms.FAF
         private void cmbPropertyParking_SelectedIndexChanged(object sender, EventArgs e)
         {
             int selIndex = ((System.Windows.Forms.ComboBox)sender).SelectedIndex;
-            // When the selection is cleared, SelectedIndex is -1 and Items[-1] throws. When an
-            // item is not displayData, theSelect is null.
-            displayData theSelect = ((System.Windows.Forms.ComboBox)sender).Items[selIndex] as displayData;
+            // When the selection is cleared (SelectedIndex is -1) or an item is not displayData,
+            // theSelect is null and the garage location field is hidden.
+            displayData theSelect = selIndex < 0 ? null : ((System.Windows.Forms.ComboBox)sender).Items[selIndex] as displayData;
             // Only the parking option values "1", "5" and "9" show the garage location field and
             // bring it into validation.
-            if ((theSelect.ValueText == "1") || (theSelect.ValueText == "5") || (theSelect.ValueText == "9"))
+            if ((theSelect != null) && ((theSelect.ValueText == "1") || (theSelect.ValueText == "5") || (theSelect.ValueText == "9")))
             {
                 this.tabPropertyDescriptionUserControl.lblPropertyGarageLocation.Visible = true;
                 validationManager.ObsoleteSetFieldScope(this.tabPropertyDescriptionUserControl.cmbPropertyGarageLocation, true);
