@@ -876,7 +876,7 @@ namespace DorraBex.Offline.Forms.KFI
 		{
 			// The model's second applicant is removed only when exactly two exist, which mirrors
 			// the add path.
-			if (_frameworkModel.Applicants.Count == 2)
+			if (_frameworkModel.Applicants.Count == 2 && _applicantCount == 2)
 			{
 				_frameworkModel.Applicants.Remove(_frameworkModel.Applicants[1]);
 			}
