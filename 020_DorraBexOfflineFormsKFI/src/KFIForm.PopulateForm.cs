@@ -249,7 +249,7 @@ namespace DorraBex.Offline.Forms.KFI
             // recalculate or filter.
             if (m_readOnly == true)
             {
-                foreach (Control ctl in _ctlDictionary)
+                foreach (Control ctl in _ctlDictionary.Values)
                 {
                     if (!(ctl is Label) && !(ctl is RichTextBox))
                     {
