@@ -67,6 +67,9 @@ namespace DorraBex.Components.Catalogue
                                 file.Refresh();
                                 if (file.Exists)
                                     file.Delete();
+                                // With the index removed, start empty as when no file exists.
+                                instance = new ComponentCatalogue(new LockableList<ComponentVersionDescriptor>(new List<ComponentVersionDescriptor>()));
+                                ComponentUpdateManager.HandleLegacyComponents();
                             }
                         }
                     }
