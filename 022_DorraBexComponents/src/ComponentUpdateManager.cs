@@ -87,10 +87,14 @@ namespace DorraBex.Components
 
         public void ApplyUpdate(ComponentVersionDescriptor descriptor)
         {
-            // InProgress is static and shared by all instances without a lock. If Apply or
-            // AddComponentDescriptor throws, the name is never removed, so IsUpdateInProgress
-            // keeps returning true for it.
-            InProgress.Add(descriptor.ComponentName);
+            // InProgress is static and shared by all instances, so it is accessed under a lock.
+            // The name is removed even if Apply or AddComponentDescriptor throws.
+            lock (InProgress)
+            {
+                InProgress.Add(descriptor.ComponentName);
+            }
+            try
+            {
             // A ComponentUpdateDescriptor carries a FromVersion and is logged as an incremental
             // update; anything else is logged as a full update.
             ComponentUpdateDescriptor updatedescriptor = descriptor as ComponentUpdateDescriptor;
@@ -108,9 +112,16 @@ namespace DorraBex.Components
             // The catalogue records the new version only after Apply returns, so a failed apply
             // leaves the previous version catalogued.
             ComponentCatalogue.AddComponentDescriptor(descriptor);
-            if (InProgress.Contains(descriptor.ComponentName))
+            }
+            finally
             {
-                InProgress.Remove(descriptor.ComponentName);
+                lock (InProgress)
+                {
+                    if (InProgress.Contains(descriptor.ComponentName))
+                    {
+                        InProgress.Remove(descriptor.ComponentName);
+                    }
+                }
             }
         }
 
@@ -204,7 +215,10 @@ namespace DorraBex.Components
 
         public bool IsUpdateInProgress(ComponentName componentName)
         {
-            return InProgress.Contains(componentName);
+            lock (InProgress)
+            {
+                return InProgress.Contains(componentName);
+            }
         }
 
         public static void HandleLegacyComponents()
