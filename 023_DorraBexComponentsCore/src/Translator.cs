@@ -31,7 +31,7 @@ namespace DorraBex.Components.Core
       ComponentName name = ComponentName.Unknown;
       try
       {
-        name = (ComponentName)((source == null) ? (null) : (System.Enum.Parse(typeof(ComponentName), source)));
+        name = (ComponentName)((source == null) ? (ComponentName.Unknown) : (System.Enum.Parse(typeof(ComponentName), source)));
       }
       catch (ArgumentException)
       {
