@@ -14,6 +14,7 @@ namespace DorraBex.DataModel.BusinessLogic
         private readonly Fees _feesModel;
         private readonly System.Collections.Generic.IEnumerable<Fees.Fee> _allNonChargeFees;
         private readonly System.Collections.Generic.IEnumerable<Fees.Fee> _allFees;
+        private readonly System.Collections.Generic.HashSet<Fees.Fee> _listenedFees = new System.Collections.Generic.HashSet<Fees.Fee>();
         
         /// <summary>
         /// Keeps the fee totals current by recalculating them whenever a fee, or the fee set,
@@ -23,36 +24,52 @@ namespace DorraBex.DataModel.BusinessLogic
         public ComputedFeesProperties(Fees feesModel)
         {
             _feesModel = feesModel;
-            _allNonChargeFees = new[]
+            _allNonChargeFees = Enumerable.Repeat(_feesModel, 1).SelectMany(m => new[]
                 {
-                    _feesModel.Application,
-                    _feesModel.Valuation,
-                    _feesModel.Product,
-                    _feesModel.InterestOnlyConversion
-                };
+                    m.Application,
+                    m.Valuation,
+                    m.Product,
+                    m.InterestOnlyConversion
+                });
 
-            _allFees = new[]
+            _allFees = Enumerable.Repeat(_feesModel, 1).SelectMany(m => new[]
                 {
-                    _feesModel.Application,
-                    _feesModel.Valuation,
-                    _feesModel.Product,
-                    _feesModel.Erc,
-                    _feesModel.InterestOnlyConversion
-                };
+                    m.Application,
+                    m.Valuation,
+                    m.Product,
+                    m.Erc,
+                    m.InterestOnlyConversion
+                });
 
             // Property names raised on the fees model itself are passed through as they are, so
             // any setter that replaces a fee also refreshes the totals. The totals are not inputs,
             // so setting them here does not trigger another recalculation.
-            _feesModel.PropertyChanged += (sender, args) => HandleFeesPropertyChanged(args.PropertyName);
+            _feesModel.PropertyChanged += (sender, args) =>
+                {
+                    ListenToCurrentFees();
+                    HandleFeesPropertyChanged(args.PropertyName);
+                };
 
-            // The per-fee handlers stay on the fee objects captured at construction. A fee object
-            // that is replaced later is not listened to, although the arrays above also still
-            // point to the old objects.
-            _feesModel.Application.PropertyChanged += (sender, args) => HandleFeesPropertyChanged(StringUtils.StringFrom.Expr<Fees>(f => f.Application));
-            _feesModel.Product.PropertyChanged += (sender, args) => HandleFeesPropertyChanged(StringUtils.StringFrom.Expr<Fees>(f => f.Product));
-            _feesModel.Valuation.PropertyChanged += (sender, args) => HandleFeesPropertyChanged(StringUtils.StringFrom.Expr<Fees>(f => f.Valuation));
-            _feesModel.Erc.PropertyChanged += (sender, args) => HandleFeesPropertyChanged(StringUtils.StringFrom.Expr<Fees>(f => f.Erc));
-            _feesModel.InterestOnlyConversion.PropertyChanged += (sender, args) => HandleFeesPropertyChanged(StringUtils.StringFrom.Expr<Fees>(f => f.InterestOnlyConversion));
+            // Per-fee handlers are attached to the current fee objects, and to any fee object
+            // that replaces one later; the arrays above always read the current objects.
+            ListenToCurrentFees();
+        }
+
+        private void ListenToCurrentFees()
+        {
+            ListenToFee(_feesModel.Application, StringUtils.StringFrom.Expr<Fees>(f => f.Application));
+            ListenToFee(_feesModel.Product, StringUtils.StringFrom.Expr<Fees>(f => f.Product));
+            ListenToFee(_feesModel.Valuation, StringUtils.StringFrom.Expr<Fees>(f => f.Valuation));
+            ListenToFee(_feesModel.Erc, StringUtils.StringFrom.Expr<Fees>(f => f.Erc));
+            ListenToFee(_feesModel.InterestOnlyConversion, StringUtils.StringFrom.Expr<Fees>(f => f.InterestOnlyConversion));
+        }
+
+        private void ListenToFee(Fees.Fee fee, string propertyName)
+        {
+            if (_listenedFees.Add(fee))
+            {
+                fee.PropertyChanged += (sender, args) => HandleFeesPropertyChanged(propertyName);
+            }
         }
 
         private void RefreshTotalToPay()
