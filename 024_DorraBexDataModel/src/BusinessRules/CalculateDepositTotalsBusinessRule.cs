@@ -28,9 +28,9 @@ public class CalculateDepositTotalsBusinessRule : BusinessRule<NewLoanDataModel>
         {
             // Deposits whose amount is not relevant are excluded, and a null amount adds 0.
             mortgage.TotalDepositAmount = mortgage.Deposits.Where(deposit => deposit.IsRelevant(() => deposit.Amount)).Sum(deposit => deposit.Amount ?? 0);
-            // Only the first loan element's amount is added. For example, deposits of 20000 plus a
-            // first element of 180000 give 200000.
-            mortgage.TotalDepositAndLoanAmount = (mortgage.TotalDepositAmount ?? 0) + (mortgage.LoanElements[0].Amount ?? 0);
+            // Every loan element's amount is added, and a null amount adds 0. For example, deposits of 20000 plus
+            // loan elements totalling 180000 give 200000.
+            mortgage.TotalDepositAndLoanAmount = (mortgage.TotalDepositAmount ?? 0) + mortgage.LoanElements.Sum(element => element.Amount ?? 0);
         }
     }
 }
