@@ -47,9 +47,15 @@ public class NewLoansLoanToValueBusinessRule : BusinessRule<NewLoanDataModel>
         {
             decimal? purchaseEquity = this.GetPurchaseEquity(mortgage, model);
 
-            // Only the first loan element's amount is used, and the mortgage must hold at least
-            // one element or the index throws.
-            decimal? amount = mortgage.LoanElements[0].Amount;
+            // The amounts of all loan elements are summed; with no amounts the total stays null.
+            decimal? amount = null;
+            foreach (var loanElement in mortgage.LoanElements)
+            {
+                if (loanElement.Amount != null)
+                {
+                    amount = (amount ?? 0) + loanElement.Amount.Value;
+                }
+            }
 
             decimal? loanToValue = null;
 
