@@ -157,7 +157,7 @@ namespace DorraBex.DataModel
         /// </summary>
         [ProductTransfer]
         [KfiT7]
-        [RegEx("^\\d{8}|\\d{12}-\\d{3}$", "Incorrect format")]
+        [RegEx("^(?:\\d{8}|\\d{12}-\\d{3})$", "Incorrect format")]
         public string ApplicationNumber
         {
             // Example values that match the pattern: 12345678 and 123456789012-345.
