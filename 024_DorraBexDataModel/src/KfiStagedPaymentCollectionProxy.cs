@@ -148,11 +148,15 @@ namespace DorraBex.DataModel
 
         /// <summary>
         /// Returns only the Amount errors of the mapped item. A property name not in the map, such
-        /// as null or an unrelated name, throws KeyNotFoundException from the dictionary lookup.
+        /// as null or an unrelated name, gets an empty error set.
         /// </summary>
         public override IEnumerable GetErrors(string propertyName)
         {
-            StagedPayment collectionItem = _propertyNameToCollectionItemMap[propertyName];
+            StagedPayment collectionItem;
+            if (string.IsNullOrEmpty(propertyName) || !_propertyNameToCollectionItemMap.TryGetValue(propertyName, out collectionItem))
+            {
+                return new object[0];
+            }
             return collectionItem.GetErrors(StringFrom.Expr(() => collectionItem.Amount));
         }
     }
