@@ -153,7 +153,7 @@ namespace DorraBex.DataModel.LegacyIntegration
 
                                                 // The scope follows the parent's relevance for the
                                                 // property named by propertyInfo.
-                                                XmlUtils.SetNodeScope(legacyNode, ((ModelBase)collection).IsRelevant(propertyInfo.Name));
+                                                XmlUtils.SetNodeScope(legacyNode, ((ModelBase)collection).Parent.IsRelevant(propertyInfo.Name));
                                             };
                                         });
 
@@ -280,7 +280,7 @@ namespace DorraBex.DataModel.LegacyIntegration
         private static NotifyCollectionChangedEventHandler UpdateXmlFieldScopeForNewModelItem(XmlNode legacyXmlModel, FormType formType, IllustrationType illustrationType, bool ignoreMissingXmlMappings)
         {
             return (sender, e) =>
-                (e.NewItems[0] as ModelBase).ForEachProperty(
+                (e.NewItems?[0] as ModelBase)?.ForEachProperty(
                 (m, i) =>
                 {
                     // check for legacy mapping
