@@ -96,7 +96,8 @@ namespace DorraBex.DataModel.LegacyIntegration
                 }
                 if (mapping == null && prop.PropertyType.IsModelBase())
                 {
-                    mapping = GetLegacyXmlMappingAttribute<LegacyXmlMappingModelBaseAttribute>(prop.PropertyType, formType, illustrationType);
+                    mapping = GetLegacyXmlMappingAttribute<LegacyXmlMappingModelBaseAttribute>(prop, formType, illustrationType, model.GetType()) ??
+                              GetLegacyXmlMappingAttribute<LegacyXmlMappingModelBaseAttribute>(prop.PropertyType, formType, illustrationType);
                 }
             }
             return mapping;
