@@ -172,7 +172,15 @@ namespace DorraBex.DataModel
             get { return _newMortgage; }
             set
             {
+                if (_newMortgage != null)
+                {
+                    _newMortgage.LoanElements.PropertyChanged -= NewMortgageElementOnPropertyChanged;
+                }
                 SetField(ref _newMortgage, value, () => NewMortgage);
+                if (_newMortgage != null)
+                {
+                    _newMortgage.LoanElements.PropertyChanged += NewMortgageElementOnPropertyChanged;
+                }
             }
         }
 
@@ -477,9 +485,10 @@ namespace DorraBex.DataModel
             RefreshApplicantCount();
             SetDefaults();
 
-            // The handler is attached only to the new mortgage's loan elements and only after
-            // construction. So the fee flag is recalculated only when a new-mortgage repayment
+            // The handler is attached only to the new mortgage's loan elements, and the NewMortgage
+            // setter moves it when the mortgage is replaced. So the fee flag is recalculated only when a new-mortgage repayment
             // method changes, never when the current mortgage's elements change.
+            NewMortgage.LoanElements.PropertyChanged -= NewMortgageElementOnPropertyChanged;
             NewMortgage.LoanElements.PropertyChanged += NewMortgageElementOnPropertyChanged;
         }
         #endregion
