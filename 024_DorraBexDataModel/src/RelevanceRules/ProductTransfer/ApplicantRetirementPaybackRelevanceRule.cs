@@ -31,9 +31,9 @@ namespace DorraBex.DataModel.RelevanceRules.ProductTransfer
             foreach (Applicant applicant in model.Applicants)
             {
                 // Only the applicant's first employment is checked. An applicant with no
-                // employments would fail on the [0] index. A null IsLendingIntoRetirement counts
+                // employments is treated as not able to retire. A null IsLendingIntoRetirement counts
                 // as false.
-                bool r = ApplicantRetirementAgeRelevanceRule.CanRetire(applicant.Employments[0].EmploymentStatus) && model.NewMortgage.IsLendingIntoRetirement == true;
+                bool r = applicant.Employments.Count > 0 && ApplicantRetirementAgeRelevanceRule.CanRetire(applicant.Employments[0].EmploymentStatus) && model.NewMortgage.IsLendingIntoRetirement == true;
                 
                 SetResult(applicant.Retirement, "RetirementPayback", r);
             }
