@@ -76,7 +76,7 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [Mandatory]
         [Length(1, 40)]
-        [RegEx(@"[a-zA-Z0-9-' &\.,£]+", @"^[a-zA-Z0-9-' &\.,£]*$")]
+        [RegEx(@"[a-zA-Z0-9-' &\.,£]+", @"^[a-zA-Z0-9-' &\.,£]*$", "Incorrect format")]
         [CapitaliseFirstLetter]
         public string ResidentialStatusDetail
         {
