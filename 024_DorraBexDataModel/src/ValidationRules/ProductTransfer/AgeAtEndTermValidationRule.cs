@@ -46,19 +46,19 @@ namespace DorraBex.DataModel.ValidationRules.ProductTransfer
             var errorMessage = string.Format(ErrorMessageConstant, maximumAgeAtEndTerm);
 
             // One result per loan element, indexed so the error attaches to that element's Term.
-            for (var termIndex = 0; termIndex < TermFutureDated.Length; termIndex++)
+            for (var termIndex = 0; termIndex < (TermFutureDated?.Length ?? 0); termIndex++)
             {
                 // The earliest date of birth is the oldest applicant, so the limit is set by them.
                 // Example: born 1 March 1970 with a maximum of 75 gives 1 March 2045.
-                var minimumAllowedDate = DateOfBirth.Min().GetValueOrDefault().AddYears(maximumAgeAtEndTerm);
+                var minimumAllowedDate = (DateOfBirth ?? new DateTime?[0]).Min().GetValueOrDefault().AddYears(maximumAgeAtEndTerm);
 
                 // Review date plus the term in months. Example: review 1 June 2025 and 240 months
                 // gives 1 June 2045, which fails against 1 March 2045.
                 var serverTimeDiff = PreferredReviewDate.GetValueOrDefault().AddMonths(TermFutureDated[termIndex].GetValueOrDefault());
 
-                // A missing illustration type, review date or term skips the check and counts as
-                // valid.
-                var isValid = IllustrationType == null || PreferredReviewDate == null || TermFutureDated[termIndex] == null ||
+                // A missing illustration type, review date, dates of birth or term skips the check
+                // and counts as valid.
+                var isValid = IllustrationType == null || PreferredReviewDate == null || DateOfBirth == null || TermFutureDated[termIndex] == null ||
                               minimumAllowedDate >= serverTimeDiff;
 
                 yield return CreateResult("Term", isValid, errorMessage, termIndex);
