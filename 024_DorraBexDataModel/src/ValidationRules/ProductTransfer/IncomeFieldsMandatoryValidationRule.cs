@@ -49,9 +49,9 @@ namespace DorraBex.DataModel.ValidationRules.ProductTransfer
                     var income = employment.Income;
 
                     // Not a straight swap means the field passes. On a straight swap it passes
-                    // only when WithinBudget is explicitly false and the field has a value.
-                    SetResult(income, "Overtime", !straightSwap || (validationRequired && straightSwap && income.Overtime.HasValue) ? true : false);
-                    SetResult(income, "Bonus", !straightSwap || (validationRequired && straightSwap && income.Bonus.HasValue) ? true : false);
+                    // when WithinBudget is not explicitly false, or when the field has a value.
+                    SetResult(income, "Overtime", !straightSwap || !validationRequired || income.Overtime.HasValue ? true : false);
+                    SetResult(income, "Bonus", !straightSwap || !validationRequired || income.Bonus.HasValue ? true : false);
                 }
             }
         }
