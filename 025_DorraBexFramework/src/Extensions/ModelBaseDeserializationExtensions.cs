@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Xml;
@@ -146,7 +147,7 @@ namespace DorraBex.Framework.Extensions
                 }
                 if (type == typeof(Decimal))
                 {
-                    property.SetValue(target, Decimal.Parse(propertyValue), null);
+                    property.SetValue(target, Decimal.Parse(propertyValue, CultureInfo.InvariantCulture), null);
                     return;
                 }
                 if (type == typeof(UInt32))

@@ -38,6 +38,9 @@ namespace DorraBex.Framework.Extensions
                     // DIT-1631 - ensure DateTime values write as UTC
                     else if (val is DateTime) writer.WriteString(XmlConvert.ToString((DateTime)val, XmlDateTimeSerializationMode.Utc));
 
+                    // Decimals are written in the invariant form that ReadXml parses.
+                    else if (val is decimal) writer.WriteString(XmlConvert.ToString((decimal)val));
+
                     else writer.WriteString(val.ToString());
 
                 }
