@@ -73,9 +73,13 @@ namespace DorraBex.Framework.RuleEngine
                     var newList = new List<DependencyNode>();
                     foreach (var instance in dependencyNodes)
                     {
-                        // Every segment must yield a non-null ModelBase, otherwise the GetType
-                        // call below throws.
+                        // A segment that yields no ModelBase ends this branch, so no key is
+                        // recorded beneath it.
                         var modelItem = expr.DynamicInvoke(instance.Instance) as ModelBase;
+                        if (modelItem == null)
+                        {
+                            continue;
+                        }
 
                         if (modelItem.GetType().IsModelCollection())
                         {
