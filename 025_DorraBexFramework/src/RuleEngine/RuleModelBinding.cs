@@ -269,10 +269,9 @@ namespace DorraBex.Framework.RuleEngine
                         var alreadyNotifiedDependencies = _outputs.Where(
                             i => i.KeyedPropertyNames.Keys.Any(k => k.Name == singleResult.DependencyKey)).ToList();
 
-                        // This loop repeats once per matching dependency. An indexed result is
-                        // therefore delivered Count times to the same item, and an unindexed one
-                        // Count times to every item.
-                        for (int i = 0; i < alreadyNotifiedDependencies.Count; i++)
+                        // An indexed result is delivered once to the matching item, and an
+                        // unindexed one once to every item.
+                        if (alreadyNotifiedDependencies.Count > 0)
                         {
                             if (singleResult.Index.HasValue)
                             {
@@ -466,8 +465,12 @@ namespace DorraBex.Framework.RuleEngine
 
         public void Dispose()
         {
-            // Only the rule is disposed; ModelChanged handlers added by ListenForChanges stay
-            // subscribed.
+            // ModelChanged handlers added by ListenForChanges are removed before the rule is disposed.
+            foreach (var dependencyInfo in _inputs)
+            {
+                dependencyInfo.Instance.ModelChanged -= ModelChangeHandler;
+            }
+
             _rule.Dispose();
         }
 
