@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using DorraBex.Utilities.NumberUtils;
@@ -23,10 +24,10 @@ namespace DorraBex.Framework.Validation.Attributes
         public DecimalRangeAttribute(string minValue, string maxValue)
         {
             // The bounds arrive as strings because attribute arguments cannot be decimal
-            // constants; decimal.Parse uses the current culture, so "0.5" fails or misreads where
-            // the comma is the decimal separator.
-            _minValue = decimal.Parse(minValue);
-            _maxValue = decimal.Parse(maxValue);
+            // constants; they are parsed with the invariant culture, so "0.5" reads the same
+            // whatever the current decimal separator is.
+            _minValue = decimal.Parse(minValue, CultureInfo.InvariantCulture);
+            _maxValue = decimal.Parse(maxValue, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -80,16 +81,24 @@ namespace DorraBex.Framework.Validation.Attributes
             var precision = decimalRangeAttribute.MaxValue.Precision();
 
             // Allow digits, length restricted, decimal point then remaining digits up to precision length
-            if (!Regex.IsMatch(newText, @"^\d{0," + intLength + @"}(\.\d{0," + precision + @"})?$"))
+            if (!Regex.IsMatch(newText, @"^" + (decimalRangeAttribute.MinValue < 0 ? "-?" : "") + @"\d{0," + intLength + @"}(\.\d{0," + precision + @"})?$"))
             {
                 return true;
             }
 
+            // An empty field or a lone minus sign is an allowed intermediate state.
+            if (newText.Length == 0 || newText == "-")
+            {
+                return false;
+            }
+
             // Check that decimal will be within the expected range
             decimal pot;
-            // An intermediate value below MinValue is rejected here, so with a minimum of 10 the
-            // first keystroke "1" is refused.
-            if (!decimal.TryParse(newText, out pot) || pot < decimalRangeAttribute.MinValue || pot > decimalRangeAttribute.MaxValue)
+            // A bound is only enforced where further digits cannot bring the value back into range,
+            // so with a minimum of 10 the first keystroke "1" is accepted.
+            if (!decimal.TryParse(newText, NumberStyles.Number, CultureInfo.InvariantCulture, out pot)
+                || (pot < decimalRangeAttribute.MinValue && pot < 0)
+                || (pot > decimalRangeAttribute.MaxValue && pot > 0))
             {
                 return true;
             }
