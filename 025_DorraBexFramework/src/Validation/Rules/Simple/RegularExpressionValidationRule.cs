@@ -21,7 +21,7 @@ namespace DorraBex.Framework.Validation.Rules.Simple
                 throw new ArgumentNullException(nameof(regex), "A Regex must be supplied.");
             }
             // Recreate regex with options included so that the compiled flag is set. 
-            _regex = new Regex(regex.ToString(), RegexOptions.Compiled | regex.Options);
+            _regex = new Regex(@"\A(?:" + regex.ToString() + @")\z", RegexOptions.Compiled | regex.Options);
             _errorMessage = errorMessage;
         }
 
@@ -31,8 +31,7 @@ namespace DorraBex.Framework.Validation.Rules.Simple
                 return true;
 
             var match = _regex.Match(value);
-            // Checking the match length only proves the whole input matched when the match starts
-            // at index 0; the pattern needs its own start anchor for that.
+            // The pattern is wrapped in start and end anchors, so a successful match covers the whole input.
             return match.Success && match.Length == value.Length;
         }
 
