@@ -340,7 +340,8 @@ namespace DorraBex.Offline.Forms.AIP
                     if (m_generated && loanTypeNode != null && !xmlData.IsNullOrEmpty(loanTypeNode.InnerText))
                     {
                         XmlNode btlNode = m_propMgr.getNode("field[@name='newLoanOrRemortgageBtl']/@value");
-                        btlNode.InnerText = loanTypeNode.InnerText;
+                        if (btlNode != null)
+                            btlNode.InnerText = loanTypeNode.InnerText;
                     }
                 }
 
