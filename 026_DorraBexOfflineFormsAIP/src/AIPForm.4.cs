@@ -260,7 +260,10 @@ namespace DorraBex.Offline.Forms.AIP
                 {
                     if (viewModel.HasAgreed)
                     {
-                        agreeXmlNode.InnerText = "1";
+                        if (agreeXmlNode != null)
+                        {
+                            agreeXmlNode.InnerText = "1";
+                        }
                         return;
                     }
                     // Declining the terms closes the form. The close message state is set first so
