@@ -543,9 +543,9 @@ namespace DorraBex.Offline.Forms.AIP
             }
 
             //Don't allow user to select an 'invalid'option
-            ((IProperty)this._dataModel.Properties[this.CurrentPropertyIndex]).RelativeToOccupy = true;
+            ((IProperty)this._dataModel.Properties[this.CurrentPropertyIndex]).RelativeToOccupy = false;
             // Marking the change handled blocks the yes selection on the control, while the model
-            // records RelativeToOccupy and validation is told the field changed.
+            // keeps RelativeToOccupy false and validation is told the field changed.
             handledEventArgs.Handled = true;
             validationManager.formDataChange(this.aipMgr.getNode("field[@name='yesNoRelativeOccupy']"));
         }
