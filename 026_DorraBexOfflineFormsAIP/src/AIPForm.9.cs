@@ -45,9 +45,9 @@ namespace DorraBex.Offline.Forms.AIP
         this._bindingProxies.Add((object) WinFormBindingFactory.Create<int?>(form.errorProvider, (Control) form.currentAddress.tbExistingMortgageAnnualGroundRent, (object) legacyTabDataContext, (Expression<Func<int?>>) (() => legacyTabDataContext.SelectedApplicantTab.Residence.AnnualGroundRent), form.currentAddress.pnlAnnualGroundRent));
         this._bindingProxies.Add((object) WinFormBindingFactory.Create<int?>(form.errorProvider, (Control) form.currentAddress.tbExistingMortgageAnnualServiceCharges, (object) legacyTabDataContext, (Expression<Func<int?>>) (() => legacyTabDataContext.SelectedApplicantTab.Residence.AnnualServiceCharges), form.currentAddress.pnlAnnualServiceCharge));        
         this._bindingProxies.Add((object) WinFormBindingFactory.Create<bool?>(form.errorProvider, (Control) form.currentAddress.yesNoCurrentAddress, (object) legacyTabDataContext, (Expression<Func<bool?>>) (() => legacyTabDataContext.SelectedApplicantTab.Residence.IsCurrentAddress), form.currentAddress.pnlCurrentAddress));
-        // The date-moved-out panel is bound through a bool proxy, but the watched property is
-        // DateMovedOut, so its value arrives as the bool that sets the panel's visibility.
-        this._proxies.Add(LegacyBindingProxy<bool>.Create((System.Action<bool>) (value => form.currentAddress.pnlDateMovedOut.Visible = value), (object) legacyTabDataContext, (Expression<Func<object>>) (() => (object) legacyTabDataContext.SelectedApplicantTab.Residence.DateMovedOut)));
+        // The date-moved-out panel is bound through a bool proxy watching DateMovedOutVisible, so
+        // its value arrives as the bool that sets the panel's visibility.
+        this._proxies.Add(LegacyBindingProxy<bool>.Create((System.Action<bool>) (value => form.currentAddress.pnlDateMovedOut.Visible = value), (object) legacyTabDataContext, (Expression<Func<object>>) (() => (object) legacyTabDataContext.SelectedApplicantTab.Residence.DateMovedOutVisible)));
         // Each monthly outgoing is passed its caption label and its pound-sign label, so both
         // travel with the text box.
         this._bindingProxies.Add((object) WinFormBindingFactory.Create<int?>(form.errorProvider, (Control) form.outgoings.tbHousekeeping, (object) legacyTabDataContext, (Expression<Func<int?>>) (() => legacyTabDataContext.FinancialDetails.MonthlyOutgoings.Outgoings.Housekeeping), form.outgoings.lblHouseKeeping, form.outgoings.lblPoundSign1));
