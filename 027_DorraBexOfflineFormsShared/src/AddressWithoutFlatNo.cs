@@ -43,6 +43,7 @@ namespace DorraBex.Offline.Forms.Shared
 		public bool IsValid()
 		{
 			bool blnResult = true;
+			this.errorProvider.Clear();
 			if(this.tbHouseName.Text == "")
 			{
 				blnResult = false;
