@@ -502,7 +502,11 @@ namespace DorraBex.Offline.Forms.Shared
                 return;
             }
 
-            dataNode.SelectSingleNode("data/field[@name='yesNoAgree']/@value").Value = xmlData.NullValue;
+            var agreeNode = dataNode.SelectSingleNode("data/field[@name='yesNoAgree']/@value");
+            if (agreeNode != null)
+            {
+                agreeNode.Value = xmlData.NullValue;
+            }
         }
 
         private static void RemoveAdditionalBorrowingForPipelineCase(XmlNode dataNode)
