@@ -79,6 +79,7 @@ namespace DorraBex.Offline.Forms.Shared
 			this.rbCurrent.Size = new System.Drawing.Size(130, 24);
 			this.rbCurrent.TabIndex = 1;
 			this.rbCurrent.Text = "Current";
+			this.rbCurrent.CheckedChanged += new System.EventHandler(this.rbCurrent_CheckedChanged);
 			// 
 			// rbDischarged
 			// 
@@ -87,6 +88,7 @@ namespace DorraBex.Offline.Forms.Shared
 			this.rbDischarged.Size = new System.Drawing.Size(90, 24);
 			this.rbDischarged.TabIndex = 0;
 			this.rbDischarged.Text = "Discharged";
+			this.rbDischarged.CheckedChanged += new System.EventHandler(this.rbDischarged_CheckedChanged);
 			// 
 			// DischargedOrCurrent
 			// 
