@@ -82,6 +82,8 @@ namespace DorraBex.Offline.Forms.Shared
 			this.Controls.Add(this.rbEstateAgent);
 			this.Name = "EstateAgentOrVendor";
 			this.Size = new System.Drawing.Size(202, 24);
+			this.rbVendor.CheckedChanged += new System.EventHandler(this.rbVendor_CheckedChanged);
+			this.rbEstateAgent.CheckedChanged += new System.EventHandler(this.rbEstateAgent_CheckedChanged);
 			this.Validated += new System.EventHandler(this.EstateAgentOrVendor_Validated);
 			this.ResumeLayout(false);
 		}
