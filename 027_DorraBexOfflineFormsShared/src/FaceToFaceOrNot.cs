@@ -103,6 +103,8 @@ namespace DorraBex.Offline.Forms.Shared
 			this.Name = "FaceToFaceOrNot";
 			this.Size = new System.Drawing.Size(222, 24);
 			this.Validated += new System.EventHandler(this.FaceToFaceOrNot_Validated);
+			this.rbFaceToFace.CheckedChanged += new System.EventHandler(this.rbFaceToFace_CheckedChanged);
+			this.rbNonFaceToFace.CheckedChanged += new System.EventHandler(this.rbNonFaceToFace_CheckedChanged);
 			this.ResumeLayout(false);
 		}
 		#endregion
