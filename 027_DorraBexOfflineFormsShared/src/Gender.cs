@@ -175,8 +175,12 @@ namespace DorraBex.Offline.Forms.Shared
 			}
 			set
 			{
-				// Any value other than "2", including "", selects female; use Clear to reset to no
-				// choice.
+				// "" resets to no choice; any other value than "2" selects female.
+				if( value == "" )
+				{
+					Clear();
+					return;
+				}
 				if( value == "2" ) 
 				{
 					rbMale.Checked = true;
