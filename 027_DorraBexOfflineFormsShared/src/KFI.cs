@@ -153,7 +153,14 @@ namespace DorraBex.Offline.Forms.Shared
                     tbKFIRef2.Text = string.Empty;
                 }
 
-                if (value.Length > 12)
+                // A value holding the dash, as returned by the getter, is split at the dash.
+                int dashIndex = value.IndexOf('-');
+                if (dashIndex >= 0)
+                {
+                    tbKFIRef.Text = value.Substring(0, dashIndex);
+                    tbKFIRef2.Text = value.Substring(dashIndex + 1);
+                }
+                else if (value.Length > 12)
                 {
                     // For example, 15 characters put the first 12 in the first box and the last 3
                     // in the second.
