@@ -497,8 +497,8 @@ namespace DorraBex.Offline.Forms.Shared
 
         /// <summary>
         /// Checks the text as it would be after the key press: the selection replaced by the key,
-        /// or deleted on backspace. Returns whether that text fits the mask, and does not set
-        /// e.Handled itself.
+        /// or deleted on backspace. Returns whether that text fits the mask (copy, paste and cut
+        /// always pass), and does not set e.Handled itself.
         /// </summary>
         public static bool HandleKeyPressMask(string strMask, bool ignoreEmptyString, object sender, KeyPressEventArgs e)
         {
@@ -517,6 +517,10 @@ namespace DorraBex.Offline.Forms.Shared
                 // Backspace with no selection removes nothing here; only the selected range is
                 // cut.
                 strTextVal = strTextVal.Substring(0, intStartSel) + strTextVal.Substring(intStartSel + intSelLen);
+            }
+            else if (KeyHandler.commonKeyStrokes(sender, e)) // copy, paste or cut
+            {
+                return true;
             }
             else
             {
