@@ -828,15 +828,15 @@ namespace DorraBex.Offline.Forms.Shared.Login
 	    }
 
 		/// <summary>
-		/// On the user/password screen the button needs an enabled user ID and a non-empty
-		/// password. On the question screen the user ID is disabled, so only a non-empty visible
-		/// answer enables it.
+		/// On the user/password screen the button needs an enabled password box, a user ID and a
+		/// non-empty password. On the question screen the password box is disabled, so only a
+		/// non-empty visible answer enables it.
 		/// </summary>
 		private void UpdateLoginButtonEnabled()
 		{
 		    this.loginButton.Enabled = 
                 //Login Page
-                ( this.userIdText.Enabled && (this.userIdText.Text.Length > 0) && (this.passwordText.Text.Length > 0) ) ||
+                ( this.passwordText.Enabled && (this.userIdText.Text.Length > 0) && (this.passwordText.Text.Length > 0) ) ||
                 ( this.personalInfoText.Visible && (this.personalInfoText.Text.Length > 0) )
 		     ;
 		}
