@@ -21,15 +21,14 @@ namespace DorraBex.Offline.Forms.Shared
         private static readonly Object Token = new Object();
 
         /// <summary>
-        /// Reads of this dictionary happen outside the lock, while writes happen inside it and
-        /// Clear runs from the logout event.
+        /// Reads, writes and the Clear run from the logout event all happen inside the lock.
         /// </summary>
         private static readonly Dictionary<ScaleTypes, LtvScale> CachedScales = new Dictionary<ScaleTypes, LtvScale>();
 
         static LtvScale()
         {
             // Subscribe to logout event to clear cache
-            SystemOptions.ApplicationEvents.Subscribe< UserLoggedOut>(userLoggedOut => CachedScales.Clear());
+            SystemOptions.ApplicationEvents.Subscribe< UserLoggedOut>(userLoggedOut => { lock (Token) { CachedScales.Clear(); } });
         }
 
         private enum ScaleTypes
@@ -44,39 +43,33 @@ namespace DorraBex.Offline.Forms.Shared
 
         private static LtvScale GetTable(ScaleTypes type, ComponentName componentName)
         {
-            // Double-checked: the outer test avoids locking once a type is loaded, and the inner
-            // one stops two threads loading and adding the same key, since Add throws on
-            // duplicates.
-            if (!CachedScales.ContainsKey(type))
+            // All access to the cache is under the lock, which stops two threads loading and
+            // adding the same key, since Add throws on duplicates.
+            lock (Token)
             {
-                lock (Token)
+                // Load on first request for this type.
+                if (!CachedScales.ContainsKey(type))
                 {
-                    // May have loaded while we were waiting for a lock...
-                    if (!CachedScales.ContainsKey(type))
+                    Component scale = ComponentCache.GetComponent(componentName);
+
+                    // A missing or invalid component fails loudly instead of caching an empty
+                    // table.
+                    if (scale == null || !scale.IsValid())
+                        throw new ComponentValidityException(string.Format("The component '{0}' is invalid.", componentName));
+
+                    // Load scale from resource.
+                    XmlDocument table = new XmlDocument();
+
+                    using (Stream stream = scale.Load())
                     {
-                        Component scale = ComponentCache.GetComponent(componentName);
-
-                        // A missing or invalid component fails loudly instead of caching an empty
-                        // table.
-                        if (scale == null || !scale.IsValid())
-                            throw new ComponentValidityException(string.Format("The component '{0}' is invalid.", componentName));
-
-                        // Load scale from resource.
-                        XmlDocument table = new XmlDocument();
-
-                        using (Stream stream = scale.Load())
-                        {
-                            table.Load(stream);
-                        }
-
-                        CachedScales.Add(type, new LtvScale(table));
+                        table.Load(stream);
                     }
-                }
-            }
 
-            // If a logout clears the cache between the add and this read, the indexer throws
-            // KeyNotFoundException.
-            return CachedScales[type];
+                    CachedScales.Add(type, new LtvScale(table));
+                }
+
+                return CachedScales[type];
+            }
         }
 
         private XmlDocument baseData;
