@@ -22,11 +22,11 @@ namespace DorraBex.Offline.Forms.Shared.Model
             get
             {
                 var amount = 0;
-                // The XPath selects the value attribute, so an absent field gives null and reading
-                // Value then throws.
+                // The XPath selects the value attribute, so an absent field gives null and the
+                // amount stays 0.
                 var data = _propertyData.SelectSingleNode("field[@name='txtAdditionalAmount']/@value");
-                var amountValue = data.Value;
-                if (data.IsInScope() && !string.IsNullOrEmpty(amountValue))
+                var amountValue = data != null ? data.Value : null;
+                if (!string.IsNullOrEmpty(amountValue) && data.IsInScope())
                 {
                     // An unparsable or overflowing value leaves amount at 0, the same as an empty
                     // or out of scope field.
@@ -42,8 +42,8 @@ namespace DorraBex.Offline.Forms.Shared.Model
             {
                 var amount = 0;
                 var data = _propertyData.SelectSingleNode("field[@name='txtExplainedAmount']/@value");
-                var amountValue = data.Value;
-                if (data.IsInScope() && !string.IsNullOrEmpty(amountValue))
+                var amountValue = data != null ? data.Value : null;
+                if (!string.IsNullOrEmpty(amountValue) && data.IsInScope())
                 {
                     int.TryParse(amountValue, out amount);
                 }
