@@ -22,9 +22,9 @@ namespace DorraBex.Offline.Forms.Shared.Model
             {
                 var amount = 0;
                 var data = _purposeNode.SelectSingleNode("field[@name='txtAdditionalPortionAmount']/@value");
-                var amountValue = data.Value;
+                var amountValue = data != null ? data.Value : null;
                 // Empty, out of scope or unparsable amounts all read as 0.
-                if (data.IsInScope() && !string.IsNullOrEmpty(amountValue))
+                if (data != null && data.IsInScope() && !string.IsNullOrEmpty(amountValue))
                 {
                     int.TryParse(amountValue, out amount);
                 }
