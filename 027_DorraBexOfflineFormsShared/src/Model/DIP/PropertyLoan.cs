@@ -40,9 +40,8 @@ namespace DorraBex.Offline.Forms.Shared.Model.DIP
             get
             {
                 int capPart = 0;
-                // Reading .Value throws when no repayment method is set, so callers must only ask
-                // for part amounts once a method exists.
-                if (Model.RepaymentMethod.PartAndPart.Equals(RepaymentMethod.Value))
+                // When no repayment method is set, the part amounts are 0.
+                if (Model.RepaymentMethod.PartAndPart.Equals(RepaymentMethod))
                 {
                     // Only part-and-part loans have a split; for other methods the capital part is
                     // 0.
@@ -58,7 +57,7 @@ namespace DorraBex.Offline.Forms.Shared.Model.DIP
             get
             {
                 int intPart = 0;
-                if (Model.RepaymentMethod.PartAndPart.Equals(RepaymentMethod.Value))
+                if (Model.RepaymentMethod.PartAndPart.Equals(RepaymentMethod))
                 {
                     intPart = GetAmount("field[@name='txtInterestOnly']", "text()");
                 }
