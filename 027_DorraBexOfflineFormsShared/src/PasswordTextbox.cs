@@ -92,6 +92,9 @@ namespace DorraBex.Offline.Forms.Shared
 
             this.KeyPress +=
                 new System.Windows.Forms.KeyPressEventHandler(this.PasswordTextbox_KeyPress);
+            // A key pressed while the mask is shown edits the whole mask, never part of it.
+            this.KeyDown +=
+                new System.Windows.Forms.KeyEventHandler(this.PasswordTextbox_KeyDown);
             #endregion
 
             //Create password mask
@@ -234,6 +237,15 @@ namespace DorraBex.Offline.Forms.Shared
 		private void PasswordTextbox_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			KeyHandler.HandleAlphaNumericsKeyPress(sender, e);
+		}
+
+		private void PasswordTextbox_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		{
+			// Select the whole mask before the key is processed, so the edit replaces it entirely.
+			if(base.Text == PASSWORD_MASK)
+			{
+				this.SelectAll();
+			}
 		}
 
 
