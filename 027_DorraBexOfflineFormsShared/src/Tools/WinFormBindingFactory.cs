@@ -100,10 +100,10 @@ namespace DorraBex.Offline.Forms.Shared.Tools
 
 			var boundPropertyType = boundProperty.PropertyType;
 
-			// Only generic property types are expanded, so a plain enum property returns null and
-			// not a list. Callers that enumerate the result must handle that null.
+			// A plain enum property is listed directly. Other non-generic property types return
+			// null and not a list. Callers that enumerate the result must handle that null.
 			if (boundPropertyType.IsGenericType == false)
-                return null;
+                return boundPropertyType.IsEnum ? DorraBex.Utilities.EnumHelpers.GetBindableList(boundPropertyType).ToList() : null;
 
 			// For a Nullable<SomeEnum> property the first generic argument is the enum itself.
 			var underlyingGenericType = boundPropertyType.GetGenericArguments()[0];
