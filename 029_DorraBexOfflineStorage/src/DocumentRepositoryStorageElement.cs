@@ -109,9 +109,9 @@ namespace DorraBex.Offline.Storage
             }
             catch (Exception ex)
             {
-                // Failures are logged but not rethrown, so callers such as Add carry on as if the
-                // write succeeded.
+                // Failures are logged and rethrown, so callers such as Add see that the write failed.
                 DorraBex.Utilities.Logging.Logging.Log.ErrorFormat("DocumentRepositoryStorageElement.Write() failed for '{0}'", ex, FileName);
+                throw;
             }
         }
 
