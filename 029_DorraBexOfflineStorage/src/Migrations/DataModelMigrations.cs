@@ -59,7 +59,7 @@ namespace DorraBex.Offline.Storage.Migrations
                 // The stored version becomes the running executable's version, so a later Migrate
                 // call skips every migration whose version is below it. This node must exist for
                 // form roots or this line throws.
-                finalVersionNode.Value = AssemblyUtils.GetExecutableVersion().ToString();
+                finalVersionNode.SetAttributeValue("value", AssemblyUtils.GetExecutableVersion().ToString());
             }
         }
 
