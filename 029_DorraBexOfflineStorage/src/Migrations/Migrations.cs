@@ -818,10 +818,9 @@ namespace DorraBex.Offline.Storage.Migrations
                 property.Add(stagedPaymentList);
             }
 
-            // DescendantNodes counts every node inside the list, not just StagedPayment elements.
-            // An empty list counts 0 and gets 9 entries. One StagedPayment with its two childless
-            // fields counts 3, so 6 more are added.
-            var count = stagedPaymentList.DescendantNodes().Count();
+            // Only StagedPayment elements are counted. An empty list counts 0 and gets 9 entries.
+            // One existing StagedPayment counts 1, so 8 more are added.
+            var count = stagedPaymentList.Elements("StagedPayment").Count();
             // The number to add is set once from count. When count is 9 or more, nothing is added.
             for (var i = 0; i < 9 - count; i++)
             {
