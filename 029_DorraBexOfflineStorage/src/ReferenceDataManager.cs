@@ -114,7 +114,7 @@ namespace DorraBex.Offline.Storage
 				// The document is fetched again here because this also runs after a fresh download
 				// from the server. Elements without a parameter code are skipped, and a missing
 				// value attribute is passed on as an empty string.
-				m_sysParamDoc = m_storageManager.GetData(StorageManager.SYSTEM_PARAMS_KEY) as XmlDocument;
+				m_sysParamDoc = (m_storageManager.GetData(StorageManager.SYSTEM_PARAMS_KEY) as XmlDocument) ?? new XmlDocument();
 				XmlNodeList paramList = m_sysParamDoc.SelectNodes("system_parameters/param");
 				foreach(XmlNode node in paramList)
 				{
@@ -395,9 +395,9 @@ namespace DorraBex.Offline.Storage
 				endConstant = startConstant + data.Substring(startConstant).IndexOf(" ");
 				if(endConstant < startConstant)
 				{
-					// The end becomes Length - 1, which drops the final character of the name when
-					// "@@name" ends the string.
-					endConstant = data.Length -1;
+					// The end becomes Length, so the whole name is kept when "@@name" ends the
+					// string.
+					endConstant = data.Length;
 				}
 
 				string constLookup = data.Substring(startConstant, endConstant - startConstant);
