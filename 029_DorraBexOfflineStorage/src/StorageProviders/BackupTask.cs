@@ -73,7 +73,8 @@ namespace DorraBex.Offline.Storage.StorageProviders
             if (maximumBackups < 1) maximumBackups = 1;
 
             int index = 0;
-            for (int i = 0; i < catalog.Entries.Count - maximumBackups; i++)
+            int excess = catalog.Entries.Count - maximumBackups;
+            for (int i = 0; i < excess; i++)
             {
                 // A successful removal shifts the list, so the same index is read again; a failure
                 // moves past that entry and keeps it in the catalogue.
@@ -94,6 +95,10 @@ namespace DorraBex.Offline.Storage.StorageProviders
                         Logging.Log.Warn("Unable to remove backup directory", ex);
                         index++;
                     }
+                }
+                else
+                {
+                    catalog.Entries.RemoveAt(index);
                 }
 
             }
