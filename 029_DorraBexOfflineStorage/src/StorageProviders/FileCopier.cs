@@ -47,7 +47,7 @@ namespace DorraBex.Offline.Storage.StorageProviders
                 if (di2.Exists)
                 {
                     // Copying a folder onto itself does nothing.
-                    if (di2.Equals(di1))
+                    if (SamePath(di2, di1))
                     {
                         return;
                     }
@@ -57,7 +57,7 @@ namespace DorraBex.Offline.Storage.StorageProviders
                     di2 = di2.Parent;
                     while (di2 != null)
                     {
-                        if (di2.Equals(di1))
+                        if (SamePath(di2, di1))
                         {
                             throw new IOException("Target folder is a subfolder of the source folder.");
                         }
@@ -203,6 +203,13 @@ namespace DorraBex.Offline.Storage.StorageProviders
                 return path + Path.DirectorySeparatorChar;
             else
                 return path;
+        }
+
+        static bool SamePath(DirectoryInfo a, DirectoryInfo b)
+        {
+            string pa = a.FullName.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+            string pb = b.FullName.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+            return string.Equals(pa, pb, StringComparison.OrdinalIgnoreCase);
         }
 
         void InternalCopy(string source, string target, bool overwrite)
