@@ -17,6 +17,7 @@ namespace DorraBex.Offline.TabControl
         private bool _invalidated;
         private BufferedGraphicsContext _graphicManager;
         private BufferedGraphics _managedBackBuffer;
+        private Size _bufferSize;
 
         internal BriterioTabControlRenderer(BriterioTabControl tabControl)
         {
@@ -38,13 +39,18 @@ namespace DorraBex.Offline.TabControl
                 return;
             }
 
-            // The buffer is allocated once, on the first paint, over the client area as it is at
-            // that moment.
-            if (_graphicManager == null)
+            // The buffer is allocated on the first paint, and again whenever the client area's
+            // size changes, over the client area as it is at that moment.
+            if (_graphicManager == null || _bufferSize != _tabControl.ClientRectangle.Size)
             {
+                if (_managedBackBuffer != null)
+                {
+                    _managedBackBuffer.Dispose();
+                }
                 _graphicManager = BufferedGraphicsManager.Current;
                 _graphicManager.MaximumBuffer = new Size(_tabControl.Width + 1, _tabControl.Height + 1);
                 _managedBackBuffer = _graphicManager.Allocate(_tabControl.CreateGraphics(), _tabControl.ClientRectangle);
+                _bufferSize = _tabControl.ClientRectangle.Size;
             }
 
             // Painting takes two passes: the first only invalidates the whole client area, and the
