@@ -219,9 +219,9 @@ namespace DorraBex.Offline.Validation.AIPValidation
                 // A blank unsecured amount counts as 0, so it never exceeds the cap on its own.
                 int unsecAmount = Utils.ConvertToInt(property.UnsecuredAmount, 0);
                 int existingAmt = 0;
-                if (maxUnsecuredAmount < maxAmount)
+                if (maxUnsecuredAmount > maxAmount)
                 {
-                    maxAmount = maxUnsecuredAmount;
+                    maxUnsecuredAmount = maxAmount;
                 }
                 // An existing unsecured loan is counted only when the text is non-empty.
                 if (ExistingUnsecuredLoan != null && ExistingUnsecuredLoan.Length > 0)
@@ -237,7 +237,7 @@ namespace DorraBex.Offline.Validation.AIPValidation
                     if (property.ProductType == "6" || (property.ProductType != "6" && this.GetBoolFromString(this.AllowsUnsecured)))
                     {
                         //This is a correct comparison because (sum of unsecured loans) + (resi existing unsecured loan + pbc customer borrowing) must be greater than maxunsecured amount
-                        if (unsecAmount + existingAmt > maxAmount)
+                        if (unsecAmount + existingAmt > maxUnsecuredAmount)
                         {
                             // The message shows the configured system maximum, not the
                             // percentage-based cap that may have triggered the error.
