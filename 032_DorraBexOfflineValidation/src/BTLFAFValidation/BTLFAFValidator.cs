@@ -213,7 +213,7 @@ namespace DorraBex.Offline.Validation.BTLFAFValidation
             if (this.propertyDetails.PropertyType == "2" || this.propertyDetails.PropertyType == "4")
             {
                 // Question 9. Has the property got deck access?
-                if (this.propertyDetails.FlatDetails.DeckAccess == "1")
+                if (this.propertyDetails.FormerLocalAuthorityMODOrHousingAuthority == "1" && this.propertyDetails.FlatDetails.DeckAccess == "1")
                 {
                     Utils.AddToHash(results, "Property.FlatDetails.DeckAccess", "FAF0024");
                 }
