@@ -148,13 +148,13 @@ namespace DorraBex.Offline.Validation.FAFValidation
 			DateTime dDateStarted = DateTime.MinValue;
 			if (!string.IsNullOrEmpty(sDateStarted) && !xmlData.isNull(sDateStarted))
 			{
-				dDateStarted = DateTime.Parse(sDateStarted);
+				DateTime.TryParse(sDateStarted, out dDateStarted);
 			}
 			
 			DateTime dMaturityDate = DateTime.MinValue;
 			if (!string.IsNullOrEmpty(sMaturityDate) && !xmlData.isNull(sMaturityDate))
 			{
-				dMaturityDate = DateTime.Parse(sMaturityDate);
+				DateTime.TryParse(sMaturityDate, out dMaturityDate);
 			}
 			if ((dDateStarted != DateTime.MinValue) & (dMaturityDate != DateTime.MinValue)) 
 			{
@@ -171,7 +171,7 @@ namespace DorraBex.Offline.Validation.FAFValidation
 		}
 
 		/// <summary>
-		/// A blank or "{null}" date is skipped. A supplied value is handed to DateTime.Parse, and
+		/// A blank or "{null}" date is skipped. A supplied value is handed to DateTime.TryParse, and
 		/// FAF0030 is only recorded if the result is still DateTime.MinValue.
 		/// </summary>
 		private void ValidateDate(string sDate, string sValidationField, Hashtable results)
@@ -180,7 +180,7 @@ namespace DorraBex.Offline.Validation.FAFValidation
 			DateTime dDate = DateTime.MinValue;
 			if (!string.IsNullOrEmpty(sDate) && !xmlData.isNull(sDate))
 			{
-				dDate = DateTime.Parse(sDate);
+				DateTime.TryParse(sDate, out dDate);
 			}
 
 			if (dDate == DateTime.MinValue  && xmlData.IsNullOrEmpty(sDate) == false )
@@ -425,7 +425,7 @@ namespace DorraBex.Offline.Validation.FAFValidation
 
 				if (ExistingUnsecuredLoan != null && ExistingUnsecuredLoan.Length > 0)
 				{
-					exisitngUnsecLoan = Convert.ToInt32(ExistingUnsecuredLoan);
+					exisitngUnsecLoan = Utils.ConvertToInt(ExistingUnsecuredLoan);
 				}
 
 				// The max_pc attribute of the unsecured_loan node for product id 4 in the
