@@ -295,6 +295,7 @@ namespace DorraBex.Offline.Validation
 									wk += c.ToString();
 								break;
 							default:
+								wk += c.ToString();
 								break;
 						}
 				}
