@@ -945,6 +945,7 @@ namespace DorraBex.Offline.Validation
 								// Stipulate validation for other related fields
 								errorMsg = GetErrorMessageForAttributes(dependantController.Attributes);
 								controller.SetValidation(errorLevel.PROBLEM, errorMsg, _dataChangeToken);
+								break;
 							}
 							else
 							{
@@ -1286,9 +1287,14 @@ namespace DorraBex.Offline.Validation
                                     if (pi.GetValue(validator, null) == null)
                                     {
                                         // A missing intermediate object is created rather than
-                                        // read, but it is never assigned back to its parent
-                                        // property here.
-                                        validator = Activator.CreateInstance(pi.PropertyType);
+                                        // read, and is assigned back to its parent property
+                                        // where that property is writable.
+                                        object newIntermediate = Activator.CreateInstance(pi.PropertyType);
+                                        if (pi.CanWrite)
+                                        {
+                                            pi.SetValue(validator, newIntermediate, null);
+                                        }
+                                        validator = newIntermediate;
                                     }
                                     else
                                     {
