@@ -30,7 +30,7 @@ namespace DorraBex.Products
             {
 
                 fixedRate = rateRow[rateTable.fixed_rateColumn.ColumnName, rowVersion] as string;
-                productInterestRate.FixedRate = Convert.ToDecimal(fixedRate);
+                productInterestRate.FixedRate = Convert.ToDecimal(fixedRate, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (FormatException fe) { throw new ProductException(string.Format("Failed to convert interest rate fixed rate amount \"{0}\" to a decimal", fixedRate), fe); }
             catch (System.Data.StrongTypingException) { }
@@ -39,7 +39,7 @@ namespace DorraBex.Products
             try
             {
                 baseRate = rateRow[rateTable.base_rateColumn.ColumnName, rowVersion] as string;
-                productInterestRate.BaseRate = Convert.ToDecimal(baseRate);
+                productInterestRate.BaseRate = Convert.ToDecimal(baseRate, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (FormatException fe) { throw new ProductException(string.Format("Failed to convert interest rate base rate amount \"{0}\" to a decimal", baseRate), fe); }
             catch (System.Data.StrongTypingException) { }
