@@ -35,17 +35,18 @@ namespace DorraBex.Products
 			{
 				if (products == null)
 				{
-					products = new ProductDataSet();
+					var loaded = new ProductDataSet();
 				
 					var productXml = GetProductXml();
 					XmlNodeReader reader = null;
 					try
 					{
 						reader = new XmlNodeReader(productXml);
-						this.products.ReadXml(reader);
+						loaded.ReadXml(reader);
 						// AcceptChanges makes the loaded values the Original version, which the
 						// rate readers depend on.
-						this.products.AcceptChanges();
+						loaded.AcceptChanges();
+						this.products = loaded;
 					}
 					finally
 					{
@@ -56,7 +57,7 @@ namespace DorraBex.Products
 					Logging.Log.InfoFormat("Product DataSet initialise took : {0} seconds", (DateTime.Now-timeOfStarting).TotalSeconds.ToString());
 				}
 				// Logs the row count of the table at index 3.
-				if (products.Tables.Count >= 3)
+				if (products.Tables.Count > 3)
 				{
 					Logging.Log.InfoFormat("Product table loaded with {0} rows", products.Tables[3].Rows.Count);
 				}
