@@ -115,9 +115,9 @@ namespace DorraBex.RemoteServices.FormSubmission
             if (xmlResponse.FirstChild.Name.Equals(
                 "error", StringComparison.InvariantCultureIgnoreCase))
             {
-                // The path is relative to the document node, so it matches only a root element
-                // named minimumVersion, never one nested under error.
-                XmlNodeList minimumVersionNodes = xmlResponse.SelectNodes("minimumVersion");
+                // The path is absolute, so it matches minimumVersion elements directly under the
+                // error root.
+                XmlNodeList minimumVersionNodes = xmlResponse.SelectNodes("/error/minimumVersion");
 
                 if (minimumVersionNodes != null && minimumVersionNodes.Count > 0)
                 {
