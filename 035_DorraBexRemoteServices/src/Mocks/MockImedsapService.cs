@@ -574,9 +574,18 @@ namespace DorraBex.RemoteServices.Mocks
         {
             // Reuses the account mock so the forecast lines up with the account data. The surname
             // is not used there, so an empty string is passed. For AccNumNotFound,
-            // AccNumGeneralBlocked or AccNumRedeemedMainElement the payload is null, and the next
-            // line throws a NullReferenceException rather than returning an error response.
+            // AccNumGeneralBlocked or AccNumRedeemedMainElement the payload is null, so the
+            // account error code and message are returned as an error response.
             var acc = (GetMortgageAccountResponseType) getMortgageAccount(accountReference, "");
+            if (!acc.success || acc.payload == null)
+            {
+                return new GetBalanceForecastResponseType
+                {
+                    success = false,
+                    code = acc.code,
+                    message = acc.message
+                };
+            }
             // Union on reference-type elements keeps every element, because each one is a distinct
             // new instance; the main account comes first, then the further advances in array
             // order. This gives four elements: one main account and three advances.
