@@ -16,7 +16,7 @@ namespace DorraBex.RemoteServices
         private static readonly Regex XsiReference = new Regex(@" xmlns[:=].*?"".*?""");
         private static readonly Regex XmlnsReference = new Regex(@" xsi[:=].*?"".*?""");
         private static readonly Regex XmlnsStripper =
-            new Regex(@"(?<=[</?])[\w\d]+[:]");
+            new Regex(@"(?<=<[/?]?)[\w\d]+[:]");
 
         #endregion
 
