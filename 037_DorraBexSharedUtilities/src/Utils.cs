@@ -211,6 +211,7 @@ namespace DorraBex.Shared.Utilities
                         return true;
                     }
                     catch (FormatException) { } // fallthrough to return false
+                    catch (OverflowException) { } // fallthrough to return false
                 }
             }
             return false;
@@ -311,7 +312,8 @@ namespace DorraBex.Shared.Utilities
                 }
                 else
                 {
-                    ret = Convert.ToBoolean(input);
+                    if (!bool.TryParse(input, out ret))
+                        ret = defaultValue;
                 }
             }
             return ret;
