@@ -207,7 +207,7 @@ namespace DorraBex.Shared.Utilities
         }
 
         /// <summary>
-        /// get the attribute specified from the xmldocument. The first child node is used to get the attribute from
+        /// get the attribute specified from the xmldocument. The document element is used to get the attribute from
         /// </summary>
         /// <param name="xmlDoc">input xmldocument</param>
         /// <param name="attribute">attribute to get</param>
@@ -216,7 +216,7 @@ namespace DorraBex.Shared.Utilities
         {
             if (xmlDoc != null && xmlDoc.HasChildNodes)
             {
-                return GetAttribute(xmlDoc.FirstChild, attribute);
+                return GetAttribute(xmlDoc.DocumentElement, attribute);
             }
             return string.Empty;
         }
