@@ -16,7 +16,7 @@ namespace DorraBex.Shared.Utilities
         public XmlNode[] ToArray()
         {
             ArrayList list = new ArrayList();
-            IEnumerator enumerator = new XmlNodesEnumerator(_iterator);
+            IEnumerator enumerator = new XmlNodesEnumerator(_iterator.Clone());
             while (enumerator.MoveNext())
             {
                 list.Add(enumerator.Current);
@@ -28,7 +28,7 @@ namespace DorraBex.Shared.Utilities
         public ArrayList ToArrayList()
         {
             ArrayList list = new ArrayList();
-            IEnumerator enumerator = new XmlNodesEnumerator(_iterator);
+            IEnumerator enumerator = new XmlNodesEnumerator(_iterator.Clone());
             while (enumerator.MoveNext())
             {
                 list.Add(enumerator.Current);
@@ -40,7 +40,7 @@ namespace DorraBex.Shared.Utilities
         #region IEnumerable Members
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return new XmlNodesEnumerator(_iterator);
+            return new XmlNodesEnumerator(_iterator.Clone());
         }
         #endregion
 
