@@ -4,6 +4,7 @@ using System.Windows.Input;
 using System.Xml;
 using DorraBex.DataModel;
 using DorraBex.Offline.Forms.Shared.DocumentViewer;
+using DorraBex.Utilities.Logging;
 using DorraBex.ViewModels.Services;
 
 namespace DorraBex.ViewModels.Commands
@@ -61,10 +62,21 @@ namespace DorraBex.ViewModels.Commands
 			    return xmlDocument;
 		    }).ContinueWith(task =>
 		    {
-			    // If the background task faulted, reading Result throws, and IsBusy stays true, so
-			    // the command stays disabled.
-			    BriterioDocumentViewer.ShowPrintFormDocument(task.Result);
-			    IsBusy = false;
+			    // If the background task faulted, its error is logged and no viewer opens; IsBusy is
+			    // reset either way so the command becomes available again.
+			    try
+			    {
+				    if (task.IsFaulted)
+				    {
+					    Logging.Log.Error("Printing the form failed", task.Exception);
+					    return;
+				    }
+				    BriterioDocumentViewer.ShowPrintFormDocument(task.Result);
+			    }
+			    finally
+			    {
+				    IsBusy = false;
+			    }
 
 		    }, taskScheduler);
 		}
