@@ -18,12 +18,14 @@ namespace DorraBex.ViewModels
             : base(model.FinancialSituation.MonthlyOutgoings)
         {
             _model = model;
-            // A change to the balance-swap or additional-borrowing flag can alter HasRelevance, so
-            // relevance is raised again.
+            // A change to the balance-swap, additional-borrowing, term or repayment-method flag can
+            // alter HasRelevance, so relevance is raised again.
             _model.PropertyChanged += (sender, args) =>
                 {
                     if (args.PropertyName == StringUtils.StringFrom.Expr(() => _model.IsStraightBalanceSwap) ||
-                        args.PropertyName == StringUtils.StringFrom.Expr(() => _model.RequiresAdditionalBorrowing))
+                        args.PropertyName == StringUtils.StringFrom.Expr(() => _model.RequiresAdditionalBorrowing) ||
+                        args.PropertyName == StringUtils.StringFrom.Expr(() => _model.IsTermChanging) ||
+                        args.PropertyName == StringUtils.StringFrom.Expr(() => _model.IsRepaymentMethodChanging))
                     {
                         OnRelevanceChanged(null);
                     }
