@@ -475,9 +475,9 @@ namespace DorraBex.ViewModels
                         return;
                     }
 
-                    // Only whole numbers are accepted. Decimal or non-numeric text makes int.Parse
+                    // Whole and decimal amounts are accepted. Non-numeric text makes decimal.Parse
                     // throw.
-                    _feeModel.Amount = int.Parse(value);
+                    _feeModel.Amount = decimal.Parse(value);
                 }
             }
 
