@@ -21,8 +21,8 @@ namespace DorraBex.ViewModels
         private readonly Mortgage _model;
 
         /// <summary>
-        /// Pairs are appended or inserted in filter order; the alternate product is put first only
-        /// when it arrives through an Add notification.
+        /// Pairs are appended or inserted in filter order; the alternate product is put first,
+        /// whether present at construction or arriving through an Add notification.
         /// </summary>
         private readonly ObservableCollection<KeyValuePair<string, ProductViewModel>> _innerList
             = new ObservableCollection<KeyValuePair<string, ProductViewModel>>();
@@ -43,9 +43,20 @@ namespace DorraBex.ViewModels
             _productFilter.CollectionChanged += ProductFilterOnCollectionChanged;
             foreach (Products.Product product in productFilter)
             {
-                // The initial copy never sets IsAlternateProduct, so an alternate product present
-                // at construction keeps its filter position.
-                _innerList.Add(new KeyValuePair<string, ProductViewModel>(product.SchemeCode, new ProductViewModel(product, _model)));
+                // The initial copy flags the alternate product and puts it at the top, as an Add
+                // notification does.
+                var initial = new KeyValuePair<string, ProductViewModel>(product.SchemeCode, new ProductViewModel(product, _model)
+                {
+                    IsAlternateProduct = product.SchemeCode == _model.AlternateProduct
+                });
+                if (initial.Value.IsAlternateProduct)
+                {
+                    _innerList.Insert(0, initial);
+                }
+                else
+                {
+                    _innerList.Add(initial);
+                }
             }
 
             // Hooked after the initial fill, so the products added in the constructor raise no
@@ -71,11 +82,10 @@ namespace DorraBex.ViewModels
                         {
                             key = new KeyValuePair<string, ProductViewModel>(product.SchemeCode, _filteredOut[product.SchemeCode]);
                             _filteredOut.Remove(product.SchemeCode);
+                            key.Value.IsAlternateProduct = product.SchemeCode == _model.AlternateProduct;
                         }
                         else
                         {
-                            // The alternate flag is decided only when the view model is first
-                            // created; a reused view model keeps its earlier flag.
                             key = new KeyValuePair<string, ProductViewModel>(product.SchemeCode, new ProductViewModel(product, _model)
                             {
                                 IsAlternateProduct = product.SchemeCode == _model.AlternateProduct
