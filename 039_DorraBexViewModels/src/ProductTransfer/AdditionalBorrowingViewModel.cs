@@ -27,8 +27,8 @@ namespace DorraBex.ViewModels.ProductTransfer
         {
             _model = model.NewMortgage.AdditionalBorrowing;
             _productTransferModel = model;
-            // PropertyChargesNotes lives on the parent transfer model, yet it is checked for
-            // errors alongside the borrowing fields.
+            // PropertyChargesNotes lives on the parent transfer model, so HasErrors also asks
+            // that model for its errors.
             _additionalBorrowingFields = new[] { StringFrom.Expr(() => _model.Amount), StringFrom.Expr(() => _model.RepaymentMethod), StringFrom.Expr(() => _model.CapitalRepaymentAmount), StringFrom.Expr(() => _model.InterestOnlyAmount), StringFrom.Expr(() => _model.Term), StringFrom.Expr(() => _productTransferModel.PropertyChargesNotes) };
             _existingMortgage = model.CurrentMortgage;
             // The balance text reads SecuredLoanAmount, so it is refreshed whenever a loan
@@ -180,7 +180,8 @@ namespace DorraBex.ViewModels.ProductTransfer
         {
             get
             {
-                return _model.HasError(_additionalBorrowingFields);
+                return _model.HasError(_additionalBorrowingFields)
+                    || _productTransferModel.HasError(new[] { StringFrom.Expr(() => _productTransferModel.PropertyChargesNotes) });
             }
         }
     }
