@@ -60,6 +60,7 @@ namespace DorraBex.ViewModels.ProductTransfer
             _model.CurrentMortgage.PropertyChanged += (s, a) => HandleCurrentMortgagePropertyChanged(a.PropertyName);
 
             _model.Applicants.PropertyChanged += (s, a) => UpdateNames();
+            UpdateNames();
 
             _model.CurrentMortgage.Property.PropertyChanged += (s, a) => HandlePropertyPropertyChanged(a.PropertyName);
 
@@ -72,7 +73,7 @@ namespace DorraBex.ViewModels.ProductTransfer
             }
 
             // Elements already in the model were wrapped by the loop above. From here on only
-            // later additions arrive through this handler.
+            // later changes arrive through this handler.
             _model.CurrentMortgage.LoanElements.CollectionChanged += LoanElementsOnCollectionChanged;
             _model.CurrentMortgage.LoanElements.PropertyChanged += (sender, args) => OnLoanElementPropertyChanged(args.PropertyName);
         }
@@ -88,10 +89,15 @@ namespace DorraBex.ViewModels.ProductTransfer
         /// <param name="args">The event args</param>
         private void LoanElementsOnCollectionChanged(object s, NotifyCollectionChangedEventArgs args)
         {
-            // Only additions are mirrored. A removed, replaced or reset element keeps its view
-            // model, so LoanElements can drift from the model.
+            // Additions are wrapped directly. Any other change rebuilds the view models from the
+            // model so LoanElements and the part numbers stay in step.
             if (args.Action != NotifyCollectionChangedAction.Add)
             { 
+                LoanElements.Clear();
+                foreach (LoanElement le in _model.CurrentMortgage.LoanElements)
+                {
+                    CreateViewModelFor(le);
+                }
                 return;
             }
 
