@@ -145,7 +145,7 @@ namespace DorraBex.ViewModels.ProductTransfer
         }
 
         /// <summary>
-        /// Only additions are mirrored; the new view model goes to the end, so a part added
+        /// Only additions are mirrored; the new view model goes after the existing parts, so a part added
         /// mid-collection would get the wrong number.
         /// </summary>
         private void LoanElementsOnCollectionChanged(object s, NotifyCollectionChangedEventArgs args)
@@ -153,7 +153,10 @@ namespace DorraBex.ViewModels.ProductTransfer
             if (args.Action != NotifyCollectionChangedAction.Add)
                 return;
 
+            if (LoanElements.Count >= _model.NewMortgage.LoanElements.Count)
+                LoanElements.RemoveAt(LoanElements.Count - 1);
             CreateViewModelFor((LoanElement)args.NewItems[0]);
+            UpdateLoanElementsWithAdditionalBorrowing();
         }
 
         private void NewMortgageOnRelevanceChanged(object o, string s)
