@@ -41,9 +41,9 @@ namespace DorraBex.ViewModels.ProductTransfer
             Product = product;
             _model = model;
             ProductCode = product.SchemeCode ?? Formatting.MissingDataSymbol;
-            // The first five characters of the product name are dropped, so a non-empty name
-            // shorter than five characters throws here.
-            Name = !String.IsNullOrEmpty(product.Name) ? product.Name.Substring(5) : Formatting.MissingDataSymbol;
+            // The first five characters of the product name are dropped; a non-empty name
+            // shorter than five characters is shown whole.
+            Name = !String.IsNullOrEmpty(product.Name) ? (product.Name.Length >= 5 ? product.Name.Substring(5) : product.Name) : Formatting.MissingDataSymbol;
             // The rate is held as a percentage, and "P" multiplies by 100, so it is divided first:
             // 4.5 becomes 0.045 and shows as "4.50 %".
             InterestRate = String.Format("{0:P}", product.InitialInterestRate.Rate / 100);
