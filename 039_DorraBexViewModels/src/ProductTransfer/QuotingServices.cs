@@ -143,7 +143,8 @@ namespace DorraBex.ViewModels.ProductTransfer
                                                                 ErcAmount = futureBalanceResult.ErcAmount,
                                                                 LoanComponents = futureBalanceResult.LoanComponents
                                                             },
-                                    GetProductQuotes = getProductQuotesResponse
+                                    GetProductQuotes = getProductQuotesResponse,
+                                    SchemeCodes = quotingArguments.SchemeCodes
                                };
                     }
                 }
@@ -190,10 +191,9 @@ namespace DorraBex.ViewModels.ProductTransfer
                 return;
             }
 
-            // The products are picked again at completion, not taken from the request. A product
-            // added since the request went out is marked Quoted here even though it was not in the
-            // request.
-            var quotingProducts = _filteredProductViewModel.Where(p => !p.Value.Quoted).Select(p => p.Value).ToArray();
+            // The products are picked again at completion, limited to those in the request. A
+            // product added since the request went out stays unquoted for a later request.
+            var quotingProducts = _filteredProductViewModel.Where(p => !p.Value.Quoted && result.SchemeCodes.Contains(p.Value.ProductCode)).Select(p => p.Value).ToArray();
             if(quotingProducts.IsEmpty())
             {
                 return;
@@ -300,6 +300,7 @@ namespace DorraBex.ViewModels.ProductTransfer
         {
             public BalanceForecastResult BalanceForecastResult { get; set; }
             public GetMortgageQuotesResponsePayloadType GetProductQuotes { get; set; }
+            public string[] SchemeCodes { get; set; }
         }
 
         private class QuotingArguments : ITaskRepetitionLimiterArguments, IDeepCloneable<ITaskRepetitionLimiterArguments>, IDeepCloneable
