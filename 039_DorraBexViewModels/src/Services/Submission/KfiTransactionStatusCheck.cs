@@ -37,9 +37,13 @@ namespace DorraBex.ViewModels.Services.Submission
                 {
                     errorMessage = "Request for KFI returned an OK status but no data";
                 }
+                else if (statusCode != Ok)
+                {
+                    errorMessage = "Request for KFI returned a non-OK status code: " + statusCode;
+                }
             }
 
-            // A non-zero numeric status counts as success here.
+            // Only an OK status with data counts as success here.
             if (string.IsNullOrEmpty(errorMessage)) return;
 
             Logging.Log.Error(errorMessage);
