@@ -38,9 +38,6 @@ namespace com.ixveLor.ApplicationUpdate.Tasks
                 throw ExceptionBuilder.TaskInitializeNotCalled();
             }
 
-            string latestDotNetVersion = SystemInfoHelper.GetDotNetLatestVersion();
-            int majorVersion = int.Parse(latestDotNetVersion.Substring(0, 1));
-
             if (!this.IsDotNet2RuntimeInstalled())
             {
                 this.PromptUserToDownloadDotNet2Runtime();
@@ -58,9 +55,15 @@ namespace com.ixveLor.ApplicationUpdate.Tasks
             string latestDotNetVersion = SystemInfoHelper.GetDotNetLatestVersion();
             Logging.Log.InfoFormat("Detected {0} as the latest .Net runtime.", latestDotNetVersion);
 
-            // Only the first character of the version string is parsed, so "4.8" gives 4. An empty
-            // string throws ArgumentOutOfRangeException, and a non-digit first character throws
+            // Only the first character of the version string is parsed, so "4.8" gives 4. "None"
+            // (no runtime found) counts as no 2.0 runtime. An empty string throws
+            // ArgumentOutOfRangeException, and another non-digit first character throws
             // FormatException.
+            if (latestDotNetVersion == "None")
+            {
+                return false;
+            }
+
             int majorVersion = int.Parse(latestDotNetVersion.Substring(0, 1));
             if(majorVersion < 2)
             {
