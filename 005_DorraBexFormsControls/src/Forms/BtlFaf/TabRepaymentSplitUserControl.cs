@@ -81,6 +81,7 @@ namespace DorraBex.Forms.Controls.Forms.BtlFaf
             this.lblDisplayUnsecuredLoanAmount.Name = "lblDisplayUnsecuredLoanAmount";
             this.lblDisplayUnsecuredLoanAmount.Size = new System.Drawing.Size(190, 16);
             this.lblDisplayUnsecuredLoanAmount.TabIndex = 615;
+            this.lblDisplayUnsecuredLoanAmount.Visible = false;
             // 
             // tbCapitalAndInterest
             // 
