@@ -470,7 +470,7 @@ namespace DorraBex.Security.Login
                 {
                     // A server demand to change credentials becomes OtpReset, which also clears
                     // the offline store.
-                    if (ticket.Flags == TicketFlags.ChangeCredentials)
+                    if ((ticket.Flags & TicketFlags.ChangeCredentials) == TicketFlags.ChangeCredentials)
                     {
                         ChangeLockState(LockState.OtpReset);
                     }
