@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Xml;
 
 namespace com.ixveLor.ApplicationUpdate.Common
@@ -24,15 +25,15 @@ namespace com.ixveLor.ApplicationUpdate.Common
 			{
 				throw new ArgumentNullException("nodes", "Mandatory parameter not supplied.");
 			}
-			XmlNode[] nodeArray = new XmlNode[nodes.Count];
-			for (int i = 0; i < nodeArray.Length; ++i)
+			ArrayList nodeArray = new ArrayList(nodes.Count);
+			for (int i = 0; i < nodes.Count; ++i)
 			{
 				if (nodes[i].NodeType == XmlNodeType.Element)
 				{
-					nodeArray[i] = nodes[i];
+					nodeArray.Add(nodes[i]);
 				}
 			}
-			return Deserialize(nodeArray);
+			return Deserialize((XmlNode[])nodeArray.ToArray(typeof(XmlNode)));
 		}
 		public new static ApplicationUpdaterManifestAssemblyDescriptionCollection Deserialize(XmlNode[] nodes)
 		{
