@@ -262,10 +262,10 @@ namespace DorraBex.Offline.Forms.FAF
             if ((this.tabControl.SelectedTab != null) && (this.tabControl.SelectedTab.Name == "tabPropertyDescription"))
             {
                 int selIndex = ((System.Windows.Forms.ComboBox)sender).SelectedIndex;
-                displayData theSelect = ((System.Windows.Forms.ComboBox)sender).Items[selIndex] as displayData;
+                displayData theSelect = selIndex < 0 ? null : ((System.Windows.Forms.ComboBox)sender).Items[selIndex] as displayData;
                 // Only property type values "2" and "4" bring the flat details tab into
-                // validation.
-                if ((theSelect.ValueText == "2") || (theSelect.ValueText == "4"))
+                // validation; with no type selected it is taken out.
+                if ((theSelect != null) && ((theSelect.ValueText == "2") || (theSelect.ValueText == "4")))
                     validationManager.setTabScope(this.tabControl.AllTabPages["tabFlatDetails"], true, true);
                 else
                     validationManager.setTabScope(this.tabControl.AllTabPages["tabFlatDetails"], false);
