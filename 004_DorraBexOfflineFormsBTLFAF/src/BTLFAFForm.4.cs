@@ -873,12 +873,13 @@ namespace DorraBex.Offline.Forms.BTLFAF
             if (!m_loaded) { return; }
 
             int selectedIndex = ((ComboBox)sender).SelectedIndex;
-            displayData currentToggle = ((ComboBox)sender).Items[selectedIndex] as displayData;
+            displayData currentToggle = selectedIndex < 0 ? null : ((ComboBox)sender).Items[selectedIndex] as displayData;
             // Any of the three values shows the garage location. All three must stay in the list
-            // so that stored answers keep working.
-            if (currentToggle.ValueText == "1" ||  // QA 7.05.4.1215 - type hazard fix: value was b4 1 or 5, patch mnow adds 9 to preserve behaviour
+            // so that stored answers keep working. With no selection it is hidden.
+            if (currentToggle != null && (
+                currentToggle.ValueText == "1" ||  // QA 7.05.4.1215 - type hazard fix: value was b4 1 or 5, patch mnow adds 9 to preserve behaviour
                 currentToggle.ValueText == "5" ||  // QA 7.05.4.1278 - bugfix - previous behaviour, so not fixing until aware of true values.
-                currentToggle.ValueText == "9")
+                currentToggle.ValueText == "9"))
             {
                 tabPropertyDescriptionUserControl.lblPropertyGarageLocation.Visible = true;
                 validationManager.ObsoleteSetFieldScope(tabPropertyDescriptionUserControl.cmbPropertyGarageLocation, true);
