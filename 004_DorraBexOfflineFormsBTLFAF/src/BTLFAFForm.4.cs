@@ -898,9 +898,10 @@ namespace DorraBex.Offline.Forms.BTLFAF
             {
                 // The value is read from the description tab's combo box, not from the sender. The
                 // colouring below runs even when no property tab is selected.
-                displayData propertyTypeValue = tabPropertyDescriptionUserControl.cmbPropertyType.Items[tabPropertyDescriptionUserControl.cmbPropertyType.SelectedIndex] as displayData;
-                if (propertyTypeValue.ValueText == "2" ||
-                    propertyTypeValue.ValueText == "4")
+                int selectedIndex = tabPropertyDescriptionUserControl.cmbPropertyType.SelectedIndex;
+                displayData propertyTypeValue = selectedIndex < 0 ? null : tabPropertyDescriptionUserControl.cmbPropertyType.Items[selectedIndex] as displayData;
+                if (propertyTypeValue != null && (propertyTypeValue.ValueText == "2" ||
+                    propertyTypeValue.ValueText == "4"))
                 {
                     validationManager.setTabScope(tabControl.AllTabPages["tabFlatDetails"], true, true);
                 }
