@@ -101,13 +101,13 @@ namespace DorraBex.Offline.Forms.AIP
 
         /// <summary>
         /// Property type values "2" and "4" are the only ones that show the storeys label and bring
-        /// the storeys field into validation. Any other type takes the field out of scope.
+        /// the storeys field into validation. Any other type, or none, takes the field out of scope.
         /// </summary>
         private void cmbPropertyType_SelectedIndexChanged(object sender, EventArgs e)
         {
             int index = tabPropertyUserControl.cmbPropertyType.SelectedIndex;
-            displayData di = (displayData) tabPropertyUserControl.cmbPropertyType.Items[index];
-            if (di.ValueText == "2" || di.ValueText == "4")
+            displayData di = index < 0 ? null : (displayData) tabPropertyUserControl.cmbPropertyType.Items[index];
+            if (di != null && (di.ValueText == "2" || di.ValueText == "4"))
             {
                 tabPropertyUserControl.lblNumStoreys.Visible = true;
                 validationManager.ObsoleteSetFieldScope(tabPropertyUserControl.tbNumStoreys, true);
