@@ -64,7 +64,7 @@ namespace DorraBex.DataModel
         [Mandatory]
         [Length(2, 15)]
         [CapitaliseFirstLetter]
-        [RegEx(@"[A-Za-z'-]+", @"^[A-Za-z'-]*")]
+        [RegEx(@"[A-Za-z'-]+", @"^[A-Za-z'-]*", "Incorrect format")]
         public string Forename
         {
             get => _forename;
@@ -76,7 +76,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbForename2App2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Length(2, 30)]
         [CapitaliseFirstLetter]
-        [RegEx(@"[A-Za-z'-]+", @"^[A-Za-z'-]*")]
+        [RegEx(@"[A-Za-z'-]+", @"^[A-Za-z'-]*", "Incorrect format")]
         [Dip]
         [Faf]
         [ProductTransfer]
@@ -92,7 +92,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbForename3App2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Length(2, 30)]
         [CapitaliseFirstLetter]
-        [RegEx(@"[A-Za-z'-]+", @"^[A-Za-z'-]*")]
+        [RegEx(@"[A-Za-z'-]+", @"^[A-Za-z'-]*", "Incorrect format")]
         [Dip]
         [Faf]
         [ProductTransfer]
@@ -110,7 +110,7 @@ namespace DorraBex.DataModel
         [Mandatory]
         [Length(2, 32)]
         [CapitaliseFirstLetter]
-        [RegEx(@"[A-Za-z '-]+", @"^[A-Za-z '-]*")]
+        [RegEx(@"[A-Za-z '-]+", @"^[A-Za-z '-]*", "Incorrect format")]
         public string Surname
         {
             get => _surname;
@@ -149,7 +149,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("pnlOtherName2.tbOtherForenameApp2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Length(2, 15)]
         [CapitaliseFirstLetter]
-        [RegEx(@"[A-Za-z'-]+", @"^[A-Za-z'-]*")]
+        [RegEx(@"[A-Za-z'-]+", @"^[A-Za-z'-]*", "Incorrect format")]
         [Dip]
         [Faf]
         [ProductTransfer]
@@ -164,7 +164,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("pnlOtherName2.tbOtherSurnameApp2", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Length(2, 32)]
         [CapitaliseFirstLetter]
-        [RegEx(@"[A-Za-z '-]+", @"^[A-Za-z '-]*")]
+        [RegEx(@"[A-Za-z '-]+", @"^[A-Za-z '-]*", "Incorrect format")]
         [Dip]
         [Faf]
         [ProductTransfer]
