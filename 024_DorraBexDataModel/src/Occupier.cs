@@ -27,7 +27,7 @@ namespace DorraBex.DataModel
         [Mandatory]
         [Length(2, 32)]
         [CapitaliseFirstLetter]
-        [RegEx("[A-Za-z '-]+", "^[A-Za-z '-]*")]
+        [RegEx("[A-Za-z '-]+", "^[A-Za-z '-]*", "Incorrect format")]
         public string Surname
         {
             get { return _surname; }
@@ -44,7 +44,7 @@ namespace DorraBex.DataModel
         [Mandatory]
         [Length(2, 15)]
         [CamelCase]
-        [RegEx("[A-Za-z'-]+", "^[A-Za-z'-]*")]
+        [RegEx("[A-Za-z'-]+", "^[A-Za-z'-]*", "Incorrect format")]
         public string Forename
         {
             get { return _forename; }
