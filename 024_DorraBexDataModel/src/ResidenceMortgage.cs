@@ -106,7 +106,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbExistingMortgageAccountNo", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
         [Length(1, 12)]
-        [RegEx("[a-zA-Z0-9-' &/.@]+", @"^[a-zA-Z0-9-' &/.@]*$")]
+        [RegEx("[a-zA-Z0-9-' &/.@]+", @"^[a-zA-Z0-9-' &/.@]*$", "Incorrect format")]
         public string LenderAccountNumber
         {
             get => _lenderAccountNumber;
@@ -245,7 +245,7 @@ namespace DorraBex.DataModel
         [Mandatory]
         [Length(1, 180)]
         [CapitaliseFirstLetter]
-        [RegEx("[a-zA-Z0-9-' &\\.,£]+", @"^[a-zA-Z0-9-' &\.,£]*$")]
+        [RegEx("[a-zA-Z0-9-' &\\.,£]+", @"^[a-zA-Z0-9-' &\.,£]*$", "Incorrect format")]
         public string OccupierDetails
         {
             get => _occupierDetails;
