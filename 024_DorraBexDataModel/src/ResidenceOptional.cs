@@ -55,7 +55,7 @@ namespace DorraBex.DataModel
         [Faf]
         [Mandatory]
         [Length(1, 40)]
-        [RegEx("[a-zA-Z0-9-' &\\.,£]+", "^[a-zA-Z0-9-' &\\.,£]*$")]
+        [RegEx("[a-zA-Z0-9-' &\\.,£]+", "^[a-zA-Z0-9-' &\\.,£]*$", "Incorrect format")]
         [CapitaliseFirstLetter]
         [LegacyXmlMappingProperty("addressCurrentOptional.tbResidentialStatusDetail", LegacyXmlDataNodeType.Text, FormType.Faf)]
         public string ResidentialStatusDetail
