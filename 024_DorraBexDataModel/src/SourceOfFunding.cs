@@ -42,7 +42,7 @@ namespace DorraBex.DataModel
         /// </summary>
         [Mandatory]
         [Length(1, 40)]
-        [RegEx("[a-zA-Z0-9-' &\\.,£]+", "^[a-zA-Z0-9-' &\\.,£]*$")]
+        [RegEx("[a-zA-Z0-9-' &\\.,£]+", "^[a-zA-Z0-9-' &\\.,£]*$", "Incorrect format")]
         [CapitaliseFirstLetter]
         [LegacyXmlMappingProperty("tbFundingDetails", LegacyXmlDataNodeType.Text, FormType.Faf)]
         public string Details
