@@ -166,10 +166,15 @@ namespace DorraBex.Offline.Forms.Shared
 					return("");
 			}
 
-			// Only "1" selects Discharged; any other value, including null and empty, selects
-			// Current, so an empty code cannot restore the cleared state. Use Clear for that.
+			// "" restores the cleared state; "1" selects Discharged and any other value, including
+			// null, selects Current.
 			set
 			{
+				if (value == "")
+				{
+					Clear();
+					return;
+				}
 				if (value == "1")
 				{
 					rbDischarged.Checked = true;
