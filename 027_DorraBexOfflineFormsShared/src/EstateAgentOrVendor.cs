@@ -158,10 +158,15 @@ namespace DorraBex.Offline.Forms.Shared
 					return("");
 			}
 
-			// Only "1" selects Estate/Selling Agent; any other value, including null and empty,
-			// selects Vendor.
+			// "" restores the cleared state; "1" selects Estate/Selling Agent and any other value,
+			// including null, selects Vendor.
 			set
 			{
+				if (value == "")
+				{
+					Clear();
+					return;
+				}
 				if (value == "1")
 				{
 					rbEstateAgent.Checked = true;
