@@ -175,10 +175,15 @@ namespace DorraBex.Offline.Forms.Shared
 					return("");
 			}
 
-			// Only "1" selects Face to Face; any other value, including null and empty, selects
-			// Non Face to Face, so an empty code does not clear the control.
+			// "" clears the control; "1" selects Face to Face and any other value, including null,
+			// selects Non Face to Face.
 			set
 			{
+				if (value == "")
+				{
+					Clear();
+					return;
+				}
 				if (value == "1")
 				{
 					rbFaceToFace.Checked = true;
