@@ -226,8 +226,13 @@ namespace DorraBex.Offline.Forms.Shared
 			}
 			set
 			{
-				// Any value other than "1", including "" and null, selects Remortgage. Setting the
-				// text therefore never restores the empty state; use Clear for that.
+				// "" restores the empty state; any other value than "1", including null, selects
+				// Remortgage.
+				if (value == "")
+				{
+					Clear();
+					return;
+				}
 				if (value == "1")
 				{
 					rbNewLoan.Checked = true;
