@@ -128,8 +128,9 @@ namespace DorraBex.Offline.Forms.Shared
 		}
 
 		/// <summary>
-		/// When valid, the message moves to mandatoryProvider and errorProvider is cleared. When
-		/// invalid, the reverse happens, so at most one provider shows a message for this control.
+		/// When valid, errorProvider is cleared and mandatoryProvider shows the message if the
+		/// control is mandatory. When invalid, the message goes to errorProvider and
+		/// mandatoryProvider is cleared, so at most one provider shows a message for this control.
 		/// </summary>
 		public void SetErrorHandler(ErrorProvider errorProvider, 
 			ErrorProvider mandatoryProvider, 
@@ -139,7 +140,7 @@ namespace DorraBex.Offline.Forms.Shared
 			if(valid)
 			{
 				errorProvider.SetError(this, "");
-				mandatoryProvider.SetError(this, errorMessage);
+				mandatoryProvider.SetError(this, mandatory ? errorMessage : "");
 			}
 			else
 			{
