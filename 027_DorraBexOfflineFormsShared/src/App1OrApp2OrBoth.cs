@@ -140,12 +140,12 @@ namespace DorraBex.Offline.Forms.Shared
 
         public void SetErrorHandler(ErrorProvider errProvider, ErrorProvider mandatoryProvider, bool valid, bool mandatory, string message)
         {
-            // Only one provider carries the message at a time: the mandatory one when valid, the
-            // error one otherwise.
+            // Only one provider carries the message at a time: the mandatory one when valid and
+            // mandatory, the error one when invalid.
             if (valid)
             {
                 errProvider.SetError(this, "");
-                mandatoryProvider.SetError(this, message);
+                mandatoryProvider.SetError(this, mandatory ? message : "");
             }
             else
             {
