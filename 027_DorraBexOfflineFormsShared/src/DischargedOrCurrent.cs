@@ -198,15 +198,15 @@ namespace DorraBex.Offline.Forms.Shared
 		}
 
 		/// <summary>
-		/// The mandatory argument is not read. When valid, the message moves to the mandatory
-		/// provider and the error marker is cleared; when invalid, the reverse.
+		/// When valid, the error marker is cleared and the message moves to the mandatory provider
+		/// if the control is mandatory; when invalid, the message goes to the error provider.
 		/// </summary>
 		public void SetErrorHandler(ErrorProvider errorProvider, ErrorProvider mandatoryProvider, bool valid, bool mandatory, string message)
 		{
 			if(valid == true)
 			{
 				errorProvider.SetError(this, "");
-				mandatoryProvider.SetError(this, message);
+				mandatoryProvider.SetError(this, mandatory ? message : "");
 			}
 			else
 			{
