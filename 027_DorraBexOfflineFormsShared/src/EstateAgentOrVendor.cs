@@ -190,15 +190,15 @@ namespace DorraBex.Offline.Forms.Shared
 		}
 
 		/// <summary>
-		/// The mandatory argument is not read. When valid, the message goes to the mandatory
-		/// provider; when invalid, to the error provider.
+		/// When valid, the message goes to the mandatory provider if the control is mandatory;
+		/// when invalid, to the error provider.
 		/// </summary>
 		public void SetErrorHandler(ErrorProvider errorProvider, ErrorProvider mandatoryProvider, bool valid, bool mandatory, string message)
 		{
 			if(valid == true)
 			{
 				errorProvider.SetError(this, "");
-				mandatoryProvider.SetError(this, message);
+				mandatoryProvider.SetError(this, mandatory ? message : "");
 			}
 			else
 			{
