@@ -207,15 +207,15 @@ namespace DorraBex.Offline.Forms.Shared
 		}
 
 		/// <summary>
-		/// The mandatory argument is not read. Exactly one provider holds the message at a time;
-		/// the other is cleared.
+		/// At most one provider holds the message at a time: the mandatory one when valid and
+		/// mandatory, the error one when invalid; the other is cleared.
 		/// </summary>
 		public void SetErrorHandler(ErrorProvider errorProvider, ErrorProvider mandatoryProvider, bool valid, bool mandatory, string message)
 		{
 			if(valid == true)
 			{
 				errorProvider.SetError(this, "");
-				mandatoryProvider.SetError(this, message);
+				mandatoryProvider.SetError(this, mandatory ? message : "");
 			}
 			else
 			{
