@@ -207,12 +207,13 @@ namespace DorraBex.Offline.Forms.Shared
 
 		public void SetErrorHandler( ErrorProvider errorProvider, ErrorProvider mandatoryProvider, bool valid, bool mandatory, string message )
 		{
-			// Exactly one provider gets the message and the other is cleared. When valid, the
-			// message is shown as a mandatory hint instead of an error.
+			// At most one provider gets the message and the other is cleared. When valid, the
+			// message is shown as a mandatory hint, for a mandatory control only, instead of an
+			// error.
 			if( valid == true )
 			{
 				errorProvider.SetError( this, "" );
-				mandatoryProvider.SetError( this, message );
+				mandatoryProvider.SetError( this, mandatory ? message : "" );
 			} 
 			else 
 			{
