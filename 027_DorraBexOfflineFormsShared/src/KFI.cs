@@ -200,15 +200,15 @@ namespace DorraBex.Offline.Forms.Shared
         }
 
         /// <summary>
-        /// The message goes to exactly one provider: mandatoryProvider when valid, errorProvider
-        /// otherwise. The other is cleared.
+        /// The message goes to at most one provider: mandatoryProvider when valid and mandatory,
+        /// errorProvider when invalid. The other is cleared.
         /// </summary>
         public void SetErrorHandler(System.Windows.Forms.ErrorProvider errorProvider, System.Windows.Forms.ErrorProvider mandatoryProvider, bool valid, bool mandatory, string errorMessage)
         {
             if (valid)
             {
                 errorProvider.SetError(this, "");
-                mandatoryProvider.SetError(this, errorMessage);
+                mandatoryProvider.SetError(this, mandatory ? errorMessage : "");
             }
             else
             {
