@@ -259,16 +259,16 @@ namespace DorraBex.Offline.Forms.Shared
 		#region IError Members
 
 		/// <summary>
-		/// When the control is valid, the message goes to the mandatory provider. When it is
-		/// invalid, the message goes to the error provider. The provider that is not used is always
-		/// cleared.
+		/// When the control is valid, the message goes to the mandatory provider if the control is
+		/// mandatory. When it is invalid, the message goes to the error provider. The provider that
+		/// is not used is always cleared.
 		/// </summary>
 		public void SetErrorHandler(System.Windows.Forms.ErrorProvider errorProvider, System.Windows.Forms.ErrorProvider mandatoryProvider, bool valid, bool mandatory, string message)
 		{
 			if(valid)
 			{
 				errorProvider.SetError(this, "");
-				mandatoryProvider.SetError(this, message);
+				mandatoryProvider.SetError(this, mandatory ? message : "");
 			}
 			else
 			{
