@@ -192,12 +192,12 @@ namespace DorraBex.Offline.Forms.Shared
         /// <param name="errorProvider"></param>
         public void SetErrorHandler(ErrorProvider errorProvider, ErrorProvider mandatoryProvider, bool valid, bool mandatory, string message)
         {
-            // A valid value clears the error and puts the message on the mandatory provider; an
-            // invalid one does the reverse. Both providers must be non-null.
+            // A valid value clears the error and, for a mandatory control, puts the message on the
+            // mandatory provider; an invalid one does the reverse. Both providers must be non-null.
             if (valid)
             {
                 errorProvider.SetError(this, "");
-                mandatoryProvider.SetError(this, message);
+                mandatoryProvider.SetError(this, mandatory ? message : "");
             }
             else
             {
