@@ -216,10 +216,10 @@ namespace DorraBex.Offline.Forms.Shared
         {
 			if (valid)
 			{
-                                // A valid value clears the error and puts the message on the
-                                // mandatory provider instead.
+                                // A valid value clears the error and, for a mandatory control,
+                                // puts the message on the mandatory provider instead.
                                 errorProvider.SetError(this,"");
-                                mandatoryProvider.SetError(this,message) ;
+                                mandatoryProvider.SetError(this,mandatory ? message : "") ;
 			}
 			else
 			{
