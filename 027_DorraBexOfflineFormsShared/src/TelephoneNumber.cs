@@ -175,7 +175,7 @@ namespace DorraBex.Offline.Forms.Shared
 				if (valid)
 				{
 					errorProvider.SetError(this,"");
-					mandatoryProvider.SetError(this,message) ;
+					mandatoryProvider.SetError(this,mandatory ? message : "") ;
 				}
 				else
 				{
