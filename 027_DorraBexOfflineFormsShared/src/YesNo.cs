@@ -277,7 +277,7 @@ namespace DorraBex.Offline.Forms.Shared
 			if(valid)
 			{
 				errorProvider.SetError(this, "");
-				mandatoryProvider.SetError(this, message);
+				mandatoryProvider.SetError(this, mandatory ? message : "");
 			}
 			else
 			{
