@@ -261,15 +261,15 @@ namespace DorraBex.Offline.Forms.Shared
         }
 
         /// <summary>
-        /// Exactly one provider shows the message and the other is cleared. A valid value shows it
-        /// on mandatoryProvider, an invalid one on errorProvider.
+        /// At most one provider shows the message and the other is cleared. A valid value shows it
+        /// on mandatoryProvider when the control is mandatory, an invalid one on errorProvider.
         /// </summary>
         public void SetErrorHandler(ErrorProvider errorProvider, ErrorProvider mandatoryProvider, bool valid, bool mandatory, string message)
         {
             if (valid)
             {
                 errorProvider.SetError(this, "");
-                mandatoryProvider.SetError(this, message);
+                mandatoryProvider.SetError(this, mandatory ? message : "");
             }
             else
             {
