@@ -210,17 +210,17 @@ namespace DorraBex.Offline.Validation.BTLFAFValidation
 		/// <summary>
 		/// Adds FAF0020 under the given field only when both dates are present and the start is
 		/// later than maturity; a missing date on either side means no error. A non-empty value
-		/// that DateTime.Parse cannot read throws a FormatException rather than adding an error.
+		/// that DateTime.TryParse cannot read counts as missing.
 		/// </summary>
 		private void ValidateInvestmentDate(string sDateStarted, string sMaturityDate, string sValidationField, Hashtable results, string prefix)
 		{
 			DateTime dateStarted = DateTime.MinValue;
 			if (!string.IsNullOrEmpty(sDateStarted)&& !xmlData.isNull(sDateStarted))
-				dateStarted = DateTime.Parse(sDateStarted);
+				DateTime.TryParse(sDateStarted, out dateStarted);
 
 			DateTime maturityDate = DateTime.MinValue;
 			if (!string.IsNullOrEmpty(sMaturityDate) && !xmlData.isNull(sMaturityDate))
-				maturityDate = DateTime.Parse(sMaturityDate);
+				DateTime.TryParse(sMaturityDate, out maturityDate);
 
 			if (dateStarted != DateTime.MinValue && maturityDate != DateTime.MinValue && dateStarted > maturityDate)
 				Utils.AddToHash(results, prefix + sValidationField, "FAF0020");
