@@ -58,13 +58,13 @@ namespace DorraBex.Offline.XmlManager.Products
                     if (!(rateRows[i]["fixed_rate", System.Data.DataRowVersion.Original] is System.DBNull))
                     {
                         string strRate = rateRows[i]["fixed_rate", System.Data.DataRowVersion.Original] as string;
-                        rate = Convert.ToDecimal(strRate);
+                        rate = Convert.ToDecimal(strRate, System.Globalization.CultureInfo.InvariantCulture);
                     }
                     // try to set the rate from base rate
                     else if (!(rateRows[i]["base_rate", System.Data.DataRowVersion.Original] is System.DBNull))
                     {
                         string strRate = rateRows[i]["base_rate", System.Data.DataRowVersion.Original] as string;
-                        rate = Convert.ToDecimal(strRate);
+                        rate = Convert.ToDecimal(strRate, System.Globalization.CultureInfo.InvariantCulture);
                     }
                     else
                     {
