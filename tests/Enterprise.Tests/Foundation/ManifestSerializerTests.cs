@@ -61,6 +61,19 @@ namespace Enterprise.Tests.Foundation
         }
 
         [Fact]
+        public void AnInstallerTaskWithoutWaitForExitWaitsForTheInstaller()
+        {
+            Manifest manifest = Read(
+                "<Manifest xmlns='" + Ns + "' id='m3'><UpdateMethod name='u'><ActivationTasks>" +
+                "<Task name='run' type='" + typeof(RunProcessTask).FullName + "' isMandatory='true'><Initialization target='setup.exe' /></Task>" +
+                "</ActivationTasks></UpdateMethod></Manifest>");
+
+            var data = Assert.IsType<RunProcessTaskData>(manifest.UpdateMethods[0].ActivationTasks[0].TaskData);
+            Assert.Equal("setup.exe", data.Target);
+            Assert.True(data.WaitForExit);
+        }
+
+        [Fact]
         public void RejectsTasksThatAreNoTaskProcessorAndManifestsOfAnotherNamespace()
         {
             Assert.Throws<InvalidCastException>(() => Read(
