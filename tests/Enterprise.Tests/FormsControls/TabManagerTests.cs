@@ -131,6 +131,17 @@ namespace Enterprise.Tests.FormsControls
         }
 
         [Fact]
+        public void Previous_StepsBackOntoTheFirstPage()
+        {
+            _manager.MoveToNextTab();
+            Assert.Equal("tabA2", _tabs.SelectedTab.Name);
+
+            _manager.MoveToPreviousTab();
+
+            Assert.Equal("tabA1", _tabs.SelectedTab.Name);
+        }
+
+        [Fact]
         public void ValidationResults_MarkATabAndItsMainTabComplete_OnlyWhenNoFieldHasAnError()
         {
             var data = new XmlDocument();
