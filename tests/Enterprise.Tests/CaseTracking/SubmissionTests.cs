@@ -296,6 +296,51 @@ namespace Enterprise.Tests.CaseTracking
             }
         }
 
+        [Fact]
+        public void AnIllustrationWhoseArchiveFails_StaysWithItsPdfAndItsStoredData()
+        {
+            string folder = LogIn();
+            try
+            {
+                string kfi = SaveCase("KFI", "<data mgr_name='kfiForm'><field name='grpIllustrationType' value='1'/>"
+                    + "<field name='txtSecuredLoanAmount'>80000</field><field name='txtLoanTerm'>15</field><field name='txtSchemeCode'>R2FX</field>"
+                    + "<field name='referenceNumber'/><field name='submissionDate'/><field name='t2KFI'/>"
+                    + "<applicant_list><applicant><field name='txtSurname'>Moss</field></applicant></applicant_list></data>");
+                DefaultFormSubmitter submitter = new DefaultFormSubmitter(RegistrationManager.RegistrationService);
+                submitter.HandleResponse(FormInfoManager.GetFormInfo(kfi), submitter.SubmitForm(FormInfoManager.GetFormInfo(kfi), FormSubmissionOptions.None));
+                StorageManager storage = new StorageManager();
+                string pdf = Entry(kfi).SelectSingleNode("pdf").InnerText;
+                string illustrationData = ((XmlDocument)storage.GetDataWithoutConfig("KFI" + kfi)).SelectSingleNode("data/field[@name='t2KFI']").InnerText;
+
+                // Its associated case is no longer in the index, so the archive fails after the illustration has moved
+                // and is rolled back: the illustration, its PDF and its stored data are where they were.
+                Case illustration = new SearchIndexCaseReader(SearchIndex.Instance).GetCases().Single(c => c.FormID.ToString() == kfi);
+                illustration.AssociatedCases.Add(new Case(null) { Type = "DIP", FormID = 999999 });
+                CaseManager manager = new CaseManager(UserManager.ObsoleteCurrentUser, storage, MessageReader.Instance);
+                DorraBex.Offline.CaseTracking.Forms.ProgressBar progress = new DorraBex.Offline.CaseTracking.Forms.ProgressBar(ProgressBarModes.Archiving, 1);
+                try
+                {
+                    Assert.NotEqual(string.Empty, manager.ArchiveOrRestoreCases(new List<Case> { illustration }, ArchiveAction.Archive, progress));
+                }
+                finally
+                {
+                    progress.Close();
+                }
+                Assert.Single(new SearchIndexCaseReader(SearchIndex.Instance).GetCases().Where(c => c.FormID.ToString() == kfi));
+                Assert.Empty(new SearchIndexCaseReader(ArchiveSearchIndex.Instance).GetCases().Where(c => c.FormID.ToString() == kfi));
+                Assert.True(File.Exists(Path.Combine(StorageLocator.PDFsFolder, pdf)));
+                Assert.True(storage.Contains("KFI" + kfi));
+                Assert.True(storage.Contains(illustrationData));
+                Assert.False(storage.ArchiveContains(illustrationData));
+            }
+            finally
+            {
+                MessageReader.Reset();
+                UserContext.Clear();
+                Directory.Delete(folder, true);
+            }
+        }
+
         /// <summary>Opening an offer (OnlineOffersSelector): the program's T5 request for the offer's document, which a
         /// message of the lender names for a submitted application, gets its PDF and saves it.</summary>
         [Fact]
