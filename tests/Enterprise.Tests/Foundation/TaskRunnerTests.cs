@@ -49,5 +49,29 @@ namespace Enterprise.Tests.Foundation
             Assert.False(ran);
             Assert.Equal(1, runner.Tasks.Count);
         }
+
+        [Fact]
+        public void StopReturnsWhenTheRunningTaskQueuesAnotherTask()
+        {
+            var runner = new TaskRunner();
+            var started = new ManualResetEvent(false);
+            // The running task queues a further task while Stop waits for it, as the update check
+            // queues the component downloads.
+            runner.Tasks.Add(new ActionTask(() =>
+            {
+                started.Set();
+                SpinWait.SpinUntil(() => runner.IsStopping, 5000);
+                runner.Tasks.Add(new ActionTask(() => { }));
+            }));
+            runner.Start();
+            Assert.True(started.WaitOne(5000));
+
+            var stopper = new Thread(runner.Stop) { IsBackground = true };
+            stopper.Start();
+
+            Assert.True(stopper.Join(5000));
+            Assert.Equal(TaskRunnerState.Stopped, runner.State);
+            Assert.Equal(1, runner.Tasks.Count);
+        }
     }
 }
