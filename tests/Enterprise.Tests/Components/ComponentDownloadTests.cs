@@ -71,5 +71,17 @@ namespace Enterprise.Tests.Components
             Assert.True(manager.IsComponentValid(ComponentName.RALDAROHelp));
             Assert.Equal(installed, File.ReadAllText(ComponentCache.GetComponent(ComponentName.RALDAROHelp).ConstituentFiles[0].FullName));
         }
+
+        [Fact]
+        public void ARefusedDownloadLeavesNoUpdateInProgress()
+        {
+            // Documents tells the user the documentation is being updated while it is in progress.
+            var manager = new ComponentUpdateManager();
+            var tampered = (ComponentVersionDescriptor)manager.GetLatestComponentDescriptor(ComponentName.Documentation).Clone();
+            tampered.Format.Checksum = new string('0', 32);
+            Assert.Throws<ComponentUpdateException>(() => manager.ApplyUpdate(tampered));
+
+            Assert.False(manager.IsUpdateInProgress(ComponentName.Documentation));
+        }
     }
 }
