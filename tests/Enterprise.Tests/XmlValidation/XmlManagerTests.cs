@@ -141,5 +141,41 @@ namespace Enterprise.Tests.XmlValidation
             Assert.Single(kept);
             Assert.Equal(1, kept[0]["id"]);
         }
+
+        [Fact]
+        public void ResidentialFilter_RunsOverAProductWithoutLoanDetails()
+        {
+            XmlDocument formData = Xml("<data mgr_name='aipForm'>"
+                + "<applicant_list><applicant><field name='dfDOBApp2'>01/01/1980</field></applicant></applicant_list>"
+                + "<field name='grpbxLoanType.newLoanOrRemortgage' value='2'/><field name='tbPurchasePrice'>250000</field>"
+                + "<field name='cmbRepaymentMethod' value='1'/><field name='tbSecuredLoanAmount'>200000</field>"
+                + "<field name='loanToValue' value='0.8'/><field name='tbSecuredTerm'>25</field></data>");
+
+            var products = new DataSet();
+            products.Tables.Add("a");
+            products.Tables.Add("group");
+            products.Tables.Add("type");
+            DataTable product = products.Tables.Add("product");
+            product.Columns.Add("id", typeof(int));
+            product.Columns.Add("regulatory_frame");
+            product.Columns.Add("remortgage");
+            DataTable loan = products.Tables.Add("loan");
+            loan.Columns.Add("id", typeof(int));
+            loan.Columns.Add("repayment_basis");
+            loan.Columns.Add("max_ltv", typeof(int));
+            products.Relations.Add("product_secured_loan", product.Columns["id"], loan.Columns["id"]);
+            product.Rows.Add(1, "Standard", "Y");
+            loan.Rows.Add(1, "Interest", 90);
+            product.Rows.Add(2, "Standard", "Y");
+            products.AcceptChanges();
+
+            var filter = new FilterManager(products, ProductRuleSet.Residential);
+            filter.Update(formData, 0, null);
+            filter.ApplyFilter();
+
+            // Product 2 has no loan row: its loan rules are skipped, as for a column it lacks.
+            DataRow[] kept = product.Select(null, null, DataViewRowState.CurrentRows);
+            Assert.Equal(2, kept.Length);
+        }
     }
 }
