@@ -74,6 +74,15 @@ namespace Enterprise.Tests.DataModel
         }
 
         [Fact]
+        public void ResidentialStatusDetailOutsideItsCharactersSaysIncorrectFormat()
+        {
+            var residence = BindNewLoan(FormType.Dip).Applicants[0].Residence;
+            residence.ResidentialStatusDetail = "Lodger!";
+
+            Assert.Equal(new[] { "Incorrect format" }, residence.GetErrors(nameof(Residence.ResidentialStatusDetail)).Cast<string>());
+        }
+
+        [Fact]
         public void FormTypeAttributesHideFieldsOfOtherForms()
         {
             // DateOfExchange is marked [Faf] only.
