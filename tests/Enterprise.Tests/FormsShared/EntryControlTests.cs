@@ -44,6 +44,28 @@ namespace Enterprise.Tests.FormsShared
             Assert.Equal(string.Empty, telephone.ControlText);
         }
 
+        private class TypedPasswordTextbox : PasswordTextbox
+        {
+            public void Type(Keys key, string typed)
+            {
+                OnKeyDown(new KeyEventArgs(key));
+                SelectedText = typed;
+            }
+        }
+
+        [Fact]
+        public void PasswordTextbox_TypingWhileTheMaskIsShown_ReplacesThePassword()
+        {
+            var password = new TypedPasswordTextbox();
+            password.Text = "abc12345";
+
+            // The caret is put after the shown mask, as the End key does, and a letter is typed.
+            password.Select(password.MaxLength, 0);
+            password.Type(Keys.X, "x");
+
+            Assert.Equal("x", password.Text);
+        }
+
         [Fact]
         public void NationalInsuranceNumber_AcceptsLettersAndDigitsOnlyWhereTheFormatHasThem()
         {
