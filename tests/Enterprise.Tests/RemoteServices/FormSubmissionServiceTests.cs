@@ -35,5 +35,14 @@ namespace Enterprise.Tests.RemoteServices
                 Doc("<error><message>Bad </message><message>income</message></error>")));
             Assert.Equal("Bad income", other.Message);
         }
+
+        [Fact]
+        public void CheckAndRaiseErrors_RaisesTheMinimumVersionTheLenderNames()
+        {
+            var ex = Assert.Throws<InvalidFormVersionException>(() => FormSubmissionService.CheckAndRaiseErrors(
+                Doc("<error><minimumVersion>2.0.0.0</minimumVersion><message>Client too old</message></error>")));
+
+            Assert.Equal("2.0.0.0", ex.MinimumVersion);
+        }
     }
 }
