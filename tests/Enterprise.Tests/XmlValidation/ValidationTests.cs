@@ -109,5 +109,21 @@ namespace Enterprise.Tests.XmlValidation
             BtlProperty("200000", "160000").Validate(results, null);
             Assert.Null(results["SecuredLoan"]);
         }
+
+        [Fact]
+        public void AipUnsecuredLoan_IsCappedByItsOwnPropertysPrice()
+        {
+            // 15% (the reference data's max_pc) of 100,000 is 15,000, below the 25,000 maximum;
+            // the second property's 15% of 200,000 is above it, so the maximum is its cap.
+            var aip = new AIPValidator { AllowsUnsecured = "1", HasApplicantEver = "2" };
+            aip.Properties.Add(new AIPPropertyValidator { IsPrimaryResidence = "1", HomePurchasePrice = "100000", UnsecuredAmount = "16000" });
+            aip.Properties.Add(new AIPPropertyValidator { IsPrimaryResidence = "1", HomePurchasePrice = "200000", UnsecuredAmount = "20000" });
+            var results = new Hashtable();
+
+            aip.Validate(results, DorraBex.Offline.Storage.ReferenceDataManager.ReferenceData);
+
+            Assert.Equal("AIP0055", ((string[])results["Properties[0].UnsecuredAmount"])[0]);
+            Assert.Null(results["Properties[1].UnsecuredAmount"]);
+        }
     }
 }
