@@ -1,6 +1,9 @@
+using System;
 using System.Xml;
+using DorraBex.DataModel;
 using DorraBex.RemoteServices.FormSubmission;
 using DorraBex.Utilities.Exceptions;
+using DorraBex.ViewModels.Services;
 using Xunit;
 
 namespace Enterprise.Tests.RemoteServices
@@ -43,6 +46,20 @@ namespace Enterprise.Tests.RemoteServices
                 Doc("<error><minimumVersion>2.0.0.0</minimumVersion><message>Client too old</message></error>")));
 
             Assert.Equal("2.0.0.0", ex.MinimumVersion);
+        }
+
+        [Fact]
+        public void AnIllustrationReplyWithAFailedStatus_IsReportedAsAnError()
+        {
+            var assembly = typeof(ServiceHelper).Assembly;
+            var context = Activator.CreateInstance(assembly.GetType("DorraBex.ViewModels.Services.Submission.FormSubmissionContext"), new ProductTransferDataModel());
+            var response = new ServiceHelper.ServiceResponse<XmlNode> { Result = Doc("<reply><KFIOutput><transactionStatus>0012</transactionStatus><transactionData /></KFIOutput></reply>") };
+            context.GetType().GetProperty("SubmissionResponse").SetValue(context, response);
+            var check = Activator.CreateInstance(assembly.GetType("DorraBex.ViewModels.Services.Submission.KfiTransactionStatusCheck"));
+
+            check.GetType().GetMethod("Handle").Invoke(check, new[] { context });
+
+            Assert.IsType<FormProcessingException>(response.Exception);
         }
     }
 }
