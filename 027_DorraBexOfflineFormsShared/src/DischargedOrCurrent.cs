@@ -79,6 +79,7 @@ namespace DorraBex.Offline.Forms.Shared
 			this.rbCurrent.Size = new System.Drawing.Size(130, 24);
 			this.rbCurrent.TabIndex = 1;
 			this.rbCurrent.Text = "Current";
+			this.rbCurrent.CheckedChanged += new System.EventHandler(this.rbCurrent_CheckedChanged);
 			// 
 			// rbDischarged
 			// 
@@ -87,6 +88,7 @@ namespace DorraBex.Offline.Forms.Shared
 			this.rbDischarged.Size = new System.Drawing.Size(90, 24);
 			this.rbDischarged.TabIndex = 0;
 			this.rbDischarged.Text = "Discharged";
+			this.rbDischarged.CheckedChanged += new System.EventHandler(this.rbDischarged_CheckedChanged);
 			// 
 			// DischargedOrCurrent
 			// 
@@ -164,10 +166,15 @@ namespace DorraBex.Offline.Forms.Shared
 					return("");
 			}
 
-			// Only "1" selects Discharged; any other value, including null and empty, selects
-			// Current, so an empty code cannot restore the cleared state. Use Clear for that.
+			// "" restores the cleared state; "1" selects Discharged and any other value, including
+			// null, selects Current.
 			set
 			{
+				if (value == "")
+				{
+					Clear();
+					return;
+				}
 				if (value == "1")
 				{
 					rbDischarged.Checked = true;
@@ -191,15 +198,15 @@ namespace DorraBex.Offline.Forms.Shared
 		}
 
 		/// <summary>
-		/// The mandatory argument is not read. When valid, the message moves to the mandatory
-		/// provider and the error marker is cleared; when invalid, the reverse.
+		/// When valid, the error marker is cleared and the message moves to the mandatory provider
+		/// if the control is mandatory; when invalid, the message goes to the error provider.
 		/// </summary>
 		public void SetErrorHandler(ErrorProvider errorProvider, ErrorProvider mandatoryProvider, bool valid, bool mandatory, string message)
 		{
 			if(valid == true)
 			{
 				errorProvider.SetError(this, "");
-				mandatoryProvider.SetError(this, message);
+				mandatoryProvider.SetError(this, mandatory ? message : "");
 			}
 			else
 			{

@@ -82,6 +82,8 @@ namespace DorraBex.Offline.Forms.Shared
 			this.Controls.Add(this.rbEstateAgent);
 			this.Name = "EstateAgentOrVendor";
 			this.Size = new System.Drawing.Size(202, 24);
+			this.rbVendor.CheckedChanged += new System.EventHandler(this.rbVendor_CheckedChanged);
+			this.rbEstateAgent.CheckedChanged += new System.EventHandler(this.rbEstateAgent_CheckedChanged);
 			this.Validated += new System.EventHandler(this.EstateAgentOrVendor_Validated);
 			this.ResumeLayout(false);
 		}
@@ -156,10 +158,15 @@ namespace DorraBex.Offline.Forms.Shared
 					return("");
 			}
 
-			// Only "1" selects Estate/Selling Agent; any other value, including null and empty,
-			// selects Vendor.
+			// "" restores the cleared state; "1" selects Estate/Selling Agent and any other value,
+			// including null, selects Vendor.
 			set
 			{
+				if (value == "")
+				{
+					Clear();
+					return;
+				}
 				if (value == "1")
 				{
 					rbEstateAgent.Checked = true;
@@ -183,15 +190,15 @@ namespace DorraBex.Offline.Forms.Shared
 		}
 
 		/// <summary>
-		/// The mandatory argument is not read. When valid, the message goes to the mandatory
-		/// provider; when invalid, to the error provider.
+		/// When valid, the message goes to the mandatory provider if the control is mandatory;
+		/// when invalid, to the error provider.
 		/// </summary>
 		public void SetErrorHandler(ErrorProvider errorProvider, ErrorProvider mandatoryProvider, bool valid, bool mandatory, string message)
 		{
 			if(valid == true)
 			{
 				errorProvider.SetError(this, "");
-				mandatoryProvider.SetError(this, message);
+				mandatoryProvider.SetError(this, mandatory ? message : "");
 			}
 			else
 			{

@@ -103,6 +103,8 @@ namespace DorraBex.Offline.Forms.Shared
 			this.Name = "FaceToFaceOrNot";
 			this.Size = new System.Drawing.Size(222, 24);
 			this.Validated += new System.EventHandler(this.FaceToFaceOrNot_Validated);
+			this.rbFaceToFace.CheckedChanged += new System.EventHandler(this.rbFaceToFace_CheckedChanged);
+			this.rbNonFaceToFace.CheckedChanged += new System.EventHandler(this.rbNonFaceToFace_CheckedChanged);
 			this.ResumeLayout(false);
 		}
 		#endregion
@@ -173,10 +175,15 @@ namespace DorraBex.Offline.Forms.Shared
 					return("");
 			}
 
-			// Only "1" selects Face to Face; any other value, including null and empty, selects
-			// Non Face to Face, so an empty code does not clear the control.
+			// "" clears the control; "1" selects Face to Face and any other value, including null,
+			// selects Non Face to Face.
 			set
 			{
+				if (value == "")
+				{
+					Clear();
+					return;
+				}
 				if (value == "1")
 				{
 					rbFaceToFace.Checked = true;
@@ -200,15 +207,15 @@ namespace DorraBex.Offline.Forms.Shared
 		}
 
 		/// <summary>
-		/// The mandatory argument is not read. Exactly one provider holds the message at a time;
-		/// the other is cleared.
+		/// At most one provider holds the message at a time: the mandatory one when valid and
+		/// mandatory, the error one when invalid; the other is cleared.
 		/// </summary>
 		public void SetErrorHandler(ErrorProvider errorProvider, ErrorProvider mandatoryProvider, bool valid, bool mandatory, string message)
 		{
 			if(valid == true)
 			{
 				errorProvider.SetError(this, "");
-				mandatoryProvider.SetError(this, message);
+				mandatoryProvider.SetError(this, mandatory ? message : "");
 			}
 			else
 			{

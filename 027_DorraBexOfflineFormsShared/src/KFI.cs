@@ -153,7 +153,14 @@ namespace DorraBex.Offline.Forms.Shared
                     tbKFIRef2.Text = string.Empty;
                 }
 
-                if (value.Length > 12)
+                // A value holding the dash, as returned by the getter, is split at the dash.
+                int dashIndex = value.IndexOf('-');
+                if (dashIndex >= 0)
+                {
+                    tbKFIRef.Text = value.Substring(0, dashIndex);
+                    tbKFIRef2.Text = value.Substring(dashIndex + 1);
+                }
+                else if (value.Length > 12)
                 {
                     // For example, 15 characters put the first 12 in the first box and the last 3
                     // in the second.
@@ -193,15 +200,15 @@ namespace DorraBex.Offline.Forms.Shared
         }
 
         /// <summary>
-        /// The message goes to exactly one provider: mandatoryProvider when valid, errorProvider
-        /// otherwise. The other is cleared.
+        /// The message goes to at most one provider: mandatoryProvider when valid and mandatory,
+        /// errorProvider when invalid. The other is cleared.
         /// </summary>
         public void SetErrorHandler(System.Windows.Forms.ErrorProvider errorProvider, System.Windows.Forms.ErrorProvider mandatoryProvider, bool valid, bool mandatory, string errorMessage)
         {
             if (valid)
             {
                 errorProvider.SetError(this, "");
-                mandatoryProvider.SetError(this, errorMessage);
+                mandatoryProvider.SetError(this, mandatory ? errorMessage : "");
             }
             else
             {

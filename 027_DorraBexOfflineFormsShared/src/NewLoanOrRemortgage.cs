@@ -226,8 +226,13 @@ namespace DorraBex.Offline.Forms.Shared
 			}
 			set
 			{
-				// Any value other than "1", including "" and null, selects Remortgage. Setting the
-				// text therefore never restores the empty state; use Clear for that.
+				// "" restores the empty state; any other value than "1", including null, selects
+				// Remortgage.
+				if (value == "")
+				{
+					Clear();
+					return;
+				}
 				if (value == "1")
 				{
 					rbNewLoan.Checked = true;
@@ -254,16 +259,16 @@ namespace DorraBex.Offline.Forms.Shared
 		#region IError Members
 
 		/// <summary>
-		/// When the control is valid, the message goes to the mandatory provider. When it is
-		/// invalid, the message goes to the error provider. The provider that is not used is always
-		/// cleared.
+		/// When the control is valid, the message goes to the mandatory provider if the control is
+		/// mandatory. When it is invalid, the message goes to the error provider. The provider that
+		/// is not used is always cleared.
 		/// </summary>
 		public void SetErrorHandler(System.Windows.Forms.ErrorProvider errorProvider, System.Windows.Forms.ErrorProvider mandatoryProvider, bool valid, bool mandatory, string message)
 		{
 			if(valid)
 			{
 				errorProvider.SetError(this, "");
-				mandatoryProvider.SetError(this, message);
+				mandatoryProvider.SetError(this, mandatory ? message : "");
 			}
 			else
 			{
