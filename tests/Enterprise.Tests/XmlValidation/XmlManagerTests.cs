@@ -95,28 +95,46 @@ namespace Enterprise.Tests.XmlValidation
             }
         }
 
-        [Fact]
-        public void ResidentialFilter_KeepsOnlyProductsMatchingTheFormsLoan()
-        {
-            XmlDocument formData = Xml("<data mgr_name='aipForm'>"
-                + "<applicant_list><applicant><field name='dfDOBApp2'>01/01/1980</field></applicant></applicant_list>"
-                + "<field name='grpbxLoanType.newLoanOrRemortgage' value='2'/><field name='tbPurchasePrice'>250000</field>"
-                + "<field name='cmbRepaymentMethod' value='1'/><field name='tbSecuredLoanAmount'>200000</field>"
-                + "<field name='loanToValue' value='0.8'/><field name='tbSecuredTerm'>25</field></data>");
+        // A DIP remortgage, interest only, of 200000 on 250000 (80% LTV) over 25 years.
+        private static XmlDocument FormData => Xml("<data mgr_name='aipForm'>"
+            + "<applicant_list><applicant><field name='dfDOBApp2'>01/01/1980</field></applicant></applicant_list>"
+            + "<field name='grpbxLoanType.newLoanOrRemortgage' value='2'/><field name='tbPurchasePrice'>250000</field>"
+            + "<field name='cmbRepaymentMethod' value='1'/><field name='tbSecuredLoanAmount'>200000</field>"
+            + "<field name='loanToValue' value='0.8'/><field name='tbSecuredTerm'>25</field></data>");
 
+        /// <summary>A product catalogue's tables: products and their secured loans, related by id.</summary>
+        private static DataSet Products(out DataTable product, out DataTable loan)
+        {
             var products = new DataSet();
             products.Tables.Add("a");
             products.Tables.Add("group");
             products.Tables.Add("type");
-            DataTable product = products.Tables.Add("product");
+            product = products.Tables.Add("product");
             product.Columns.Add("id", typeof(int));
             product.Columns.Add("regulatory_frame");
             product.Columns.Add("remortgage");
-            DataTable loan = products.Tables.Add("loan");
+            loan = products.Tables.Add("loan");
             loan.Columns.Add("id", typeof(int));
             loan.Columns.Add("repayment_basis");
             loan.Columns.Add("max_ltv", typeof(int));
             products.Relations.Add("product_secured_loan", product.Columns["id"], loan.Columns["id"]);
+            return products;
+        }
+
+        /// <summary>The products the residential filter keeps for <see cref="FormData"/>.</summary>
+        private static DataRow[] Filter(DataSet products, DataTable product)
+        {
+            products.AcceptChanges();
+            var filter = new FilterManager(products, ProductRuleSet.Residential);
+            filter.Update(FormData, 0, null);
+            filter.ApplyFilter();
+            return product.Select(null, null, DataViewRowState.CurrentRows);
+        }
+
+        [Fact]
+        public void ResidentialFilter_KeepsOnlyProductsMatchingTheFormsLoan()
+        {
+            DataSet products = Products(out DataTable product, out DataTable loan);
             object[][] rows =
             {
                 new object[] { 1, "Standard", "Y", "Interest", 90 },
@@ -130,14 +148,10 @@ namespace Enterprise.Tests.XmlValidation
                 product.Rows.Add(r[0], r[1], r[2]);
                 loan.Rows.Add(r[0], r[3], r[4]);
             }
-            products.AcceptChanges();
 
-            var filter = new FilterManager(products, ProductRuleSet.Residential);
-            filter.Update(formData, 0, null);
-            filter.ApplyFilter();
+            DataRow[] kept = Filter(products, product);
 
             // An interest-only remortgage at 80% LTV under the standard frame.
-            DataRow[] kept = product.Select(null, null, DataViewRowState.CurrentRows);
             Assert.Single(kept);
             Assert.Equal(1, kept[0]["id"]);
         }
@@ -145,36 +159,14 @@ namespace Enterprise.Tests.XmlValidation
         [Fact]
         public void ResidentialFilter_RunsOverAProductWithoutLoanDetails()
         {
-            XmlDocument formData = Xml("<data mgr_name='aipForm'>"
-                + "<applicant_list><applicant><field name='dfDOBApp2'>01/01/1980</field></applicant></applicant_list>"
-                + "<field name='grpbxLoanType.newLoanOrRemortgage' value='2'/><field name='tbPurchasePrice'>250000</field>"
-                + "<field name='cmbRepaymentMethod' value='1'/><field name='tbSecuredLoanAmount'>200000</field>"
-                + "<field name='loanToValue' value='0.8'/><field name='tbSecuredTerm'>25</field></data>");
-
-            var products = new DataSet();
-            products.Tables.Add("a");
-            products.Tables.Add("group");
-            products.Tables.Add("type");
-            DataTable product = products.Tables.Add("product");
-            product.Columns.Add("id", typeof(int));
-            product.Columns.Add("regulatory_frame");
-            product.Columns.Add("remortgage");
-            DataTable loan = products.Tables.Add("loan");
-            loan.Columns.Add("id", typeof(int));
-            loan.Columns.Add("repayment_basis");
-            loan.Columns.Add("max_ltv", typeof(int));
-            products.Relations.Add("product_secured_loan", product.Columns["id"], loan.Columns["id"]);
+            DataSet products = Products(out DataTable product, out DataTable loan);
             product.Rows.Add(1, "Standard", "Y");
             loan.Rows.Add(1, "Interest", 90);
             product.Rows.Add(2, "Standard", "Y");
-            products.AcceptChanges();
 
-            var filter = new FilterManager(products, ProductRuleSet.Residential);
-            filter.Update(formData, 0, null);
-            filter.ApplyFilter();
+            DataRow[] kept = Filter(products, product);
 
             // Product 2 has no loan row: its loan rules are skipped, as for a column it lacks.
-            DataRow[] kept = product.Select(null, null, DataViewRowState.CurrentRows);
             Assert.Equal(2, kept.Length);
         }
     }
