@@ -284,7 +284,7 @@ namespace DorraBex.Views.CustomControls
             {
                 // The child gets the width to the right of the label column and unlimited height,
                 // so the field grows to fit it.
-                var childSize = new Size(constraint.Width - LabelMargin, double.PositiveInfinity);
+                var childSize = new Size(Math.Max(0, constraint.Width - LabelMargin), double.PositiveInfinity);
                 child.Measure(childSize);
 
 
