@@ -241,7 +241,8 @@ namespace DorraBex.Views.CustomControls
     private void MonthTextBox_OnLostFocus(object sender, RoutedEventArgs e)
     {
       // Pads the month when the box loses focus, so "3" becomes "03". An empty month stays empty.
-      MonthPart = string.IsNullOrEmpty(MonthPart) ? string.Empty : Convert.ToInt16(MonthPart).ToString("D2");
+      short month;
+      MonthPart = string.IsNullOrEmpty(MonthPart) ? string.Empty : short.TryParse(MonthPart, out month) ? month.ToString("D2") : MonthPart;
     }
   }
 }
