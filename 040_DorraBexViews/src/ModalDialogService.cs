@@ -96,10 +96,15 @@ namespace DorraBex.Views
 			// The nullable result is dropped because contained dialogs give only the view model
 			// back. onDialogClose is called without a null check, so a null callback throws once
 			// the dialog closes.
-			ShowDialogInternal(viewModel, (vm, result) => onDialogClose(vm), dialogTemplate);
-
-			// Close the black cover
-			cover.Close();
+			try
+			{
+				ShowDialogInternal(viewModel, (vm, result) => onDialogClose(vm), dialogTemplate);
+			}
+			finally
+			{
+				// Close the black cover
+				cover.Close();
+			}
 		}
 
 		/// <summary>
