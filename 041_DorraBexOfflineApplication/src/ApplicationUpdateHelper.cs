@@ -215,8 +215,8 @@ namespace DorraBex.Offline.Application
             UpdaterProcess.Exited += new EventHandler(ProcessUpdaterReturnCode);
 
             bool result = false;
-            // If Start throws, the error is only logged. No Exited event follows, so neither
-            // updateComplete nor updateFailed is raised.
+            // If Start throws, the error is logged and updateFailed is raised, since no Exited
+            // event follows.
             try
             {
                 result = UpdaterProcess.Start();
@@ -224,6 +224,7 @@ namespace DorraBex.Offline.Application
             catch (Exception exc)
             {
                 Logging.Log.Error(exc);
+                _updateFailed.Invoke(null, EventArgs.Empty);
             }
             Logging.Log.Info("Process start result: " + result);
         }
@@ -277,18 +278,13 @@ namespace DorraBex.Offline.Application
         #endregion
 
         /// <summary>
-        /// Lookup order is the working directory, then the entry assembly's folder, then the bare
+        /// Lookup order is the entry assembly's folder, then the working directory, then the bare
         /// file name. The entry assembly can be null under an unmanaged host, and any exception
         /// while probing is ignored.
         /// </summary>
         private static string GetPathToCysaLix()
         {
-            // Try to get updater path from current directory
-            string path = Path.Combine(Directory.GetCurrentDirectory(), CysaLixName);
-            if (File.Exists(path))
-            {
-                return path;
-            }
+            string path;
 
             // Okay, try to get it from update path
             try
@@ -306,6 +302,13 @@ namespace DorraBex.Offline.Application
             }
             catch
             {
+            }
+
+            // Try to get updater path from current directory
+            path = Path.Combine(Directory.GetCurrentDirectory(), CysaLixName);
+            if (File.Exists(path))
+            {
+                return path;
             }
 
             // Not found -- just return the name and let whatever odd code deal with it
