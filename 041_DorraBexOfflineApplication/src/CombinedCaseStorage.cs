@@ -271,12 +271,11 @@ namespace DorraBex.Offline.Application
                         {
                             if (dtmoffer.TimeStamp.HasValue)
                             {
-                                // "hh" is a 12-hour clock with no AM/PM marker, so 14:05 and 02:05
-                                // both come out as 02:05. The date separators also follow the
-                                // current culture.
+                                // "HH" is a 24-hour clock, so 14:05 and 02:05 stay distinct. The date
+                                // separators also follow the current culture.
                                 var offer = new DorraBex.Offline.Storage.OnlineOffer(appID,
                                     dtmoffer.DocumentReference.Value,
-                                    dtmoffer.KfiReference, dtmoffer.TimeStamp.Value.ToString("dd/MM/yyyy hh:mm:ss"))
+                                    dtmoffer.KfiReference, dtmoffer.TimeStamp.Value.ToString("dd/MM/yyyy HH:mm:ss"))
                                 {
                                     OfferPdfFilePath = dtmoffer.OfferPdfFilePath
                                 };
