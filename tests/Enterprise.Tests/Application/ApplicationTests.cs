@@ -171,5 +171,26 @@ namespace Enterprise.Tests.Application
             Assert.Equal(new[] { "complete", "complete", "failed", "failed" }, outcomes);
             Assert.Equal(new[] { false, true, true, false }, restartAfter);
         }
+
+        [Fact]
+        public void AnUpdaterThatCannotStart_RaisesFailed_SoTheLoginGoesOn()
+        {
+            // No CysaLix.exe in the working directory, nor beside the entry assembly: starting it throws.
+            var outcomes = new List<string>();
+            var helper = (ApplicationUpdateHelper)typeof(ApplicationUpdateHelper).GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance)[0]
+                .Invoke(new object[] { (EventHandler)((s, e) => outcomes.Add("complete")), (EventHandler)((s, e) => outcomes.Add("failed")), null });
+            string workingDirectory = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName);
+            try
+            {
+                helper.InvokeApplicationUpdater("BRITERIOApplication.exe", Directory.GetCurrentDirectory(), "https://localhost/");
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(workingDirectory);
+            }
+
+            Assert.Equal(new[] { "failed" }, outcomes);
+        }
     }
 }
