@@ -1,6 +1,6 @@
 // Stand-in for the lender's sign-in service: the server side of the program's ticket format and cryptography
 // (the client side is AuthenticationHandler, ClientTicketData, AuthenticatorSerializer, InteropWriter/-Reader,
-// KeyEncoder, PasswordCredentials, PersonalInfoCredentials and NrSecurityToken of part 007).
+// KeyEncoder, PasswordCredentials, PersonalInfoCredentials and NrSecurityToken of DorraBex.Security).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -19,8 +19,8 @@ using UserInfo = DorraBex.Registration.Core.Requests.UserInfo;
 namespace Enterprise.Tests.Registration
 {
     /// <summary>
-    /// Register, Change Details and User Rights through the program's registration service (006) and user service
-    /// (007) against the lender's services stand-in: the firm's principal registers a subordinate, who signs in with
+    /// Register, Change Details and User Rights through the program's registration service (DorraBex.Offline.Registration) and user service
+    /// (DorraBex.Security) against the lender's services stand-in: the firm's principal registers a subordinate, who signs in with
     /// the one-time password and sets new credentials; the subordinate changes its details and password; the
     /// principal disables it. Each test registers a subordinate of its own, so the directory's fixed users stay as
     /// they are.
