@@ -28,10 +28,10 @@ internal class UpdateIsPrimaryResidenceBusinessRule : BusinessRule<NewLoanDataMo
     {
         // && binds tighter than ||, so this is true when either shared ownership or custom build
         // is relevant and set.
-        bool isCustomBuildAndArgeed = model.IsRelevant(nameof(model.IsSharedOwnership)) && model.IsSharedOwnership == true || model.IsRelevant(nameof(model.IsCustomBuild)) && model.IsCustomBuild == true;
+        bool isSharedOwnershipOrCustomBuild = model.IsRelevant(nameof(model.IsSharedOwnership)) && model.IsSharedOwnership == true || model.IsRelevant(nameof(model.IsCustomBuild)) && model.IsCustomBuild == true;
 
         // When neither applies the residence flags are left untouched, not reset.
-        if (isCustomBuildAndArgeed)
+        if (isSharedOwnershipOrCustomBuild)
         {
             foreach (Mortgage mortgage in model.Mortgages)
             {

@@ -64,14 +64,14 @@ namespace DorraBex.DataModel.LegacyIntegration
                                                 }
 
                                                 // strip last nth-child bit off the xpath as this will no longer be required
-                                                var xx = collectionXPath.Substring(0, collectionXPath.LastIndexOf("[", StringComparison.Ordinal));
+                                                var collectionNodesXPath = collectionXPath.Substring(0, collectionXPath.LastIndexOf("[", StringComparison.Ordinal));
                                                 // Only nodes with no in_scope attribute or
                                                 // in_scope='1' count. For example, "/a/b[1]" becomes
                                                 // "/a/b[not(@in_scope) or @in_scope='1']", and three
                                                 // matching nodes give a collection of three.
-                                                var xxx = xx + "[not(@in_scope) or @in_scope='1']";
+                                                var inScopeCollectionXPath = collectionNodesXPath + "[not(@in_scope) or @in_scope='1']";
 
-                                                var legacyNodes = legacyXmlModel.SelectNodes(xxx);
+                                                var legacyNodes = legacyXmlModel.SelectNodes(inScopeCollectionXPath);
                                                 // An empty result still leaves one item, because the
                                                 // first item is needed as the template for XPaths
                                                 // and for cloning new XML nodes.

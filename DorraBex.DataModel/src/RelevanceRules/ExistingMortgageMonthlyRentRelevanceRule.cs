@@ -42,19 +42,19 @@ namespace DorraBex.DataModel.RelevanceRules
 			// least as long.
 			for (int index = 0; index < NatureOfOccupancy.Length; index++)
 			{
-				var noo = NatureOfOccupancy[index];
+				var natureOfOccupancy = NatureOfOccupancy[index];
 				var isRelevant = isRelevantForForm && (
-					noo == Enums.NatureOfOccupancy.TenantFurnished
-					|| noo == Enums.NatureOfOccupancy.TenantUnfurnished
+					natureOfOccupancy == Enums.NatureOfOccupancy.TenantFurnished
+					|| natureOfOccupancy == Enums.NatureOfOccupancy.TenantUnfurnished
 				);
 				yield return CreateResult("MonthlyRent", isRelevant: isRelevant, index);
 
 				// The optional residence is tested on its own, so one applicant can need rent for
 				// either residence, both or neither.
-				var nooo = NatureOfOccupancyOptional[index];
+				var optionalNatureOfOccupancy = NatureOfOccupancyOptional[index];
 				var isOptionalRelevant = isRelevantForForm && (
-					nooo == Enums.NatureOfOccupancy.TenantFurnished
-					|| nooo == Enums.NatureOfOccupancy.TenantUnfurnished
+					optionalNatureOfOccupancy == Enums.NatureOfOccupancy.TenantFurnished
+					|| optionalNatureOfOccupancy == Enums.NatureOfOccupancy.TenantUnfurnished
 				);
 				yield return CreateResult("MonthlyRentOptional", isRelevant: isOptionalRelevant, index);
 			}

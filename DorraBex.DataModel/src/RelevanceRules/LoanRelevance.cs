@@ -24,9 +24,9 @@ namespace DorraBex.DataModel.RelevanceRules
         public override IEnumerable<RelevanceResult> DetermineRelevance()
         {
             // Null is treated as no, so loans stay irrelevant until the applicant declares some.
-            var result = HasLoans.HasValue && HasLoans.Value;
+            var isRelevant = HasLoans.HasValue && HasLoans.Value;
 
-            yield return CreateResult("HasLoans", result);
+            yield return CreateResult("HasLoans", isRelevant);
         }
     }
 }

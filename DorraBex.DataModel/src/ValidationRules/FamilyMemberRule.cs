@@ -21,8 +21,8 @@ namespace DorraBex.DataModel.ValidationRules
         public override IEnumerable<ValidationResult> Validate()
         {
             // Passes when unanswered or answered no; only an explicit yes fails.
-            var livedIn = !LivedIn.HasValue || !LivedIn.Value;
-            return new[] { CreateResult(Keys.LivedIn, livedIn, ErrorMessage) };      
+            var isValid = !LivedIn.HasValue || !LivedIn.Value;
+            return new[] { CreateResult(Keys.LivedIn, isValid, ErrorMessage) };      
         }
 
         public override string ErrorMessage => "BTL mortgages are not available when the property is to be occupied by the applicant or a related person.";

@@ -33,9 +33,9 @@ namespace DorraBex.DataModel.RelevanceRules.ProductTransfer
                 // Only the applicant's first employment is checked. An applicant with no
                 // employments is treated as not able to retire. A null IsLendingIntoRetirement counts
                 // as false.
-                bool r = applicant.Employments.Count > 0 && ApplicantRetirementAgeRelevanceRule.CanRetire(applicant.Employments[0].EmploymentStatus) && model.NewMortgage.IsLendingIntoRetirement == true;
+                bool isRelevant = applicant.Employments.Count > 0 && ApplicantRetirementAgeRelevanceRule.CanRetire(applicant.Employments[0].EmploymentStatus) && model.NewMortgage.IsLendingIntoRetirement == true;
                 
-                SetResult(applicant.Retirement, "RetirementPayback", r);
+                SetResult(applicant.Retirement, "RetirementPayback", isRelevant);
             }
         }
     }

@@ -35,9 +35,9 @@ namespace DorraBex.DataModel.RelevanceRules.ProductTransfer
         {
             // Null (not yet answered) and false both hide the list; only an explicit true shows
             // it.
-            var value = HasOccupiers == true;
+            var isRelevant = HasOccupiers == true;
 
-            yield return CreateResult("OccupiersList", value);
+            yield return CreateResult("OccupiersList", isRelevant);
         }
 
         #endregion

@@ -49,7 +49,7 @@ namespace DorraBex.DataModel.RelevanceRules.ProductTransfer
                     // Both flags treat a null as false, so an unanswered budget or swap question
                     // never enables the "not within budget" path.
                     bool isNotWithinBudgetAndIsStraightBalanceSwap = WithinBudget.HasValue && !WithinBudget.Value && IsStraightBalanceSwap.HasValue && IsStraightBalanceSwap.Value;
-                    bool isStraightBlanceSwap = IsStraightBalanceSwap.HasValue && IsStraightBalanceSwap.Value;
+                    bool isStraightBalanceSwap = IsStraightBalanceSwap.HasValue && IsStraightBalanceSwap.Value;
 
                     var incomeProductTransfer = employment.Income;
 
@@ -58,26 +58,26 @@ namespace DorraBex.DataModel.RelevanceRules.ProductTransfer
                     // not a straight swap.
                     SetResult(incomeProductTransfer, nameof(incomeProductTransfer.AnnualIncome),
                         ((isNotWithinBudgetAndIsStraightBalanceSwap && employment.EmploymentStatus.HasValue && employment.EmploymentStatus.Value != Enums.EmploymentStatus.NotApplicable) ||
-                        (!isStraightBlanceSwap && employment.EmploymentStatus.HasValue && (employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedPartTime || employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedFullTime || employment.EmploymentStatus.Value == Enums.EmploymentStatus.OnContract)))
+                        (!isStraightBalanceSwap && employment.EmploymentStatus.HasValue && (employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedPartTime || employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedFullTime || employment.EmploymentStatus.Value == Enums.EmploymentStatus.OnContract)))
                         );
 
                     // On an over-budget straight swap pension income is asked for every status
                     // except Retired; otherwise only for Retired.
                     SetResult(incomeProductTransfer, nameof(incomeProductTransfer.PensionIncome),
                         ((isNotWithinBudgetAndIsStraightBalanceSwap && employment.EmploymentStatus.HasValue  && employment.EmploymentStatus.Value != Enums.EmploymentStatus.Retired)  ||
-                         (!isStraightBlanceSwap && employment.EmploymentStatus.HasValue  && employment.EmploymentStatus.Value == Enums.EmploymentStatus.Retired))
+                         (!isStraightBalanceSwap && employment.EmploymentStatus.HasValue  && employment.EmploymentStatus.Value == Enums.EmploymentStatus.Retired))
                         );
 
                     // Overtime ignores employment status entirely on an over-budget straight swap,
                     // so it applies even when the status is null.
                     SetResult(incomeProductTransfer, nameof(incomeProductTransfer.Overtime),
                         ((isNotWithinBudgetAndIsStraightBalanceSwap) ||
-                         (!isStraightBlanceSwap && employment.EmploymentStatus.HasValue && (employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedPartTime || employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedFullTime || employment.EmploymentStatus.Value == Enums.EmploymentStatus.OnContract)))
+                         (!isStraightBalanceSwap && employment.EmploymentStatus.HasValue && (employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedPartTime || employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedFullTime || employment.EmploymentStatus.Value == Enums.EmploymentStatus.OnContract)))
                         );
 
                     SetResult(incomeProductTransfer, nameof(incomeProductTransfer.Bonus),
                        ((isNotWithinBudgetAndIsStraightBalanceSwap) ||
-                        (!isStraightBlanceSwap && employment.EmploymentStatus.HasValue && (employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedPartTime || employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedFullTime || employment.EmploymentStatus.Value == Enums.EmploymentStatus.OnContract)))
+                        (!isStraightBalanceSwap && employment.EmploymentStatus.HasValue && (employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedPartTime || employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedFullTime || employment.EmploymentStatus.Value == Enums.EmploymentStatus.OnContract)))
                        );
 
                     // Benefits apply only to the first employment of each applicant, and need an
@@ -95,7 +95,7 @@ namespace DorraBex.DataModel.RelevanceRules.ProductTransfer
                     SetResult(employment, nameof(employment.Income),
                         ((isNotWithinBudgetAndIsStraightBalanceSwap && employment.EmploymentStatus.HasValue 
                           && employment.EmploymentStatus.Value != Enums.EmploymentStatus.NotApplicable) ||
-                        (!isStraightBlanceSwap 
+                        (!isStraightBalanceSwap 
                          && employment.EmploymentStatus.HasValue 
                          && (employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedPartTime
                              || employment.EmploymentStatus.Value == Enums.EmploymentStatus.EmployedFullTime
