@@ -45,7 +45,7 @@ namespace DorraBex.DataModel.RelevanceRules.ProductTransfer
             // calculation unchecked.
             bool relevance = PropertyValuation.HasValue 
                 && Balance.HasValue
-                && LoanToValue.Calculate(Balance.Value, (decimal) PropertyValuation.Value) >= _limitValue;
+                && LoanToValue.Calculate(Balance.Value, PropertyValuation.Value) >= _limitValue;
 
             return new RelevanceResult[]
             {
