@@ -307,8 +307,7 @@ namespace DorraBex.Shared.Utilities
             {
                 if (StringIs.Integer(input))
                 {
-                    int iValue = ConvertToInt(input);
-                    ret = Convert.ToBoolean(iValue);
+                    ret = Convert.ToBoolean(ConvertToInt(input));
                 }
                 else
                 {

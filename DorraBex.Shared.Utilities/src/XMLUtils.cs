@@ -108,7 +108,7 @@ namespace DorraBex.Shared.Utilities
             {
                 for (int i = 0; i < variables.GetLength (0); i++ )
                 {
-                    gloContext.AddVariable((string)variables[i, 0], (string) variables[i, 1]); 
+                    gloContext.AddVariable(variables[i, 0], variables[i, 1]); 
                 }
             }
             else
@@ -320,9 +320,7 @@ namespace DorraBex.Shared.Utilities
             //Now send just the specific bits of the  memory stream.
             MemoryStream nMemStream = new MemoryStream();
             nMemStream.Write(mStream.GetBuffer(), 2, (int)mStream.Length - 2);
-            Message mMessage = new Message() { BodyStream = nMemStream };
-
-            return mMessage;
+            return new Message() { BodyStream = nMemStream };
         }
 
 
