@@ -22,8 +22,7 @@ namespace DorraBex.Utilities.NumberUtils
             int[] bits = decimal.GetBits(value);
             // Byte 2 of the decimal's fourth flag int is its scale. 1.50m has scale 2, so two
             // values can be equal but differ in precision.
-            byte result = System.BitConverter.GetBytes(bits[3])[2];
-            return result;
+            return System.BitConverter.GetBytes(bits[3])[2];
         }
 
         /// <summary>
@@ -34,8 +33,7 @@ namespace DorraBex.Utilities.NumberUtils
         {
             var numberFormatInfo = new NumberFormatInfo { NumberDecimalDigits = 1 };
             var stringRepresentation = value.ToString("F", numberFormatInfo);
-            var result = stringRepresentation.IndexOf(@".", System.StringComparison.Ordinal);
-            return result;
+            return stringRepresentation.IndexOf(@".", System.StringComparison.Ordinal);
         }
     }
 
