@@ -9,6 +9,7 @@ namespace DorraBex.DataModel
     using DorraBex.Framework.Model;
     using DorraBex.Framework.Validation;
     using DorraBex.Framework.Validation.Attributes;
+    using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
     #endregion
 
@@ -43,7 +44,7 @@ namespace DorraBex.DataModel
         /// Gets or sets Amount.
         /// </summary>        
         [Unit(UnitType.Currency)]
-        [DecimalRange("0", "9999999.99")]
+        [DecimalRange(Monetary.MinValue, Monetary.MaxValue)]
         public decimal? Amount
         {
             // Null is allowed alongside the declared range, so a purpose item can exist with no

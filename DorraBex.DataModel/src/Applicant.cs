@@ -8,6 +8,7 @@ using DorraBex.DataModel.ProductTransfer;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel
 {
@@ -393,7 +394,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbMaximumArrearsBalance", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("pnlArrearsDetails.tbMaximumArrearsBalance", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? MaximumBalance
         {
             // Whole numbers from 0 to 9999999 only, so pence cannot be held.
@@ -405,7 +406,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbMonthlyPaymentArrears", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("pnlArrearsDetails.tbMonthlyPaymentArrears", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? Repayment
         {
             // This uses the same 0 to 9999999 range as MaximumBalance.

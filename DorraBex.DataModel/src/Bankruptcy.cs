@@ -1,6 +1,7 @@
 using System;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel{
     
@@ -45,7 +46,7 @@ namespace DorraBex.DataModel{
         /// range.
         /// </summary>
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         
         public Int32? OutstandingDebt{
             get{

@@ -5,6 +5,7 @@ using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel
 {
@@ -49,12 +50,12 @@ namespace DorraBex.DataModel
 		}
 
 		/// <summary>
-		/// IntRange(0, 9999999) allows zero and any whole amount up to seven digits; the amount is
+		/// IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound) allows zero and any whole amount up to seven digits; the amount is
 		/// stored as an int.
 		/// </summary>
 		[LegacyXmlMappingProperty("pnlCCJDetails.tbAmountOfJudgement", LegacyXmlDataNodeType.Text, FormType.Unknown)]
 		[Mandatory]
-		[IntRange(0, 9999999)]
+		[IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
 		public int? Amount
 		{
 			get { return _amount; }

@@ -4,6 +4,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel
 {
@@ -32,7 +33,7 @@ namespace DorraBex.DataModel
         /// </summary>
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("tbAmountOfDeposit", LegacyXmlDataNodeType.Text)]
-        [DecimalRange("0","9999999.99")]
+        [DecimalRange(Monetary.MinValue, Monetary.MaxValue)]
         [DecimalPrecision(2)]
         public decimal? Amount
         {

@@ -4,6 +4,7 @@ using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.DataModel.Enums;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel
 {
@@ -30,7 +31,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("outsHousekeeping", LegacyXmlDataNodeType.Value, FormType.Dip)]
         [LegacyXmlMappingProperty("outsHousekeeping", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? Housekeeping
         {
             get { return _housekeeping; }
@@ -50,7 +51,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("outsTaxUtilities", LegacyXmlDataNodeType.Value, FormType.Dip)]
         [LegacyXmlMappingProperty("outsTaxUtilities", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? Household
         {
             get { return _household; }
@@ -68,7 +69,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("outsTravel", LegacyXmlDataNodeType.Value, FormType.Dip)]
         [LegacyXmlMappingProperty("outsTravel", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? Travel
         {
             get { return _travel; }
@@ -86,7 +87,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("outsInvestInsure", LegacyXmlDataNodeType.Value, FormType.Dip)]
         [LegacyXmlMappingProperty("outsInvestInsure", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? Investments
         {
             get { return _investments; }
@@ -108,7 +109,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("outsChildMaint", LegacyXmlDataNodeType.Value, FormType.Dip)]
         [LegacyXmlMappingProperty("outsChildMaint", LegacyXmlDataNodeType.Value, FormType.Faf)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? ChildSupport
         {
             get { return _childSupport; }
@@ -126,7 +127,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("outsChildcare", LegacyXmlDataNodeType.Value, FormType.Dip)]
         [LegacyXmlMappingProperty("outsChildcare", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? Childcare
         {
             get { return _childcare; }
@@ -147,7 +148,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("outsSharedOwnershipRent", LegacyXmlDataNodeType.Value, FormType.Dip)]
         [LegacyXmlMappingProperty("outsSharedOwnershipRent", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
         [Mandatory]
-        [DecimalRange("0", "9999999.99")]
+        [DecimalRange(Monetary.MinValue, Monetary.MaxValue)]
         [DecimalPrecision(2, true)]
         public decimal? SharedOwnershipRent
         {
@@ -164,7 +165,7 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? GroundRent
         {
             get { return _groundRent; }
@@ -176,7 +177,7 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? ServiceCharge
         {
             get { return _serviceCharge; }
@@ -188,7 +189,7 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? RemainingCardDebt
         {
             get { return _remainingCardDebt; }
@@ -200,7 +201,7 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? RemainingLoanDebt
         {
             get { return _remainingLoanDebt; }
@@ -212,7 +213,7 @@ namespace DorraBex.DataModel
         [ProductTransfer]
         [KfiT7]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? RemainingMortgageDebt
         {
             get { return _remainingMortgageDebt; }

@@ -3,6 +3,7 @@ using DorraBex.DataModel.BusinessLogic;
 using DorraBex.DataModel.Enums;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel
 {
@@ -196,7 +197,7 @@ namespace DorraBex.DataModel
         /// range is 0 to 9,999,999.99.
         /// </summary>
         [PoundsAndPence()]
-        [DecimalRange("0", "9999999.99")]
+        [DecimalRange(Monetary.MinValue, Monetary.MaxValue)]
         public decimal? BrokersFee
         {
             get { return _brokersFee; }
@@ -206,7 +207,7 @@ namespace DorraBex.DataModel
         private decimal? _brokersFeeRefunded;
 
         [PoundsAndPence()]
-        [DecimalRange("0", "9999999.99")]
+        [DecimalRange(Monetary.MinValue, Monetary.MaxValue)]
         public decimal? BrokersFeeRefunded
         {
             get { return _brokersFeeRefunded; }

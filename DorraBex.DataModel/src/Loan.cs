@@ -6,6 +6,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel
 {
@@ -61,7 +62,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbAmountOutstanding", LegacyXmlDataNodeType.Text, DerivedType = typeof(OtherProperty))]
         [LegacyXmlMappingProperty("tbAmountOutstanding", LegacyXmlDataNodeType.Text)]
         [Mandatory()]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         [Unit(UnitType.Currency)]
         public int? AmountOutstanding
         {
@@ -73,7 +74,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbMonthlyPayment", LegacyXmlDataNodeType.Text, DerivedType = typeof(OtherProperty))]
         [LegacyXmlMappingProperty("tbMonthlyPayment", LegacyXmlDataNodeType.Text)]
         [Mandatory()]
-        [IntRange(0, 99999)]
+        [IntRange(Monetary.MinPaymentNearestPound, Monetary.MaxPaymentNearestPound)]
         [Unit(UnitType.Currency)]
         public int? MonthlyRepayment
         {

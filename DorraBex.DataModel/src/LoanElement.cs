@@ -5,6 +5,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel
 {
@@ -90,7 +91,7 @@ namespace DorraBex.DataModel
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("tbSecuredLoanAmount", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("tbSecuredLoanAmount", LegacyXmlDataNodeType.Text, FormType.Faf)]
-        [DecimalRange("0", "9999999.99")]
+        [DecimalRange(Monetary.MinValue, Monetary.MaxValue)]
         public decimal? Amount
         {
             get { return _amount; }
@@ -102,7 +103,7 @@ namespace DorraBex.DataModel
         /// </summary>
         [Kfi]
         [LegacyXmlMappingProperty("txtSecuredLoanAmount", LegacyXmlDataNodeType.Text, FormType.Kfi)]
-        [DecimalRange("0", "9999999.99")]
+        [DecimalRange(Monetary.MinValue, Monetary.MaxValue)]
         public decimal? AmountKfi
         {
             get { return _amountKfi; }
@@ -115,7 +116,7 @@ namespace DorraBex.DataModel
 
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("tbCapitalAndInterest", LegacyXmlDataNodeType.Text, FormType.Faf)]
-        [DecimalRange("0", "9999999.99")]
+        [DecimalRange(Monetary.MinValue, Monetary.MaxValue)]
         public decimal? CapitalRepaymentAmount
         {
             get { return _capitalRepaymentAmount; }
@@ -124,14 +125,14 @@ namespace DorraBex.DataModel
 
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("tbInterestOnly", LegacyXmlDataNodeType.Text, FormType.Faf)]
-        [DecimalRange("0", "9999999.99")]
+        [DecimalRange(Monetary.MinValue, Monetary.MaxValue)]
         public decimal? InterestOnlyAmount
         {
             get { return _interestOnlyAmount; }
             set { SetField(ref _interestOnlyAmount, value, () => InterestOnlyAmount); }
         }
 
-        [DecimalRange("0", "9999999.99")]
+        [DecimalRange(Monetary.MinValue, Monetary.MaxValue)]
         public decimal? TotalAmount
         {
             get { return _totalAmount; }

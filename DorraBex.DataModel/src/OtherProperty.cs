@@ -7,6 +7,7 @@ using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Products;
 using DorraBex.Shared.Utilities;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel
 {
@@ -65,7 +66,7 @@ namespace DorraBex.DataModel
         /// </summary>
         [LegacyXmlMappingProperty("tbMonthlyRentalIncome", LegacyXmlDataNodeType.Text)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         [Unit(UnitType.Currency)]
         public int? MonthlyRentalIncome
         {
@@ -101,7 +102,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbOtherPropertyPropertyValue", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.BuyToLet)]
         [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         [Unit(UnitType.Currency)]
         public int? PropertyValue
         {
@@ -154,7 +155,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbOtherPropertyAnnualGroundRent", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.BuyToLet)]
         [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Mandatory("Please enter the yearly ground rent of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         [Unit(UnitType.Currency)]
         public int? AnnualGroundRent
         {
@@ -170,7 +171,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbOtherPropertyAnnualServiceCharges", LegacyXmlDataNodeType.Text, IllustrationType = IllustrationType.BuyToLet)]
         [LegacyXmlMappingIgnore(FormType.Kfi)]
         [Mandatory("Please enter the yearly service charge of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         [Unit(UnitType.Currency)]
         public int? AnnualServiceCharges
         {

@@ -5,6 +5,7 @@ using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.DataModel.Enums;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel
 {
@@ -70,7 +71,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("txtPurchasePrice", LegacyXmlDataNodeType.Text, FormType.Kfi)]
         [LegacyXmlMappingProperty("tbPurchasePrice", LegacyXmlDataNodeType.Text, FormType.Unknown)]
         [LegacyXmlUpdate]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? PropertyValue
         {
             // The same value goes to txtPurchasePrice on KFI forms and to tbPurchasePrice on
@@ -138,7 +139,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbLandPurchasePrice", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("tbLandPurchasePrice", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Residential)]
         [LegacyXmlUpdate]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         [Residential]
         [Dip]
         [Faf]
@@ -159,7 +160,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbBuildCost", LegacyXmlDataNodeType.Text, FormType.Dip)]
         [LegacyXmlMappingProperty("tbBuildCost", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.Residential)]
         [LegacyXmlUpdate]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         [Residential]
         [Dip]
         [Faf]

@@ -6,6 +6,7 @@ using System;
 using DorraBex.DataModel.Enums;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Utilities;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 
 namespace DorraBex.DataModel
@@ -72,7 +73,7 @@ namespace DorraBex.DataModel
         /// </summary>
         [LegacyXmlMappingProperty("tbRepaymentVehicleValue", LegacyXmlDataNodeType.Text)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? Value
         {
             get { return _value; }
@@ -85,7 +86,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbRepaymentVehicleMonthlyContribution", LegacyXmlDataNodeType.Text)]
         [Mandatory]
         [PoundsAndPence(DorraBex.Framework.Validation.Rules.Simple.Pence.Optional)]
-        [DecimalRange("0", "9999999.99")]
+        [DecimalRange(Monetary.MinValue, Monetary.MaxValue)]
         public decimal? MonthlyContribution
         {
             get { return _monthlyContribution; }
@@ -106,7 +107,7 @@ namespace DorraBex.DataModel
         /// </summary>
         [LegacyXmlMappingProperty("tbRepaymentVehicleDeclaredMaturityAmount", LegacyXmlDataNodeType.Text)]
         [Mandatory]
-        [IntRange(1, 9999999)]
+        [IntRange(Monetary.MinValueNearestPoundNonZero, Monetary.MaxValueNearestPound)]
         public int? DeclaredMaturityAmount
         {
             get { return _declaredMaturityAmount; }

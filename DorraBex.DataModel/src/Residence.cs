@@ -8,6 +8,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 #endregion
 
@@ -108,7 +109,7 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [ProductTransfer]
-        [DecimalRange("0", "9999999.99")]
+        [DecimalRange(Monetary.MinValue, Monetary.MaxValue)]
         [DecimalPrecision(2, true)]
         [Unit(UnitType.Currency)]
         [LegacyXmlUpdate]
@@ -197,7 +198,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbExistingMortgageAnnualGroundRent", LegacyXmlDataNodeType.Text, FormType.Dip, IllustrationType.BuyToLet)]
         [LegacyXmlMappingProperty("addressCurrent.tbExistingMortgageAnnualGroundRent", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BuyToLet)]
         [Mandatory("Please enter the yearly ground rent of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         [Unit(UnitType.Currency)]
         public int? AnnualGroundRent
         {
@@ -219,7 +220,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("tbExistingMortgageAnnualServiceCharges", LegacyXmlDataNodeType.Text, FormType.Dip, IllustrationType.BuyToLet)]
         [LegacyXmlMappingProperty("addressCurrent.tbExistingMortgageAnnualServiceCharges", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BuyToLet)]
         [Mandatory("Please enter the yearly service charge of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         [Unit(UnitType.Currency)]
         public int? AnnualServiceCharges
         {

@@ -6,6 +6,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel
 {
@@ -123,7 +124,7 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? BalanceRemaining
         {
             get => _balanceRemaining;
@@ -150,7 +151,7 @@ namespace DorraBex.DataModel
         [Faf]
         [LegacyXmlMappingProperty("tbEstValueOfProperty", LegacyXmlDataNodeType.Text, FormType.Faf)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? PropertyValue
         {
             get => _propertyValue;
@@ -187,7 +188,7 @@ namespace DorraBex.DataModel
         [Dip]
         [Faf]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? MonthlyRepayment
         {
             get => _monthlyRepayment;
@@ -228,7 +229,7 @@ namespace DorraBex.DataModel
         private int? _marketValueRent;
         [LegacyXmlMappingProperty("tbExistingMortgageMarketValueRent", LegacyXmlDataNodeType.Text)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? MarketValueRent
         {
             get => _marketValueRent;

@@ -7,6 +7,7 @@ using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
 using DorraBex.Products;
 using DorraBex.Shared.Utilities;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel
 {
@@ -86,7 +87,7 @@ namespace DorraBex.DataModel
         [Mandatory]
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("tbExistingMortgageMonthlyRentOptional", LegacyXmlDataNodeType.Value, FormType.Faf)]
-        [DecimalRange("0", "9999999.99")]
+        [DecimalRange(Monetary.MinValue, Monetary.MaxValue)]
         [DecimalPrecision(2, true)]
         [Unit(UnitType.Currency)]
         public decimal? MonthlyRent
@@ -139,7 +140,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("addressCurrentOptional.tbExistingMortgageAnnualGroundRent", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BuyToLet)]
         [LegacyXmlMappingIgnore(FormType.Dip)]
         [Mandatory("Please enter the yearly ground rent of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         [Unit(UnitType.Currency)]
         public int? AnnualGroundRent
         {
@@ -154,7 +155,7 @@ namespace DorraBex.DataModel
         [LegacyXmlMappingProperty("addressCurrentOptional.tbExistingMortgageAnnualServiceCharges", LegacyXmlDataNodeType.Text, FormType.Faf, IllustrationType.BuyToLet)]
         [LegacyXmlMappingIgnore(FormType.Dip)]
         [Mandatory("Please enter the yearly service charge of the applicants property.\nWhole pounds only, decimals will not be recognised.")]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         [Unit(UnitType.Currency)]
         public int? AnnualServiceCharges
         {

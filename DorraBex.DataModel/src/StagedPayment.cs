@@ -4,6 +4,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes;
 using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel
 {
@@ -22,7 +23,7 @@ namespace DorraBex.DataModel
         [LegacyXmlUpdate]
         [LegacyXmlMappingProperty("tbStagedPaymentAmount", LegacyXmlDataNodeType.Value, FormType.Dip)]
         [LegacyXmlMappingProperty("tbStagedPaymentAmount", LegacyXmlDataNodeType.Value, FormType.Faf, IllustrationType.Residential)]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? Amount
         {
             get => _amount;

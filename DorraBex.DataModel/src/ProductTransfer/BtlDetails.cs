@@ -1,6 +1,7 @@
 using DorraBex.DataModel.Enums;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel.ProductTransfer
 {
@@ -36,7 +37,7 @@ namespace DorraBex.DataModel.ProductTransfer
         private int? _monthlyRentalIncome;
 
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? MonthlyRentalIncome
         {
             get { return _monthlyRentalIncome; }
@@ -55,7 +56,7 @@ namespace DorraBex.DataModel.ProductTransfer
         private int? _annualIncome;
 
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? AnnualIncome
         {
             get { return _annualIncome; }
@@ -92,7 +93,7 @@ namespace DorraBex.DataModel.ProductTransfer
         private int? _groundRent;
 
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? GroundRent
         {
             get { return _groundRent; }
@@ -102,7 +103,7 @@ namespace DorraBex.DataModel.ProductTransfer
         private int? _serviceCharge;
 
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? ServiceCharge
         {
             get { return _serviceCharge; }

@@ -2,6 +2,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.Enums;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 namespace DorraBex.DataModel.ProductTransfer
 {
@@ -26,7 +27,7 @@ namespace DorraBex.DataModel.ProductTransfer
         [LegacyXmlMappingProperty("tbBasicSalary2", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Dip, default(IllustrationType))]
         [LegacyXmlMappingProperty("pnlIncome.tbGrossBasicSalary", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Faf, default(IllustrationType))]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? AnnualIncome
         {
             get { return _annualIncome; }
@@ -42,7 +43,7 @@ namespace DorraBex.DataModel.ProductTransfer
         [LegacyXmlMappingProperty("tbRetiredIncome", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Dip, default(IllustrationType))]
         [LegacyXmlMappingProperty("pnlRetired.tbRetiredIncome", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Faf, default(IllustrationType))]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? PensionIncome
         {
             get { return _pensionIncome; }
@@ -57,7 +58,7 @@ namespace DorraBex.DataModel.ProductTransfer
         /// </summary>
         [LegacyXmlMappingProperty("tbGuaranteedOvertime2", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Dip, default(IllustrationType))]
         [LegacyXmlMappingProperty("pnlIncome.tbGuaranteedOvertime", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Faf, default(IllustrationType))]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? Overtime
         {
             get { return _overtime; }
@@ -68,7 +69,7 @@ namespace DorraBex.DataModel.ProductTransfer
 
         [LegacyXmlMappingProperty("tbBonusAndCommission2", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Dip, default(IllustrationType))]
         [LegacyXmlMappingProperty("pnlIncome.tbBonusAndCommission", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Faf, default(IllustrationType))]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? Bonus
         {
             get { return _bonus; }
@@ -83,7 +84,7 @@ namespace DorraBex.DataModel.ProductTransfer
         /// </summary>
         [LegacyXmlMappingProperty("tbStateBenefits2", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Dip, default(IllustrationType))]
         [LegacyXmlMappingProperty("pnlIncome.tbStateBenefits", LegacyIntegration.Attributes.Mapping.LegacyXmlDataNodeType.Text, FormType.Faf, default(IllustrationType))]
-        [IntRange(0, 9999999), Unit(UnitType.Year)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound), Unit(UnitType.Year)]
         public int? Benefits
         {
             get { return _benefits; }

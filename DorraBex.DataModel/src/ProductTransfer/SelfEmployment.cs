@@ -8,6 +8,7 @@ using DorraBex.DataModel.LegacyIntegration.Attributes.Mapping;
 using DorraBex.DataModel.RelevanceRules.Attributes;
 using DorraBex.Framework.Model;
 using DorraBex.Framework.Validation.Attributes;
+using Monetary = DorraBex.DataModel.ValidationRules.Constants.Monetary;
 
 #endregion
 
@@ -155,7 +156,7 @@ namespace DorraBex.DataModel.ProductTransfer
         [LegacyXmlMappingProperty("tbShareAmount12", LegacyXmlDataNodeType.Text, FormType.Dip, IllustrationType.Unknown)]
         [LegacyXmlMappingProperty("tbShareAmount1", LegacyXmlDataNodeType.Text, FormType.Unknown, IllustrationType.Unknown)]
         [Mandatory]
-        [IntRange(0,9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? ProfitShare1
         {
             get => this._profitShare1;
@@ -165,7 +166,7 @@ namespace DorraBex.DataModel.ProductTransfer
         [LegacyXmlMappingProperty("tbShareAmount22", LegacyXmlDataNodeType.Text, FormType.Dip, IllustrationType.Unknown)]
         [LegacyXmlMappingProperty("tbShareAmount2", LegacyXmlDataNodeType.Text, FormType.Unknown, IllustrationType.Unknown)]
         [Mandatory]
-        [IntRange(0, 9999999)]
+        [IntRange(Monetary.MinValueNearestPound, Monetary.MaxValueNearestPound)]
         public int? ProfitShare2
         {
             get => this._profitShare2;
