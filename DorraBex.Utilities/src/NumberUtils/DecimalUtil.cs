@@ -47,14 +47,14 @@ namespace DorraBex.Utilities.NumberUtils
                 return true;
             }
 
-            var isNull = field as decimal?;
-            var isValueNull = value as decimal?;
+            var fieldDecimal = field as decimal?;
+            var valueDecimal = value as decimal?;
             // Both null counts as a match; only one null does not.
-            if (!isNull.HasValue && !isValueNull.HasValue)
+            if (!fieldDecimal.HasValue && !valueDecimal.HasValue)
                 return true;
-            else if (isNull.HasValue && isValueNull.HasValue)
+            else if (fieldDecimal.HasValue && valueDecimal.HasValue)
             {
-                return DecimalExtensions.Precision(isNull) == DecimalExtensions.Precision(isValueNull);
+                return DecimalExtensions.Precision(fieldDecimal) == DecimalExtensions.Precision(valueDecimal);
             }
             return false;
         }
