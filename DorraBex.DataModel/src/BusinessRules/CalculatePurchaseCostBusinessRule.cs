@@ -52,7 +52,7 @@ namespace DorraBex.DataModel.BusinessRules
                 }
                 else
                 {
-                    cost = (decimal?)property.PropertyValue;
+                    cost = property.PropertyValue;
                 }
 
                 // Rounding uses the precision declared for PurchaseCost, whichever input the cost

@@ -38,7 +38,7 @@ namespace DorraBex.DataModel.BusinessRules
                 }
                 else
                 {
-                    cost = (decimal?)property.PropertyValue;
+                    cost = property.PropertyValue;
                 }
 
                 // Rounding uses the precision declared for PurchaseEquity. A null source value

@@ -21,7 +21,7 @@ namespace DorraBex.DataModel.ValidationRules
         public override IEnumerable<ValidationResult> Validate()
         {
             // Null equals null, so both empty passes, but only one empty fails.
-            yield return CreateResult(Keys.TotalStagedPayments, SecuredLoanAmount == (decimal?)TotalStagedPayments);
+            yield return CreateResult(Keys.TotalStagedPayments, SecuredLoanAmount == TotalStagedPayments);
         }
 
         public override string ErrorMessage
