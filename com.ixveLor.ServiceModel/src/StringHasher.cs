@@ -4,18 +4,18 @@ namespace com.ixveLor.ServiceModel
 	{
 		static internal uint ComputeStringHash(string s)
 		{
-			uint num = 0;
+			uint hash = 0;
 			if (s != null)
 			{
 				// Null yields zero, while an empty string yields the FNV-1a offset basis, so the
 				// two hash differently.
-				num = 2166136261u;
+				hash = 2166136261u;
 				for (int i = 0; i < s.Length; i++)
 				{
-					num = ((uint)s[i] ^ num) * 16777619u;
+					hash = ((uint)s[i] ^ hash) * 16777619u;
 				}
 			}
-			return num;
+			return hash;
 		}
 	}
 }

@@ -67,20 +67,20 @@ namespace com.ixveLor.ServiceModel.Configuration
                 throw new InvalidOperationException("No current HttpContext.");
             }
             // Both physical paths are lowercased, so the key matches what GetPathKey produces.
-            string str = current.Server.MapPath("~").ToLower();
-            string str2 = current.Server.MapPath(uri.AbsolutePath).ToLower();
-            if ((!str2.StartsWith(str) || (str2.Length == str.Length)))
+            string rootPath = current.Server.MapPath("~").ToLower();
+            string pathKey = current.Server.MapPath(uri.AbsolutePath).ToLower();
+            if ((!pathKey.StartsWith(rootPath) || (pathKey.Length == rootPath.Length)))
             {
                 return null;
             }
             // Turns the physical path under the root back into a key with '/' separators.
-            str2 = str2.Substring(str.Length).Replace('\\', '/');
-            if (!str2.StartsWith("/"))
+            pathKey = pathKey.Substring(rootPath.Length).Replace('\\', '/');
+            if (!pathKey.StartsWith("/"))
             {
-                str2 = "/" + str2;
+                pathKey = "/" + pathKey;
             }
             Uri redirection =
-                (Uri)redirections[str2];
+                (Uri)redirections[pathKey];
             if (redirection == null)
             {
                 return null;

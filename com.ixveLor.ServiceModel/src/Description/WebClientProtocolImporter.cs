@@ -112,42 +112,40 @@ namespace com.ixveLor.ServiceModel.Description
         /// </summary>
         private static Binding FindBinding(Service service, string protocolName)
         {
-            string str;
-            str = protocolName.ToLower();
-            switch (str)
+            switch (protocolName.ToLower())
             {
                 case "httpget":
                 {
                     foreach (Port port in service.Ports)
                     {
-                        Binding itemOf = service.ServiceDescription.Bindings[port.Binding.Name];
-                        if (!WebClientProtocolImporter.IsHttpBinding(itemOf, "GET"))
+                        Binding binding = service.ServiceDescription.Bindings[port.Binding.Name];
+                        if (!WebClientProtocolImporter.IsHttpBinding(binding, "GET"))
                         {
                             continue;
                         }
-                        return itemOf;
+                        return binding;
                     }
                     return null;
                 }
                 case "httppost":
                 {
-                    foreach (Port port1 in service.Ports)
+                    foreach (Port port in service.Ports)
                     {
-                        Binding itemOf1 = service.ServiceDescription.Bindings[port1.Binding.Name];
-                        if (!WebClientProtocolImporter.IsHttpBinding(itemOf1, "POST"))
+                        Binding binding = service.ServiceDescription.Bindings[port.Binding.Name];
+                        if (!WebClientProtocolImporter.IsHttpBinding(binding, "POST"))
                         {
                             continue;
                         }
-                        return itemOf1;
+                        return binding;
                     }
                     return null;
                 }
                 case "soap":
                 case "":
                 {
-                    foreach (Port port2 in service.Ports)
+                    foreach (Port port in service.Ports)
                     {
-                        Binding binding = service.ServiceDescription.Bindings[port2.Binding.Name];
+                        Binding binding = service.ServiceDescription.Bindings[port.Binding.Name];
                         if (!WebClientProtocolImporter.IsSoapBinding(binding))
                         {
                             continue;
@@ -257,19 +255,19 @@ namespace com.ixveLor.ServiceModel.Description
             this.mOperations.Clear();
             foreach (OperationBinding operation in this.mBinding.Operations)
             {
-                WebClientProtocolImporter.ServiceOperationInfo mName = new WebClientProtocolImporter.ServiceOperationInfo(operation.Name, operation);
+                WebClientProtocolImporter.ServiceOperationInfo operationInfo = new WebClientProtocolImporter.ServiceOperationInfo(operation.Name, operation);
                 object item = this.mOperations[operation.Name];
                 if (item == null)
                 {
-                    this.mOperations[operation.Name] = mName;
+                    this.mOperations[operation.Name] = operationInfo;
                 }
                 else if (!(item is ArrayList))
                 {
-                    this.mOperations[operation.Name] = new ArrayList(new object[] { item, mName });
+                    this.mOperations[operation.Name] = new ArrayList(new object[] { item, operationInfo });
                 }
                 else
                 {
-                    ((ArrayList)item).Add(mName);
+                    ((ArrayList)item).Add(operationInfo);
                 }
             }
         }
@@ -297,12 +295,12 @@ namespace com.ixveLor.ServiceModel.Description
             {
                 return true;
             }
-            StringBuilder sbs = new StringBuilder(methodName);
+            StringBuilder trimmedName = new StringBuilder(methodName);
             // A methodName that is empty after the prefix is removed matches no operation.
-            while (sbs.Length > 0 && char.IsNumber(sbs[sbs.Length - 1]))
+            while (trimmedName.Length > 0 && char.IsNumber(trimmedName[trimmedName.Length - 1]))
             {
-                sbs.Length--;
-                object item = this.mOperations[sbs.ToString()];
+                trimmedName.Length--;
+                object item = this.mOperations[trimmedName.ToString()];
                 if (item != null && item is ArrayList)
                 {
                     return true;
@@ -342,7 +340,7 @@ namespace com.ixveLor.ServiceModel.Description
             }
             // Set only when this call creates the interface; only then are method signatures added
             // to it. An interface that already exists is assumed to declare them.
-            bool mName = false;
+            bool interfaceCreated = false;
             string typeName = this.GetTypeName(string.Format("I{0:s}", this.mService.Name));
             this.mInterfaceType = CodeDomUtilities.FindTypeDeclaration(this.mInterfaceCodeNamespace, typeName);
             if (this.mInterfaceType == null)
@@ -353,7 +351,7 @@ namespace com.ixveLor.ServiceModel.Description
                 };
                 this.mInterfaceCodeNamespace.Types.Insert(0, this.mInterfaceType);
                 CodeDomUtilities.AddNamespaceImport(this.mInterfaceCodeNamespace, "System");
-                mName = true;
+                interfaceCreated = true;
             }
             this.mServiceType = new CodeTypeDeclaration(this.mProtocolObjectType.Name)
             {
@@ -378,17 +376,17 @@ namespace com.ixveLor.ServiceModel.Description
             this.mServiceCodeNamespace.Types[this.mServiceCodeNamespace.Types.IndexOf(this.mProtocolObjectType)] = this.mServiceType;
             foreach (CodeTypeMember member in this.mProtocolObjectType.Members)
             {
-                CodeMemberMethod codeMemberMethod1 = member as CodeMemberMethod;
-                if (codeMemberMethod1 == null)
+                CodeMemberMethod proxyMethod = member as CodeMemberMethod;
+                if (proxyMethod == null)
                 {
                     continue;
                 }
-                WebClientProtocolImporter.MethodType methodType = WebClientProtocolImporter.GetMethodType(codeMemberMethod1);
-                if (!this.IsMethodBoundToOperation(codeMemberMethod1.Name, methodType, this.mBinding))
+                WebClientProtocolImporter.MethodType methodType = WebClientProtocolImporter.GetMethodType(proxyMethod);
+                if (!this.IsMethodBoundToOperation(proxyMethod.Name, methodType, this.mBinding))
                 {
                     continue;
                 }
-                this.CopyMethodToOuterType(codeMemberMethod1, methodType, mName);
+                this.CopyMethodToOuterType(proxyMethod, methodType, interfaceCreated);
             }
         }
 
@@ -430,9 +428,9 @@ namespace com.ixveLor.ServiceModel.Description
             codeMemberMethod.Attributes = codeMemberMethod.Attributes ^ MemberAttributes.ScopeMask;
             codeMemberMethod.Attributes = codeMemberMethod.Attributes | MemberAttributes.Private;
             codeMemberMethod.PrivateImplementationType = new CodeTypeReference(this.mInterfaceType.Name);
-            foreach (CodeStatement statements in method.Statements)
+            foreach (CodeStatement statement in method.Statements)
             {
-                codeMemberMethod.Statements.Add(statements);
+                codeMemberMethod.Statements.Add(statement);
             }
             if (addToInterface)
             {
@@ -518,25 +516,25 @@ namespace com.ixveLor.ServiceModel.Description
         {
             foreach (CodeTypeDeclaration type in codeNamespace.Types)
             {
-                string str = string.Format("{0:s}.{1:s}", this.mServiceCodeNamespace.Name, this.AdjustTypeName(type.Name));
-                CodeTypeDeclaration item = nameTable[str] as CodeTypeDeclaration;
+                string qualifiedName = string.Format("{0:s}.{1:s}", this.mServiceCodeNamespace.Name, this.AdjustTypeName(type.Name));
+                CodeTypeDeclaration item = nameTable[qualifiedName] as CodeTypeDeclaration;
                 if (item != null && item != type)
                 {
                     return false;
                 }
-                nameTable[str] = type;
+                nameTable[qualifiedName] = type;
             }
             return true;
         }
 
         private bool CheckAdjustTypeNames()
         {
-            Hashtable hashtables = new Hashtable();
-            if (!this.CheckAdjustedTypeNames(hashtables, this.mServiceCodeNamespace))
+            Hashtable nameTable = new Hashtable();
+            if (!this.CheckAdjustedTypeNames(nameTable, this.mServiceCodeNamespace))
             {
                 return false;
             }
-            if (this.mServiceCodeNamespace != this.mInterfaceCodeNamespace && !this.CheckAdjustedTypeNames(hashtables, this.mInterfaceCodeNamespace))
+            if (this.mServiceCodeNamespace != this.mInterfaceCodeNamespace && !this.CheckAdjustedTypeNames(nameTable, this.mInterfaceCodeNamespace))
             {
                 return false;
             }
@@ -547,8 +545,7 @@ namespace com.ixveLor.ServiceModel.Description
         {
             foreach (CodeTypeDeclaration type in codeNamespace.Types)
             {
-                CodeTypeDeclaration codeTypeDeclaration = type;
-                codeTypeDeclaration.Name = this.AdjustTypeName(codeTypeDeclaration.Name);
+                type.Name = this.AdjustTypeName(type.Name);
             }
         }
 

@@ -79,8 +79,8 @@ namespace com.ixveLor.ServiceModel.Protocols
 			// Decompression happens only when gzip (deflate) decoding is enabled and the
 			// Content-Encoding header mentions gzip (deflate).
 			if( mDecodeMethods != 0 ) {
-				string s = Headers["Content-Encoding"];
-				if( s != null && ( mDecodeMethods & ContentEncodings.GZip ) != 0 && s.IndexOf( "gzip" ) != -1 ) {
+				string contentEncoding = Headers["Content-Encoding"];
+				if( contentEncoding != null && ( mDecodeMethods & ContentEncodings.GZip ) != 0 && contentEncoding.IndexOf( "gzip" ) != -1 ) {
 					// The header is removed so that a later call on this response does not
 					// decompress the body a second time.
 					Headers.Remove( "Content-Encoding" );
@@ -88,7 +88,7 @@ namespace com.ixveLor.ServiceModel.Protocols
 					mContentLength = -1;
 					responseStream = new GZipInputStream( responseStream );
 				}
-				else if( s != null && ( mDecodeMethods & ContentEncodings.Deflate ) != 0 && s.IndexOf( "deflate" ) != -1 ) {
+				else if( contentEncoding != null && ( mDecodeMethods & ContentEncodings.Deflate ) != 0 && contentEncoding.IndexOf( "deflate" ) != -1 ) {
 					Headers.Remove( "Content-Encoding" );
 					mContentLength = -1;
 					responseStream = new InflaterInputStream( responseStream );

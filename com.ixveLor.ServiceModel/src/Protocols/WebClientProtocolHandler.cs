@@ -91,26 +91,26 @@ namespace com.ixveLor.ServiceModel.Protocols
 
 		#region Protocol Configuration
 
-		private void Configure(WebClientProtocol procotolObject, WebConfiguration configuration)
+		private void Configure(WebClientProtocol protocolObject, WebConfiguration configuration)
 		{
-			if (procotolObject == null)
+			if (protocolObject == null)
 				return;
 
 			// Credentials, timeout and PreAuthenticate are always overwritten; Url is kept when
 			// the configured one is empty.
-			procotolObject.Credentials = configuration.Credentials;
-			procotolObject.Timeout = configuration.Timeout;
+			protocolObject.Credentials = configuration.Credentials;
+			protocolObject.Timeout = configuration.Timeout;
 			if (configuration.Url.Length > 0)
-				procotolObject.Url = configuration.Url;
-			procotolObject.PreAuthenticate = configuration.PreAuthenticate;
+				protocolObject.Url = configuration.Url;
+			protocolObject.PreAuthenticate = configuration.PreAuthenticate;
 		}
 
-		private void Configure(HttpWebClientProtocol procotolObject, WebConfiguration configuration)
+		private void Configure(HttpWebClientProtocol protocolObject, WebConfiguration configuration)
 		{
-			if (procotolObject == null)
+			if (protocolObject == null)
 				return;
 
-			procotolObject.UserAgent = configuration.UserAgent;
+			protocolObject.UserAgent = configuration.UserAgent;
 		}
 
 		private void Configure(SoapHttpClientProtocol protocolObject, WebConfiguration configuration)
