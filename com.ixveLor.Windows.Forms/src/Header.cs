@@ -69,8 +69,8 @@ namespace com.ixveLor.Windows.Forms {
 
         [DefaultValue(true)]
         public bool AllowDrag {
-            get { return GetNativeStyle(0x40);} 
-            set{SetNativeStyle(0x40, value);}
+            get { return GetNativeStyle(NativeMethods.HDS_DRAGDROP);} 
+            set{SetNativeStyle(NativeMethods.HDS_DRAGDROP, value);}
         }
 
         protected bool GetNativeStyle(int flag) {
@@ -301,7 +301,7 @@ namespace com.ixveLor.Windows.Forms {
             if(e.Cancel) {
                 m.Result = (IntPtr)1;
             }else{
-                m.Result = (IntPtr)0;
+                m.Result = IntPtr.Zero;
             }
         }
 
@@ -312,7 +312,7 @@ namespace com.ixveLor.Windows.Forms {
             if(e.Cancel) {
                 m.Result = (IntPtr)1;
             }else{
-                m.Result = (IntPtr)0;
+                m.Result = IntPtr.Zero;
             }
         }
 
@@ -676,11 +676,11 @@ namespace com.ixveLor.Windows.Forms {
             /// unique only until the wrap.
             /// </summary>
             private int GenerateId() {
-                int tmp = nextId;
+                int id = nextId;
                 if(++nextId < 0) {
                     nextId = 0;
                 }
-                return tmp;
+                return id;
             }
 
             private int InsertHeader(int index, HeaderItem value) {

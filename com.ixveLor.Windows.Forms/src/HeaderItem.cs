@@ -22,7 +22,7 @@ namespace com.ixveLor.Windows.Forms{
 		internal Header Header;
 
 		/// <summary>
-		/// defaultWidth matches the DefaultValue(100) attribute on Width, so the designer treats a
+		/// defaultWidth is also the DefaultValue attribute on Width, so the designer treats a
 		/// new item's width as unchanged.
 		/// </summary>
 		public HeaderItem() : this(string.Empty, defaultWidth) {}
@@ -121,7 +121,7 @@ namespace com.ixveLor.Windows.Forms{
 			}
 		}
 
-		[DefaultValue(100), Browsable(true)]
+		[DefaultValue(defaultWidth), Browsable(true)]
 		public int Width { 
 			get { 
 				return width; 
@@ -161,7 +161,7 @@ namespace com.ixveLor.Windows.Forms{
 				return;
 			}
 			// An empty mask carries no fields, so nothing is copied.
-			if(hdItem.mask == (uint)0) {
+			if(hdItem.mask == 0) {
 				return;
 			}
 
@@ -182,7 +182,7 @@ namespace com.ixveLor.Windows.Forms{
 		/// </summary>
 		private bool CheckAndRemoveFlag(ref uint mask, uint flag)
 		{
-			if((mask & flag) != (uint)0)
+			if((mask & flag) != 0)
 			{
 				mask = (mask ^ flag);
 				return true;
