@@ -230,17 +230,17 @@ namespace com.ixveLor.Management
 		public static int GetPhysicalMemory()
 		{
 			int result = 0 ; ; 
-			int temp ; 
+			int memorySize ; 
 			// Keeps the largest TotalVisibleMemorySize among the returned instances and returns 0
 			// when there are none. The value is in kilobytes, so 8388608 means 8 GB.
 			ManagementObjectSearcher query = new ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem");
 			ManagementObjectCollection queryCollection = query.Get();
 			foreach ( ManagementObject mo in queryCollection)
 			{
-				temp = Convert.ToInt32(mo ["TotalVisibleMemorySize"]);
-				if ( temp > result )
+				memorySize = Convert.ToInt32(mo ["TotalVisibleMemorySize"]);
+				if ( memorySize > result )
 				{
-					result = temp ; 
+					result = memorySize ; 
 				}
 			}
 			return result ; 
@@ -579,7 +579,7 @@ namespace com.ixveLor.Management
 			// key, the folder or the file is absent.
 			RegistryKey key ; 
 			key = Registry.LocalMachine.OpenSubKey ( s_windowsInstallerRegKey ) ; 
-			string labver = "None" ; 
+			string installerVersion = "None" ; 
 			if (key != null )
 			{
 				string install = key.GetValue ( "InstallerLocation" ) as string ; 
@@ -592,11 +592,11 @@ namespace com.ixveLor.Management
 					if ( dlls.Length== 1 ) 
 					{
 						FileVersionInfo verinfo = FileVersionInfo.GetVersionInfo(dlls[0].FullName); 
-						labver = verinfo.ProductVersion ; 
+						installerVersion = verinfo.ProductVersion ; 
 					}
 				}
 			}
-			return labver ; 
+			return installerVersion ; 
 		}
 
 		/// <summary>
