@@ -40,16 +40,14 @@ namespace com.ixveLor.ApplicationUpdate.Tasks.ConfigurationDOMFramework.CustomCo
 
             DefaultTtlConfigElement defaultTtlInSeconds = (DefaultTtlConfigElement)securityConfiguration.ElementInformation.Properties["defaultTtlInSeconds"].Value;
             PropertyInformation defaultTtlInSecondsValue = defaultTtlInSeconds.ElementInformation.Properties["value"];
-            bool def = defaultTtlInSecondsValue.IsModified;
             // For example, a source file setting defaultTtlInSeconds to 300 gives "300" here. When
             // the source leaves it unset, this element keeps no value.
-            if (def)
+            if (defaultTtlInSecondsValue.IsModified)
                 Security[DOM.Enums.SimpleSecuritySettings.defaultTtlInSeconds].Value = defaultTtlInSecondsValue.Value.ToString();
 
             TimeToleranceConfigElement timeToleranceInSeconds = (TimeToleranceConfigElement)securityConfiguration.ElementInformation.Properties["timeToleranceInSeconds"].Value;
             PropertyInformation timeToleranceInSecondsValue = timeToleranceInSeconds.ElementInformation.Properties["value"];
-            bool tti = timeToleranceInSecondsValue.IsModified;
-            if (tti)
+            if (timeToleranceInSecondsValue.IsModified)
                 Security[DOM.Enums.SimpleSecuritySettings.timeToleranceInSeconds].Value = timeToleranceInSecondsValue.Value.ToString();
 
             properties.Add(security);
