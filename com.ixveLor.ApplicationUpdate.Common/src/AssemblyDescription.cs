@@ -141,8 +141,7 @@ namespace com.ixveLor.ApplicationUpdate.Common
 			{
 				throw new ArgumentException("The node did not contain the 'path' attribute.");
 			}
-			AssemblyDescription assemblyDescription = new AssemblyDescription(name, version, path);
-			return assemblyDescription;
+			return new AssemblyDescription(name, version, path);
 		}
 		public override int GetHashCode()
 		{

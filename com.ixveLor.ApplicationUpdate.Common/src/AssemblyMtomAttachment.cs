@@ -151,8 +151,7 @@ namespace com.ixveLor.ApplicationUpdate.Common
 			{
 				throw new ArgumentException("The node did not contain the 'version' attribute.");
 			}
-			AssemblyMtomAttachment assemblyMtomAttachment = new AssemblyMtomAttachment(name, file, path, version);
-			return assemblyMtomAttachment;
+			return new AssemblyMtomAttachment(name, file, path, version);
 		}
 		#endregion
 	}

@@ -82,8 +82,7 @@ namespace com.ixveLor.ApplicationUpdate.Common
 			{
 				throw new ApplicationException(String.Format("The downloaded assembly did not match the expected description.  Expected version {0}. but was version {1}", downloadedAssembly.Version, updaterAssemblyVersion));
 			}
-			Type updaterType = _GetUpdaterEntryType(updaterAssembly);
-			return updaterType;
+			return _GetUpdaterEntryType(updaterAssembly);
 		}
 		private Type FindUpdaterFacadeTypeInClientAssemblies(AssemblyDescriptionCollection clientAssemblies)
 		{
