@@ -519,8 +519,7 @@ namespace com.ixveLor.ApplicationUpdate
 			{
 				if (mManifest.Variables.Contains("IsMandatoryUpdate"))
 				{
-					bool isMandatoryUpdate = bool.Parse( mManifest.Variables["IsMandatoryUpdate"] as string );
-					return isMandatoryUpdate;
+					return bool.Parse( mManifest.Variables["IsMandatoryUpdate"] as string );
 				}
 				else
 				{
