@@ -307,22 +307,22 @@ namespace com.ixveLor.ApplicationUpdate.Application
             object header = Activator.CreateInstance(t);
 
             // populate the Properties or Fields of the object, whichever are present
-            PropertyInfo pInfo1 = t.GetProperty("UserName");
-            PropertyInfo pInfo2 = t.GetProperty("Password");
+            PropertyInfo userNameProperty = t.GetProperty("UserName");
+            PropertyInfo passwordProperty = t.GetProperty("Password");
 
-            if (pInfo1 != null && pInfo2 != null)
+            if (userNameProperty != null && passwordProperty != null)
             {
-                pInfo1.SetValue(header, UserContext.CurrentUsername, null);
-                pInfo2.SetValue(header, NrSecurityToken.CreateSecurityToken(), null);
+                userNameProperty.SetValue(header, UserContext.CurrentUsername, null);
+                passwordProperty.SetValue(header, NrSecurityToken.CreateSecurityToken(), null);
             }
             else
             {
-                FieldInfo fInfo1 = t.GetField("UserName");
-                FieldInfo fInfo2 = t.GetField("Password");
-                if (fInfo1 != null && fInfo2 != null)
+                FieldInfo userNameField = t.GetField("UserName");
+                FieldInfo passwordField = t.GetField("Password");
+                if (userNameField != null && passwordField != null)
                 {
-                    fInfo1.SetValue(header, UserContext.CurrentUsername);
-                    fInfo2.SetValue(header, NrSecurityToken.CreateSecurityToken());
+                    userNameField.SetValue(header, UserContext.CurrentUsername);
+                    passwordField.SetValue(header, NrSecurityToken.CreateSecurityToken());
                 }
                 else
                 {
