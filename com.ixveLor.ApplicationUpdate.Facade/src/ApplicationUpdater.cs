@@ -89,7 +89,7 @@ namespace com.ixveLor.ApplicationUpdate.Facade
 
 					// Reading Handle creates the window handle on this thread. Invoke and
 					// BeginInvoke from the update thread need that handle.
-					if (_progressForm.Handle == new IntPtr(0))
+					if (_progressForm.Handle == IntPtr.Zero)
 					{
 						_progressForm.Show();
 					}

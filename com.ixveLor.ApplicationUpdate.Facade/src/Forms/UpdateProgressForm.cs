@@ -155,23 +155,23 @@ namespace com.ixveLor.ApplicationUpdate.Facade.Forms
                 mSampleBytes = 0;
             }
             
-            int suffix1 = 0;
-            int suffix2 = 0;
+            int transferredPrecision = 0;
+            int totalPrecision = 0;
 
             // One decimal above 1024 bytes, none for plain bytes.
             if (args.BytesTransferred > 1024)
             {
-                suffix1 = 1;
+                transferredPrecision = 1;
             }
             if (args.BytesTotal > 1024)
             {
-                suffix2 = 1;
+                totalPrecision = 1;
             }
 
             mTransferProgressText.Text = string.Format("Estimated time left {0:s} ({1:s} of {2:s} copied)",
                 FormatTime(mTimeRemaining), 
-                FormatBytes(args.BytesTransferred, suffix1), 
-                FormatBytes(args.BytesTotal, suffix2));
+                FormatBytes(args.BytesTransferred, transferredPrecision), 
+                FormatBytes(args.BytesTotal, totalPrecision));
 
             // Maximum is set before Value so Value stays inside the bar's range; the sizes are
             // cast to int.
