@@ -149,8 +149,8 @@ namespace com.ixveLor.ServiceModel {
 
 					serviceAsyncResult.CallContext.ClientProtocol.BeginInvoke( serviceAsyncResult.CallContext, serviceAsyncResult.Parameters, this.AsyncCallback, serviceAsyncResult);
 				}
-				catch( Exception e1 ) {
-					serviceAsyncResult.Complete(e1);
+				catch( Exception retryException ) {
+					serviceAsyncResult.Complete(retryException);
 				}
 			}
 		}

@@ -137,9 +137,9 @@ namespace com.ixveLor.ServiceModel.Configuration
             }
             set
             {
-                for (WebConfiguration configuration1 = value; configuration1 != null; configuration1 = configuration1.mParent)
+                for (WebConfiguration ancestor = value; ancestor != null; ancestor = ancestor.mParent)
                 {
-                    if (configuration1 == this)
+                    if (ancestor == this)
                     {
                         throw new ArgumentException("Recursive parent detected.", "value");
                     }
