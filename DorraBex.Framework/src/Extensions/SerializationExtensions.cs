@@ -35,7 +35,7 @@ namespace DorraBex.Framework.Extensions
                     
                     else if (val.GetType().IsEnum) WriteEnumValue(writer, val);
                     
-                    // DIT-1631 - ensure DateTime values write as UTC
+                    // Ensure DateTime values write as UTC
                     else if (val is DateTime) writer.WriteString(XmlConvert.ToString((DateTime)val, XmlDateTimeSerializationMode.Utc));
 
                     // Decimals are written in the invariant form that ReadXml parses.
@@ -50,7 +50,7 @@ namespace DorraBex.Framework.Extensions
             
         }
 
-        // DIT-1919 - snapshotting should save onto the name, description and the value
+        // Snapshotting should save onto the name, description and the value
         private static void WriteEnumValue(XmlWriter writer, object val)
         {
             writer.WriteAttributeString("enumName", val.ToString());

@@ -5,7 +5,7 @@ using DorraBex.Framework.Model;
 namespace DorraBex.Framework.Validation.Rules
 {
     /// <summary>
-    /// This validation rule always returns the same result which is not suitable for general purpose use. see #28011 for details.
+    /// This validation rule always returns the same result which is not suitable for general purpose use.
     /// </summary>
     // ReSharper disable once InconsistentNaming
     public abstract class ToggleStateWorkaroundValidationRule<T> : ValidationRuleWorkaround<T> where T : ModelBase
@@ -31,7 +31,7 @@ namespace DorraBex.Framework.Validation.Rules
             //Invoke ValidationState.Update method to indicate the state changes to the invarianceValidationRule in ValidationState class.The model check is not needed as it may cause unnecessary changes.
             model.ValidationState.Update(propertyName, new ValidationResult(Name, BindingId, false, propertyName, String.Empty));
 
-            //This valid result is purely to force VM to recheck validation state immediately after an update. The rule always returns the same result which is not suitable for general purpose use. see #28011 for details.
+            //This valid result is purely to force VM to recheck validation state immediately after an update. The rule always returns the same result which is not suitable for general purpose use.
             model.ValidationState.Update(propertyName, new ValidationResult(Name, BindingId, true, propertyName, String.Empty));
         }
     }
