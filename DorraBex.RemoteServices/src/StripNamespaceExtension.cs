@@ -13,9 +13,9 @@ namespace DorraBex.RemoteServices
         /// </summary>
         private static readonly Regex NamespaceReference = new Regex(@" soapenc[:=].*?"".*?""");
 
-        private static readonly Regex XsiReference = new Regex(@" xmlns[:=].*?"".*?""");
-        private static readonly Regex XmlnsReference = new Regex(@" xsi[:=].*?"".*?""");
-        private static readonly Regex XmlnsStripper =
+        private static readonly Regex XmlnsReference = new Regex(@" xmlns[:=].*?"".*?""");
+        private static readonly Regex XsiReference = new Regex(@" xsi[:=].*?"".*?""");
+        private static readonly Regex PrefixStripper =
             new Regex(@"(?<=<[/?]?)[\w\d]+[:]");
 
         #endregion
@@ -30,11 +30,11 @@ namespace DorraBex.RemoteServices
         {
             var nodeXml = node.OuterXml;
             nodeXml = NamespaceReference.Replace(nodeXml, string.Empty);
-            nodeXml = XsiReference.Replace(nodeXml, string.Empty);
             nodeXml = XmlnsReference.Replace(nodeXml, string.Empty);
+            nodeXml = XsiReference.Replace(nodeXml, string.Empty);
             // Prefix removal runs last, after the declarations are gone, so "<soap:Body>" becomes
             // "<Body>" without leaving an unbound prefix.
-            nodeXml = XmlnsStripper.Replace(nodeXml, string.Empty);
+            nodeXml = PrefixStripper.Replace(nodeXml, string.Empty);
 
             var newDoc = new XmlDocument();
             // LoadXml throws XmlException if the stripped text is no longer well formed.
