@@ -36,8 +36,7 @@ namespace DorraBex.Products
         {
             var arrangementFee = product.Fees.Arrangement;
             var commissionFee = product.Fees.ProductFee / 100;
-            var returnFee = Math.Floor(arrangementFee + (loanAmount.GetValueOrDefault() * commissionFee));
-            return returnFee;
+            return Math.Floor(arrangementFee + (loanAmount.GetValueOrDefault() * commissionFee));
         }
 	}
 }

@@ -25,15 +25,13 @@ namespace DorraBex.Products
         public ICollection<ProductInterestRate> GetUniqueProductInterestRates()
         {
             var productInterestRateInfos = GetProductInterestRateInfos();
-            var productInterestRates = GetUniqueInterestRates(productInterestRateInfos);
-            return productInterestRates;
+            return GetUniqueInterestRates(productInterestRateInfos);
         }
 
         public ICollection<ProductInterestRate> GetUniqueProductInterestRatesForType(ProductType productType)
         {
             var productInterestRateInfos = GetProductInterestRateInfosForType(productType);
-            var productInterestRates = GetUniqueInterestRates(productInterestRateInfos);
-            return productInterestRates;
+            return GetUniqueInterestRates(productInterestRateInfos);
         }
 
         /// <summary>

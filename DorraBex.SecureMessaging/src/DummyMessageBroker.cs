@@ -20,8 +20,7 @@ namespace DorraBex.SecureMessaging
 
         public MessageBrokerService.MessageCollection receiveMessageHeaders(MessageBrokerService.MessageCollection request)
         {
-            MessageBrokerService.MessageCollection messages = new MessageBrokerService.MessageCollection();
-            return messages;
+            return new MessageBrokerService.MessageCollection();
         }
 
         public MessageBrokerService.MessageCollection receiveMessages(MessageBrokerService.MessageCollection request)

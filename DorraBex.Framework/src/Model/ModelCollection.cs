@@ -220,8 +220,7 @@ namespace DorraBex.Framework.Model
         {
             get
             {
-                var count = RelevantItems().Count();
-                return count;
+                return RelevantItems().Count();
             }
             // Makes the first value slots relevant and the rest irrelevant by list position,
             // raising no collection events. With 5 slots, Count = 2 leaves slots 0 and 1 relevant;

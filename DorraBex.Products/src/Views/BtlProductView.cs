@@ -38,8 +38,7 @@ namespace DorraBex.Products.Views
 		{
 			// Only the non-regulated condition is set, so the result is the filtered DataView
 			// itself.
-			List<IProductFilter> filters = new List<IProductFilter>{new BtlProductFilter()};
-			return filters;
+			return new List<IProductFilter>{new BtlProductFilter()};
 		}
 
 		#endregion

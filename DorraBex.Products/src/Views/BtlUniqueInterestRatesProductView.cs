@@ -29,8 +29,7 @@ namespace DorraBex.Products.Views
 		{
 			// Order matters: the unique-rate filter must come last, because its result need not be
 			// a DataView, and ApplyFilters throws if another filter followed it.
-			List<IProductFilter> filters = new List<IProductFilter>{new BtlProductFilter(), new UniqueInterestRateProductFilter()};
-			return filters;
+			return new List<IProductFilter>{new BtlProductFilter(), new UniqueInterestRateProductFilter()};
 		}
 
 		#endregion

@@ -45,8 +45,7 @@ namespace DorraBex.Registration.Core.Xml
                 throw new Exception();
             }
              
-            IXmlComposer result = (IXmlComposer) Activator.CreateInstance(composerType);
-            return result;
+            return (IXmlComposer) Activator.CreateInstance(composerType);
         }
 
     }

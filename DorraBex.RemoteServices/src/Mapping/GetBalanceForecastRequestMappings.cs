@@ -91,7 +91,7 @@ namespace DorraBex.RemoteServices.Mapping
         public static LoanComponentType CreateLoanComponentType(LoanElementValueObject loanElement, bool isMainLoan,
             bool isProductSwitch, bool isExistingLoan)
         {
-            LoanComponentType loanComp = new LoanComponentType
+            LoanComponentType loanComponent = new LoanComponentType
             {
                 isMainLoan = isMainLoan,
                 accountReference = loanElement.AccountNumber,
@@ -104,17 +104,15 @@ namespace DorraBex.RemoteServices.Mapping
                 isProductSwitch = isProductSwitch
             };
 
-            LoanComponentType returnValue = loanComp;
-
             // The completion date stays unspecified when there is no start date, so the serializer
             // leaves the element out.
             if(loanElement.StartDate != null)
             {
-                returnValue.originalCompletionDateSpecified = true;
-                returnValue.originalCompletionDate = loanElement.StartDate.Value;
+                loanComponent.originalCompletionDateSpecified = true;
+                loanComponent.originalCompletionDate = loanElement.StartDate.Value;
             }
 
-            return returnValue;
+            return loanComponent;
         }
 
         private static MonetaryType MapMonetaryType(decimal? amount)
