@@ -524,7 +524,7 @@ namespace DorraBex.RemoteServices.IntermediaryPlatform
                 object[] results = this.Invoke("getMortgageAccount", new object[] {
                             accountReference,
                             surname});
-                return ((object)(results[0]));
+                return results[0];
             }
             
             public void getMortgageAccountAsync(string accountReference, string surname) {
@@ -587,7 +587,7 @@ namespace DorraBex.RemoteServices.IntermediaryPlatform
                             bulkMailing,
                             rapidRemortgage,
                             stageReleases});
-                return ((object)(results[0]));
+                return results[0];
             }
             
             public void getMortgageQuotesAsync(System.DateTime completionDate, string[] productSchemeCodes, LoanContextType purposeOfLoan, LoanQuotationContextType loanQuotationContext, bool isPorting, bool isErcScheduleRequired, bool isConsolidatedFeeScenarioRequired, MortgageCalculationType[] calculationTypes, PropertyLocationType propertyLocation, bool propertyLocationSpecified, MonetaryType propertyValue, LoanComponentType[] loanElements, bool bulkMailing, bool rapidRemortgage, StageReleaseType[] stageReleases) {
@@ -631,7 +631,7 @@ namespace DorraBex.RemoteServices.IntermediaryPlatform
                 object[] results = this.Invoke("getBalanceForecast", new object[] {
                             accountReference,
                             date});
-                return ((object)(results[0]));
+                return results[0];
             }
             
             public void getBalanceForecastAsync(string accountReference, System.DateTime date) {
@@ -662,7 +662,7 @@ namespace DorraBex.RemoteServices.IntermediaryPlatform
                 object[] results = this.Invoke("getMortgageDetail", new object[] {
                             accountReference,
                             surname});
-                return ((object)(results[0]));
+                return results[0];
             }
             
             public void getMortgageDetailAsync(string accountReference, string surname) {
@@ -692,7 +692,7 @@ namespace DorraBex.RemoteServices.IntermediaryPlatform
             public object getPaymentTransaction([System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] GetPaymentTransactionRequestType requestDetails) {
                 object[] results = this.Invoke("getPaymentTransaction", new object[] {
                             requestDetails});
-                return ((object)(results[0]));
+                return results[0];
             }
             
             public void getPaymentTransactionAsync(GetPaymentTransactionRequestType requestDetails) {

@@ -20,7 +20,7 @@ namespace DorraBex.RemoteServices.IntermediaryPlatform
             get
             {
                 this.RaiseExceptionIfNecessary();
-                return ((object)(this.results[0]));
+                return this.results[0];
             }
         }
     }

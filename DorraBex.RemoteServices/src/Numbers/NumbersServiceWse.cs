@@ -77,7 +77,7 @@ namespace DorraBex.RemoteServices.Numbers
 
         string INumbersService.GetNewApplicationNumber()
         {
-            return (string)((object[])base.Invoke("GetNewApplicationNumber", new object[0]))[0];
+            return (string)base.Invoke("GetNewApplicationNumber", new object[0])[0];
         }
     }
 }

@@ -123,12 +123,12 @@ namespace DorraBex.RemoteServices.VersionFilter
 
         VersionFilterWrapper IFiltersService.getFilters()
         {
-            return (VersionFilterWrapper)((object[])base.Invoke("getFilters", new object[0]))[0];
+            return (VersionFilterWrapper)base.Invoke("getFilters", new object[0])[0];
         }
 
         int IFiltersService.updateVersionFilter(VersionFilter source)
         {
-            return (int)((object[])base.Invoke("updateVersionFilter", new object[] { source }))[0];
+            return (int)base.Invoke("updateVersionFilter", new object[] { source })[0];
         }
     }
 }
