@@ -25,10 +25,9 @@ namespace DorraBex.SecureMessaging
 
         public MessageCollection ReceiveMessages(MessageCollection request)
         {          
-            MessageBrokerService.MessageCollection returnedCollection = null;
             // The request is mapped to the wire types, and the response is mapped back to local
             // types.
-            returnedCollection = service.receiveMessages(ConvertMessageCollection(request));
+            MessageBrokerService.MessageCollection returnedCollection = service.receiveMessages(ConvertMessageCollection(request));
             return ConvertMessageCollection(returnedCollection);
         }
 
@@ -91,10 +90,8 @@ namespace DorraBex.SecureMessaging
         {
             ServiceClientFactory factory = ServiceClientFactory.Factory;
             // Passes an empty name to the factory and casts the result to the broker interface.
-            MessageBrokerService.IMessageBrokerService serviceClient =
-                (MessageBrokerService.IMessageBrokerService)factory.CreateServiceClient(string.Empty,
+            return (MessageBrokerService.IMessageBrokerService)factory.CreateServiceClient(string.Empty,
                  typeof(MessageBrokerService.IMessageBrokerService));
-            return serviceClient;
         }
     }
 }
