@@ -89,7 +89,7 @@ namespace DorraBex.RemoteServices
         {
             // Mocks live in the separate MockServiceContext, so a registered mock takes precedence
             // over the configured proxy for the same interface.
-            T service = (T) ServiceLocator.Instance.Resolve<T>(MockServiceContext);
+            T service = ServiceLocator.Instance.Resolve<T>(MockServiceContext);
 
             // A null result means no mock was registered for T, and a real proxy is built from the
             // registration made in Initialise.
@@ -159,8 +159,7 @@ namespace DorraBex.RemoteServices
         private static void RegisterMockService<T>(T mockService)
         {
 	        // A missing option reads as false, so mocks stay off unless explicitly enabled.
-	        bool result = SystemOptions.TryGet("Mock." + typeof(T).Name, false);
-            if (result == true)
+            if (SystemOptions.TryGet("Mock." + typeof(T).Name, false))
             {
                 // A second registration under the same interface and context replaces or adds
                 // according to the locator's rules, so call InitialiseMockServices once.
