@@ -559,12 +559,12 @@ namespace DorraBex.RemoteServices.Mocks
             // Totals are filled in only after both quote sets exist, so every repayment detail,
             // including the Union-added ones, gets a sum. Moving this loop above the Union would
             // leave the fees-added totals at zero.
-            foreach (var mqr in response.payload.mortgageQuoteResponses.SelectMany(mqr => mqr.regularMonthlyRepaymentDetails))
+            foreach (var repaymentDetails in response.payload.mortgageQuoteResponses.SelectMany(mqr => mqr.regularMonthlyRepaymentDetails))
             {
                 // The total is each element's payment times the number of loan elements passed in.
                 // For example, 3 loan elements in the fees-excluded set give 3 * 203.72 = 611.16.
                 // With an empty loanElements array the sum is 0.
-                mqr.totalPaymentAmount.amount = mqr.loanElementRepaymentDetails.Sum(l => l.paymentAmount.amount);
+                repaymentDetails.totalPaymentAmount.amount = repaymentDetails.loanElementRepaymentDetails.Sum(l => l.paymentAmount.amount);
             }
 
             return response;
