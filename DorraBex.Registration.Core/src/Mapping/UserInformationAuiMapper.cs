@@ -199,23 +199,23 @@ namespace DorraBex.Registration.Core.Mapping {
 			if(valuationFeeScales != null) {
 				feeScales = new List<ValuationFeeScale>();
 				foreach(Core.WsUserAdministration.ValuationFeeScale feeScale in valuationFeeScales) {
-					ValuationFeeScale fee = new ValuationFeeScale();
+					ValuationFeeScale scale = new ValuationFeeScale();
 
 					List<ValuationFeeTier> feeTiers = new List<ValuationFeeTier>();
 					foreach(Core.WsUserAdministration.ValuationFeeTier tier in feeScale.feeTiers) {
-						ValuationFeeTier vTier = new ValuationFeeTier();
+						ValuationFeeTier feeTier = new ValuationFeeTier();
 
-						vTier.UpperBound = tier.upperBound;
-						vTier.LowerBound = tier.lowerBound;
-						vTier.Fee = tier.fee;
+						feeTier.UpperBound = tier.upperBound;
+						feeTier.LowerBound = tier.lowerBound;
+						feeTier.Fee = tier.fee;
 
-						feeTiers.Add(vTier);
+						feeTiers.Add(feeTier);
 					}
-					fee.FeeTiers = feeTiers;
-					fee.IntermediaryID = feeScale.intermediaryId;
-					fee.RouteID = feeScale.routeId;
-					fee.Type = (ValuationType)Enum.Parse(typeof(ValuationType), feeScale.valuationType);
-					feeScales.Add(fee);
+					scale.FeeTiers = feeTiers;
+					scale.IntermediaryID = feeScale.intermediaryId;
+					scale.RouteID = feeScale.routeId;
+					scale.Type = (ValuationType)Enum.Parse(typeof(ValuationType), feeScale.valuationType);
+					feeScales.Add(scale);
 				}
 			}
 

@@ -246,25 +246,25 @@ namespace DorraBex.Registration.Core.Mapping
                     // throwing.
                     if (Enum.TryParse(valuationFeeScale.valuationType, out valuationType))
                     {
-                        ValuationFeeScale valuationFeeScaleForUnit = new ValuationFeeScale();
+                        ValuationFeeScale scale = new ValuationFeeScale();
 
                         List<ValuationFeeTier> feeTiers = new List<ValuationFeeTier>();
                         // Throws if a recognised scale arrives with a null feeTiers array.
                         foreach (Roles.ValuationFeeTier feeTier in valuationFeeScale.feeTiers)
                         {
-                            ValuationFeeTier unit = new ValuationFeeTier();
-                            unit.UpperBound = feeTier.upperBound;
-                            unit.LowerBound = feeTier.lowerBound;
-                            unit.Fee = feeTier.fee;
-                            feeTiers.Add(unit);
+                            ValuationFeeTier tier = new ValuationFeeTier();
+                            tier.UpperBound = feeTier.upperBound;
+                            tier.LowerBound = feeTier.lowerBound;
+                            tier.Fee = feeTier.fee;
+                            feeTiers.Add(tier);
                         }
 
-                        valuationFeeScaleForUnit.FeeTiers = feeTiers;
-                        valuationFeeScaleForUnit.IntermediaryID = valuationFeeScale.intermediaryId;
-                        valuationFeeScaleForUnit.RouteID = valuationFeeScale.routeId;
-                        valuationFeeScaleForUnit.Type = valuationType;
+                        scale.FeeTiers = feeTiers;
+                        scale.IntermediaryID = valuationFeeScale.intermediaryId;
+                        scale.RouteID = valuationFeeScale.routeId;
+                        scale.Type = valuationType;
 
-                        destination.Add(valuationFeeScaleForUnit);
+                        destination.Add(scale);
                     }
                 }
             }
