@@ -161,8 +161,7 @@ namespace DorraBex.Products
 
         private static bool IsRateValidForProductType(ProductInterestRateInfo productInterestRateInfo, ProductType productType)
         {
-            var t = GetProductType(productInterestRateInfo);
-            return t == productType;
+            return GetProductType(productInterestRateInfo) == productType;
         }
 
         /// <summary>
