@@ -64,8 +64,8 @@ namespace DorraBex.Products
             {
                 // The node text is a "::"-separated list, for example "A1::B2" gives A1 and B2.
                 // Empty entries are dropped.
-                string[] schemeCodeString = node.Value.Split(new string[] { "::" }, StringSplitOptions.RemoveEmptyEntries);
-                foreach (string schemeCode in schemeCodeString)
+                string[] schemeCodes = node.Value.Split(new string[] { "::" }, StringSplitOptions.RemoveEmptyEntries);
+                foreach (string schemeCode in schemeCodes)
                 {
                     collection.Add(schemeCode);
                 }
@@ -105,9 +105,9 @@ namespace DorraBex.Products
             StorageManager storage = new StorageManager();
             FileInfo exclusivesFile = this.GetExclusivesFile();
 
-            using (Stream str = new MemoryStream(Encoding.UTF8.GetBytes(exclusiveData)))
+            using (Stream stream = new MemoryStream(Encoding.UTF8.GetBytes(exclusiveData)))
             {
-                storage.SaveToFile(exclusivesFile, str, true, UserContext.CurrentIdentity.UserEncryptionKey);
+                storage.SaveToFile(exclusivesFile, stream, true, UserContext.CurrentIdentity.UserEncryptionKey);
             }
         }
 

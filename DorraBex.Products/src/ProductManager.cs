@@ -172,9 +172,9 @@ namespace DorraBex.Products
 
         private void ValidateSchemeCode(string schemeCode)
         {
-            var tempObj = new SchemeCode(schemeCode);
+            var code = new SchemeCode(schemeCode);
             // Only the first validation error is reported.
-            if (!tempObj.IsValid()) throw new System.ArgumentException(tempObj.Errors[0]);
+            if (!code.IsValid()) throw new System.ArgumentException(code.Errors[0]);
         }
 
         /// <summary>
