@@ -15,10 +15,10 @@ namespace DorraBex.Framework.Utility
         /// <summary>
         /// Allows a value to be set consistent with the expected output type (from given string value)
         /// </summary>
-        /// <param name="i">Model property information</param>
-        /// <param name="t">Model data</param>
+        /// <param name="propertyInfo">Model property information</param>
+        /// <param name="modelData">Model data</param>
         /// <param name="value">The value to be set into the model data from the input track</param>
-        public static void SetModelValue(PropertyInfo i, object t, string value)
+        public static void SetModelValue(PropertyInfo propertyInfo, object modelData, string value)
         {
             // Ensure track empty values are placed into empty model data
             if (value.IsNullOrEmpty())
@@ -26,41 +26,41 @@ namespace DorraBex.Framework.Utility
 
             // Only nullable types are handled; a plain int or bool property falls through to the
             // exception.
-            if (i.PropertyType == typeof(bool?))
+            if (propertyInfo.PropertyType == typeof(bool?))
             {
-                i.SetValue(t, value.Bool(), null);
+                propertyInfo.SetValue(modelData, value.Bool(), null);
             }
-            else if (i.PropertyType == typeof(int?))
+            else if (propertyInfo.PropertyType == typeof(int?))
             {
-                i.SetValue(t, value.Int(), null);
+                propertyInfo.SetValue(modelData, value.Int(), null);
             }
-            else if (i.PropertyType == typeof(uint?))
+            else if (propertyInfo.PropertyType == typeof(uint?))
             {
-                i.SetValue(t, value.Uint(), null);
+                propertyInfo.SetValue(modelData, value.Uint(), null);
             }
-            else if (i.PropertyType == typeof(decimal?))
+            else if (propertyInfo.PropertyType == typeof(decimal?))
             {
-                i.SetValue(t, value.Decimal(), null);
+                propertyInfo.SetValue(modelData, value.Decimal(), null);
             }
-            else if (i.PropertyType == typeof(DateTime?))
+            else if (propertyInfo.PropertyType == typeof(DateTime?))
             {
-                i.SetValue(t, value.DateTime(), null);
+                propertyInfo.SetValue(modelData, value.DateTime(), null);
             }
-            else if (i.PropertyType == typeof(string))
+            else if (propertyInfo.PropertyType == typeof(string))
             {
-                i.SetValue(t, value, null);
+                propertyInfo.SetValue(modelData, value, null);
             }
-            else if (i.PropertyType.IsNullableEnum())
+            else if (propertyInfo.PropertyType.IsNullableEnum())
             {
-                int pot;
+                int parsedValue;
                 // Text that is not an integer, or an int that is not defined in the enum, sets the
                 // property to null.
-                i.SetValue(t, int.TryParse(value, out pot) ? ParseValue(i.PropertyType, pot) : null, null);
+                propertyInfo.SetValue(modelData, int.TryParse(value, out parsedValue) ? ParseValue(propertyInfo.PropertyType, parsedValue) : null, null);
             }
             else
             {
                 // A property type with no branch above throws rather than being skipped.
-                throw new InvalidOperationException("Unknown property type '" + i.PropertyType.Name + "' in mapping function.");
+                throw new InvalidOperationException("Unknown property type '" + propertyInfo.PropertyType.Name + "' in mapping function.");
             }
         }
 
@@ -73,16 +73,16 @@ namespace DorraBex.Framework.Utility
         public static object ParseValue(Type propertyType, int value)
         {
             // This assumes a Nullable<TEnum>, so the first generic argument is the enum type.
-            var t = propertyType.GetGenericArguments().First();
+            var enumType = propertyType.GetGenericArguments().First();
 
             // Undefined values return null instead of an enum holding an unnamed number; flag
             // combinations are rejected too.
-            if (!Enum.IsDefined(t, value))
+            if (!Enum.IsDefined(enumType, value))
             {
                 return null;
             }
 
-            return Enum.Parse(t, value.ToString());
+            return Enum.Parse(enumType, value.ToString());
         }
     }
 }
