@@ -20,11 +20,11 @@ namespace DorraBex.Framework.Extensions
             // Builds x => x.Property for the declaring type so each attribute can make a typed
             // rule from the expression.
             var x = Expression.Parameter(modelType, "x");
-            var o = Expression.Lambda(Expression.Property(x, propertyInfo), new[] {x});
+            var propertyLambda = Expression.Lambda(Expression.Property(x, propertyInfo), new[] {x});
             // Inherited attributes are not read because inherit is false.
             foreach (ValidationAttribute attr in propertyInfo.GetCustomAttributes(typeof (ValidationAttribute), false).Cast<ValidationAttribute>())
             {
-                var rule = attr.CreateRuleFor(modelType, propertyInfo, o);
+                var rule = attr.CreateRuleFor(modelType, propertyInfo, propertyLambda);
                 if (rule != null) rules.Add(rule);
             }
         }

@@ -193,12 +193,12 @@ namespace DorraBex.Framework.Model
         private static void ValidateFieldLambda<T>(Expression<Func<T>> selectorExpression)
         {
             if (selectorExpression == null) throw new ArgumentNullException("selectorExpression");
-            var me = selectorExpression.Body as MemberExpression;
-            if (me == null) throw new ArgumentException("Expression should be in the form () => MyProp", "selectorExpression");
-            if (me.Member as System.Reflection.PropertyInfo == null) throw new ArgumentException("Expression should be in the form () => MyProp", "selectorExpression");
+            var memberExpression = selectorExpression.Body as MemberExpression;
+            if (memberExpression == null) throw new ArgumentException("Expression should be in the form () => MyProp", "selectorExpression");
+            if (memberExpression.Member as System.Reflection.PropertyInfo == null) throw new ArgumentException("Expression should be in the form () => MyProp", "selectorExpression");
             // Only () => MyProp is accepted. A static property has no target expression, and () =>
             // Child.Prop has a MemberExpression target, so both are rejected.
-            if (!(me.Expression is ConstantExpression)) throw new ArgumentException("Expression should be in the form () => MyProp", "selectorExpression");
+            if (!(memberExpression.Expression is ConstantExpression)) throw new ArgumentException("Expression should be in the form () => MyProp", "selectorExpression");
         }
 
         protected void OnPropertyChanged(string propertyName)

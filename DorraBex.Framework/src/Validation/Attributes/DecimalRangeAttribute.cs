@@ -93,12 +93,12 @@ namespace DorraBex.Framework.Validation.Attributes
             }
 
             // Check that decimal will be within the expected range
-            decimal pot;
+            decimal parsedValue;
             // A bound is only enforced where further digits cannot bring the value back into range,
             // so with a minimum of 10 the first keystroke "1" is accepted.
-            if (!decimal.TryParse(newText, NumberStyles.Number, CultureInfo.InvariantCulture, out pot)
-                || (pot < decimalRangeAttribute.MinValue && pot < 0)
-                || (pot > decimalRangeAttribute.MaxValue && pot > 0))
+            if (!decimal.TryParse(newText, NumberStyles.Number, CultureInfo.InvariantCulture, out parsedValue)
+                || (parsedValue < decimalRangeAttribute.MinValue && parsedValue < 0)
+                || (parsedValue > decimalRangeAttribute.MaxValue && parsedValue > 0))
             {
                 return true;
             }

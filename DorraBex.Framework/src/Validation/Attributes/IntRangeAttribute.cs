@@ -81,11 +81,11 @@ namespace DorraBex.Framework.Validation.Attributes
             }
 
             // Check that the int will be within the expected range
-            int pot;
+            int parsedValue;
             // Only the upper bound is checked while typing, so a value starting below MinValue can
             // still be built up digit by digit; the full rule enforces the minimum. Empty text
             // fails TryParse and is refused.
-            if (!int.TryParse(newText, out pot) || pot > intRangeAttribute.MaxValue)
+            if (!int.TryParse(newText, out parsedValue) || parsedValue > intRangeAttribute.MaxValue)
             {
                 return true;
             }

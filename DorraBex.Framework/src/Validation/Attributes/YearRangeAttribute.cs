@@ -73,10 +73,10 @@ namespace DorraBex.Framework.Validation.Attributes
             }
 
             // Check that the int will be within the expected range
-            int pot;
+            int parsedValue;
             // Typing begins below MinValue, such as "1" toward 1990, so only the upper bound is
             // checked; empty text is refused because it does not parse.
-            if (!int.TryParse(newText, out pot) || pot > yearRangeAttribute.MaxValue)
+            if (!int.TryParse(newText, out parsedValue) || parsedValue > yearRangeAttribute.MaxValue)
             {
                 return true;
             }
