@@ -29,7 +29,7 @@ namespace DorraBex.RemoteServices.Mocks
         /// A single static Random is shared by every call. System.Random is not thread-safe, so
         /// concurrent requests may corrupt its state and start returning repeated values.
         /// </summary>
-        static readonly Random R = new Random();
+        static readonly Random RandomSource = new Random();
 
         public object getMortgageAccount(string accountReference, string surname)
         {   
@@ -130,7 +130,7 @@ namespace DorraBex.RemoteServices.Mocks
                         originalCompletionDateSpecified = true,
                         originalCompletionDate = DateTime.Today.AddYears(-10).AddMonths(-2),
                         productMaturityDateSpecified = true,
-                        productMaturityDate = DateTime.Today.AddDays(R.Next(40,70)),
+                        productMaturityDate = DateTime.Today.AddDays(RandomSource.Next(40,70)),
                         loanAmount = new MonetaryType
                         {
                             amount = 250000M,
@@ -204,7 +204,7 @@ namespace DorraBex.RemoteServices.Mocks
                             originalCompletionDateSpecified = true,
                             originalCompletionDate = new DateTime(2016, 12, 31),
                             productMaturityDateSpecified = true,
-                            productMaturityDate = DateTime.Today.AddDays(R.Next(40,70)),
+                            productMaturityDate = DateTime.Today.AddDays(RandomSource.Next(40,70)),
                             loanAmount =new MonetaryType{
                                 amount = 15000.0M,
                                 currency = CurrencyCodeType.GBP,
@@ -271,7 +271,7 @@ namespace DorraBex.RemoteServices.Mocks
                             originalCompletionDateSpecified = true,
                             originalCompletionDate = new DateTime(2016, 12, 31),
                             productMaturityDateSpecified = true,
-                            productMaturityDate = DateTime.Today.AddDays(R.Next(40,70)),
+                            productMaturityDate = DateTime.Today.AddDays(RandomSource.Next(40,70)),
                             loanAmount = new MonetaryType
                             {
                                 amount =  10000.0M,
@@ -339,7 +339,7 @@ namespace DorraBex.RemoteServices.Mocks
                             originalCompletionDateSpecified = true,
                             originalCompletionDate = new DateTime(2017, 01, 03),
                             productMaturityDateSpecified = true,
-                            productMaturityDate = DateTime.Today.AddDays(R.Next(40,70)),
+                            productMaturityDate = DateTime.Today.AddDays(RandomSource.Next(40,70)),
                             loanAmount = new MonetaryType
                             {
                                 amount = 8500.0M,
