@@ -25,15 +25,13 @@ namespace DorraBex.Products
         public ICollection<ProductInterestRate> GetUniqueProductInterestRates()
         {
             var productInterestRateInfos = GetProductInterestRateInfos();
-            var productInterestRates = GetUniqueInterestRates(productInterestRateInfos);
-            return productInterestRates;
+            return GetUniqueInterestRates(productInterestRateInfos);
         }
 
         public ICollection<ProductInterestRate> GetUniqueProductInterestRatesForType(ProductType productType)
         {
             var productInterestRateInfos = GetProductInterestRateInfosForType(productType);
-            var productInterestRates = GetUniqueInterestRates(productInterestRateInfos);
-            return productInterestRates;
+            return GetUniqueInterestRates(productInterestRateInfos);
         }
 
         /// <summary>
@@ -163,8 +161,7 @@ namespace DorraBex.Products
 
         private static bool IsRateValidForProductType(ProductInterestRateInfo productInterestRateInfo, ProductType productType)
         {
-            var t = GetProductType(productInterestRateInfo);
-            return t == productType;
+            return GetProductType(productInterestRateInfo) == productType;
         }
 
         /// <summary>
