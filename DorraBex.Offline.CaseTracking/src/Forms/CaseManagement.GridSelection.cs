@@ -577,14 +577,14 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 		private int GetNumberDIPsSelectedWithDecision() {
 			ScrolledDataGrid grid = this.CurrentGrid;
 			ArrayList rows = grid.DataSource as ArrayList;
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < rows.Count; i++) {
 				Case row = (Case) rows[i];
 				if (grid.IsSelected(i) && row.FormIllustration.FormType == FormType.Dip && ((CaseInfo) row).Decision > 0) {
-					num++;
+					count++;
 				}
 			}
-			return num;
+			return count;
 		}
 		/// <summary>
 		/// The counters below always read the current-cases grid, whichever tab is showing.
@@ -592,33 +592,33 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 		private int CountRowsNotReadyForCaseTrack() {
 			ScrolledDataGrid grid = this.dataGrid;
 			ArrayList rows = grid.DataSource as ArrayList;
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < rows.Count; i++) {
 				Case row = (Case) rows[i];
 				// Counts status 0, plus status 3 cases that have never been submitted
 				// (SubmittedDate still MinValue).
 				if (grid.IsSelected(i) && (((CaseInfo) row).TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='0']").InnerText || (((CaseInfo) row).TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='3']").InnerText && row.SubmittedDate == DateTime.MinValue))) {
-					num++;
+					count++;
 				}
 			}
-			return num;
+			return count;
 		}
 		private int CountRowsCaseTrackedWithinTimeLimit() {
 			ScrolledDataGrid grid = this.dataGrid;
 			ArrayList rows = grid.DataSource as ArrayList;
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < rows.Count; i++) {
 				Case row = (Case) rows[i];
 				if (grid.IsSelected(i) && !CaseManager.CaseTrackingAfterIntervalElapsed(row)) {
-					num++;
+					count++;
 				}
 			}
-			return num;
+			return count;
 		}
 		private int CountDIPsWithSubmittedFAFs() {
 			ScrolledDataGrid grid = this.dataGrid;
 			ArrayList rows = grid.DataSource as ArrayList;
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < rows.Count; i++) {
 				Case row = (Case) rows[i];
 				if (grid.IsSelected(i) && row.FormIllustration.FormType == FormType.Dip) {
@@ -630,17 +630,17 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 					using (XmlReadLock xmlReadLock = (XmlReadLock) SearchIndex.Instance.Read()) {
 						XmlNodeList dipNodes = ((XmlDocument) xmlReadLock.Data).SelectNodes(xpath);
 						if (dipNodes.Count > 0) {
-							num++;
+							count++;
 						}
 					}
 				}
 			}
-			return num;
+			return count;
 		}
 		private int CountDIPsWithoutDecision() {
 			ScrolledDataGrid grid = this.dataGrid;
 			ArrayList rows = grid.DataSource as ArrayList;
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < rows.Count; i++) {
 				Case row = (Case) rows[i];
 				if (grid.IsSelected(i) && row.FormIllustration.FormType == FormType.Dip && ((CaseInfo) row).Decision == 0) {
@@ -657,37 +657,37 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 						}
 					}
 					if (!isOutboxEmpty) {
-						num++;
+						count++;
 					}
 				}
 			}
-			return num;
+			return count;
 		}
 		private int CountRowsReadyForSubmission() {
 			ScrolledDataGrid grid = this.dataGrid;
 			ArrayList rows = grid.DataSource as ArrayList;
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < rows.Count; i++) {
 				Case row = (Case) rows[i];
 				if (grid.IsSelected(i) && !row.CaseTrackedByRoute && (((CaseInfo) row).TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='0']").InnerText || ((CaseInfo) row).TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='4']").InnerText)) {
-					num++;
+					count++;
 				}
 			}
-			return num;
+			return count;
 		}
 		private ArrayList GetRowsReadyForSubmission() {
 			ScrolledDataGrid grid = this.dataGrid;
 			ArrayList rows = grid.DataSource as ArrayList;
-			ArrayList num = new ArrayList();
+			ArrayList rowIndices = new ArrayList();
 			for (int i = 0; i < rows.Count; i++) {
 				Case row = (Case) rows[i];
 				// Rows that have a SubmitCommand are left out here, although they are counted by
 				// CountRowsReadyForSubmission. The return value holds row indices, not cases.
 				if (grid.IsSelected(i) && !row.CaseTrackedByRoute && row.SubmitCommand == null && (((CaseInfo) row).TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='0']").InnerText || ((CaseInfo) row).TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='4']").InnerText)) {
-					num.Add(i);
+					rowIndices.Add(i);
 				}
 			}
-			return num;
+			return rowIndices;
 		}
 		private List<Case> GetSuitableRowsForCaseTrackDecision() {
 			var rows = this.dataGrid.DataSource as ArrayList;
