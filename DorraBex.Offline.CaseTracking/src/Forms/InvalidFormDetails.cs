@@ -159,8 +159,8 @@ public class InvalidFormDetails : Form
 	/// </summary>
 	private void LoadTabOrders(XmlNodeReader configReader)
 	{
-		int num = 0;
-		int num2 = 0;
+		int mainTabIndex = 0;
+		int subTabIndex = 0;
 		while (configReader.Read())
 		{
 			if (!configReader.IsStartElement())
@@ -171,54 +171,40 @@ public class InvalidFormDetails : Form
 			{
 			case "maintab":
 			{
-				string attribute = configReader.GetAttribute("name");
+				string tabName = configReader.GetAttribute("name");
 				// Either applicant tab reserves both slots. If it is found at position 3,
 				// tab1stApp gets "03" and tab2ndApp gets "04", even when the config lists only one
 				// of them.
-				if (attribute == "tab1stApp" || attribute == "tab2ndApp")
+				if (tabName == "tab1stApp" || tabName == "tab2ndApp")
 				{
-					Dictionary<string, string> mainTabOrders = _mainTabOrders;
-					int num3 = num++;
-					mainTabOrders.Add("tab1stApp", num3.ToString("00"));
-					Dictionary<string, string> mainTabOrders2 = _mainTabOrders;
-					int num4 = num++;
-					mainTabOrders2.Add("tab2ndApp", num4.ToString("00"));
+					_mainTabOrders.Add("tab1stApp", mainTabIndex++.ToString("00"));
+					_mainTabOrders.Add("tab2ndApp", mainTabIndex++.ToString("00"));
 				}
-				else if (attribute == "mainTab1stApp")
+				else if (tabName == "mainTab1stApp")
 				{
-					Dictionary<string, string> mainTabOrders3 = _mainTabOrders;
-					int num3 = num++;
-					mainTabOrders3.Add("mainTab1stApp", num3.ToString("00"));
-					Dictionary<string, string> mainTabOrders4 = _mainTabOrders;
-					int num4 = num++;
-					mainTabOrders4.Add("mainTab2ndApp", num4.ToString("00"));
+					_mainTabOrders.Add("mainTab1stApp", mainTabIndex++.ToString("00"));
+					_mainTabOrders.Add("mainTab2ndApp", mainTabIndex++.ToString("00"));
 				}
-				else if (attribute == "tabProperty1")
+				else if (tabName == "tabProperty1")
 				{
-					// Reserves 49 consecutive slots. If num is 5, tabProperty1 through
+					// Reserves 49 consecutive slots. If mainTabIndex is 5, tabProperty1 through
 					// tabProperty49 get "05" to "53", so property numbers must stay within 1 to
 					// 49.
 					for (int index = 1; index < 50; index++)
 					{
-						Dictionary<string, string> mainTabOrders5 = _mainTabOrders;
-						int num3 = num++;
-						mainTabOrders5.Add("tabProperty" + index, num3.ToString("00"));
+						_mainTabOrders.Add("tabProperty" + index, mainTabIndex++.ToString("00"));
 					}
 				}
 				else
 				{
-					Dictionary<string, string> mainTabOrders6 = _mainTabOrders;
-					int num3 = num++;
-					mainTabOrders6.Add(attribute, num3.ToString("00"));
+					_mainTabOrders.Add(tabName, mainTabIndex++.ToString("00"));
 				}
 				continue;
 			}
 			case "tab":
 			{
-				string attribute = configReader.GetAttribute("name");
-				Dictionary<string, string> subTabOrders = _subTabOrders;
-				int num3 = num2++;
-				subTabOrders.Add(attribute, num3.ToString("00"));
+				string tabName = configReader.GetAttribute("name");
+				_subTabOrders.Add(tabName, subTabIndex++.ToString("00"));
 				continue;
 			}
 			default:
@@ -240,7 +226,7 @@ public class InvalidFormDetails : Form
 		m_IsProcessing = true;
 		if (m_dataNode != null && m_configNode != null)
 		{
-			int num = 0;
+			int errorIndex = 0;
 			m_timesUpdated++;
 			lstInvalidFields.BeginUpdate();
 			// Snapshot with ToList, because removing from the BindingList while enumerating it
@@ -249,111 +235,111 @@ public class InvalidFormDetails : Form
 			{
 				_itemList.Remove(item);
 			}
-			foreach (XmlNode item2 in XmlUtils.GetXmlNodesEnumerable(m_dataNode, xpathExpressionGetInvalidFields))
+			foreach (XmlNode invalidField in XmlUtils.GetXmlNodesEnumerable(m_dataNode, xpathExpressionGetInvalidFields))
 			{
-				XmlNode[] array = XmlUtils.GetXmlNodesEnumerable(item2, xPathExpressionOutScopeParents).ToArray();
-				if (array.Length != 0)
+				XmlNode[] outOfScopeParents = XmlUtils.GetXmlNodesEnumerable(invalidField, xPathExpressionOutScopeParents).ToArray();
+				if (outOfScopeParents.Length != 0)
 				{
 					continue;
 				}
-				string attribute = XmlUtils.GetAttribute(item2, "value");
+				string valueAttribute = XmlUtils.GetAttribute(invalidField, "value");
 				// Skips a "{null}" text that still has a value attribute.
-				if (item2.InnerText == "{null}" && !string.IsNullOrEmpty(attribute))
+				if (invalidField.InnerText == "{null}" && !string.IsNullOrEmpty(valueAttribute))
 				{
 					continue;
 				}
-				string value = item2.Attributes["name"].Value;
+				string fieldName = invalidField.Attributes["name"].Value;
 				// Looks up the config field by name, then by a data_path that mentions the name.
 				// Fields with no config entry are left out.
-				XmlNode xmlNode = m_configNode.SelectSingleNode($".//field[@name='{value}']");
-				if (xmlNode == null)
+				XmlNode configField = m_configNode.SelectSingleNode($".//field[@name='{fieldName}']");
+				if (configField == null)
 				{
-					xmlNode = m_configNode.SelectSingleNode($".//field[contains(@data_path, \"@name='{value}'\")]");
+					configField = m_configNode.SelectSingleNode($".//field[contains(@data_path, \"@name='{fieldName}'\")]");
 				}
-				if (xmlNode == null)
+				if (configField == null)
 				{
 					continue;
 				}
-				string text = string.Empty;
+				string fieldLabel = string.Empty;
 				// Label precedence is the data's displayText, then the config's display_text, then
 				// the field name.
-				XmlAttribute xmlAttribute = item2.Attributes["displayText"];
-				if (xmlAttribute == null)
+				XmlAttribute labelAttribute = invalidField.Attributes["displayText"];
+				if (labelAttribute == null)
 				{
-					xmlAttribute = xmlNode.Attributes["display_text"];
+					labelAttribute = configField.Attributes["display_text"];
 				}
-				if (xmlAttribute == null)
+				if (labelAttribute == null)
 				{
-					xmlAttribute = item2.Attributes["name"];
+					labelAttribute = invalidField.Attributes["name"];
 				}
-				text = xmlAttribute.Value;
-				XmlNode xmlNode2 = xmlNode.SelectSingleNode("ancestor::tab");
-				XmlNode xmlNode3 = xmlNode.SelectSingleNode("ancestor::maintab");
-				string value2 = string.Empty;
-				string value3 = string.Empty;
-				string text2 = string.Empty;
-				string text3 = string.Empty;
-				XmlListItem item3;
+				fieldLabel = labelAttribute.Value;
+				XmlNode subTabNode = configField.SelectSingleNode("ancestor::tab");
+				XmlNode mainTabNode = configField.SelectSingleNode("ancestor::maintab");
+				string subTabLabel = string.Empty;
+				string mainTabLabel = string.Empty;
+				string sortOrder = string.Empty;
+				string errorText = string.Empty;
+				XmlListItem listItem;
 				// Without both tab ancestors the entry gets an empty SortOrder, which places it
 				// before every other entry.
-				if (xmlNode2 != null && xmlNode3 != null)
+				if (subTabNode != null && mainTabNode != null)
 				{
-					value2 = xmlNode2.Attributes["display_text"].Value;
-					value3 = xmlNode3.Attributes["display_text"].Value;
-					string value4 = xmlNode3.Attributes["name"].Value;
+					subTabLabel = subTabNode.Attributes["display_text"].Value;
+					mainTabLabel = mainTabNode.Attributes["display_text"].Value;
+					string mainTabName = mainTabNode.Attributes["name"].Value;
 					// The applicant number in the data decides the tab key, so label and sort
 					// order follow the data rather than where the config places the field.
-					if (value4 == "tab2ndApp" || value4 == "tab1stApp" || value4 == "mainTab1stApp")
+					if (mainTabName == "tab2ndApp" || mainTabName == "tab1stApp" || mainTabName == "mainTab1stApp")
 					{
-						int applicant = XmlApplicants.GetApplicant(item2);
-						value3 = applicant + Utils.GetOrdinal(applicant) + " Applicant";
-						if (value4 == "tab2ndApp" && applicant == 1)
+						int applicant = XmlApplicants.GetApplicant(invalidField);
+						mainTabLabel = applicant + Utils.GetOrdinal(applicant) + " Applicant";
+						if (mainTabName == "tab2ndApp" && applicant == 1)
 						{
-							value4 = "tab1stApp";
+							mainTabName = "tab1stApp";
 						}
-						else if (value4 == "tab1stApp" && applicant == 2)
+						else if (mainTabName == "tab1stApp" && applicant == 2)
 						{
-							value4 = "tab2ndApp";
+							mainTabName = "tab2ndApp";
 						}
-						else if (value4 == "mainTab1stApp" && applicant == 2)
+						else if (mainTabName == "mainTab1stApp" && applicant == 2)
 						{
-							value4 = "mainTab2ndApp";
+							mainTabName = "mainTab2ndApp";
 						}
 					}
-					else if (m_formType.StartsWith("BTL") && value4.StartsWith("tabProperty"))
+					else if (m_formType.StartsWith("BTL") && mainTabName.StartsWith("tabProperty"))
 					{
-						int property = XmlProperties.GetProperty(item2);
-						value3 = property + Utils.GetOrdinal(property) + " Property";
-						value4 = "tabProperty" + property;
+						int property = XmlProperties.GetProperty(invalidField);
+						mainTabLabel = property + Utils.GetOrdinal(property) + " Property";
+						mainTabName = "tabProperty" + property;
 					}
-					XmlNode parentNode = xmlNode.ParentNode;
-					if (parentNode != null && xmlNode.ParentNode.Name == "cx_selector")
+					XmlNode parentNode = configField.ParentNode;
+					if (parentNode != null && configField.ParentNode.Name == "cx_selector")
 					{
-						string value5 = parentNode.Attributes["data_path"].Value;
-						string name = item2.ParentNode.Name;
-						int positionOfCurrentItem = XmlProperties.GetPositionOfCurrentItem(item2, name, value5);
+						string selectorDataPath = parentNode.Attributes["data_path"].Value;
+						string name = invalidField.ParentNode.Name;
+						int positionOfCurrentItem = XmlProperties.GetPositionOfCurrentItem(invalidField, name, selectorDataPath);
 						if (positionOfCurrentItem != 0)
 						{
 							// A repeated item inside a cx_selector gets its position appended to
 							// the sub-tab label. Position 0 adds nothing.
-							value2 = $"{value2} {positionOfCurrentItem}";
+							subTabLabel = $"{subTabLabel} {positionOfCurrentItem}";
 						}
 					}
-					text3 = item2.SelectSingleNode("errors/error").Attributes["error_text"].Value.Replace("Warning: ", "");
-					string text4 = $"{value3} - {value2} - {text} ({text3})";
+					errorText = invalidField.SelectSingleNode("errors/error").Attributes["error_text"].Value.Replace("Warning: ", "");
+					string itemText = $"{mainTabLabel} - {subTabLabel} - {fieldLabel} ({errorText})";
 					// Main "03", sub "07" and counter 12 give "03_07_0012". The counter keeps
 					// document order within a sub tab. Tab names missing from the dictionaries
 					// throw KeyNotFoundException.
-					text2 = _mainTabOrders[value4] + "_" + _subTabOrders[xmlNode2.Attributes["name"].Value] + "_" + num++.ToString("0000");
-					item3 = new XmlListItem(text4, item2);
-					item3.SortOrder = text2;
-					AddItemToList(item3);
+					sortOrder = _mainTabOrders[mainTabName] + "_" + _subTabOrders[subTabNode.Attributes["name"].Value] + "_" + errorIndex++.ToString("0000");
+					listItem = new XmlListItem(itemText, invalidField);
+					listItem.SortOrder = sortOrder;
+					AddItemToList(listItem);
 				}
 				else
 				{
-					item3 = new XmlListItem("Unknown Field - " + text + " (Please re-save the form to resolve this issue.)", item2);
-					item3.SortOrder = "";
-					AddItemToList(item3);
+					listItem = new XmlListItem("Unknown Field - " + fieldLabel + " (Please re-save the form to resolve this issue.)", invalidField);
+					listItem.SortOrder = "";
+					AddItemToList(listItem);
 				}
 			}
 			lstInvalidFields.EndUpdate();
@@ -458,30 +444,30 @@ public class InvalidFormDetails : Form
 				FormViewModelError formViewModelError = (FormViewModelError)args.NewItems[0];
 				// Entries are matched by ViewModelInfo. An identical visibility and text means
 				// nothing to update; otherwise the old entry is replaced.
-				FormViewModelError formViewModelError2 = _itemList.OfType<FormViewModelError>().FirstOrDefault((FormViewModelError li) => li.ViewModelInfo == formViewModelError.ViewModelInfo);
-				if (formViewModelError2 != null)
+				FormViewModelError existingError = _itemList.OfType<FormViewModelError>().FirstOrDefault((FormViewModelError li) => li.ViewModelInfo == formViewModelError.ViewModelInfo);
+				if (existingError != null)
 				{
-					if (formViewModelError.IsVisible == formViewModelError2.IsVisible && formViewModelError.Text == formViewModelError2.Text)
+					if (formViewModelError.IsVisible == existingError.IsVisible && formViewModelError.Text == existingError.Text)
 					{
 						break;
 					}
-					_itemList.Remove(formViewModelError2);
+					_itemList.Remove(existingError);
 				}
-				string text = formViewModelError.Maintab.Id.ConvertMainTabIdToLegacyName();
-				string text2 = formViewModelError.Subtab.Id.ConvertViewModelIdToSubTabName();
+				string mainTabName = formViewModelError.Maintab.Id.ConvertMainTabIdToLegacyName();
+				string subTabName = formViewModelError.Subtab.Id.ConvertViewModelIdToSubTabName();
 				// Uses the same tab prefixes as legacy entries so both kinds interleave. A null
 				// index becomes "00".
-				formViewModelError.SortOrder = _mainTabOrders[text] + "_" + _subTabOrders[text2] + "_" + formViewModelError.ViewModelInfo.Index.GetValueOrDefault().ToString("00");
+				formViewModelError.SortOrder = _mainTabOrders[mainTabName] + "_" + _subTabOrders[subTabName] + "_" + formViewModelError.ViewModelInfo.Index.GetValueOrDefault().ToString("00");
 				AddItemToList(formViewModelError);
 				break;
 			}
 			case NotifyCollectionChangedAction.Remove:
 			{
 				FormViewModelError oldItem = (FormViewModelError)args.OldItems[0];
-				FormViewModelError formViewModelError3 = _itemList.OfType<FormViewModelError>().FirstOrDefault((FormViewModelError li) => li.ViewModelInfo == oldItem.ViewModelInfo);
-				if (formViewModelError3 != null)
+				FormViewModelError existingError = _itemList.OfType<FormViewModelError>().FirstOrDefault((FormViewModelError li) => li.ViewModelInfo == oldItem.ViewModelInfo);
+				if (existingError != null)
 				{
-					_itemList.Remove(formViewModelError3);
+					_itemList.Remove(existingError);
 				}
 				break;
 			}
@@ -523,91 +509,91 @@ public class InvalidFormDetails : Form
 				}
 				if (lstInvalidFields.SelectedItem is XmlListItem xmlListItem && xmlListItem.Text.IndexOf("Unknown", 0, 7) < 0)
 				{
-					XmlNode value = xmlListItem.Value;
-					string value2 = value.Attributes["name"].Value;
-					if (value2.Length > 0)
+					XmlNode invalidField = xmlListItem.Value;
+					string fieldName = invalidField.Attributes["name"].Value;
+					if (fieldName.Length > 0)
 					{
-						XmlNode xmlNode = m_configNode.SelectSingleNode($".//field[@name='{value2}']");
-						if (xmlNode == null)
+						XmlNode configField = m_configNode.SelectSingleNode($".//field[@name='{fieldName}']");
+						if (configField == null)
 						{
-							xmlNode = m_configNode.SelectSingleNode($".//field[contains(@data_path, \"@name='{value2}'\")]");
+							configField = m_configNode.SelectSingleNode($".//field[contains(@data_path, \"@name='{fieldName}'\")]");
 						}
-						XmlNode xmlNode2 = xmlNode.SelectSingleNode("ancestor::tab");
-						XmlNode xmlNode3 = xmlNode.SelectSingleNode("ancestor::maintab");
-						string value3 = xmlNode2.Attributes["name"].Value;
-						string value4 = xmlNode3.Attributes["name"].Value;
+						XmlNode subTabNode = configField.SelectSingleNode("ancestor::tab");
+						XmlNode mainTabNode = configField.SelectSingleNode("ancestor::maintab");
+						string subTabName = subTabNode.Attributes["name"].Value;
+						string mainTabName = mainTabNode.Attributes["name"].Value;
 						// Broker forms use the mainTab names. Applicants 3 and 4 always do, and
 						// any other number keeps the key unchanged.
-						if (value4 == "tab2ndApp" || value4 == "tab1stApp" || value4 == "mainTab1stApp")
+						if (mainTabName == "tab2ndApp" || mainTabName == "tab1stApp" || mainTabName == "mainTab1stApp")
 						{
-							int applicant = XmlApplicants.GetApplicant(value);
+							int applicant = XmlApplicants.GetApplicant(invalidField);
 							switch (applicant)
 							{
 							case 1:
-								value4 = "tab1stApp";
+								mainTabName = "tab1stApp";
 								if (formIllustration.FormType.Equals(FormType.ProductTransfer))
 								{
-									value4 = "mainTab1stApp";
+									mainTabName = "mainTab1stApp";
 								}
 								break;
 							case 2:
-								value4 = "tab2ndApp";
+								mainTabName = "tab2ndApp";
 								if (formIllustration.FormType.Equals(FormType.ProductTransfer))
 								{
-									value4 = "mainTab2ndApp";
+									mainTabName = "mainTab2ndApp";
 								}
 								break;
 							case 3:
-								value4 = "mainTab3rdApp";
+								mainTabName = "mainTab3rdApp";
 								break;
 							case 4:
-								value4 = "mainTab4thApp";
+								mainTabName = "mainTab4thApp";
 								break;
 							}
 						}
-						else if (m_formType.StartsWith("BTL") && value4.StartsWith("tabProperty"))
+						else if (m_formType.StartsWith("BTL") && mainTabName.StartsWith("tabProperty"))
 						{
-							int property = XmlProperties.GetProperty(value);
-							value4 = "tabProperty" + property;
+							int property = XmlProperties.GetProperty(invalidField);
+							mainTabName = "tabProperty" + property;
 						}
 						Hashtable controlDictionary = m_form.GetControlDictionary();
 						// The key must map to a TabLabel in the control dictionary, otherwise this
 						// throws.
-						if (!(controlDictionary[value4] is TabLabel tabLabel))
+						if (!(controlDictionary[mainTabName] is TabLabel tabLabel))
 						{
-							throw new Exception($"TabLabel {value4} not found");
+							throw new Exception($"TabLabel {mainTabName} not found");
 						}
 						if (tabLabel.Index < 0)
 						{
-							Trace.Write(string.Format("TabLabel {0} is out of scope", value4), "Warning");
+							Trace.Write(string.Format("TabLabel {0} is out of scope", mainTabName), "Warning");
 						}
 						m_tabManager.NewHighLevelTabSelected(tabLabel.Index);
-						int num = 0;
-						XmlNodeList xmlNodeList = xmlNode.SelectNodes("ancestor::cx_selector");
-						XmlNode xmlNode4 = value.ParentNode;
-						XmlNode xmlNode5 = null;
-						if (xmlNodeList.Count > 0)
+						int itemPosition = 0;
+						XmlNodeList selectorNodes = configField.SelectNodes("ancestor::cx_selector");
+						XmlNode itemNode = invalidField.ParentNode;
+						XmlNode selectorNode = null;
+						if (selectorNodes.Count > 0)
 						{
-							xmlNode5 = xmlNodeList[xmlNodeList.Count - 1];
-							string value5 = xmlNode5.Attributes["data_path"].Value;
+							selectorNode = selectorNodes[selectorNodes.Count - 1];
+							string selectorDataPath = selectorNode.Attributes["data_path"].Value;
 							// Counts the data node's 1-based position among its siblings, e.g. the
 							// third repeated item gives 3. Applicant nodes are excluded.
-							if (value5.EndsWith(xmlNode4.Name) && xmlNode4.Name != "applicant")
+							if (selectorDataPath.EndsWith(itemNode.Name) && itemNode.Name != "applicant")
 							{
-								while (xmlNode4 != null)
+								while (itemNode != null)
 								{
-									num++;
-									xmlNode4 = xmlNode4.PreviousSibling;
+									itemPosition++;
+									itemNode = itemNode.PreviousSibling;
 								}
 							}
 						}
-						BriterioTabPageControl briterioTabPageControl = m_form.getTabControl().AllTabPages[value3];
+						BriterioTabPageControl briterioTabPageControl = m_form.getTabControl().AllTabPages[subTabName];
 						// A tab page with a non-empty Tag has a second page whose name ends in
 						// "2", used for items after the first.
-						if (((Control)briterioTabPageControl).Tag != null && ((string)((Control)briterioTabPageControl).Tag).Length > 0 && num > 1)
+						if (((Control)briterioTabPageControl).Tag != null && ((string)((Control)briterioTabPageControl).Tag).Length > 0 && itemPosition > 1)
 						{
-							value3 += "2";
-							briterioTabPageControl = m_form.getTabControl().AllTabPages[value3];
+							subTabName += "2";
+							briterioTabPageControl = m_form.getTabControl().AllTabPages[subTabName];
 						}
 						// For FAF and DIP the form's private handler is invoked by name, with page
 						// 0 as the old tab. Renaming that handler makes GetMethod return null and
@@ -632,23 +618,23 @@ public class InvalidFormDetails : Form
 						catch (NullReferenceException)
 						{
 						}
-						string controlNameFromFieldNode = GetControlNameFromFieldNode(xmlNode);
+						string controlNameFromFieldNode = GetControlNameFromFieldNode(configField);
 						try
 						{
-							if (xmlNodeList.Count > 0)
+							if (selectorNodes.Count > 0)
 							{
 								// Converts to a zero-based index and applies it only when it lies
 								// within the selector's length.
-								int num2 = num - 1;
-								if (xmlNode5.Attributes["control"] != null)
+								int itemIndex = itemPosition - 1;
+								if (selectorNode.Attributes["control"] != null)
 								{
-									string value6 = xmlNode5.Attributes["control"].Value;
-									if (controlDictionary[value6] is OneOfXItems)
+									string selectorControlName = selectorNode.Attributes["control"].Value;
+									if (controlDictionary[selectorControlName] is OneOfXItems)
 									{
-										OneOfXItems oneOfXItems = controlDictionary[value6] as OneOfXItems;
-										if (num2 < oneOfXItems.length)
+										OneOfXItems oneOfXItems = controlDictionary[selectorControlName] as OneOfXItems;
+										if (itemIndex < oneOfXItems.length)
 										{
-											oneOfXItems.current = num2;
+											oneOfXItems.current = itemIndex;
 										}
 									}
 								}
@@ -700,11 +686,10 @@ public class InvalidFormDetails : Form
 	{
 		if (field != null)
 		{
-			XmlNodesEnumerable xmlNodesEnumerable = XmlUtils.GetXmlNodesEnumerable(field, xPathExpressionFindControlAttribute);
-			XmlNode[] array = xmlNodesEnumerable.ToArray();
-			if (array.Length != 0)
+			XmlNode[] controlNames = XmlUtils.GetXmlNodesEnumerable(field, xPathExpressionFindControlAttribute).ToArray();
+			if (controlNames.Length != 0)
 			{
-				return array[0].InnerText;
+				return controlNames[0].InnerText;
 			}
 		}
 		return string.Empty;
