@@ -44,32 +44,32 @@ namespace DorraBex.Offline.CaseTracking.Forms
             if (number == 0)
             {
                 // No rows suitable
-                return 0;
+                return CASETRACK_NOSELECTION_GIVESOLUTION;
             }
             else if (GetNumberDIPsSelectedWithDecision() > 1)
             {
                 // You can only case track one DIP that has had a decision made
-                return -1;
+                return CASETRACK_INVALIDSELECTION;
             }
             else if (CountRowsNotReadyForCaseTrack() > 0)
             {
                 // All cases to be case tracked must have been validated and saved
-                return -4;
+                return CASETRACK_NOTSUBMITTED;
             }
             else if (CountDIPsWithSubmittedFAFs() > 0)
             {
                 // Cannot case track DIPs with FAFs that have been submitted
-                return -5;
+                return CASETRACK_HASFULLAPP_MULTIPLE;
             }
             else if (CountDIPsWithoutDecision() > 0)
             {
                 // All DIP applications to be case tracked require a decision
-                return -6;
+                return CASETRACK_HASNODECISION_MULTIPLE;
             }
             else if (GetNumberCasesSelected("KFI") > 0)
             {
                 // You cannot case track a KFI 
-                return -7;
+                return CASETRACK_CONTAINSILLUSTRATION;
             }
 
             string text;
@@ -80,14 +80,14 @@ namespace DorraBex.Offline.CaseTracking.Forms
 
                 // A single DIP with decision 1 or 3 skips the recent-track interval check and only
                 // gets an extra confirmation.
-                if (selectedCase.Type == "DIP"  && ((selectedCase.Decision == 1) || (selectedCase.Decision == 3)))
+                if (selectedCase.Type == "DIP"  && ((selectedCase.Decision == (int)Decision.Decline) || (selectedCase.Decision == (int)Decision.Accept)))
                 {
                     text = "Please note your Certificate of Mortgage in Principle will only have been amended if you have spoken to a DorraBex Underwriter.  Do you wish to proceed?";
                 }
                 else if (!CaseManager.CaseTrackingAfterIntervalElapsed(selectedCase))
                 {
                     // Cannot case track this case because it was last tracked too recently
-                    return -8;
+                    return CASETRACK_CANTCASETRACK_SINGLE;
                 }
                 else
                 {
@@ -100,7 +100,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
                 {
                     // -10 means the selection is over the allowed maximum. This is checked only
                     // for multiple selections.
-                    return -10;
+                    return CASETRACK_TOOMANYROWSSELECTED;
                 }
                 int trackedNumber = CountRowsCaseTrackedWithinTimeLimit();
 
@@ -111,7 +111,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
                     if (trackedNumber == number)
                     {
                         // Only other alternative is to return no cases
-                        return -9;
+                        return CASETRACK_CANTCASETRACK_MULTIPLE;
                     }
 
                     // For example, 5 selected with 2 recently tracked gives 3, and the message
@@ -141,13 +141,13 @@ namespace DorraBex.Offline.CaseTracking.Forms
                 Cursor.Current = Cursors.WaitCursor;
                 this.CaseTrack();
                 Cursor.Current = Cursors.Default;
-                return 1;
+                return (int)CaseTrackSelectorResult.CaseTrackWorked;
             }
             else
             {
                 // -2 means the user declined. 1 means the request ran, though it may still have
                 // reported a web service error.
-                return -2;
+                return CASETRACK_NOSELECTION;
             }
         }
 

@@ -151,13 +151,13 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 					// Decision 1, 2 and 3 give the decline, refer and accept texts. Any other
 					// value, including 0 for no decision yet, leaves the tip empty.
 					switch (((CaseInfo) row).Decision) {
-						case 1:
+						case (int)Decision.Decline:
 							tip = "Please click 'Details' to view the Decline Decision.";
 							break;
-						case 2:
+						case (int)Decision.Refer:
 							tip = "Please click 'Details' to view the Refer Decision. We will aim to return a decision within 2 working days, following the date of submission and available by clicking 'Case Track'.";
 							break;
-						case 3:
+						case (int)Decision.Accept:
 							tip = "Please click 'Details' to view the Accept Decision. Then click 'Pre-populate' to proceed with the application.";
 							break;
 					}
