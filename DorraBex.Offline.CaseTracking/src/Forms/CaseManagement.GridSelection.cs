@@ -150,7 +150,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 				case "DIP" when row.Status == STATUS_COMPLETE || row.Status == STATUS_READY_TO_CASE_TRACK: {
 					// Decision 1, 2 and 3 give the decline, refer and accept texts. Any other
 					// value, including 0 for no decision yet, leaves the tip empty.
-					switch (((CaseInfo) row).Decision) {
+					switch (row.Decision) {
 						case (int)Decision.Decline:
 							tip = "Please click 'Details' to view the Decline Decision.";
 							break;
@@ -239,10 +239,10 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 				case "FAF":
 				case "BTLFAF":
 					btnDetails.Enabled = true;
-					if (((CaseInfo) caseToUpdate).CaseID.Length > 0) {
-						tip = "View the case tracking details of case " + ((CaseInfo) caseToUpdate).CaseID;
+					if (caseToUpdate.CaseID.Length > 0) {
+						tip = "View the case tracking details of case " + caseToUpdate.CaseID;
 					} else {
-						tip = "View the case tracking details of " + ((CaseInfo) caseToUpdate).Applicant1Title + " " + ((CaseInfo) caseToUpdate).Applicant1Forename + " " + ((CaseInfo) caseToUpdate).Applicant1Surname;
+						tip = "View the case tracking details of " + caseToUpdate.Applicant1Title + " " + caseToUpdate.Applicant1Forename + " " + caseToUpdate.Applicant1Surname;
 					}
 					break;
 				case "KFI":
@@ -580,7 +580,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 			int count = 0;
 			for (int i = 0; i < rows.Count; i++) {
 				Case row = (Case) rows[i];
-				if (grid.IsSelected(i) && row.FormIllustration.FormType == FormType.Dip && ((CaseInfo) row).Decision > 0) {
+				if (grid.IsSelected(i) && row.FormIllustration.FormType == FormType.Dip && row.Decision > 0) {
 					count++;
 				}
 			}
@@ -597,7 +597,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 				Case row = (Case) rows[i];
 				// Counts status 0, plus status 3 cases that have never been submitted
 				// (SubmittedDate still MinValue).
-				if (grid.IsSelected(i) && (((CaseInfo) row).TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='0']").InnerText || (((CaseInfo) row).TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='3']").InnerText && row.SubmittedDate == DateTime.MinValue))) {
+				if (grid.IsSelected(i) && (row.TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='0']").InnerText || (row.TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='3']").InnerText && row.SubmittedDate == DateTime.MinValue))) {
 					count++;
 				}
 			}
@@ -627,8 +627,8 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 					String xpath = @"/index/document[dipSource=" + row.FormID + @" and (transactionStatus=1 or transactionStatus=2)]";
 					// The search index is read under its read lock, which the using block releases
 					// even if the query throws.
-					using (XmlReadLock xmlReadLock = (XmlReadLock) SearchIndex.Instance.Read()) {
-						XmlNodeList dipNodes = ((XmlDocument) xmlReadLock.Data).SelectNodes(xpath);
+					using (XmlReadLock xmlReadLock = SearchIndex.Instance.Read()) {
+						XmlNodeList dipNodes = xmlReadLock.Data.SelectNodes(xpath);
 						if (dipNodes.Count > 0) {
 							count++;
 						}
@@ -643,14 +643,14 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 			int count = 0;
 			for (int i = 0; i < rows.Count; i++) {
 				Case row = (Case) rows[i];
-				if (grid.IsSelected(i) && row.FormIllustration.FormType == FormType.Dip && ((CaseInfo) row).Decision == 0) {
+				if (grid.IsSelected(i) && row.FormIllustration.FormType == FormType.Dip && row.Decision == 0) {
 					// A DIP with no decision is counted only while a pending message for its
 					// CaseID is still waiting in storage.
 					bool isOutboxEmpty = true;
 					if (storageManager.Contains(StorageManager.PENDING_MESSAGES_KEY)) {
 						var pendingApplications = storageManager.GetData(StorageManager.PENDING_MESSAGES_KEY) as ArrayList;
 						foreach (Message message in pendingApplications) {
-							if (message.ApplicationId == ((CaseInfo) row).CaseID) {
+							if (message.ApplicationId == row.CaseID) {
 								isOutboxEmpty = false;
 								break;
 							}
@@ -669,7 +669,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 			int count = 0;
 			for (int i = 0; i < rows.Count; i++) {
 				Case row = (Case) rows[i];
-				if (grid.IsSelected(i) && !row.CaseTrackedByRoute && (((CaseInfo) row).TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='0']").InnerText || ((CaseInfo) row).TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='4']").InnerText)) {
+				if (grid.IsSelected(i) && !row.CaseTrackedByRoute && (row.TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='0']").InnerText || row.TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='4']").InnerText)) {
 					count++;
 				}
 			}
@@ -683,7 +683,7 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 				Case row = (Case) rows[i];
 				// Rows that have a SubmitCommand are left out here, although they are counted by
 				// CountRowsReadyForSubmission. The return value holds row indices, not cases.
-				if (grid.IsSelected(i) && !row.CaseTrackedByRoute && row.SubmitCommand == null && (((CaseInfo) row).TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='0']").InnerText || ((CaseInfo) row).TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='4']").InnerText)) {
+				if (grid.IsSelected(i) && !row.CaseTrackedByRoute && row.SubmitCommand == null && (row.TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='0']").InnerText || row.TransactionStatus == referenceData.SelectSingleNode("caseTracking/transactionStatuses/transactionStatus[@ixvelor_id='4']").InnerText)) {
 					rowIndices.Add(i);
 				}
 			}

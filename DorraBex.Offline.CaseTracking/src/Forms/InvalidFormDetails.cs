@@ -590,7 +590,7 @@ public class InvalidFormDetails : Form
 						BriterioTabPageControl briterioTabPageControl = m_form.getTabControl().AllTabPages[subTabName];
 						// A tab page with a non-empty Tag has a second page whose name ends in
 						// "2", used for items after the first.
-						if (((Control)briterioTabPageControl).Tag != null && ((string)((Control)briterioTabPageControl).Tag).Length > 0 && itemPosition > 1)
+						if (briterioTabPageControl.Tag != null && ((string)briterioTabPageControl.Tag).Length > 0 && itemPosition > 1)
 						{
 							subTabName += "2";
 							briterioTabPageControl = m_form.getTabControl().AllTabPages[subTabName];
