@@ -127,9 +127,8 @@ namespace DorraBex.Offline.XmlManager
                 return;
             }
             XmlNode me = _elementList[0];
-            XPathNodeIterator n = nodeData.CreateNavigator().Select(_compiledCollabValueXpath);
-            XmlNodesEnumerable x = new XmlNodesEnumerable(n);
-            XmlNode[] valueNodes = x.ToArray();
+            XPathNodeIterator valueIterator = nodeData.CreateNavigator().Select(_compiledCollabValueXpath);
+            XmlNode[] valueNodes = new XmlNodesEnumerable(valueIterator).ToArray();
             // Assumes the value path matches at least one node. Only the first match is used.
             XmlNode valueNode = valueNodes[0];
             string theVal = string.Empty;
@@ -225,8 +224,8 @@ namespace DorraBex.Offline.XmlManager
 
             // If the stored value differs from what was written, for example after validation or
             // the data model adjusted it, the manager refreshes to show the stored value.
-            string x = _elementList[0].NodeType == XmlNodeType.Attribute ? _elementList[0].Value : _elementList[0].SelectSingleNode("text()").Value;
-            if (x != xmlData.NullValue && x != theValue)
+            string storedValue = _elementList[0].NodeType == XmlNodeType.Attribute ? _elementList[0].Value : _elementList[0].SelectSingleNode("text()").Value;
+            if (storedValue != xmlData.NullValue && storedValue != theValue)
             {
                 Refresh();
             }

@@ -43,8 +43,7 @@ namespace DorraBex.Offline.XmlManager
 		{
 			// This is a direct cast: a missing key gives null, but a key holding an object that is
 			// not an ITalkToControl throws InvalidCastException.
-			ITalkToControl mgr = (ITalkToControl)(_mgrDictionary[key]);
-			return mgr;
+			return (ITalkToControl)(_mgrDictionary[key]);
 		}
 
 		public XmlEventManager GetEventManager(string key)

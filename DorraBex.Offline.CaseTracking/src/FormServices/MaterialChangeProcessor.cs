@@ -446,17 +446,17 @@ namespace DorraBex.Offline.CaseTracking.FormServices
 
                 //UPdate the FAF kfiRef with the new KFI (if we have one)
                 XmlNode newKFIRefNode = materialChangeDoc.SelectSingleNode("/form/data/field[@name='referenceNumber']");
-                string temp = string.Empty;
+                string newKfiRef = string.Empty;
                 // If the reference field is absent, kfiRef is cleared to an empty string rather
                 // than left as it was.
                 if (newKFIRefNode != null)
                 {
-                    temp = newKFIRefNode.InnerText;
+                    newKfiRef = newKFIRefNode.InnerText;
                 }
                 XmlNode kfiRefNode = formDoc.SelectSingleNode("/form/data/field[@name='kfiRef']");
                 if (kfiRefNode != null)
                 {
-                    kfiRefNode.InnerText = temp;
+                    kfiRefNode.InnerText = newKfiRef;
                 }
                 // The application is saved again even when it has no kfiRef field.
                 storageManager.Add(formInfo.StorageKey, formDoc.SelectSingleNode("/form/data"));

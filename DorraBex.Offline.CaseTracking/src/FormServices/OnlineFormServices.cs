@@ -88,8 +88,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
                 DorraBex.Offline.CaseTracking.Services.KFI.KfiRequest kfiRequest = new DorraBex.Offline.CaseTracking.Services.KFI.KfiRequest(ilnTypeEnum);
                 kfiRequest.Xml = request;
                 DorraBex.Offline.CaseTracking.Services.KFI.IKfiService svcKfi = DorraBex.Offline.CaseTracking.Services.KFI.KfiService.GetKfiService();
-                KfiResponse kfiResponse = svcKfi.RequestKfi(kfiRequest);
-                return kfiResponse;
+                return svcKfi.RequestKfi(kfiRequest);
 
             }
             //we have to catch the soap exception to get at the details element content, which could indicate
@@ -157,8 +156,7 @@ namespace DorraBex.Offline.CaseTracking.FormServices
                 IDipService svcDip = DorraBex.Offline.CaseTracking.Services.DIP.DipService.GetDipService();                
 
                 // No second argument is supplied for the DIP request.
-                DipResponse dipResponse = svcDip.RequestDip(dipRequest, null);
-                return dipResponse;
+                return svcDip.RequestDip(dipRequest, null);
             }
             //we have to catch the soap exception to get at the details element content, which could indicate
             //the a network failure such as loss of connectivity has occured.

@@ -138,8 +138,8 @@ namespace DorraBex.Offline.XmlManager.Routes
         /// </summary>
         private bool RouteShouldBeIncluded(Route route, Enums.FormType formType, Enums.IllustrationType illustrationType)
         {
-            IFormIllustration obj = FormIllustrationFactory.GetFormIllustration(formType, illustrationType);
-            if (route.FsaPermissionLevel >= obj.MinimumFsaPermissionLevel)
+            IFormIllustration formIllustration = FormIllustrationFactory.GetFormIllustration(formType, illustrationType);
+            if (route.FsaPermissionLevel >= formIllustration.MinimumFsaPermissionLevel)
             {
                 return true;
             }
