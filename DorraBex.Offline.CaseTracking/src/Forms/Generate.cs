@@ -344,7 +344,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 				mRadioButtonsArray.Add(newButton);
 			}
 
-			if (this.mSourceFormCase.Decision == 3)
+			if (this.mSourceFormCase.Decision == (int)Decision.Accept)
 			{
 				double ageInDaysValueForDipAcceptDecisionTimeoutInSeconds = 90;
 
@@ -385,7 +385,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 					mRadioButtonsArray.Add(newButton);
 				}
 
-                if (this.mSourceFormCase.Decision == 3)
+                if (this.mSourceFormCase.Decision == (int)Decision.Accept)
                 {
                     using (XmlReadLock readLock = SearchIndex.Instance.Read())
                     {
