@@ -135,7 +135,7 @@ namespace DorraBex.Offline.Forms.Shared.Tools
 
 			// Normalising happens on Validated, which runs after focus leaves. This keeps the text
 			// from being reformatted while the user is still typing.
-			winFormTextBox.Validated += new EventHandler((EventHandler)((object sender, EventArgs args) =>
+			winFormTextBox.Validated += new EventHandler((object sender, EventArgs args) =>
 			{
 				var reflectionProperty = FilteringHelpers.GetPassthroughModelPropertyInfo(proxy.BindingExpression.ResolvedSource, proxy.BindingExpression.ResolvedSourcePropertyName);
 
@@ -162,7 +162,7 @@ namespace DorraBex.Offline.Forms.Shared.Tools
 				if (textBox.Text != textBoxContent)
 					textBox.Text = textBoxContent;
 
-			}));
+			});
 
 			winFormTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler((sender, args) =>
 			{
@@ -182,12 +182,12 @@ namespace DorraBex.Offline.Forms.Shared.Tools
 
 			// Each text change is written through the proxy's Value property, so the model follows
 			// every keystroke that the filter lets through.
-			winFormTextBox.TextChanged += new EventHandler((EventHandler)((sender, args) =>
+			winFormTextBox.TextChanged += new EventHandler((sender, args) =>
 			{
 				// "Value"
 				var proxyPropertyInfo = proxy.GetType().GetProperty(StringUtils.StringFrom.Expr(() => proxy.Value));
 				ValueTransfer.SetModelValue(proxyPropertyInfo, proxy, textBox.Text);
-			}));
+			});
 		}
 
 		internal static void Bind<T>(object dataContext, System.Windows.Forms.Label label, WinFormBindingProxy<T> proxy, string propertyName)
@@ -204,14 +204,14 @@ namespace DorraBex.Offline.Forms.Shared.Tools
                 T yes = (T)((object)true);
                 // The value is set only on a change, to avoid a needless write back to the model.
                 // When proxy.Value is null, this Equals call throws.
-                if (!proxy.Value.Equals((T)yes))
+                if (!proxy.Value.Equals(yes))
                     proxy.Value = yes;
             });
 
             yesNo.NoClicked += new YesNo.Clicked(() =>
             {
                 T no = (T)((object)false);
-                if (!proxy.Value.Equals((T)no))
+                if (!proxy.Value.Equals(no))
                     proxy.Value = no;
             });
         }
@@ -230,15 +230,15 @@ namespace DorraBex.Offline.Forms.Shared.Tools
 				var ctrls = flowLayoutPanel.Controls.Find(enumName, true);
 				var radioButton = (System.Windows.Forms.RadioButton)ctrls[0];
 
-				radioButton.Click += new EventHandler((EventHandler)((sender, args) =>
+				radioButton.Click += new EventHandler((sender, args) =>
 				{
                     // For a Nullable<SomeEnum> property, Enum.Parse needs the enum type itself and
                     // not the Nullable wrapper.
                     var nullableUnderlyingType = typeof(T).IsNullableEnum() ? typeof(T).GetGenericArguments()[0] : typeof(T);
-                    var ymn = (object)Enum.Parse(nullableUnderlyingType, enumName);
-                    if (!proxy.Value.Equals(ymn))
-                        proxy.Value = (T)ymn;
-				}));
+                    var enumValue = Enum.Parse(nullableUnderlyingType, enumName);
+                    if (!proxy.Value.Equals(enumValue))
+                        proxy.Value = (T)enumValue;
+				});
 			}
 		}
 
@@ -317,7 +317,7 @@ namespace DorraBex.Offline.Forms.Shared.Tools
 				if (modelValue != null && NumberUtils.DecimalExtensions.Precision(modelValue) == precisionAttribute.Precision)
 					i.SetValue(t, StringUtils.StringAs.Decimal(value));
 
-				value += "." + new string('0', (int)precisionAttribute.Precision);
+				value += "." + new string('0', precisionAttribute.Precision);
 			}
 
 			return value;
@@ -515,11 +515,11 @@ namespace DorraBex.Offline.Forms.Shared.Tools
 		{
             if (enumName == null)
 			{
-				var ctrls = WinFormBindingFactory.GetBindableList(dataContext, propertyName);
-				foreach (var ctrl in ctrls)
+				var bindableList = WinFormBindingFactory.GetBindableList(dataContext, propertyName);
+				foreach (var bind in bindableList)
 				{
-					var textBoxes = panel.Controls.Find(ctrl.Key, true);
-					var radio = (System.Windows.Forms.RadioButton)textBoxes[0];
+					var radioButtons = panel.Controls.Find(bind.Key, true);
+					var radio = (System.Windows.Forms.RadioButton)radioButtons[0];
 					radio.Checked = false;
 				}
 
