@@ -33,8 +33,8 @@ public class ComponentUpdateService : ServiceClient, IComponentUpdateService
         [SoapDocumentMethod("", RequestNamespace = "http://componentupdates.webservice.raldaro.ixvelor.com", ResponseNamespace = "http://componentupdates.webservice.raldaro.ixvelor.com", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
         public ComponentUpdate getUpdate(ComponentVersion componentVersion, [XmlElement("acceptedFormats")] string[] acceptedFormats)
         {
-            var array = Invoke("getUpdate", new object[2] { componentVersion, acceptedFormats });
-            return (ComponentUpdate)array[0];
+            var results = Invoke("getUpdate", new object[2] { componentVersion, acceptedFormats });
+            return (ComponentUpdate)results[0];
         }
 
         public void getUpdateAsync(ComponentVersion componentVersion, string[] acceptedFormats)
@@ -70,8 +70,8 @@ public class ComponentUpdateService : ServiceClient, IComponentUpdateService
 
     ComponentUpdate IComponentUpdateService.getUpdate(ComponentVersion componentVersion, string[] acceptedFormats)
     {
-        var array = Invoke("getUpdate", new object[2] { componentVersion, acceptedFormats });
-        return (ComponentUpdate)array[0];
+        var results = Invoke("getUpdate", new object[2] { componentVersion, acceptedFormats });
+        return (ComponentUpdate)results[0];
     }
 }
 
