@@ -159,7 +159,7 @@ namespace DorraBex.Offline.Forms.Shared.Model
                 if (mortgageTypeNode != null && !string.IsNullOrEmpty(mortgageTypeNode.InnerText))
                 {
                     //(1=Remortgage, 2=New Loan)
-                    mortgageType = (MortgageType)(("1".Equals(mortgageTypeNode.InnerText)) ? (int)MortgageType.Remortgage : (int)MortgageType.NewLoan);
+                    mortgageType = ("1".Equals(mortgageTypeNode.InnerText)) ? MortgageType.Remortgage : MortgageType.NewLoan;
                 }
 
                 return mortgageType;
