@@ -42,7 +42,7 @@ namespace DorraBex.Offline.Forms.Shared
 			// If the task needs to show a message, use this as the message on the PleaseWaitDialog
 			// (otherwise its just /<i>please wait./</i>).  
 			if (typeof(ITaskWithMessage).IsAssignableFrom(task.GetType()))
-				messageBox.SetDisplayMessage((string)((ITaskWithMessage)task).Message);
+				messageBox.SetDisplayMessage(((ITaskWithMessage)task).Message);
 
 			taskRunner.Tasks.Add(task);
 			taskRunner.Start();
