@@ -80,7 +80,7 @@ namespace DorraBex.Offline.Forms.Registration
         private bool m_bPswdConfirmationMatchButAreIncorrect;
 
         private DateTime m_dtMinDate = DateTime.Parse("01/01/1799");
-        private int m_iDaysIn16Years = Convert.ToInt32((double)16 * 365.25);
+        private int m_iDaysIn16Years = Convert.ToInt32(16 * 365.25);
 
         #endregion
 
