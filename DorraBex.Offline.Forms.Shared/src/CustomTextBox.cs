@@ -65,7 +65,7 @@ namespace DorraBex.Offline.Forms.Shared
 			{
 				// Char 8 is backspace. Returning before the pattern checks keeps it working even
 				// when the caret is past the end of the pattern.
-				if (e.KeyChar == (char)Convert.ToInt32(8))
+				if (e.KeyChar == (char)Keys.Back)
 					return;
 				
 				// An empty format, as set by SetFormat(int), skips all per-position checks and
