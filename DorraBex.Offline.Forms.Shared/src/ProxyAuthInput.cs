@@ -17,17 +17,17 @@ namespace DorraBex.Offline.Forms.Shared
 
         public static DialogResult Show(string proxyAddress, ref string username, ref string password, bool bHasTriedBefore)
 		{
-			ProxyAuthInputForm pasr = new ProxyAuthInputForm(proxyAddress, bHasTriedBefore);
-			pasr.ShowDialog();
+			ProxyAuthInputForm authForm = new ProxyAuthInputForm(proxyAddress, bHasTriedBefore);
+			authForm.ShowDialog();
 
             // The ref arguments are overwritten only on OK; otherwise the caller's values are
             // kept.
-            if (pasr.ReturnValue == DialogResult.OK)
+            if (authForm.ReturnValue == DialogResult.OK)
             {
-				username = pasr.Username;
-				password = pasr.Password;
+				username = authForm.Username;
+				password = authForm.Password;
             }
-			return pasr.ReturnValue;
+			return authForm.ReturnValue;
 		}
 	}
 }

@@ -379,8 +379,8 @@ namespace DorraBex.Offline.Forms.Shared
       }
       else if (control is ITextControl)
       {
-        ITextControl tcc = control as ITextControl;
-        tcc.ControlText = text;
+        ITextControl textControl = control as ITextControl;
+        textControl.ControlText = text;
       }
       else
       {
