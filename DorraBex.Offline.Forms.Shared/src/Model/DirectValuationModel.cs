@@ -38,7 +38,7 @@ namespace DorraBex.Offline.Forms.Shared.Model
         /// </summary>
         public static ValuationDetailState GetContactHeaderLabel(int networksDirectValudationType, int valType, bool isDirectValuationAnswerYes)
         {
-            if (valType == 4)
+            if (valType == (int)ValuationType.VALCOT)
             {
                 return ValuationDetailState.TranscriptRequired_IM0006;
             }
@@ -46,7 +46,7 @@ namespace DorraBex.Offline.Forms.Shared.Model
             
             if (isDirectValuationAnswerYes)
             {
-                if (networksDirectValudationType == 4)
+                if (networksDirectValudationType == (int)DirectValPermission.KeyAccount1)
                 {
                     return ValuationDetailState.PersonDetailsToConductValuation_IM0023;
                 }
@@ -54,7 +54,7 @@ namespace DorraBex.Offline.Forms.Shared.Model
                 return ValuationDetailState.Blank;
             }
 
-            if ((networksDirectValudationType == 1) || (networksDirectValudationType == 2) || (networksDirectValudationType == 3))
+            if ((networksDirectValudationType == (int)DirectValPermission.XIT2) || (networksDirectValudationType == (int)DirectValPermission.ESURV) || (networksDirectValudationType == (int)DirectValPermission.DedicatedProcessing))
             {
                 return ValuationDetailState.EstateAgentDetailsToArrangeValuation_IM0007;
             }

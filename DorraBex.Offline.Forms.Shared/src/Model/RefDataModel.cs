@@ -1,6 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Xml;
 using DorraBex.Offline.Storage;
+using DorraBex.Registration.Core;
 using DorraBex.Shared.Utilities;
 
 namespace DorraBex.Offline.Forms.Shared.Model
@@ -63,10 +64,10 @@ public sealed class RefDataModel
         // missing, reading InnerText throws NullReferenceException.
         switch (valuationType)
         {
-            case 1:
+            case (int)ValuationType.MORTRPT:
                 detail = refData.SelectSingleNode("information_messages/messages[@ixvelor_id='IM0001']").InnerText;
                 break;
-            case 5:
+            case (int)ValuationType.CUSTOMBUILD:
                 detail = refData.SelectSingleNode("information_messages/messages[@ixvelor_id='IM0005']").InnerText;
                 break;
         }             
