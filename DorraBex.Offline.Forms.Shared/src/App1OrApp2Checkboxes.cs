@@ -214,11 +214,11 @@ namespace DorraBex.Offline.Forms.Shared
 				int iControl = 0;
 				if (cbApp1.Checked && !cbApp2.Checked)
 				{
-					iControl = 1;
+					iControl = (int)selectedValues.APP1;
 				}
 				else if (!cbApp1.Checked && cbApp2.Checked)
 				{
-					iControl = 2;
+					iControl = (int)selectedValues.APP2;
 				}
 				else if (cbApp1.Checked && cbApp2.Checked)
 				{
@@ -246,7 +246,7 @@ namespace DorraBex.Offline.Forms.Shared
                         if (value.Length > 0)
                             intState = int.Parse(value);
 
-                        if ((intState & 1) > 0)
+                        if ((intState & (int)selectedValues.APP1) > 0)
                         {
                             cbApp1.Checked = true;
                         }
@@ -255,7 +255,7 @@ namespace DorraBex.Offline.Forms.Shared
                             cbApp1.Checked = false;
                         }
 
-                        if ((intState & 2) > 0)
+                        if ((intState & (int)selectedValues.APP2) > 0)
                         {
                             cbApp2.Checked = true;
                         }
