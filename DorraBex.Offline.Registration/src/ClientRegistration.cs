@@ -293,10 +293,10 @@ namespace DorraBex.Offline.Registration
         /// <returns>True if the web service was called, false if no username was supplied.</returns>
         internal bool ObsoleteRemoveAdministratorFromUser(string adminUserName, ref bool bRemovedUser)
         {
-            // Despite its name, this flag is true when the service was called and the ref flag
+            // This flag is true when the service was called and the ref flag
             // holds the outcome. It is false only for a null or empty name, and then bRemovedUser
             // is left as it was.
-            bool bOpFailed = false;
+            bool bServiceCalled = false;
 
             if (adminUserName != null && adminUserName != string.Empty)
             {
@@ -304,10 +304,10 @@ namespace DorraBex.Offline.Registration
                     DorraBex.Security.UserContext.CurrentUsername, adminUserName);
 
                 // all went well
-                bOpFailed = true;
+                bServiceCalled = true;
             }
 
-            return bOpFailed;
+            return bServiceCalled;
         }
 
         /// <summary>
