@@ -176,16 +176,16 @@ namespace DorraBex.Offline.Forms.Shared
             {
                 // Empty when the first box is empty, even if the second holds digits. The dash
                 // appears only when both parts are filled.
-                string ref1 = string.Empty;
+                string kfiReference = string.Empty;
                 if (tbKFIRef.Text != string.Empty)
                 {
-                    ref1 = tbKFIRef.Text;
+                    kfiReference = tbKFIRef.Text;
                     if (tbKFIRef2.Text != string.Empty)
                     {
-                        ref1 += "-" + tbKFIRef2.Text;
+                        kfiReference += "-" + tbKFIRef2.Text;
                     }
                 }
-                return ref1;
+                return kfiReference;
             }
         }
         // Allows Display only mode
