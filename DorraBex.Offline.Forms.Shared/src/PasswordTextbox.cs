@@ -51,7 +51,6 @@ namespace DorraBex.Offline.Forms.Shared
 
 		/// <summary>
 		/// Constructor that prevents cut, copy and paste from working.
-		/// Survey:C507601:Design:Break:2004-09-29 Disable copy, cut, paste from password boxes
 		/// </summary>
 		/// <param name="maxLength"></param>
 		/// <param name="passwordChar"></param>

@@ -6,8 +6,6 @@ using DorraBex.Shared.Utilities;
 namespace DorraBex.Offline.Forms.Shared
 {
 
-	//Enhancement:5211504:Auto Process (and tidy) offerPayments:2005-12-09 Created a payment method radiobutton component 
-
 	/// <summary>
 	/// A form component for the payment methods, represented by radiobuttons.  This component can be used on any forms
 	/// where the payment methods are shown;

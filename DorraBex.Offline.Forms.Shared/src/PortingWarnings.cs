@@ -76,7 +76,7 @@ namespace DorraBex.Offline.Forms.Shared
                 return false;
 
             //
-            //v1.7 PRDBUG00006108 Porting Enhancement - Disable the close of loan warning.
+            //Disable the close of loan warning.
             //
             bool notifyCloseLoan = ReferenceDataManager.ObsoleteGetSystemParameterAsBool(ReferenceDataManager.DIP_FAF_PORTING);
 
