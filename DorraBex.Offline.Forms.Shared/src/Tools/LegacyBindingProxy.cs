@@ -38,11 +38,11 @@ namespace DorraBex.Offline.Forms.Shared.Tools
         {
             var path = StringUtils.StringFrom.Expr(bindingExpressionPath);
 
-            var f = bindingExpressionPath.Compile();
+            var readValue = bindingExpressionPath.Compile();
 
-            var x = f();
+            var initialValue = readValue();
 
-            if (x == null)
+            if (initialValue == null)
             {
                 // A null initial value is passed on as default(T), so value types get their zero
                 // value.
@@ -52,12 +52,12 @@ namespace DorraBex.Offline.Forms.Shared.Tools
             {
                 // Non-string values are converted with ToString only when T is string; any other
                 // type mismatch makes the cast below throw.
-                if (typeof(T) != x.GetType() && typeof(T) == typeof(string))
+                if (typeof(T) != initialValue.GetType() && typeof(T) == typeof(string))
                 {
-                    x = x.ToString();
+                    initialValue = initialValue.ToString();
                 }
 
-                setter((T) x);
+                setter((T) initialValue);
             }
 
             // The binding path comes from the same expression, so later source changes reach the
