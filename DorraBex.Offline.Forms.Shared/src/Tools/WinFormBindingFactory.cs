@@ -300,22 +300,22 @@ namespace DorraBex.Offline.Forms.Shared.Tools
 			return content;
 		}
 
-		static string ExpandDecimalPrecision(PropertyInfo i, object t, string value)
+		static string ExpandDecimalPrecision(PropertyInfo property, object model, string value)
 		{
 			if (String.IsNullOrEmpty(value))
 				return value;
 
-			var precisionAttribute = i.GetCustomAttribute<DecimalPrecisionAttribute>();
+			var precisionAttribute = property.GetCustomAttribute<DecimalPrecisionAttribute>();
 
 			// Zeros are padded only when the text has no '.' yet. With a precision of 2, the text
 			// "5" becomes "5.00".
 			if (precisionAttribute != null && precisionAttribute.Precision > 0 && value.Contains('.') == false)
 			{
-				var modelValue = (decimal?)i.GetValue(t);
+				var modelValue = (decimal?)property.GetValue(model);
 				// When the model value already has full precision, it is first reset to the parsed
 				// whole number, so the padded text and the model start from the same value.
 				if (modelValue != null && NumberUtils.DecimalExtensions.Precision(modelValue) == precisionAttribute.Precision)
-					i.SetValue(t, StringUtils.StringAs.Decimal(value));
+					property.SetValue(model, StringUtils.StringAs.Decimal(value));
 
 				value += "." + new string('0', precisionAttribute.Precision);
 			}
