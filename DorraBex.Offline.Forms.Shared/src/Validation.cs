@@ -109,8 +109,6 @@ namespace DorraBex.Offline.Forms.Shared
 			// Only the displayed text is checked, not SelectedIndex.
 			if (string.IsNullOrEmpty(item))
 			{
-				string s = UIMessageManager.GetString(UIMessage.MustSelectListItem);
-
 				// The entry name, such as "product group", fills the placeholder of the
 				// MustSelectListItem message.
 				error.SetError(cboProductGroup, String.Format(UIMessageManager.GetString(UIMessage.MustSelectListItem), definition));
