@@ -767,7 +767,7 @@ namespace DorraBex.Offline.Forms.Registration
                         authenticator.Authenticate(credential, credentialsKey);
                         errorProvider.SetError(tbNewPassword, "Your Password cannot be the same as any of your Security Answers. Please re-enter.");
                     }
-                    catch (AuthenticationException e1)
+                    catch (AuthenticationException)
                     {
                         // This exception can be thrown any time the passed credentials are not authenticated.
                         // If this exception is thrown we know the new password does not match any current security answer and
@@ -842,7 +842,7 @@ namespace DorraBex.Offline.Forms.Registration
                         bAreSame = true;
                         m_bPswdConfirmationDontMatch = false;
                     }
-                    catch(AuthenticationException e)
+                    catch(AuthenticationException)
                     {
                         this.credentialsKey = null;
                         bAreSame = false;

@@ -388,7 +388,7 @@ namespace DorraBex.Offline.Forms.Shared
                     ((TextBox)sender).SelectionStart = selPos;
                 }
 
-                catch (Exception exc)
+                catch (Exception)
                 {
                     // Do nothing ;;  ... could be an insert or something, cannot do some stuff at alll for text-file lengths and address matching ... also cannot populate the control to its absolute maximum.
                 }
@@ -424,7 +424,7 @@ namespace DorraBex.Offline.Forms.Shared
                     if (selPos >= 0)
                         ((TextBox)sender).SelectionStart = selPos;
                 }
-                catch (Exception exc)
+                catch (Exception)
                 {
                     // Do nothing ;;  ... could be an insert or something, cannot do some stuff at alll for text-file lengths and address matching ... also cannot populate the control to its absolute maximum.
                 }
