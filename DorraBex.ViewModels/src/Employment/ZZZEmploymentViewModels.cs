@@ -28,7 +28,7 @@ namespace DorraBex.ViewModels.Employment
             _dataModel = dataModel;
         }
 
-        [Passthrough(TagNames.WhiteKeyedBlade)]
+        [Passthrough(TagNames.Address)]
         public PropertyLocation? Location
         {
             get { return _dataModel.Location; }
@@ -98,7 +98,7 @@ namespace DorraBex.ViewModels.Employment
         {
         }
 
-        [Passthrough(TagNames.Address6To14)]
+        [Passthrough(TagNames.Address)]
         [Label("Is the address a UK Address?")]
         public bool? IsUkAddress
         {
@@ -114,7 +114,7 @@ namespace DorraBex.ViewModels.Employment
         public bool IsUkAddressVisible =>
             _dataModel.IsRelevant(StringFrom.Expr(() => IsUkAddress));
 
-        [Passthrough(TagNames.Address6To15)]
+        [Passthrough(TagNames.Address)]
         [Label("Flat/Floor Number")]
         public string FlatFloorNumber
         {
@@ -126,7 +126,7 @@ namespace DorraBex.ViewModels.Employment
         public bool FlatFloorNumberVisible =>
             _dataModel.IsRelevant(StringFrom.Expr(() => FlatFloorNumber));
 
-        [Passthrough(TagNames.Address6To16)]
+        [Passthrough(TagNames.Address)]
         [Label("House Name")]
         public string BuildingName
         {
@@ -138,7 +138,7 @@ namespace DorraBex.ViewModels.Employment
         public bool BuildingNameVisible =>
             _dataModel.IsRelevant(StringFrom.Expr(() => BuildingName));
 
-        [Passthrough(TagNames.Address6To17)]
+        [Passthrough(TagNames.Address)]
         [Label("House Number")]
         public string BuildingNumber
         {
@@ -150,7 +150,7 @@ namespace DorraBex.ViewModels.Employment
         public bool BuildingNumberVisible =>
             _dataModel.IsRelevant(StringFrom.Expr(() => BuildingNumber));
 
-        [Passthrough(TagNames.Address6To18)]
+        [Passthrough(TagNames.Address)]
         [Label("Street")]
         public string Street
         {
@@ -162,7 +162,7 @@ namespace DorraBex.ViewModels.Employment
         public bool StreetVisible =>
             _dataModel.IsRelevant(StringFrom.Expr(() => Street));
 
-        [Passthrough(TagNames.Address6To19)]
+        [Passthrough(TagNames.Address)]
         [Label("District")]
         public string District
         {
@@ -174,7 +174,7 @@ namespace DorraBex.ViewModels.Employment
         public bool DistrictVisible =>
             _dataModel.IsRelevant(StringFrom.Expr(() => District));
 
-        [Passthrough(TagNames.Address6To20)]
+        [Passthrough(TagNames.Address)]
         [Label("Town")]
         public string Town
         {
@@ -186,7 +186,7 @@ namespace DorraBex.ViewModels.Employment
         public bool TownVisible =>
             _dataModel.IsRelevant(StringFrom.Expr(() => Town));
 
-        [Passthrough(TagNames.Address6To21)]
+        [Passthrough(TagNames.Address)]
         [Label("County")]
         public string County
         {
@@ -198,7 +198,7 @@ namespace DorraBex.ViewModels.Employment
         public bool CountyVisible =>
             _dataModel.IsRelevant(StringFrom.Expr(() => County));
 
-        [Passthrough(TagNames.Address6To22)]
+        [Passthrough(TagNames.Address)]
         [Label("Country")]
         public Country? Country
         {
@@ -210,7 +210,7 @@ namespace DorraBex.ViewModels.Employment
         public bool CountryVisible =>
             _dataModel.IsRelevant(StringFrom.Expr(() => Country));
 
-        [Passthrough(TagNames.Address6To23)]
+        [Passthrough(TagNames.Address)]
         [Label("Postcode")]
         public string PostalCode
         {

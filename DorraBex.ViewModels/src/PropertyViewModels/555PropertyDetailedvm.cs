@@ -36,7 +36,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
             };
         }
 
-        [Passthrough(TagNames.Derpybodies)]
+        [Passthrough(TagNames.PropertyDetails)]
         public bool? IsPrimaryResidence
         {
             get { return _propertyDetails.IsPrimaryResidence; }
@@ -51,7 +51,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
         public bool IsPrimaryResidenceVisible =>
             _propertyDetails.IsRelevant(StringFrom.Expr(() => IsPrimaryResidence)) && !(_newLoanDataModel.IsRelevant(StringFrom.Expr(() => _newLoanDataModel.IsSharedOwnership)) && _newLoanDataModel.IsSharedOwnership == true);
 
-        [Passthrough(TagNames.Bravekid)]
+        [Passthrough(TagNames.PropertyDetails)]
         public bool? IsSelfBuild
         {
             get { return _propertyDetails.IsSelfBuild; }
@@ -61,7 +61,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
         public bool IsSelfBuildVisible =>
             _propertyDetails.IsRelevant(StringFrom.Expr(() => IsSelfBuild));
 
-        [Passthrough(TagNames.Zombieguy)]
+        [Passthrough(TagNames.PropertyDetails)]
         public bool? IsPrivateSale
         {
             get { return _propertyDetails.IsPrivateSale; }
@@ -71,7 +71,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
         public bool IsPrivateSaleVisible =>
             _propertyDetails.IsRelevant(StringFrom.Expr(() => IsPrivateSale));
 
-        [Passthrough(TagNames.Chickena)]
+        [Passthrough(TagNames.PropertyDetails)]
         public bool? IsExLocalAuthority
         {
             get { return _propertyDetails.IsExLocalAuthority; }
@@ -81,7 +81,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
         public bool IsExLocalAuthorityVisible =>
             _propertyDetails.IsRelevant(StringFrom.Expr(() => IsExLocalAuthority));
 
-        [Passthrough(TagNames.Sevento1)]
+        [Passthrough(TagNames.PropertyDetails)]
         public bool? IsExMinistryOfDefenceOrHousingAssociation
         {
             get { return _propertyDetails.IsExMinistryOfDefenceOrHousingAssociation; }
@@ -95,7 +95,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
         public bool IsExMinistryOfDefenceOrHousingAssociationVisible =>
             _propertyDetails.IsRelevant(StringFrom.Expr(() => _propertyDetails.IsExMinistryOfDefenceOrHousingAssociation));
 
-        [Passthrough(TagNames.Lazyguy)]
+        [Passthrough(TagNames.PropertyDetails)]
         public int? YearBuilt
         {
             get { return _propertyDetails.YearBuilt; }
@@ -109,7 +109,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
         /// This reads shared ownership from the property details. The visibility rule for primary
         /// residence reads the loan model's copy instead.
         /// </summary>
-        [Passthrough(TagNames.SquareA)]
+        [Passthrough(TagNames.PropertyDetails)]
         public bool? IsSharedOwnership
         {
             get { return _propertyDetails.IsSharedOwnership; }
@@ -151,7 +151,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
             get { return _addressViewModel; }
         }
 
-        [Passthrough(TagNames.Flowerpot)]
+        [Passthrough(TagNames.PropertyDetails)]
         public int? LeaseholdRemainingTerm
         {
             get { return _propertyDetails.LeaseholdRemainingTerm; }
@@ -161,7 +161,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
         public bool LeaseholdRemainingTermVisible =>
             _propertyDetails.IsRelevant(StringFrom.Expr(() => LeaseholdRemainingTerm));
 
-        [Passthrough(TagNames.MildRed)]
+        [Passthrough(TagNames.PropertyDetails)]
         public bool? BuiltWithinSixMonths
         {
             get { return _propertyDetails.BuiltWithinSixMonths; }
@@ -171,7 +171,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
         public bool BuiltWithinSixMonthsVisible =>
             _propertyDetails.IsRelevant(StringFrom.Expr(() => BuiltWithinSixMonths));
 
-        [Passthrough(TagNames.Backslash)]
+        [Passthrough(TagNames.PropertyDetails)]
         public bool? BuilderRegistered
         {
             get { return _propertyDetails.BuilderRegistered; }
@@ -192,7 +192,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
             set { SetField(ref _builderRegisteredLabel, value, () => BuilderRegisteredLabel); }
         }
 
-        [Passthrough(TagNames.Forwardslash)]
+        [Passthrough(TagNames.PropertyDetails)]
         public string BuilderName
         {
             get { return _propertyDetails.BuilderName; }
@@ -202,7 +202,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
         public bool BuilderNameVisible =>
             _propertyDetails.IsRelevant(StringFrom.Expr(() => BuilderName));
 
-        [Passthrough(TagNames.Vertiline)]
+        [Passthrough(TagNames.PropertyDetails)]
         public bool? PropertyCustomerReceiveDiscounts
         {
             get { return _propertyDetails.PropertyCustomerReceiveDiscounts; }
@@ -212,7 +212,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
         public bool PropertyCustomerReceiveDiscountsVisible =>
             _propertyDetails.IsRelevant(StringFrom.Expr(() => PropertyCustomerReceiveDiscounts));
 
-        [Passthrough(TagNames.Horizont)]
+        [Passthrough(TagNames.PropertyDetails)]
         public int? IncentivesAmount
         {
             get { return _propertyDetails.IncentivesAmount; }
@@ -227,7 +227,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
         /// Discount details are shown or hidden by their own relevance rule. The discounts answer
         /// does not gate them here.
         /// </summary>
-        [Passthrough(TagNames.Backdot)]
+        [Passthrough(TagNames.PropertyDetails)]
         public string PropertyDiscountDetails
         {
             get { return _propertyDetails.PropertyDiscountDetails; }
@@ -254,7 +254,7 @@ namespace DorraBex.ViewModels.PropertyViewModels
             _valuation = RegisterDataModel(TagNames.Valuation, valuation);
         }
 
-        [Passthrough(TagNames.Creditcard)]
+        [Passthrough(TagNames.Valuation)]
         public ValuationType? Type
         {
             get { return _valuation.Type; }
@@ -282,14 +282,14 @@ namespace DorraBex.ViewModels.PropertyViewModels
             _propertyDetails = RegisterDataModel(TagNames.PropertyDetails, propertyDetails);
         }
 
-        [Passthrough(TagNames.Icecream)]
+        [Passthrough(TagNames.PropertyDetails)]
         public decimal? AnnualGroundRent
         {
             get { return _propertyDetails.AnnualGroundRent; }
             set { _propertyDetails.AnnualGroundRent = value; }
         }
 
-        [Passthrough(TagNames.Cross)]
+        [Passthrough(TagNames.PropertyDetails)]
         public decimal? AnnualServiceCharges
         {
             get { return _propertyDetails.AnnualServiceCharges; }
