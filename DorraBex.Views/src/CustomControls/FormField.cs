@@ -122,22 +122,22 @@ namespace DorraBex.Views.CustomControls
                     return;
                 }
 
-                var binding2 = new MultiBinding
+                var ciTextBinding = new MultiBinding
                 {
                     Converter = new Converters.FormFieldControlToCITextConverter(),
                     Mode = BindingMode.OneWay
                 };
-                binding2.Bindings.Add(new Binding
+                ciTextBinding.Bindings.Add(new Binding
                 {
                     Source = child,
                     Path = new PropertyPath(ContextualInformation.IdProperty)
                 });
-                binding2.Bindings.Add(new Binding
+                ciTextBinding.Bindings.Add(new Binding
                 {
                     Source = child,
                     Path = new PropertyPath(ContextualInformation.FormTypeProperty)
                 });
-                binding2.Bindings.Add(new Binding
+                ciTextBinding.Bindings.Add(new Binding
                 {
                     Source = child,
                     Path = new PropertyPath(ContextualInformation.IllustrationTypeProperty)
@@ -147,25 +147,25 @@ namespace DorraBex.Views.CustomControls
                 {
                     Name = "ScreenText"
                 };
-                screenText.SetBinding(ScreenText.RtfProperty, binding2);
+                screenText.SetBinding(ScreenText.RtfProperty, ciTextBinding);
 
                 // Only the popup added in the constructor is expected here; if none is found, the
                 // label and visibility bindings still apply but no contextual help is shown.
                 _popup = Children.OfType<Popup>().FirstOrDefault();
                 if (_popup != null)
                 {
-                    var binding3 = new MultiBinding
+                    var isOpenBinding = new MultiBinding
                     {
                         Converter = new Converters.CIPopupIsOpenConverter(),
                         Mode = BindingMode.OneWay
                     };
-                    binding3.Bindings.Add(new Binding
+                    isOpenBinding.Bindings.Add(new Binding
                     {
                         Source = child,
                         Path = new PropertyPath("IsKeyboardFocusWithin"),
                         Mode = BindingMode.OneWay
                     });
-                    binding3.Bindings.Add(new Binding
+                    isOpenBinding.Bindings.Add(new Binding
                     {
                         Source = screenText,
                         Path = new PropertyPath("Rtf"),
@@ -181,7 +181,7 @@ namespace DorraBex.Views.CustomControls
                     // The converter decides from the child's keyboard focus and the resolved RTF
                     // text whether the popup is open, so focus moving in or out of the child opens
                     // or closes it.
-                    _popup.SetBinding(Popup.IsOpenProperty, binding3);
+                    _popup.SetBinding(Popup.IsOpenProperty, isOpenBinding);
                     _popup.Opened += PopupOnOpened;
                     _popup.Closed += PopupOnClosed;
                 }
@@ -213,7 +213,7 @@ namespace DorraBex.Views.CustomControls
         /// <summary>
         ///     Handles the change the window is moving - see the note above
         /// </summary>
-        private void WindowLocationChanged(WindowLocationChangedEvent fred)
+        private void WindowLocationChanged(WindowLocationChangedEvent locationChangedEvent)
         {
             if (_popup == null)
             {
