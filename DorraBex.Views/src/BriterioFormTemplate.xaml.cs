@@ -48,21 +48,21 @@ namespace DorraBex.Views {
 
             // Determine the Position of the MouseClick using the Point object
 
-            var s = wpfForm.PointFromScreen(mouseScreenPosition);
+            var clickPoint = wpfForm.PointFromScreen(mouseScreenPosition);
 
             // Use VisualTreeHelper to determine the UIElement that was clicked on
-            var ht = VisualTreeHelper.HitTest(wpfForm, s);
+            var hitTestResult = VisualTreeHelper.HitTest(wpfForm, clickPoint);
 
             // bail if clicking on nothing
 
-            if (ht == null)
+            if (hitTestResult == null)
                 return;
 
             switch (e.Key) {
                     case Key.F1: {
                         // F1 logs the nearest contextual information id, found by walking up from
                         // the hit element; nothing is logged when none exists.
-                        var contextualInformationId = FindAncestorContextualInformationId(ht.VisualHit);
+                        var contextualInformationId = FindAncestorContextualInformationId(hitTestResult.VisualHit);
                         if (!string.IsNullOrWhiteSpace(contextualInformationId)) {
                             SystemOptions.ApplicationEvents.Publish(new DebugOutputLogEvent(DebugOutputLogEvent.TypeEnum.ContextInfo, contextualInformationId));
                         }
@@ -74,7 +74,7 @@ namespace DorraBex.Views {
                   case Key.F2: {
 
                       // get the Path to this control
-                        var fullAutomationPath = FindFullAutomationPath(ht.VisualHit);
+                        var fullAutomationPath = FindFullAutomationPath(hitTestResult.VisualHit);
 
                         // The path is gathered from child to parent, so it is reversed to read
                         // from the outer element down, e.g. "btn|panel|win" becomes
@@ -102,9 +102,9 @@ namespace DorraBex.Views {
 
             // get all the parents name each time stopping at the window level
             if (depObj is FrameworkElement) {
-                var s = AutomationProperties.GetAutomationId(depObj);
-                if (!string.IsNullOrWhiteSpace(s))
-                    currentPath = $"{currentPath}{(string.IsNullOrWhiteSpace(currentPath) ? string.Empty : "|")}{s}";
+                var automationId = AutomationProperties.GetAutomationId(depObj);
+                if (!string.IsNullOrWhiteSpace(automationId))
+                    currentPath = $"{currentPath}{(string.IsNullOrWhiteSpace(currentPath) ? string.Empty : "|")}{automationId}";
             }
 
             return FindFullAutomationPath(VisualTreeHelper.GetParent(depObj),
@@ -121,9 +121,9 @@ namespace DorraBex.Views {
 
             // get all the parents name each time stopping at the window level 
             if (depObj is FrameworkElement) {
-                var s = AutomationProperties.GetAutomationId(depObj);
-                if (!string.IsNullOrWhiteSpace(s))
-                    return s;
+                var automationId = AutomationProperties.GetAutomationId(depObj);
+                if (!string.IsNullOrWhiteSpace(automationId))
+                    return automationId;
             }
 
             return FindAncestorAutomationId(VisualTreeHelper.GetParent(depObj));
@@ -138,9 +138,9 @@ namespace DorraBex.Views {
 
             // get all the parents name each time stopping at the window level 
             if (depObj is FrameworkElement) {
-                var s = ContextualInformation.GetId(depObj);
-                if (!string.IsNullOrWhiteSpace(s))
-                    return s;
+                var contextualInformationId = ContextualInformation.GetId(depObj);
+                if (!string.IsNullOrWhiteSpace(contextualInformationId))
+                    return contextualInformationId;
             }
 
             return FindAncestorContextualInformationId(VisualTreeHelper.GetParent(depObj));
