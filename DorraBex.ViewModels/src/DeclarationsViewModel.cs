@@ -66,7 +66,7 @@ namespace DorraBex.ViewModels
         /// </summary>
         public bool IsSharedOwnershipVisible
         {
-            get { return ((ModelBase)_newLoanDataModel).IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _newLoanDataModel.IsSharedOwnership)); }
+            get { return _newLoanDataModel.IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _newLoanDataModel.IsSharedOwnership)); }
         }
 
         [Passthrough("")]
@@ -78,7 +78,7 @@ namespace DorraBex.ViewModels
 
         public bool IsCustomBuildVisible
         {
-            get { return ((ModelBase)_newLoanDataModel).IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _newLoanDataModel.IsCustomBuild)); }
+            get { return _newLoanDataModel.IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _newLoanDataModel.IsCustomBuild)); }
         }
 
         [Passthrough("")]
@@ -90,7 +90,7 @@ namespace DorraBex.ViewModels
 
         public bool IsUpfrontPrimaryResidenceVisible
         {
-            get { return ((ModelBase)_newLoanDataModel).IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _newLoanDataModel.IsUpfrontPrimaryResidence)); }
+            get { return _newLoanDataModel.IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _newLoanDataModel.IsUpfrontPrimaryResidence)); }
         }
 
         [Passthrough("")]
@@ -102,18 +102,18 @@ namespace DorraBex.ViewModels
 
         public bool IsEitherApplicantGuarantorVisible
         {
-            get { return ((ModelBase)_newLoanDataModel).IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _newLoanDataModel.IsEitherApplicantGuarantor)); }
+            get { return _newLoanDataModel.IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _newLoanDataModel.IsEitherApplicantGuarantor)); }
         }
 
         // Show/Hide properties via IsRelevant
         public bool ShowSharedOwnership
         {
-            get { return ((ModelBase)_newLoanDataModel).IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _newLoanDataModel.IsSharedOwnership)) && IsSharedOwnership == true; }
+            get { return _newLoanDataModel.IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _newLoanDataModel.IsSharedOwnership)) && IsSharedOwnership == true; }
         }
 
         public bool ShowCustomBuild
         {
-            get { return ((ModelBase)_newLoanDataModel).IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _newLoanDataModel.IsCustomBuild)) && IsCustomBuild == true; }
+            get { return _newLoanDataModel.IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _newLoanDataModel.IsCustomBuild)) && IsCustomBuild == true; }
         }
 
         [Passthrough(ModelFinancialHistory), Label("Do any of the applicants have buy-to-let mortgaged properties?")]
@@ -125,7 +125,7 @@ namespace DorraBex.ViewModels
 
         public bool HasMortgagedBtlsVisible
         {
-            get { return ((ModelBase)_financialHistoryDataModel).IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _financialHistoryDataModel.HasMortgagedBtls)); }
+            get { return _financialHistoryDataModel.IsRelevant(StringUtils.StringFrom.Expr<bool?>(() => _financialHistoryDataModel.HasMortgagedBtls)); }
         }
 
         [Passthrough(ModelFinancialHistory), Label("How many buy-to-let mortgaged properties on completion of this loan?")]
@@ -137,7 +137,7 @@ namespace DorraBex.ViewModels
 
         public bool HowManyBtlsVisible
         {
-            get { return ((ModelBase)_financialHistoryDataModel).IsRelevant(StringUtils.StringFrom.Expr<int?>(() => _financialHistoryDataModel.HowManyBtls)); }
+            get { return _financialHistoryDataModel.IsRelevant(StringUtils.StringFrom.Expr<int?>(() => _financialHistoryDataModel.HowManyBtls)); }
         }
 
         /// <summary>

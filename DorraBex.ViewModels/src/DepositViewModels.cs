@@ -125,7 +125,7 @@ namespace DorraBex.ViewModels
 
         public bool AmountVisible
         {
-            get { return ((ModelBase)_deposit).IsRelevant(StringUtils.StringFrom.Expr<decimal?>(() => _deposit.Amount)); }
+            get { return _deposit.IsRelevant(StringUtils.StringFrom.Expr<decimal?>(() => _deposit.Amount)); }
         }
 
         [Passthrough("")]
@@ -137,7 +137,7 @@ namespace DorraBex.ViewModels
 
         public bool SourceOfDepositVisible
         {
-            get { return ((ModelBase)_deposit).IsRelevant(StringUtils.StringFrom.Expr<DepositSource?>(() => _deposit.SourceOfDeposit)); }
+            get { return _deposit.IsRelevant(StringUtils.StringFrom.Expr<DepositSource?>(() => _deposit.SourceOfDeposit)); }
         }
 
         protected override void HandleLocalPropertyChanged(object sender, PropertyChangedEventArgs args)

@@ -33,7 +33,7 @@ namespace DorraBex.ViewModels
     public class MortgageViewModel : ViewModelBase
     {
         public MortgageViewModel(Mortgage mortgage, NewLoanDataModel newLoanDataModel)
-            : base((ModelBase)newLoanDataModel)
+            : base(newLoanDataModel)
         {
             // Two separate view models wrap the same repayment vehicle collection, so the main
             // view and the summary each keep their own selection and buttons.

@@ -51,7 +51,7 @@ namespace DorraBex.ViewModels
                 applicantTab.AddSubTab(new PersonalViewModel(Model.Applicants, applicant, Model.FinancialHistory.Occupiers, Model.Metadata) { Id = "Personal", Text = "Personal" });
                 // Only the first applicant edits the shared dependants list; the second gets the
                 // null variant over the same list, cast so both branches share one type.
-                applicantTab.AddSubTab(i == 0 ? new OccupiersViewModel(Model.FinancialHistory.Occupiers, applicant) { Id = "Occupiers", Text = "Dependants" } : (OccupiersViewModel) new NullOccupiersViewModel(Model.FinancialHistory.Occupiers, applicant) { Id = "Occupiers", Text = "Dependants" });
+                applicantTab.AddSubTab(i == 0 ? new OccupiersViewModel(Model.FinancialHistory.Occupiers, applicant) { Id = "Occupiers", Text = "Dependants" } : new NullOccupiersViewModel(Model.FinancialHistory.Occupiers, applicant) { Id = "Occupiers", Text = "Dependants" });
                 applicantTab.AddSubTab(new CountriesViewModel(applicant, currentApplicantNumber) { Id = "Countries", Text = "Countries" });
                 applicantTab.AddSubTab(new ResidenceViewModel(applicant.Residence, applicant) { Id = "Residence", Text = "Current Address" });
                 applicantTab.AddSubTab(new ResidenceOptionalViewModel(applicant) { Id = "ResidenceOptional", Text = "Optional Address" });
