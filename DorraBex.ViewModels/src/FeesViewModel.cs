@@ -209,12 +209,12 @@ namespace DorraBex.ViewModels
 
             // This repeats the check above without the ERC, so the fees-only flag can be true
             // while the ERC payment option is still unanswered.
-            var feesToChargesCheckBoxVisibile = (ProductVisible && IsPayOptUnanswered(Product))
-                                             || (ApplicationVisible && IsPayOptUnanswered(Application))
-                                             || (ValuationVisible && IsPayOptUnanswered(Valuation))
-                                             || (InterestOnlyConversionVisible && IsPayOptUnanswered(InterestOnlyConversion));
+            var anyVisibleFeeUnanswered = (ProductVisible && IsPayOptUnanswered(Product))
+                                       || (ApplicationVisible && IsPayOptUnanswered(Application))
+                                       || (ValuationVisible && IsPayOptUnanswered(Valuation))
+                                       || (InterestOnlyConversionVisible && IsPayOptUnanswered(InterestOnlyConversion));
 
-            AreAllVisibleFeesPaymentOptionsAnswered = !feesToChargesCheckBoxVisibile;
+            AreAllVisibleFeesPaymentOptionsAnswered = !anyVisibleFeeUnanswered;
         }
 
         /// <summary>
