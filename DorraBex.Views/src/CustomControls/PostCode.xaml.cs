@@ -103,12 +103,12 @@ namespace DorraBex.Views.CustomControls
       }
       else
       {
-        var numberParts = newValue.Split('-');
+        var postCodeParts = newValue.Split('-');
 
-        if (numberParts.Length == 2)
+        if (postCodeParts.Length == 2)
         {
-          postCode._partOne = numberParts[0];
-          postCode._partTwo = numberParts[1];
+          postCode._partOne = postCodeParts[0];
+          postCode._partTwo = postCodeParts[1];
         }
       }
 
