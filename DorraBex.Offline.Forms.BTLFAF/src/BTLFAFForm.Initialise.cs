@@ -618,7 +618,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             }
             #endregion
 
-            //ENX-2150 - Set the "need cashback incentive" state
+            //Set the "need cashback incentive" state
             if (ShouldAskAboutCashbackIncentives())
             {
                 //Called mainly when the form is arriving from continuation from a previous call or from paypoint

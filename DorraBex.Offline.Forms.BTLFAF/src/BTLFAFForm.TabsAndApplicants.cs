@@ -33,7 +33,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 return;
             }
 
-            // QA 7.05.4.1276 - stop trying to colour MVC tabs in legacy code
+            // stop trying to colour MVC tabs in legacy code
             if (DorraBex.Forms.Controls.LegacyTabHelpers.IsViewModelManagedTab(tabName))
             {
                 // These tabs are not part of the legacy tab control, so there is no config node or
@@ -42,8 +42,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
             }
 
             // use parent tabs for some sub tabs (former pages - not yet converted)
-            // QA 7.05.4.1276: removed tabNatureOfOccupancy/Optional mappings (MVC now, parents don't exist).
-            // QA 7.05.4.1277: removed tabLandlord/tabLandlordApp2 → tab1stApp AND tabLandlord → tabCurrentAddress* mappings.
+            // removed tabNatureOfOccupancy/Optional mappings (MVC now, parents don't exist).
+            // removed tabLandlord/tabLandlordApp2 → tab1stApp AND tabLandlord → tabCurrentAddress* mappings.
             string tabNameProcessed = tabName;
             // Colouring for the second applicant tab is driven by the first applicant tab's config
             // node. The applicant position is still taken from the original tabName further down.
@@ -61,7 +61,6 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 tabNameProcessed = "tabProperty1";
             }
 
-            // QA 7.05.4.1272
             int applicantPos = -1;
             int propertyPos = -1;
 
@@ -121,7 +120,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
 
                     // applicantPos stays zero-based, unlike the XPath position, because IsTabValid
                     // passes it on as the validation context.
-                    applicantPos = CurrentApplicantIndex; // QA 7.05.4.1272
+                    applicantPos = CurrentApplicantIndex;
 
                     xpathToData = string.Format("{0}[{1}]",
                         xpathToData,
@@ -130,7 +129,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 }
                 else if (data_path == "Property_list/Property")
                 {
-                    // QA 7.05.4.1244 - Properties moved from tabs to subtabs
+                    // Properties moved from tabs to subtabs
                     if (System.Text.RegularExpressions.Regex.IsMatch(tabName, "^tabProperty[0-9]+$"))
                     {
                         // A numbered tab name supplies its own one-based position, so
@@ -143,7 +142,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                         // as this method may be entered by other child tabs, we need 
                         // to check first for any of the main tabs that contain the property key
 
-                        int matchedPropertyIndex = m_propMgr.selectedIndex + 1; // QA 7.05.4.1244
+                        int matchedPropertyIndex = m_propMgr.selectedIndex + 1;
 
                         // selectedIndex is -1 when no property record is selected, so the
                         // one-based position would be 0, which matches no XPath node; it is raised
@@ -158,15 +157,14 @@ namespace DorraBex.Offline.Forms.BTLFAF
                         xpathToData += "[" + matchedPropertyIndex.ToString() + "]";
                     }
 
-                    // QA 7.05.4.1272 - moved here
                     propertyPos = m_propMgr.selectedIndex; // represents followon properties (2+) here
                 }
             }
 
             // The validation result decides the completed marker only. Validation messages are
             // shown through tabManager as a side effect.
-            bool bTabValid = IsTabValid(xpathToData, pathToConfig, applicantPos, propertyPos); // QA 7.05.4.1272
-            SetTabAppearance(tabName, bTabValid); // QA 7.05.4.1272
+            bool bTabValid = IsTabValid(xpathToData, pathToConfig, applicantPos, propertyPos);
+            SetTabAppearance(tabName, bTabValid);
         }
 
         private bool IsTabValid(string xpathToData, XmlNode config, int context, int propertyContext)
@@ -187,7 +185,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             }
             else
             {
-                // QA 7.05.4.1276 - MVC tabs no longer exist in legacy tab control.
+                // MVC tabs no longer exist in legacy tab control.
                 if (!DorraBex.Forms.Controls.LegacyTabHelpers.IsViewModelManagedTab(tabName))
                 {
                     tabControl.AllTabPages[tabName].Completed = complete;
@@ -198,7 +196,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         // tab event handlers
         private void tabIntermediary_Clicked(object sender, System.EventArgs e)
         {
-            // QA 7.05.4.1216 - Summary MVC tab had no listener to MoveToMainTab and so body
+            // Summary MVC tab had no listener to MoveToMainTab and so body
             // wasn't collapsing or scroller arrows updating on first click.  Also, when deepclone
             // is done across sessions for the summary hover state, this should alleviate some of
             // the visible mismatch between the summary and the tabs below it.
@@ -246,7 +244,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             string natureOfOccupancy = fafMgr.getNodeString("applicant_list/applicant[{0}]/address_from_dip/field[@name = 'cmbNatureOfOccupancy']/@value", CurrentApplicantIndex + 1);
             string natureOfOccupancyOptional = fafMgr.getNodeString("applicant_list/applicant[{0}]/current_address_optional/field[@name = 'cmbNatureOfOccupancyOptional']/@value", CurrentApplicantIndex + 1);
 
-            // QA 7.05.4.1215 - Added null + empty check for address yes/no radio toggle.
+            // Added null + empty check for address yes/no radio toggle.
             if (yesNoCurrentAddress == "1" || yesNoCurrentAddress == "{null}" || yesNoCurrentAddress == string.Empty)
             {
                 // set optional tabs to be out of scope
@@ -284,7 +282,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 ShowHideMortgageLandlordTabs(natureOfOccupancyOptional);
             }
 
-            // QA 7.05.4.1277 - call method to deal with unbound applicant-specific XML fields (replaces removal of CcjRequired/SufficientDetails etc)
+            // call method to deal with unbound applicant-specific XML fields (replaces removal of CcjRequired/SufficientDetails etc)
             FixXmlDefects();
         }
 
@@ -360,7 +358,6 @@ namespace DorraBex.Offline.Forms.BTLFAF
         {
             m_propertyChanging = true;
 
-            // QA 7.05.4.1242
             string currentMainTab = tabManager.ActiveHighLevelTab;
             // Arriving from a non-property main tab resets the selection, so the next property
             // selection starts from the first record. An empty active tab leaves the selection as
@@ -374,13 +371,13 @@ namespace DorraBex.Offline.Forms.BTLFAF
             /* force (remote) focusable control to focus instead of the clicked tab button */
             if (ActiveControl != null)
             {
-                // QA 7.05.4.1281 - consolidated Invoke calls into new InvokeLostFocus + InvokeValidated methods
+                // consolidated Invoke calls into new InvokeLostFocus + InvokeValidated methods
                 DorraBex.Client.Utilities.FormUtils.InvokeLostFocus(ActiveControl);
                 DorraBex.Client.Utilities.FormUtils.InvokeValidated(ActiveControl);
 
                 // Focus is moved to a control that can take it, so the clicked tab button does not
                 // hold focus.
-                btnNextStep.Focus(); // QA 7.05.4.1281
+                btnNextStep.Focus();
             }
 
             // perform the selected index operations 
@@ -392,9 +389,9 @@ namespace DorraBex.Offline.Forms.BTLFAF
             this.ApplyTabColouring(this.tabManager.ActiveHighLevelTab);
 
             // determine which tab has been selected 
-            int propertyPos = ((TabLabel)sender).selectedIndex; // QA 7.05.4.1242
+            int propertyPos = ((TabLabel)sender).selectedIndex;
 
-            ((DorraBex.ViewModels.Shared.OneOfManyViewModel<DorraBex.DataModel.Mortgage, DorraBex.ViewModels.MortgageViewModel>)_formViewModel.Mortgages).SelectItem.Execute(propertyPos); // QA 7.05.4.1420
+            ((DorraBex.ViewModels.Shared.OneOfManyViewModel<DorraBex.DataModel.Mortgage, DorraBex.ViewModels.MortgageViewModel>)_formViewModel.Mortgages).SelectItem.Execute(propertyPos);
         }
 
         private void tabPayment_Clicked(object sender, System.EventArgs e)
@@ -468,7 +465,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 // once a selection has been made.
                 string repaymentMethodValue = m_propMgr.getNode("field[@name='cmbRepaymentMethod']/@value").InnerText; ;
 
-                if (repaymentMethodValue != "3") //OPUS-1002 (mixed)
+                if (repaymentMethodValue != "3")
                 {
                     this.validationManager.setTabScope(tabControl.AllTabPages["tabRepaymentSplit"], false);
                 }
@@ -486,7 +483,6 @@ namespace DorraBex.Offline.Forms.BTLFAF
             // set the scoping depending on the loan type of the selected property
             SetLoanTypeScope(bIsBtl);
 
-            // QA 7.05.4.1214
             var propertyType = m_propMgr.getNode("field[@name='cmbPropertyType']/@value").InnerText;
             // Flat details apply only to property types "2" and "4". The same rule is used in
             // cmbPropertyType_SelectedIndexChanged, so the two must be changed together.
@@ -494,7 +490,6 @@ namespace DorraBex.Offline.Forms.BTLFAF
             this.validationManager.setTabScope(tabControl.AllTabPages["tabFlatDetails"], showFlatDetails, true);
 
             // Show the Loan Amount as Property Value X Advance%Applied for property selected
-            // OPUS-574 - Show the Loan Amount as Property Value X advance% applied for property selected
             ShowSecuredAmountDisplayLabel();
             RefreshProducts();
 
@@ -502,12 +497,11 @@ namespace DorraBex.Offline.Forms.BTLFAF
             m_propertyChanging = false;
 
             // call the fees tab to refresh and also cashback tab
-            // QA 7.05.4.1214
             this.RefreshFees();
             this.RefreshCashbackIncentive();
             this.RefreshFreeLegalsIncentive();
 
-            //UKPM-443 - show only if the Type Of Mortgage is Remortgage
+            // show only if the Type Of Mortgage is Remortgage
             var DataModel = (dataModel as Shared.FAF.IFAFDataModelBase);
             // This indexes Properties directly with selectedIndex. It therefore depends on a
             // property being selected, since an index of -1 would throw.
@@ -529,7 +523,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 tabSolicitorUserControl.yesNoUseNRSolicitor.Enabled = true;
 
                 // setup scoping
-                // OPUS-1002 (mixed) making over propertys out of scope for existing mortgage
+                // making over propertys out of scope for existing mortgage
                 this.validationManager.setTabScope(tabControl.AllTabPages["tabRemortgageDetails"], false, true);
             }
             else
@@ -542,7 +536,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 SetFreeLegalService(value1, value2);
 
                 // setup scoping
-                // OPUS-1002 (mixed) making over propertys out of scope for existing mortgage
+                // making over propertys out of scope for existing mortgage
                 this.validationManager.setTabScope(tabControl.AllTabPages["tabRemortgageDetails"], true, true);
                 // This must follow the tab scope call, because it refines scope inside a tab that
                 // has just been put back in scope.
@@ -583,11 +577,11 @@ namespace DorraBex.Offline.Forms.BTLFAF
             tabManager.ShowMainTab(tab2ndApp, tab1stApp.Index + 1, true);
             DorraBex.Forms.Controls.TabManager.setMainTabOptionScope(tab2ndApp, true);
 
-            // OPUS-12043 radio is conditional on first applicant's nature of occupancy being 2 (rent) or 3 (at second address)
-            // Bugfix 7.05.4.1543 - type hazard prevention in GetXmlValue constant comparisons
+            // radio is conditional on first applicant's nature of occupancy being 2 (rent) or 3 (at second address)
+            // type hazard prevention in GetXmlValue constant comparisons
             tabLandlordUserControl.lblTenancy.Visible = true;
 
-            string nodeAddressFromDiP = fafMgr.getNodeString("applicant_list/applicant[1]/address_from_dip/field[@name = 'cmbNatureOfOccupancy']/@value"); // QA 7.05.4.1292 - bypasses XML literal type hazard.
+            string nodeAddressFromDiP = fafMgr.getNodeString("applicant_list/applicant[1]/address_from_dip/field[@name = 'cmbNatureOfOccupancy']/@value"); // bypasses XML literal type hazard.
             // The tenancy field for each applicant is in scope only when that applicant's own
             // first address has occupancy "2" or "3".
             if (nodeAddressFromDiP == "2" || nodeAddressFromDiP == "3")
@@ -600,7 +594,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             }
 
             // Also for second applicant, if applicable.
-            string nodeAddressFromDiPA2 = fafMgr.getNodeString("applicant_list/applicant[2]/address_from_dip/field[@name = 'cmbNatureOfOccupancy']/@value"); // QA 7.05.4.1292 - as above.
+            string nodeAddressFromDiPA2 = fafMgr.getNodeString("applicant_list/applicant[2]/address_from_dip/field[@name = 'cmbNatureOfOccupancy']/@value"); // as above.
             if (nodeAddressFromDiPA2 == "2" || nodeAddressFromDiPA2 == "3")
             {
                 validationManager.ObsoleteSetInScopeAttribute(fafMgr.getNode("applicant_list/applicant[2]/field[@name='app1OrApp2CheckboxesTenancy']"), true);
@@ -629,7 +623,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             // again restores what was entered.
             tabManager.HideMainTab(tab2ndApp);
 
-            // OPUS-12043 - ensure second applicant is de-scoped even if details still exist in XML
+            // ensure second applicant is de-scoped even if details still exist in XML
             tab1stApp.TabText = "applicant details";
             DorraBex.Forms.Controls.TabManager.setMainTabOptionScope(tab2ndApp, false);
 
@@ -717,8 +711,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             if ((tabControl.SelectedTab != null) &&
                 (tabControl.SelectedTab.Name == "tabCurrentAddress"))
             {
-                //Hotfix Mortgage Schema v 1.21
-                //Issue: Data for nature of occupancy in Credit History File is saved against the optional node
+                //Data for nature of occupancy in Credit History File is saved against the optional node
                 DisplayApplicantTabs(sender);
 
                 ApplyTabColouring("tabLandlord");
@@ -730,8 +723,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             if ((tabControl.SelectedTab != null) &&
                 (tabControl.SelectedTab.Name == "tabCurrentAddressOptional"))
             {
-                //Hotfix Mortgage Schema v 1.21
-                //Issue: Data for nature of occupancy in Credit History File is saved against the optional node
+                //Data for nature of occupancy in Credit History File is saved against the optional node
                 DisplayApplicantTabs(sender);
 
                 ApplyTabColouring("tabLandlord");
@@ -765,7 +757,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             }
             // addr always comes from the first applicant, whichever applicant is current. It is
             // the address that the second applicant's tenancy logic compares against.
-            if (fafMgr.getNodeString("applicant_list/applicant[1]/address_from_dip/field[@name='yesNoCurrentAddress']/@value") == "2") // QA 7.05.4.1292 - type hazard fix
+            if (fafMgr.getNodeString("applicant_list/applicant[1]/address_from_dip/field[@name='yesNoCurrentAddress']/@value") == "2") // type hazard fix
             {
                 // previous address is being used
                 addr = fafMgr.getNodeString("applicant_list/applicant[1]/current_address_optional/field[@name='cmbNatureOfOccupancyOptional']/@value");
@@ -776,7 +768,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 addr = fafMgr.getNodeString("applicant_list/applicant[1]/address_from_dip/field[@name = 'cmbNatureOfOccupancy']/@value");
             }
 
-            // OPUS-12043 radio is conditional on first applicant's nature of occupancy being 2 (rent) or 3 (at second address)
+            // radio is conditional on first applicant's nature of occupancy being 2 (rent) or 3 (at second address)
             if (natureOfOccupancy == "2" || natureOfOccupancy == "3")
             {
                 // Scoping depends on different criteria for each applicant
@@ -801,20 +793,19 @@ namespace DorraBex.Offline.Forms.BTLFAF
                     }
                     else
                     {
-                        // nov 2013 - OPUS-15608 - force if valid semantic details given
+                        // force if valid semantic details given
                         _nodeApp2WhoseTenancy.InnerText = "3"; // "appOne"
 
                         // don't allow second applicant to select tenancy
-                        showLandlord = false; // QA 7.05.4.1246 - bugfix
+                        showLandlord = false;
                     }
                 }
 
-                // QA 7.05.4.1246 - make sure contextual updates are done when landlord is shown
+                // make sure contextual updates are done when landlord is shown
                 if (showLandlord && (tab1stApp.TabIsCurrent || tab2ndApp.TabIsCurrent))
                 {
                     validationManager.setTabScope(tabControl.AllTabPages["tabLandlord"], true, true);
 
-                    // QA 7.05.4.1246 - moved here
                     if (this.tabIntIntroUserControl.yesNoJointApplication.YesChecked)
                     {
                         if (CurrentApplicantIndex == 0)
@@ -828,8 +819,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
                         }
                         else if (CurrentApplicantIndex == 1)
                         {   // applicant 2
-                            // nov 2013 - OPUS-15608 - force "appTwo"
-                            // Bugfix 7.05.4.1543 - this is a genuine choice, not a subpart of a helper text/label, and is now visible after 7.05.4.1536 / 7.05.4.1540.
+                            // force "appTwo"
+                            // this is a genuine choice, not a subpart of a helper text/label.
                             _nodeApp2WhoseTenancy.InnerText = "2";
 
                             // do not display tenancy questions for applicant 2
@@ -851,7 +842,6 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 }
                 else
                 {
-                    // QA 7.05.4.1246 - bugfix, was suppressed by being set to true instead of false!
                     validationManager.setTabScope(tabControl.AllTabPages["tabLandlord"], false);
                 }
             }
@@ -877,8 +867,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
             // Any of the three values shows the garage location. All three must stay in the list
             // so that stored answers keep working. With no selection it is hidden.
             if (currentToggle != null && (
-                currentToggle.ValueText == "1" ||  // QA 7.05.4.1215 - type hazard fix: value was b4 1 or 5, patch mnow adds 9 to preserve behaviour
-                currentToggle.ValueText == "5" ||  // QA 7.05.4.1278 - bugfix - previous behaviour, so not fixing until aware of true values.
+                currentToggle.ValueText == "1" ||  // type hazard fix: value was b4 1 or 5, patch mnow adds 9 to preserve behaviour
+                currentToggle.ValueText == "5" ||  // previous behaviour, so not fixing until aware of true values.
                 currentToggle.ValueText == "9"))
             {
                 tabPropertyDescriptionUserControl.lblPropertyGarageLocation.Visible = true;
@@ -934,7 +924,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
 
             RefreshFees();
 
-            // QA 7.05.4.1366.3/4/6 - needs to be run after refreshValuerFeePanel -> reSelectValuationTypeSoon, when 
+            // needs to be run after refreshValuerFeePanel -> reSelectValuationTypeSoon, when 
             // sender != desired control and validation handler self-firing isn't suppressed by m_valuationListFiltering:
             if (this.bShowPseudoKFI)
             {
@@ -953,7 +943,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                         tabValuationUserControl.cmbPropertyValuation,
                         new object[] { EventArgs.Empty }
                     );
-                // Bugfix 7.05.4.1561 - ValuerFee treatment is handled by the first case of UpdateDirectValuationLogic
+                // ValuerFee treatment is handled by the first case of UpdateDirectValuationLogic
             }
 
         } //end of cmbPropertyValuation_SelectedIndexChanged event handler

@@ -496,14 +496,14 @@ namespace DorraBex.Offline.Forms.BTLFAF
             validationManager.ObsoleteSetInScopeAttribute(fafMgr.getNode("field[@name='txtFeesCollected']"), true);
             validationManager.ObsoleteSetInScopeAttribute(fafMgr.getNode("field[@name='txtFeesOverrideCode']"), true);
 
-            // CR 392 - output nodes removal
+            // output nodes removal
             RemoveRedundantNode("cmbFeePaymentMethod");
             // These fields are taken out of scope, not deleted, so they stay in the file but drop
             // out of validation.
             RemoveRedundantNode("tbFeeCreditCardNum");
             RemoveRedundantNode("tbFeeIssueNum");
 
-            // CR 553 - fee card
+            // fee card
             RemoveRedundantNode("myStartDate");
             RemoveRedundantNode("myEndDate");
             RemoveRedundantNode("tbFeeCardHolderName");
@@ -538,7 +538,6 @@ namespace DorraBex.Offline.Forms.BTLFAF
             var isOtherPermission = natureOfOccupancy == "3";
             var isLandlordRequired = isMortgaged || isOtherPermission;
 
-            //CR548
             if (isLandlordRequired && jointApplication && applicant == 2)
             {
                 string app1AddressNOA = string.Empty;
@@ -560,7 +559,6 @@ namespace DorraBex.Offline.Forms.BTLFAF
                     var tenancyType = fafMgr.getNodeString("applicant_list/applicant[1]/field[@name = 'app1OrApp2CheckboxesTenancy']");
                     if (tenancyType == "3")
                     {
-                        //CR548
                         isLandlordRequired = false;
                     }
                 }
