@@ -847,7 +847,7 @@ namespace DorraBex.Offline.Forms.FAF
 		}
 		#endregion Checked amounts
 		
-		#region IA00553047 - Address Checker
+		#region Address Checker
 
         private void btnValidateCurrentAddress_Click(object sender, EventArgs e)
         {

@@ -103,7 +103,7 @@ namespace DorraBex.Offline.Forms.FAF
             m_CurrentSelectedProduct = null;
             tabProductSelectionUserControl.txtProductDescription.Text = "DorraBex will arrange for your current product to be ported to the new mortgage account";
 
-            // EC-1113 - Added as a temporary standby to resolve issue with data binding message above affordability section is scoped incorrectly
+            // Added as a temporary standby to resolve issue with data binding message above affordability section is scoped incorrectly
             if (m_loaded && !bShowPseudoKFI)
             {
                 tabAffordabilityUserControl.tbMonthlyMortgagePayment.Text = "";
@@ -173,7 +173,7 @@ namespace DorraBex.Offline.Forms.FAF
             tabProductSelectionUserControl.cboProduct.Enabled = true;
             tabProductSelectionUserControl.cboProductGroup.Enabled = true;
             tabProductSelectionUserControl.cboProductType.Enabled = true;
-            //EC - 2014: we don't want the product combos to generate events as part of this operation
+            //we don't want the product combos to generate events as part of this operation
             _disableProductComboEvents = true;
             try
             {
@@ -420,7 +420,7 @@ namespace DorraBex.Offline.Forms.FAF
             UpdateMonthlyOutgoingsOnAffordabilityTab();
         }
 
-        // EC-776 - Determine if there are relevant flags enabled/being displayed to the adviser for the cashback incentive and fee handling. If not, relevant fields on the UI remain not-in-scope.
+        // Determine if there are relevant flags enabled/being displayed to the adviser for the cashback incentive and fee handling. If not, relevant fields on the UI remain not-in-scope.
         private bool ShouldAskAboutCashbackIncentives()
         {
             // Cashback and free-legal questions apply only when the NrrfForm product view has at
@@ -430,7 +430,7 @@ namespace DorraBex.Offline.Forms.FAF
             return offers.Count > 0;
         }
 
-        // EC-776 - Cashback incentive exclusivity requirements
+        // Cashback incentive exclusivity requirements
         // These methods handle validation for the interaction between cash back selection and the associated fees
         // At the same time review the same handling for the free legals
         private void CashbackIncentiveChanged(XmlNode nodedata)

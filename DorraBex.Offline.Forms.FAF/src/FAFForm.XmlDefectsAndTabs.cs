@@ -360,7 +360,7 @@ namespace DorraBex.Offline.Forms.FAF
             // Calls made before the form has loaded, or with no tab name, are ignored.
             if (!m_loaded || tabName == null)
             {
-                // bug 2013, just ignore if they don't call from the form
+                // just ignore if they don't call from the form
                 return;
             }
 
