@@ -395,7 +395,6 @@ namespace DorraBex.Offline.Forms.AIP
 
             //---------------------------------------------------
             // BTL
-            // 05 Jun 09 M003.002
             // Retain purpose of loan in mortgage page
             String purposeOfLoan = m_propMgr.getNode("field[@name='cmbPurposeOfLoan']/@value").InnerText;
 
@@ -520,7 +519,6 @@ namespace DorraBex.Offline.Forms.AIP
             tabBtlSummaryUserControl.lblSummaryBtl.Text = informationMessage;
             tabResidentialSummaryUserControl.lblSummary.Text = informationMessage;
 
-            // CPV Phase 3
             m_RouteFilter = new RouteFilter();
             RefreshRepaymentMethodFilter();
 
@@ -534,14 +532,13 @@ namespace DorraBex.Offline.Forms.AIP
             else if (tabIntIntroUserControl.newLoanOrRemortgage1.RemortgageChecked)
                 newLoanOrRemortgage_RemortgageSelected();
 
-            // 2010/05/31 M007 (Eligibility)
             // The "Reg Byp" rule was failing on AIPs because the ProductType wasn't being
             // set.
             // Now check for a KFI and if we have one, reload the product type and 
             // interest rate.
             SetProductTypeAndInterestRateBasedOnKfi();
 
-            // 2011/05/31 005 - check for mandatory fields for specific form controls.
+            // check for mandatory fields for specific form controls.
             if (!xmlData.IsNullOrEmpty(purposeOfLoan))
             {
                 // The saved purpose is matched against each item's ValueText, and the first match
