@@ -331,7 +331,7 @@ namespace DorraBex.Forms.Controls
 
         private void Initialise()
         {
-            //added for SCR107 to prevent navigation errors
+            //added to prevent navigation errors
             if (m_formConfig == null)
             {
                 // Every later lookup reads the form configuration, so construction fails here if
@@ -365,7 +365,7 @@ namespace DorraBex.Forms.Controls
             // Runs before the buttons are hooked, so navigation starts on the first main tab.
             NewHighLevelTabSelected(0);
 
-            // SCR233: Tab Navigation in Extra Info
+            // Tab Navigation in Extra Info
             var nbButton = m_form as INextButton;
             // A form that raises its own next event takes precedence over the next button. Only
             // one of the two is ever subscribed.
@@ -503,7 +503,7 @@ namespace DorraBex.Forms.Controls
                 {
                     if (ValidateThisTab != null)
                     {
-                        // added for SCR480 nav bar issue
+                        // added for nav bar issue
                         if (e.PreviousActiveTab.Tag != null && e.PreviousActiveTab.Tag.ToString() != string.Empty)
                         {
                             string subTab = Regex.Replace(e.PreviousActiveTab.Name, @"\d+$", string.Empty); 
@@ -514,7 +514,6 @@ namespace DorraBex.Forms.Controls
                             ValidateThisTab(e.PreviousActiveTab.Name);
                         } 
                         
-                        // end SCR480 fix 
                     }
 
                     // The newly selected page becomes current, and every other state under the
