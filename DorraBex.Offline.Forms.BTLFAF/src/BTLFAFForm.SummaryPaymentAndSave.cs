@@ -40,24 +40,24 @@ namespace DorraBex.Offline.Forms.BTLFAF
             PopulateAddress("lblSumBtlAddr", m_btlFafModelWrapper.GetApplicantCurrentAddress(1));
 
             tabSummaryUserControl.tbApplicantSummary.Text = String.Empty;
-			var node1 = fafMgr.getNode("applicant_list");
-			var list1 = node1.SelectNodes("applicant");
-			for (var i = 0; i < list1.Count; i++)
+			var applicantListNode = fafMgr.getNode("applicant_list");
+			var applicants = applicantListNode.SelectNodes("applicant");
+			for (var i = 0; i < applicants.Count; i++)
 			{
 				// Only applicants still in scope are listed, so removed applicants stay out of the
 				// summary.
-				if (XmlUtils.ObsoleteGetInScope(list1.Item(i)))
+				if (XmlUtils.ObsoleteGetInScope(applicants.Item(i)))
 				{
 					// An empty title code skips the reference-data lookup, which would otherwise
 					// find no node for an empty id.
-					var titleAsBitString = CleanText(list1[i].SelectSingleNode("field[@name='cmbTitleApp2']/@value").InnerText);
-					if (titleAsBitString.Length > 0)
+					var title = CleanText(applicants[i].SelectSingleNode("field[@name='cmbTitleApp2']/@value").InnerText);
+					if (title.Length > 0)
 					{
-						titleAsBitString = ReferenceDataManager.ReferenceData.SelectSingleNode("lists/title/value[@ixvelor_id='" + titleAsBitString + "']").InnerText;
+						title = ReferenceDataManager.ReferenceData.SelectSingleNode("lists/title/value[@ixvelor_id='" + title + "']").InnerText;
 					}
-					var forename = CleanText(list1[i].SelectSingleNode("field[@name='tbForenameApp2']").InnerText);
-					var surname = CleanText(list1[i].SelectSingleNode("field[@name='tbSurnameApp2']").InnerText);
-					var applicantDetails = $"{titleAsBitString} {forename} {surname}";
+					var forename = CleanText(applicants[i].SelectSingleNode("field[@name='tbForenameApp2']").InnerText);
+					var surname = CleanText(applicants[i].SelectSingleNode("field[@name='tbSurnameApp2']").InnerText);
+					var applicantDetails = $"{title} {forename} {surname}";
 					// A missing title or forename leaves a double space, which is collapsed here.
 					// Each applicant goes on its own line.
 					applicantDetails = applicantDetails.Trim().Replace("  ", " ") + Environment.NewLine;
@@ -79,7 +79,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
 			mainTable.Columns.Add("Street");
 			mainTable.Columns.Add("Town");
 			mainTable.Columns.Add("Postcode");
-			var col1 = mainTable.Columns.Add("Purchase Price");
+			mainTable.Columns.Add("Purchase Price");
 			mainTable.Columns.Add("Loan Amount");
 			mainTable.Columns.Add("LTV");
 			mainTable.Columns.Add("Loan Term");
@@ -87,21 +87,21 @@ namespace DorraBex.Offline.Forms.BTLFAF
 			mainTable.Columns.Add("Product");
 			mainTable.Columns.Add("Help with Costs");
 
-			var node2 = fafMgr.getNode("Property_list");
-			var list3 = node2.SelectNodes("Property");
+			var propertyListNode = fafMgr.getNode("Property_list");
+			var properties = propertyListNode.SelectNodes("Property");
 
 			var purchasePriceSum = default(decimal);
 			var loanAmountSum = default(decimal);
 			var combinedLTV = default(decimal);
 
-			for (var i = 0; i < list3.Count; ++i)
+			for (var i = 0; i < properties.Count; ++i)
 			{
-				var houseName = list3[i].SelectSingleNode("field[@name='tbHouseName']").InnerText;
-				var flatMaisonette = list3[i].SelectSingleNode("field[@name='tbFlatFloorNumber']").InnerText;
-				var houseNumber = list3[i].SelectSingleNode("field[@name='tbHouseNumber']").InnerText;
-				var street = list3[i].SelectSingleNode("field[@name='tbStreet']").InnerText;
-				var town = list3[i].SelectSingleNode("field[@name='tbTown']").InnerText;
-				var postcode = list3[i].SelectSingleNode("field[@name='postcodeProperty']").InnerText;
+				var houseName = properties[i].SelectSingleNode("field[@name='tbHouseName']").InnerText;
+				var flatMaisonette = properties[i].SelectSingleNode("field[@name='tbFlatFloorNumber']").InnerText;
+				var houseNumber = properties[i].SelectSingleNode("field[@name='tbHouseNumber']").InnerText;
+				var street = properties[i].SelectSingleNode("field[@name='tbStreet']").InnerText;
+				var town = properties[i].SelectSingleNode("field[@name='tbTown']").InnerText;
+				var postcode = properties[i].SelectSingleNode("field[@name='postcodeProperty']").InnerText;
 				// Each part that is present gets a trailing ", ". The trailing separator is
 				// trimmed later when the row is filled, so an empty first part adds no leading
 				// comma.
@@ -109,26 +109,26 @@ namespace DorraBex.Offline.Forms.BTLFAF
 
 				// ConvertToInt drops any fraction, so prices and loans are summed as whole
 				// amounts.
-				var purchasePrice = Utils.ConvertToInt(list3[i].SelectSingleNode("field[@name='tbPurchasePrice']").InnerText);
-				var loanAmount = Utils.ConvertToInt(list3[i].SelectSingleNode("field[@name='tbSecuredLoanAmount']").InnerText);
+				var purchasePrice = Utils.ConvertToInt(properties[i].SelectSingleNode("field[@name='tbPurchasePrice']").InnerText);
+				var loanAmount = Utils.ConvertToInt(properties[i].SelectSingleNode("field[@name='tbSecuredLoanAmount']").InnerText);
 				// A zero purchase price would divide by zero, so that row shows 0% instead.
 				// Example: a loan of 90000 on a price of 120000 gives 0.75, which "P0" shows as
 				// 75%.
 				var ltv = purchasePrice == 0 ? decimal.Zero : decimal.Divide(loanAmount, purchasePrice);
-				var loanTerm = list3[i].SelectSingleNode("field[@name='tbSecuredTerm']").InnerText;
-				var newMortgageOrRemortgage = list3[i].SelectSingleNode("field[@name='newLoanOrRemortgageBtl']/@value").InnerText;
+				var loanTerm = properties[i].SelectSingleNode("field[@name='tbSecuredTerm']").InnerText;
+				var newMortgageOrRemortgage = properties[i].SelectSingleNode("field[@name='newLoanOrRemortgageBtl']/@value").InnerText;
 				var loanType = string.Empty;
 				var product = string.Empty;
 				var productProgramType = string.Empty;
 				var helpWithCosts = string.Empty;
 
-				var fieldValue = list3[i].SelectSingleNode("field[@name='schemeCode']").InnerText;
+				var schemeCode = properties[i].SelectSingleNode("field[@name='schemeCode']").InnerText;
 
-				if (!fieldValue.IsNullOrEmpty())
+				if (!schemeCode.IsNullOrEmpty())
 				{
 					// The product is only looked up when a scheme code is set. Properties with no
 					// product show blank Product and Help with Costs cells.
-					var selectedProduct = ProductManager.Instance.GetProduct(fieldValue);
+					var selectedProduct = ProductManager.Instance.GetProduct(schemeCode);
 
 					product = selectedProduct.Name;
 					productProgramType = product;

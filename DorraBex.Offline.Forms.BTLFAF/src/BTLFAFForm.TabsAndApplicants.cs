@@ -528,12 +528,12 @@ namespace DorraBex.Offline.Forms.BTLFAF
             }
             else
             {
-                bool value1 = m_propMgr.getNodeBool("field[@name='{0}']/@value", "ynFreeLegalService");
-                bool value2 = m_propMgr.getNodeBool("field[@name='{0}']/@value", "yesNoUseNRSolicitor");
+                bool isFreeLegalService = m_propMgr.getNodeBool("field[@name='{0}']/@value", "ynFreeLegalService");
+                bool useNrSolicitor = m_propMgr.getNodeBool("field[@name='{0}']/@value", "yesNoUseNRSolicitor");
 
                 // These values are read from the stored XML, so the controls are restored to the
                 // data of the selected property.
-                SetFreeLegalService(value1, value2);
+                SetFreeLegalService(isFreeLegalService, useNrSolicitor);
 
                 // setup scoping
                 // making over propertys out of scope for existing mortgage

@@ -88,10 +88,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
 
             // Both saved ids are read from the XML before the combos are repopulated. Repopulating
             // can change the selection, which would otherwise overwrite the stored values.
-            XmlNode node1 = fafMgr.getNode("field[@name='cboIntermediary']/@value");
-            string intermediaryId = node1.InnerText;
-            XmlNode node2 = fafMgr.getNode("field[@name='cboNetwork']/@value");
-            string networkId = node2.InnerText;
+            string intermediaryId = fafMgr.getNode("field[@name='cboIntermediary']/@value").InnerText;
+            string networkId = fafMgr.getNode("field[@name='cboNetwork']/@value").InnerText;
             // The route list depends on the intermediary, so intermediaries must be loaded and
             // reselected before GetRoutes is called with the id that actually got selected.
             m_RouteFilter.GetIntermediaries(this.tabIntIntroUserControl.cboIntermediary, this.FormType, this.IllustrationType);
@@ -301,7 +299,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             string sYesNoCurrentAddressPath = "applicant_list/applicant[{0}]/address_from_dip/field[@name='yesNoCurrentAddress']/@value";
             string sApplNatureOfOccupancyPath = "applicant_list/applicant[{0}]/address_from_dip/field[@name='cmbNatureOfOccupancy']/@value";
             string sOptNatureOfOccupancyPath = "applicant_list/applicant[{0}]/current_address_optional/field[@name='cmbNatureOfOccupancyOptional']/@value";
-            string sTenancyDetailsPath = "applicant_list/applicant[{0}]/field[@name='yesNoPreviousOtherName2']/@value";
+            string sPreviousOtherNamePath = "applicant_list/applicant[{0}]/field[@name='yesNoPreviousOtherName2']/@value";
             bool bJointApplication = fafMgr.getNodeBool(false, sBtlCoApplicationPath);
             bool bYesNoCurrentAddressApp1 = fafMgr.getNodeBool(true, sYesNoCurrentAddressPath, 1);
             bool bYesNoCurrentAddressApp2 = fafMgr.getNodeBool(true, sYesNoCurrentAddressPath, 2);
@@ -391,8 +389,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
             // jointApplication is false.
             SetNatureOfOccupancyTabScope(sNatureOfOccupancyApp2, 2, bJointApplication);
 
-            bool bDoAlternateSurnameExistApp1 = fafMgr.getNodeBool(false, sTenancyDetailsPath, 1);
-            bool bDoAlternateSurnameExistApp2 = fafMgr.getNodeBool(false, sTenancyDetailsPath, 2);
+            bool bDoAlternateSurnameExistApp1 = fafMgr.getNodeBool(false, sPreviousOtherNamePath, 1);
+            bool bDoAlternateSurnameExistApp2 = fafMgr.getNodeBool(false, sPreviousOtherNamePath, 2);
 
             // The other-name fields of each applicant follow that applicant's own yes/no.
             validationManager.ObsoleteSetInScopeAttribute(fafMgr.getNode("applicant_list/applicant[1]/field[@name='pnlOtherName2.cmbOtherTitleApp2']"), bDoAlternateSurnameExistApp1);
