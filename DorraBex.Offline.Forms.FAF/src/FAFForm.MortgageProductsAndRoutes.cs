@@ -264,28 +264,28 @@ namespace DorraBex.Offline.Forms.FAF
 
             // Example: a secured loan of 150000 with 40000 interest only leaves 110000 on capital
             // and interest. A source larger than the loan gives 0, never a negative amount.
-            var v = requiredAmount - fromAmount;
-            if (v < 0)
+            var remainingAmount = requiredAmount - fromAmount;
+            if (remainingAmount < 0)
             {
-                v = 0;
+                remainingAmount = 0;
             }
 
             // The "0" format rounds to a whole number, so pence are dropped from the calculated
             // amount.
-            update.Text = v.ToString("0");
+            update.Text = remainingAmount.ToString("0");
 
-            object n = fafMgr.getNode(string.Format("field[@name='{0}']", sUpdate));
-            if (n is XmlNode)
+            object fieldNode = fafMgr.getNode(string.Format("field[@name='{0}']", sUpdate));
+            if (fieldNode is XmlNode)
             {
-                (n as XmlNode).InnerText = v.ToString("0");
+                (fieldNode as XmlNode).InnerText = remainingAmount.ToString("0");
             }
 
             // The source value is also written back, so both stored fields agree with what is on
             // screen.
-            n = fafMgr.getNode(string.Format("field[@name='{0}']", sFrom));
-            if (n is XmlNode)
+            fieldNode = fafMgr.getNode(string.Format("field[@name='{0}']", sFrom));
+            if (fieldNode is XmlNode)
             {
-                (n as XmlNode).InnerText = from.Text;
+                (fieldNode as XmlNode).InnerText = from.Text;
             }
         }
 
@@ -796,13 +796,13 @@ namespace DorraBex.Offline.Forms.FAF
         {
             // The stored values are read before rebinding, because binding changes the combo
             // selections.
-            var intermediaryIdNode = fafMgr.getNode("field[@name='cboIntermediary']/@value").InnerText;
-            var routeIdNode = fafMgr.getNode("field[@name='cboNetwork']/@value").InnerText;
+            var savedIntermediaryId = fafMgr.getNode("field[@name='cboIntermediary']/@value").InnerText;
+            var savedRouteId = fafMgr.getNode("field[@name='cboNetwork']/@value").InnerText;
 
             m_RouteFilter.GetIntermediaries(tabIntIntroUserControl.cboIntermediary, this.FormType, this.IllustrationType);
 
             // set old value after binding / filtering
-            Shared.Utilities.SetSelectedValueOnComboBox(tabIntIntroUserControl.cboIntermediary, intermediaryIdNode);
+            Shared.Utilities.SetSelectedValueOnComboBox(tabIntIntroUserControl.cboIntermediary, savedIntermediaryId);
 
             // Get new intermediary id since it changed after binding
             var intermediaryid = Shared.Utilities.GetValueFromListControl(tabIntIntroUserControl.cboIntermediary);
@@ -810,16 +810,16 @@ namespace DorraBex.Offline.Forms.FAF
             m_RouteFilter.GetRoutes(tabIntIntroUserControl.cboNetwork, this.FormType, this.IllustrationType, intermediaryid);
 
             // set old value after binding / filtering
-            Shared.Utilities.SetSelectedValueOnComboBox(tabIntIntroUserControl.cboNetwork, routeIdNode);
+            Shared.Utilities.SetSelectedValueOnComboBox(tabIntIntroUserControl.cboNetwork, savedRouteId);
 
             // Get new route id since it changed after binding
             var routeid = Shared.Utilities.GetValueFromListControl(tabIntIntroUserControl.cboNetwork);
 
-            if (!xmlData.IsNullOrEmpty(intermediaryIdNode))
+            if (!xmlData.IsNullOrEmpty(savedIntermediaryId))
             {
                 // The stored route is kept only if it is still present after filtering. Otherwise
                 // it is cleared.
-                if (routeIdNode == routeid)
+                if (savedRouteId == routeid)
                 {
                     SetRouteNode(routeid);
                 }
