@@ -497,11 +497,11 @@ namespace DorraBex.Offline.Forms.AIP
             // The first applicant's tab has no config entry of its own and shares the second
             // applicant's entry. For example, "tab1stApp" looks up "tab2ndApp".
             var tab = tabName.Equals("tab1stApp") ? "tab2ndApp" : tabName;
-            XmlNode node2 = m_config.SelectSingleNode(String.Format("//tab[@name='{0}'] | //maintab[@name='{0}']", tab));
+            XmlNode tabConfigNode = m_config.SelectSingleNode(String.Format("//tab[@name='{0}'] | //maintab[@name='{0}']", tab));
 
-            if (node2 != null)
+            if (tabConfigNode != null)
             {
-                var managers = node2.SelectNodes("ancestor-or-self::*[@mgr_name]/@mgr_name");
+                var managers = tabConfigNode.SelectNodes("ancestor-or-self::*[@mgr_name]/@mgr_name");
                 foreach (XmlNode mgr in managers)
                 {
                     mgrDictionary.getXmlManager(mgr.Value).Refresh();

@@ -165,14 +165,14 @@ namespace DorraBex.Offline.Forms.AIP
 
         private void yesNoPropertyCustomerReceiveDiscounts_Clicked()
         {
-            bool b = tabIncentivesUserControl.yesNoPropertyCustomerReceiveDiscounts.YesChecked;
-            tabIncentivesUserControl.lblIncentivesAmount.Visible = b;
+            bool receivesDiscounts = tabIncentivesUserControl.yesNoPropertyCustomerReceiveDiscounts.YesChecked;
+            tabIncentivesUserControl.lblIncentivesAmount.Visible = receivesDiscounts;
             this.validationManager.ObsoleteSetFieldScope((Control)tabIncentivesUserControl.tbIncentivesAmount,
-                b);
+                receivesDiscounts);
 
-            tabIncentivesUserControl.lblPropertyDiscountDetails.Visible = b;
+            tabIncentivesUserControl.lblPropertyDiscountDetails.Visible = receivesDiscounts;
             this.validationManager.ObsoleteSetFieldScope(
-                (Control)tabIncentivesUserControl.tbPropertyDiscountDetails, b);
+                (Control)tabIncentivesUserControl.tbPropertyDiscountDetails, receivesDiscounts);
         }
 
         #endregion
