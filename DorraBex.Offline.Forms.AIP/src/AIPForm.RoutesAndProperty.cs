@@ -82,7 +82,7 @@ namespace DorraBex.Offline.Forms.AIP
             // selection, and the routes below depend on this value.
             Utilities.SetSelectedValueOnComboBox(tabIntIntroUserControl.cmbIntermediary, selectedIntermediary);
 
-            string intermediaryId = (string)Utilities.GetValueFromListControl(tabIntIntroUserControl.cmbIntermediary);
+            string intermediaryId = Utilities.GetValueFromListControl(tabIntIntroUserControl.cmbIntermediary);
 
             this.m_RouteFilter.GetRoutes(tabIntIntroUserControl.cmbRoute, this.FormType, this.IllustrationType,
                 intermediaryId);
@@ -91,7 +91,7 @@ namespace DorraBex.Offline.Forms.AIP
             // intermediary has been loaded.
             Utilities.SetSelectedValueOnComboBox(tabIntIntroUserControl.cmbRoute, selectedRoute);
 
-            string routeId = (string)Utilities.GetValueFromListControl(tabIntIntroUserControl.cmbRoute);
+            string routeId = Utilities.GetValueFromListControl(tabIntIntroUserControl.cmbRoute);
 
             if (!xmlData.IsNullOrEmpty(selectedIntermediary))
             {
@@ -139,8 +139,8 @@ namespace DorraBex.Offline.Forms.AIP
                 return;
 
             string intermediaryId =
-                (string)Utilities.GetValueFromListControl(tabIntIntroUserControl.cmbIntermediary);
-            string routeId = (string)Utilities.GetValueFromListControl(tabIntIntroUserControl.cmbRoute);
+                Utilities.GetValueFromListControl(tabIntIntroUserControl.cmbIntermediary);
+            string routeId = Utilities.GetValueFromListControl(tabIntIntroUserControl.cmbRoute);
 
             // An empty intermediary id leaves the stored intermediary as it was rather than
             // blanking it.
@@ -167,12 +167,12 @@ namespace DorraBex.Offline.Forms.AIP
         {
             bool receivesDiscounts = tabIncentivesUserControl.yesNoPropertyCustomerReceiveDiscounts.YesChecked;
             tabIncentivesUserControl.lblIncentivesAmount.Visible = receivesDiscounts;
-            this.validationManager.ObsoleteSetFieldScope((Control)tabIncentivesUserControl.tbIncentivesAmount,
+            this.validationManager.ObsoleteSetFieldScope(tabIncentivesUserControl.tbIncentivesAmount,
                 receivesDiscounts);
 
             tabIncentivesUserControl.lblPropertyDiscountDetails.Visible = receivesDiscounts;
             this.validationManager.ObsoleteSetFieldScope(
-                (Control)tabIncentivesUserControl.tbPropertyDiscountDetails, receivesDiscounts);
+                tabIncentivesUserControl.tbPropertyDiscountDetails, receivesDiscounts);
         }
 
         #endregion
@@ -291,7 +291,7 @@ namespace DorraBex.Offline.Forms.AIP
                 return;
 
             if (tabControl.SelectedTab != null &&
-                ((Control)tabControl.SelectedTab).Name == "tabIncentives" &&
+                tabControl.SelectedTab.Name == "tabIncentives" &&
                 this.IsBuyToLet)
             {
                 if (tabIncentivesUserControl.yesNoPropertyCustomerReceiveDiscounts.YesChecked)
@@ -406,13 +406,13 @@ namespace DorraBex.Offline.Forms.AIP
             if (selected.ValueText == "3" && !IsBuyToLet)
             {
                 this.tabMortgageUserControl.lblRTBDiscount.Visible = true;
-                this.validationManager.ObsoleteSetFieldScope((Control)this.tabMortgageUserControl.txtRTBDiscount,
+                this.validationManager.ObsoleteSetFieldScope(this.tabMortgageUserControl.txtRTBDiscount,
                     true);
             }
             else
             {
                 this.tabMortgageUserControl.lblRTBDiscount.Visible = false;
-                this.validationManager.ObsoleteSetFieldScope((Control)this.tabMortgageUserControl.txtRTBDiscount,
+                this.validationManager.ObsoleteSetFieldScope(this.tabMortgageUserControl.txtRTBDiscount,
                     false);
             }
         }
@@ -453,8 +453,8 @@ namespace DorraBex.Offline.Forms.AIP
                 return;
 
             // Tenure is filtered only on the property or mortgage tab, and only for buy-to-let.
-            if (((Control)tabControl.SelectedTab).Name == "tabProperty" ||
-                ((Control)tabControl.SelectedTab).Name == "tabMortgage")
+            if (tabControl.SelectedTab.Name == "tabProperty" ||
+                tabControl.SelectedTab.Name == "tabMortgage")
             {
                 displayData item = tabPropertyUserControl.cmbPropertyIn.Items[
                     tabPropertyUserControl.cmbPropertyIn.SelectedIndex] as displayData;
