@@ -204,8 +204,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
         private void MoveToPreviousTab()
         {
             // Going back from tabIntIntro does nothing and leaves colouring unchanged. This needs
-            // a selected tab, because SelectedTab is cast and read directly.
-            if (((System.Windows.Forms.Control)this.tabControl.SelectedTab).Name == "tabIntIntro") return;
+            // a selected tab, because SelectedTab is read directly.
+            if (this.tabControl.SelectedTab.Name == "tabIntIntro") return;
             this.tabManager.MoveToPreviousTab();
             this.ApplyTabColouring();
         }

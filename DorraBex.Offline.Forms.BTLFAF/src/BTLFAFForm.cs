@@ -238,8 +238,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
             currentAddress.yesNoCurrentAddress.YesClicked += new YesNo.Clicked(yesNoCurrentAddress_YesClicked);
             currentAddress.yesNoCurrentAddress.NoClicked += new YesNo.Clicked(yesNoCurrentAddress_NoClicked);
             currentAddress.cmbNatureOfOccupancy.SelectedIndexChanged += new EventHandler(cmbNatureOfOccupancy_SelectedIndexChanged);
-            ((Control)currentAddressOptional.btnCopy).Click += new EventHandler(btnCopy2_Click);
-            ((Control)currentAddressOptional.btnValidateAddress).Click += new EventHandler(btnValidateCurrentAddress_Click);
+            currentAddressOptional.btnCopy.Click += new EventHandler(btnCopy2_Click);
+            currentAddressOptional.btnValidateAddress.Click += new EventHandler(btnValidateCurrentAddress_Click);
             currentAddressOptional.cmbNatureOfOccupancyOptional.SelectedIndexChanged += new EventHandler(cmbNatureOfOccupancyOptional_SelectedIndexChanged);
 
             // ContextualInfo is built on Load rather than here, and it is detached again on
@@ -330,7 +330,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 pnlMainTabs.Controls.Add(propertyTab);
                 // Hashtable.Add throws ArgumentException on a duplicate key, so no designer tab
                 // may already use one of the generated names.
-                m_mainTabs.Add(((Control)propertyTab).Name, propertySubTabs);
+                m_mainTabs.Add(propertyTab.Name, propertySubTabs);
             }
 
             // This is built only after the loop, so the generated property tabs are included. Only
@@ -341,7 +341,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 TabControlLib.TabLabel tabLabel = control as TabControlLib.TabLabel;
                 if (tabLabel != null)
                 {
-                    m_mainTabLabels.Add(((Control)tabLabel).Name, tabLabel);
+                    m_mainTabLabels.Add(tabLabel.Name, tabLabel);
                 }
             }
         }

@@ -79,7 +79,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             // is still used for the rest of the decision.
             if (dir_val_node != null)
             {
-                dir_val_node.InnerText = ((int)dvt).ToString();
+                dir_val_node.InnerText = dvt.ToString();
             }
 
             // Read the yhaaBTL_direct_valuation_scheme. Whilst in scpoe as 1 allow it to be used.
