@@ -461,7 +461,7 @@ namespace DorraBex.Offline.Forms.FAF
             if (mainTabs[tabName] != null)
             {
                 //to allow users to map labels to control names we have given them the original control name to them 
-                TabLabel temp = (TabLabel)(object)FormUtils.GetControl(Controls, tabName);
+                TabLabel temp = (TabLabel)FormUtils.GetControl(Controls, tabName);
 
                 temp.TabCompleted = complete;
             }
