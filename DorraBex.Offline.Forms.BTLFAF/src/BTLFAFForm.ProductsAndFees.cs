@@ -41,14 +41,14 @@ namespace DorraBex.Offline.Forms.BTLFAF
         /// </summary>
         private void btnCopy2_Click(object sender, EventArgs e)
         {
-            if (_btlFafViewModel.LegacyMainTabs.Applicants[0].Residence.IsCurrentAddress.GetValueOrDefault())
+            if (_btlFafViewModel.LegacyMainTabs.Applicants[Applicant1Index].Residence.IsCurrentAddress.GetValueOrDefault())
                 ViewModelExtensions.CopyTo(
-                    _btlFafViewModel.LegacyMainTabs.Applicants[0].Residence,
-                    _btlFafViewModel.LegacyMainTabs.Applicants[1].ResidenceOptional);
+                    _btlFafViewModel.LegacyMainTabs.Applicants[Applicant1Index].Residence,
+                    _btlFafViewModel.LegacyMainTabs.Applicants[Applicant2Index].ResidenceOptional);
             else
                 ViewModelExtensions.CopyTo(
-                    _btlFafViewModel.LegacyMainTabs.Applicants[0].ResidenceOptional,
-                    _btlFafViewModel.LegacyMainTabs.Applicants[1].ResidenceOptional);
+                    _btlFafViewModel.LegacyMainTabs.Applicants[Applicant1Index].ResidenceOptional,
+                    _btlFafViewModel.LegacyMainTabs.Applicants[Applicant2Index].ResidenceOptional);
 
             fafManager.refresh();
         }

@@ -499,7 +499,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 dataModel.Properties[0],//assume this always property 0? as BTL only 1 property
                 personalDetails,
                 addressInfo,
-                dataModel.Applicants[0].PersonalDetails);
+                dataModel.Applicants[Applicant1Index].PersonalDetails);
 
             if (wasSuccessful)
             {
@@ -540,7 +540,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 {
                     if (dataModel.Applicants.Count > 0)
                     {
-                        applicant = dataModel.Applicants[0];
+                        applicant = dataModel.Applicants[Applicant1Index];
                     }
                 }
                 else if (tabFeesUserControl.grpFeesCardholder.Applicant2Checked)
@@ -548,7 +548,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                     // Applicant 2 only resolves when a second applicant exists.
                     if (dataModel.Applicants.Count > 1)
                     {
-                        applicant = dataModel.Applicants[1];
+                        applicant = dataModel.Applicants[Applicant2Index];
                     }
                 }
             }
