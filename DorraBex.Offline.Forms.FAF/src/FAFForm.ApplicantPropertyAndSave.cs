@@ -489,14 +489,14 @@ namespace DorraBex.Offline.Forms.FAF
             // The second applicant's previous address comes from the first applicant's address
             // marked as current. That is the main residence when IsCurrentAddress is true, and the
             // optional one otherwise, including when it is null.
-            if(_fafViewModel.LegacyMainTabs.Applicants[0].Residence.IsCurrentAddress.GetValueOrDefault())
+            if(_fafViewModel.LegacyMainTabs.Applicants[Applicant1Index].Residence.IsCurrentAddress.GetValueOrDefault())
                 ViewModelExtensions.CopyTo(
-                    _fafViewModel.LegacyMainTabs.Applicants[0].Residence,
-                    _fafViewModel.LegacyMainTabs.Applicants[1].ResidenceOptional);
+                    _fafViewModel.LegacyMainTabs.Applicants[Applicant1Index].Residence,
+                    _fafViewModel.LegacyMainTabs.Applicants[Applicant2Index].ResidenceOptional);
             else
                 ViewModelExtensions.CopyTo(
-                    _fafViewModel.LegacyMainTabs.Applicants[0].ResidenceOptional,
-                    _fafViewModel.LegacyMainTabs.Applicants[1].ResidenceOptional);
+                    _fafViewModel.LegacyMainTabs.Applicants[Applicant1Index].ResidenceOptional,
+                    _fafViewModel.LegacyMainTabs.Applicants[Applicant2Index].ResidenceOptional);
 
             // The manager is refreshed so the copied view-model values reach the controls and the
             // XML.

@@ -174,17 +174,17 @@ namespace DorraBex.Offline.Forms.FAF
 
 			// Applicant 1 is always copied. Applicant 2 is copied only for joint cases, so
 			// Applicants[1] is read only when IsJoint is true.
-			_frameworkModel.Applicants[0].Title = DorraBex.Utilities.Enum<DorraBex.DataModel.Enums.Title>.ParseValue(DorraBex.Utilities.StringUtils.StringAs.Int(XmlUtils.GetInnerText(formNode, "applicant_list/applicant[1]/field[@name='cboTitle']/@value")), false);
-			_frameworkModel.Applicants[0].Forename = XmlUtils.GetInnerText(formNode, "applicant_list/applicant[1]/field[@name='txtForename']");
-			_frameworkModel.Applicants[0].Surname = XmlUtils.GetInnerText(formNode, "applicant_list/applicant[1]/field[@name='txtSurname']");
-			_frameworkModel.Applicants[0].DateOfBirth = DorraBex.Utilities.StringUtils.StringAs.DateTime(XmlUtils.GetInnerText(formNode, "applicant_list/applicant[1]/field[@name='dteDOB']"));
+			_frameworkModel.Applicants[Applicant1Index].Title = DorraBex.Utilities.Enum<DorraBex.DataModel.Enums.Title>.ParseValue(DorraBex.Utilities.StringUtils.StringAs.Int(XmlUtils.GetInnerText(formNode, "applicant_list/applicant[1]/field[@name='cboTitle']/@value")), false);
+			_frameworkModel.Applicants[Applicant1Index].Forename = XmlUtils.GetInnerText(formNode, "applicant_list/applicant[1]/field[@name='txtForename']");
+			_frameworkModel.Applicants[Applicant1Index].Surname = XmlUtils.GetInnerText(formNode, "applicant_list/applicant[1]/field[@name='txtSurname']");
+			_frameworkModel.Applicants[Applicant1Index].DateOfBirth = DorraBex.Utilities.StringUtils.StringAs.DateTime(XmlUtils.GetInnerText(formNode, "applicant_list/applicant[1]/field[@name='dteDOB']"));
 
 			if (_frameworkModel.Metadata.IsJoint == true)
 			{
-				_frameworkModel.Applicants[1].Title = DorraBex.Utilities.Enum<DorraBex.DataModel.Enums.Title>.ParseValue(DorraBex.Utilities.StringUtils.StringAs.Int(XmlUtils.GetInnerText(formNode, "applicant_list/applicant[2]/field[@name='cboTitle']/@value")), false);
-				_frameworkModel.Applicants[1].Forename = XmlUtils.GetInnerText(formNode, "applicant_list/applicant[2]/field[@name='txtForename']");
-				_frameworkModel.Applicants[1].Surname = XmlUtils.GetInnerText(formNode, "applicant_list/applicant[2]/field[@name='txtSurname']");
-				_frameworkModel.Applicants[1].DateOfBirth = DorraBex.Utilities.StringUtils.StringAs.DateTime(XmlUtils.GetInnerText(formNode, "applicant_list/applicant[2]/field[@name='dteDOB']"));
+				_frameworkModel.Applicants[Applicant2Index].Title = DorraBex.Utilities.Enum<DorraBex.DataModel.Enums.Title>.ParseValue(DorraBex.Utilities.StringUtils.StringAs.Int(XmlUtils.GetInnerText(formNode, "applicant_list/applicant[2]/field[@name='cboTitle']/@value")), false);
+				_frameworkModel.Applicants[Applicant2Index].Forename = XmlUtils.GetInnerText(formNode, "applicant_list/applicant[2]/field[@name='txtForename']");
+				_frameworkModel.Applicants[Applicant2Index].Surname = XmlUtils.GetInnerText(formNode, "applicant_list/applicant[2]/field[@name='txtSurname']");
+				_frameworkModel.Applicants[Applicant2Index].DateOfBirth = DorraBex.Utilities.StringUtils.StringAs.DateTime(XmlUtils.GetInnerText(formNode, "applicant_list/applicant[2]/field[@name='dteDOB']"));
 			}            
 
 			_frameworkModel.Mortgages[0].LoanElements[0].Amount = DorraBex.Utilities.StringUtils.StringAs.Decimal(XmlUtils.GetInnerText(formNode, "field[@name='txtSecuredLoanAmount']"));

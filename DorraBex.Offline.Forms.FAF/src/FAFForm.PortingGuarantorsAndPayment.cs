@@ -542,7 +542,7 @@ namespace DorraBex.Offline.Forms.FAF
                 dataModel.Properties[0],
                 personalDetails,
                 addressInfo,
-                dataModel.Applicants[0].PersonalDetails);
+                dataModel.Applicants[Applicant1Index].PersonalDetails);
 
             // On success, the amount due is shown as collected. RefreshFeesToPay then rewrites the
             // collected box from the model's FeesCollected.
@@ -580,14 +580,14 @@ namespace DorraBex.Offline.Forms.FAF
                 {
                     if(dataModel.Applicants.Count > 0)
                     {
-                        selectedApplicant = dataModel.Applicants[0];
+                        selectedApplicant = dataModel.Applicants[Applicant1Index];
                     }
                 }
                 else if(tabKFIFeesUserControl.grpFeesCardholder.Applicant2Checked)
                 {
                     if(dataModel.Applicants.Count > 1)
                     {
-                        selectedApplicant = dataModel.Applicants[1];
+                        selectedApplicant = dataModel.Applicants[Applicant2Index];
                     }
                 }
             }
