@@ -254,8 +254,8 @@ namespace DorraBex.Offline.Forms.AIP
 
             // Add is wired on the first applicant and delete on the second, because only the
             // second applicant can be added or removed.
-            _dipViewModel.LegacyMainTabs.Applicants[0].Personal.AddApplicant += (sender, args) => UpdateApplicantCount(true);
-            _dipViewModel.LegacyMainTabs.Applicants[1].Personal.DeleteApplicant += (sender, args) => UpdateApplicantCount(false);
+            _dipViewModel.LegacyMainTabs.Applicants[Applicant1Index].Personal.AddApplicant += (sender, args) => UpdateApplicantCount(true);
+            _dipViewModel.LegacyMainTabs.Applicants[Applicant2Index].Personal.DeleteApplicant += (sender, args) => UpdateApplicantCount(false);
 
             // A saved "yes" for guarantor and a saved "no" for upfront primary residence are
             // cleared to unanswered. The other values are left as they are, so these questions

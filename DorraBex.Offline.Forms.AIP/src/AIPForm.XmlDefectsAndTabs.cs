@@ -425,7 +425,7 @@ namespace DorraBex.Offline.Forms.AIP
 
     private void btnCopy_Click(object sender, EventArgs e)
     {
-      _dipViewModel.LegacyMainTabs.Applicants[0].Residence.CopyTo(_dipViewModel.LegacyMainTabs.Applicants[1].Residence);
+      _dipViewModel.LegacyMainTabs.Applicants[Applicant1Index].Residence.CopyTo(_dipViewModel.LegacyMainTabs.Applicants[Applicant2Index].Residence);
       mgrDictionary.getXmlManager("applicant").Refresh();
     }
 
@@ -506,7 +506,7 @@ namespace DorraBex.Offline.Forms.AIP
     {
       if (_frameworkModel.Applicants.Count == 2)
       {
-        _frameworkModel.Applicants.Remove(_frameworkModel.Applicants[1]);
+        _frameworkModel.Applicants.Remove(_frameworkModel.Applicants[Applicant2Index]);
       }
       XmlNode secondApp = aipMgr.getNode("applicant_list/applicant[2]");
       validationManager.ObsoleteSetInScopeAttribute(secondApp, false);
