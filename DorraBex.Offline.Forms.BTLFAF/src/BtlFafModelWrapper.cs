@@ -71,24 +71,24 @@ namespace DorraBex.Offline.Forms.BTLFAF
         {
             int loanAmount = Utils.ConvertToInt(textLoanAmount, 0);
 
-            int dvt = (int)DirectValuationModel.GetRoutesDirectValuationType(networkName);
+            int directValuationType = (int)DirectValuationModel.GetRoutesDirectValuationType(networkName);
 
             // Save new value
-            XmlNode dir_val_node = this.fafData.SelectSingleNode(string.Format("/data/Property_list/Property[{0}]/field[@name='directValuationType']", propertyIndex + 1));
+            XmlNode directValuationTypeNode = this.fafData.SelectSingleNode(string.Format("/data/Property_list/Property[{0}]/field[@name='directValuationType']", propertyIndex + 1));
             // When the property has no directValuationType field nothing is stored, but the type
             // is still used for the rest of the decision.
-            if (dir_val_node != null)
+            if (directValuationTypeNode != null)
             {
-                dir_val_node.InnerText = dvt.ToString();
+                directValuationTypeNode.InnerText = directValuationType.ToString();
             }
 
-            // Read the yhaaBTL_direct_valuation_scheme. Whilst in scpoe as 1 allow it to be used.
-            XmlNode yhaaBTL_direct_valuation_schemeNode = this.fafData.SelectSingleNode(string.Format("/data/Property_list/Property[{0}]/field[ @name='ynDirectValuationArranged']/@in_scope", propertyIndex + 1));
+            // Read the in_scope flag of ynDirectValuationArranged. Whilst in scpoe as 1 allow it to be used.
+            XmlNode directValuationArrangedInScopeNode = this.fafData.SelectSingleNode(string.Format("/data/Property_list/Property[{0}]/field[ @name='ynDirectValuationArranged']/@in_scope", propertyIndex + 1));
 
             // A Yes answer only counts while the ynDirectValuationArranged field is in scope with
             // value "1"; a missing attribute or any other value turns it into No, so a stale
             // answer from an out-of-scope question cannot change the header.
-            isDirectValuationAnswerYes = (isDirectValuationAnswerYes && yhaaBTL_direct_valuation_schemeNode != null && yhaaBTL_direct_valuation_schemeNode.InnerText == "1");
+            isDirectValuationAnswerYes = (isDirectValuationAnswerYes && directValuationArrangedInScopeNode != null && directValuationArrangedInScopeNode.InnerText == "1");
 
             // get the max amounts from the refdata file
 
@@ -101,10 +101,10 @@ namespace DorraBex.Offline.Forms.BTLFAF
             bool enableDvFeature = ReferenceDataManager.ObsoleteGetSystemParameter(ReferenceDataManager.BTL_DIRECT_VAL_ENABLED) == "1" && !ReferenceDataManager.ObsoleteGetSystemParameterAsBool("RALDARO_IS_DIRECT_VALUATION_DISABLED");
 
             // determine whether to ask the direct valuation question
-            bool askDirectValuationQuestion = DirectValuationModel.ShouldShowDirectValuationQuestion(dvt, valType.ToString(), loanAmount, directValuationMaxLoan, enableDvFeature);
+            bool askDirectValuationQuestion = DirectValuationModel.ShouldShowDirectValuationQuestion(directValuationType, valType.ToString(), loanAmount, directValuationMaxLoan, enableDvFeature);
 
             // If is DirectValuation (DV) is turned on for the scheme then display UI for the answer to the question otherwise display the standard valuation type UI
-            ValuationDetailState valuationDetailState = DirectValuationModel.GetContactHeaderLabel(dvt, valType, isDirectValuationAnswerYes);
+            ValuationDetailState valuationDetailState = DirectValuationModel.GetContactHeaderLabel(directValuationType, valType, isDirectValuationAnswerYes);
             // An empty result makes AskContactDetails false, which hides the contact section.
             string contactHeaderCaption = RefDataModel.GetValuationTypeDetail(valuationDetailState, this.refData);
 
