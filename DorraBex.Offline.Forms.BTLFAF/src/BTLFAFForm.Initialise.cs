@@ -557,8 +557,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
             string schemeCode = this.dataModel.Properties[m_propMgr.selectedIndex].MortgageDetails.Product.SchemeCode;
             if (!string.IsNullOrEmpty(schemeCode))
             {
-                Product tmpFindProduct = ProductManager.Instance.GetProduct(schemeCode);
-                if (tmpFindProduct.IsRMPlus)
+                Product product = ProductManager.Instance.GetProduct(schemeCode);
+                if (product.IsRMPlus)
                 {
                     tabMortgageUserControl.ynFreeLegalServiceBtl.Enabled = false;
                 }

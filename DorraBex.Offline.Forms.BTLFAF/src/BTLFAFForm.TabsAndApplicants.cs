@@ -232,11 +232,11 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 string age = DorraBex.Shared.Utilities.Utils.CalculateAge(dateOfBirth).ToString();
                 tabPersonalApp2UserControl.lblAgeTextApp2.Text = age;
 
-                System.Xml.XmlNode onode = fafMgr.getNode(
+                System.Xml.XmlNode ageNode = fafMgr.getNode(
                     string.Format("applicant_list/applicant[{0}]/field[@name='age']", (CurrentApplicantIndex + 1)));
                 // The age is written back into the XML so that the stored data agrees with the
                 // label. This assumes the age field node exists for this applicant.
-                onode.InnerText = age;
+                ageNode.InnerText = age;
             }
 
             //setup the correct tabs to be displayed
