@@ -461,9 +461,9 @@ namespace DorraBex.Offline.Forms.FAF
             if (mainTabs[tabName] != null)
             {
                 //to allow users to map labels to control names we have given them the original control name to them 
-                TabLabel temp = (TabLabel)FormUtils.GetControl(Controls, tabName);
+                TabLabel tabLabel = (TabLabel)FormUtils.GetControl(Controls, tabName);
 
-                temp.TabCompleted = complete;
+                tabLabel.TabCompleted = complete;
             }
             else if (LegacyTabHelpers.IsViewModelManagedTab(tabName) == false)
             {
