@@ -911,10 +911,10 @@ namespace DorraBex.Offline.Forms.AIP
         private void ClearAddress(string fieldName)
         {
             int i = 1;
-            Control ctlTemp;
-            while ((ctlTemp = (Control)_ctlDictionary[fieldName + i.ToString()]) != null)
+            Control control;
+            while ((control = (Control)_ctlDictionary[fieldName + i.ToString()]) != null)
             {
-                ctlTemp.Text = string.Empty;
+                control.Text = string.Empty;
                 i++;
             }
         }
