@@ -139,9 +139,8 @@ namespace DorraBex.Offline.Forms.AIP
             {
                 //Get the KFI and check it's valid
                 string strKfi = tabIntIntroUserControl.kfi.ControlText;
-                bool blnIsValid = SearchIndex.Instance.IsValidKfiRefNum(strKfi);
 
-                if (blnIsValid)
+                if (SearchIndex.Instance.IsValidKfiRefNum(strKfi))
                 {
                     string id = SearchIndex.Instance.GetKfiIdFromRefNum(strKfi, this.IllustrationType);
 
