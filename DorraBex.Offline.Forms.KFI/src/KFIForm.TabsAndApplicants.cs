@@ -881,9 +881,7 @@ namespace DorraBex.Offline.Forms.KFI
 				_frameworkModel.Applicants.Remove(_frameworkModel.Applicants[1]);
 			}
 
-			bool bActionResult = m_applicantMgr.delete();
-
-			if (!bActionResult)
+			if (!m_applicantMgr.delete())
 				BriterioMessageBox.Show("ERROR removing applicant", "DorraBex Online", MessageBoxButtons.OK);
 			else
 			{
