@@ -581,10 +581,10 @@ namespace DorraBex.Offline.Forms.BTLFAF
             // type hazard prevention in GetXmlValue constant comparisons
             tabLandlordUserControl.lblTenancy.Visible = true;
 
-            string nodeAddressFromDiP = fafMgr.getNodeString("applicant_list/applicant[1]/address_from_dip/field[@name = 'cmbNatureOfOccupancy']/@value"); // bypasses XML literal type hazard.
+            string natureOfOccupancyApp1 = fafMgr.getNodeString("applicant_list/applicant[1]/address_from_dip/field[@name = 'cmbNatureOfOccupancy']/@value"); // bypasses XML literal type hazard.
             // The tenancy field for each applicant is in scope only when that applicant's own
             // first address has occupancy "2" or "3".
-            if (nodeAddressFromDiP == "2" || nodeAddressFromDiP == "3")
+            if (natureOfOccupancyApp1 == "2" || natureOfOccupancyApp1 == "3")
             {
                 validationManager.ObsoleteSetInScopeAttribute(fafMgr.getNode("applicant_list/applicant[1]/field[@name='app1OrApp2CheckboxesTenancy']"), true);
             }
@@ -594,8 +594,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
             }
 
             // Also for second applicant, if applicable.
-            string nodeAddressFromDiPA2 = fafMgr.getNodeString("applicant_list/applicant[2]/address_from_dip/field[@name = 'cmbNatureOfOccupancy']/@value"); // as above.
-            if (nodeAddressFromDiPA2 == "2" || nodeAddressFromDiPA2 == "3")
+            string natureOfOccupancyApp2 = fafMgr.getNodeString("applicant_list/applicant[2]/address_from_dip/field[@name = 'cmbNatureOfOccupancy']/@value"); // as above.
+            if (natureOfOccupancyApp2 == "2" || natureOfOccupancyApp2 == "3")
             {
                 validationManager.ObsoleteSetInScopeAttribute(fafMgr.getNode("applicant_list/applicant[2]/field[@name='app1OrApp2CheckboxesTenancy']"), true);
             }
