@@ -450,12 +450,12 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 this.RefreshFeesToPay(); //recalculate as different fees are refundable depending on the applicant selected
             };
 
-            tabFeesUserControl.grpFeesCardholder.rbApp2.CheckedChanged += delegate(object sender1, EventArgs e1)
+            tabFeesUserControl.grpFeesCardholder.rbApp2.CheckedChanged += delegate(object sender, EventArgs e)
             {
                 this.RefreshFeesToPay(); // recalculate as different fees are refundable depending on the applicant selected
             };
 
-            tabFeesUserControl.grpFeesCardholder.rbNeither.CheckedChanged += delegate(object sender2, EventArgs e2)
+            tabFeesUserControl.grpFeesCardholder.rbNeither.CheckedChanged += delegate(object sender, EventArgs e)
             {
                 this.RefreshFeesToPay(); // recalculate as different fees are refundable depending on the applicant selected
             };

@@ -244,14 +244,14 @@ namespace DorraBex.Offline.Forms.BTLFAF
         /// <summary>
         /// Same behaviour as OnFeesToPayChanged.
         /// </summary>
-        private void OnFeesToPayChanged2(object sender1, System.EventArgs e1)
+        private void OnFeesToPayChanged2(object sender, System.EventArgs e)
         {
             this.RefreshFeesToPay();
         }
         /// <summary>
         /// Same behaviour as OnFeesToPayChanged.
         /// </summary>
-        private void OnFeesToPayChanged3(object sender2, System.EventArgs e2)
+        private void OnFeesToPayChanged3(object sender, System.EventArgs e)
         {
             this.RefreshFeesToPay();
         }
