@@ -26,7 +26,7 @@ namespace DorraBex.Forms.Controls
 
 			// Default illustration type; it is set directly so IllustrationChanged does not run
 			// during construction.
-			mIllustrationType = 1;
+			mIllustrationType = TabIllustrationType.FAF;
 
 			Load += delegate
 			{
