@@ -451,7 +451,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
                     validationManager.ObsoleteSetInScopeAttribute(xmlProperty.SelectSingleNode("field[@name='cboNatureOfAdvice']"), true);
                     // Execution-only applies only when nature of advice is "3". It is never taken
                     // out of scope here.
-                    if (xmlProperty.SelectSingleNode("field[@name='cboNatureOfAdvice']/@value").Value == "3")
+                    if (xmlProperty.SelectSingleNode("field[@name='cboNatureOfAdvice']/@value").Value == DorraBex.Forms.Controls.Summary.NatureOfAdvice.ExecutionOnly)
                     {
                         validationManager.ObsoleteSetInScopeAttribute(xmlProperty.SelectSingleNode("field[@name='cboExecutionOnly']"), true);
                     }

@@ -176,7 +176,7 @@ namespace DorraBex.Offline.Forms.FAF
                 var natureOfAdvice = ((IFAFDataModelBase)dataModel).Properties[0].MortgageDetails.Advice.NatureOfAdvice;
                 // Execution only is brought into scope only for nature of advice "3"; for other
                 // values its scope is left as stored.
-                if (natureOfAdvice == "3")
+                if (natureOfAdvice == DorraBex.Forms.Controls.Summary.NatureOfAdvice.ExecutionOnly)
                 {
                     validationManager.ObsoleteSetInScopeAttribute(fafMgr.getNode("field[@name='cboExecutionOnly']"), true);
                 }
