@@ -216,10 +216,9 @@ namespace DorraBex.Offline.Forms.AIP
             if (propertyIndex > 0) {
                 // Only the stored value "1" counts as yes; a missing field or any other value
                 // means no details.
-                XmlNode nod = _formData.SelectSingleNode(string.Format("/data/Property_list/Property[{0}]/field[@name='yesNoCompletePropDetailsNow']/@value", propertyIndex));
-                if (nod != null) {
-                    string val = nod.InnerText;
-                    if (val == "1") {
+                XmlNode completePropDetailsNowNode = _formData.SelectSingleNode(string.Format("/data/Property_list/Property[{0}]/field[@name='yesNoCompletePropDetailsNow']/@value", propertyIndex));
+                if (completePropDetailsNowNode != null) {
+                    if (completePropDetailsNowNode.InnerText == "1") {
                         return true;
                     }
                 }
