@@ -2214,7 +2214,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "DorraBex Online Full Application";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Closed += new System.EventHandler(this.FAFForm_Closed);
+            this.Closed += new System.EventHandler(this.BTLFAFForm_Closed);
             this.tabIntIntro.ResumeLayout(false);
             this.tabIntIntro.PerformLayout();
             this.tabPersonalApp2.ResumeLayout(false);

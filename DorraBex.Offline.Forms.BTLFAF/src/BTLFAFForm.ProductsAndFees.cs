@@ -531,7 +531,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         /// Commits the edit in progress, then releases the WPF hosts and the XML managers, which
         /// are not disposed with the form.
         /// </summary>
-        private void FAFForm_Closed(object sender, EventArgs e)
+        private void BTLFAFForm_Closed(object sender, EventArgs e)
         {
             btnNextStep.Focus();
 
