@@ -254,8 +254,8 @@ namespace DorraBex.Offline.Forms.AIP
 
             // Add is wired on the first applicant and delete on the second, because only the
             // second applicant can be added or removed.
-            _dipViewModel.LegacyMainTabs.Applicants[0].Personal.AddApplicant += (sender, args) => UpdateApplicantCount(true);
-            _dipViewModel.LegacyMainTabs.Applicants[1].Personal.DeleteApplicant += (sender, args) => UpdateApplicantCount(false);
+            _dipViewModel.LegacyMainTabs.Applicants[Applicant1Index].Personal.AddApplicant += (sender, args) => UpdateApplicantCount(true);
+            _dipViewModel.LegacyMainTabs.Applicants[Applicant2Index].Personal.DeleteApplicant += (sender, args) => UpdateApplicantCount(false);
 
             // A saved "yes" for guarantor and a saved "no" for upfront primary residence are
             // cleared to unanswered. The other values are left as they are, so these questions
@@ -395,7 +395,6 @@ namespace DorraBex.Offline.Forms.AIP
 
             //---------------------------------------------------
             // BTL
-            // 05 Jun 09 M003.002
             // Retain purpose of loan in mortgage page
             String purposeOfLoan = m_propMgr.getNode("field[@name='cmbPurposeOfLoan']/@value").InnerText;
 
@@ -520,7 +519,6 @@ namespace DorraBex.Offline.Forms.AIP
             tabBtlSummaryUserControl.lblSummaryBtl.Text = informationMessage;
             tabResidentialSummaryUserControl.lblSummary.Text = informationMessage;
 
-            // CPV Phase 3
             m_RouteFilter = new RouteFilter();
             RefreshRepaymentMethodFilter();
 
@@ -534,14 +532,13 @@ namespace DorraBex.Offline.Forms.AIP
             else if (tabIntIntroUserControl.newLoanOrRemortgage1.RemortgageChecked)
                 newLoanOrRemortgage_RemortgageSelected();
 
-            // 2010/05/31 M007 (Eligibility)
             // The "Reg Byp" rule was failing on AIPs because the ProductType wasn't being
             // set.
             // Now check for a KFI and if we have one, reload the product type and 
             // interest rate.
             SetProductTypeAndInterestRateBasedOnKfi();
 
-            // 2011/05/31 005 - check for mandatory fields for specific form controls.
+            // check for mandatory fields for specific form controls.
             if (!xmlData.IsNullOrEmpty(purposeOfLoan))
             {
                 // The saved purpose is matched against each item's ValueText, and the first match

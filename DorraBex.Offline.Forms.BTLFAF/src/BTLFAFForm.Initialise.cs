@@ -450,12 +450,12 @@ namespace DorraBex.Offline.Forms.BTLFAF
                 this.RefreshFeesToPay(); //recalculate as different fees are refundable depending on the applicant selected
             };
 
-            tabFeesUserControl.grpFeesCardholder.rbApp2.CheckedChanged += delegate(object sender1, EventArgs e1)
+            tabFeesUserControl.grpFeesCardholder.rbApp2.CheckedChanged += delegate(object sender, EventArgs e)
             {
                 this.RefreshFeesToPay(); // recalculate as different fees are refundable depending on the applicant selected
             };
 
-            tabFeesUserControl.grpFeesCardholder.rbNeither.CheckedChanged += delegate(object sender2, EventArgs e2)
+            tabFeesUserControl.grpFeesCardholder.rbNeither.CheckedChanged += delegate(object sender, EventArgs e)
             {
                 this.RefreshFeesToPay(); // recalculate as different fees are refundable depending on the applicant selected
             };
@@ -557,8 +557,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
             string schemeCode = this.dataModel.Properties[m_propMgr.selectedIndex].MortgageDetails.Product.SchemeCode;
             if (!string.IsNullOrEmpty(schemeCode))
             {
-                Product tmpFindProduct = ProductManager.Instance.GetProduct(schemeCode);
-                if (tmpFindProduct.IsRMPlus)
+                Product product = ProductManager.Instance.GetProduct(schemeCode);
+                if (product.IsRMPlus)
                 {
                     tabMortgageUserControl.ynFreeLegalServiceBtl.Enabled = false;
                 }
@@ -618,7 +618,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
             }
             #endregion
 
-            //ENX-2150 - Set the "need cashback incentive" state
+            //Set the "need cashback incentive" state
             if (ShouldAskAboutCashbackIncentives())
             {
                 //Called mainly when the form is arriving from continuation from a previous call or from paypoint

@@ -139,9 +139,8 @@ namespace DorraBex.Offline.Forms.AIP
             {
                 //Get the KFI and check it's valid
                 string strKfi = tabIntIntroUserControl.kfi.ControlText;
-                bool blnIsValid = SearchIndex.Instance.IsValidKfiRefNum(strKfi);
 
-                if (blnIsValid)
+                if (SearchIndex.Instance.IsValidKfiRefNum(strKfi))
                 {
                     string id = SearchIndex.Instance.GetKfiIdFromRefNum(strKfi, this.IllustrationType);
 
@@ -911,10 +910,10 @@ namespace DorraBex.Offline.Forms.AIP
         private void ClearAddress(string fieldName)
         {
             int i = 1;
-            Control ctlTemp;
-            while ((ctlTemp = (Control)_ctlDictionary[fieldName + i.ToString()]) != null)
+            Control control;
+            while ((control = (Control)_ctlDictionary[fieldName + i.ToString()]) != null)
             {
-                ctlTemp.Text = string.Empty;
+                control.Text = string.Empty;
                 i++;
             }
         }

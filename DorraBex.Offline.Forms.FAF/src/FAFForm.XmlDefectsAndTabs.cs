@@ -176,7 +176,7 @@ namespace DorraBex.Offline.Forms.FAF
                 var natureOfAdvice = ((IFAFDataModelBase)dataModel).Properties[0].MortgageDetails.Advice.NatureOfAdvice;
                 // Execution only is brought into scope only for nature of advice "3"; for other
                 // values its scope is left as stored.
-                if (natureOfAdvice == "3")
+                if (natureOfAdvice == DorraBex.Forms.Controls.Summary.NatureOfAdvice.ExecutionOnly)
                 {
                     validationManager.ObsoleteSetInScopeAttribute(fafMgr.getNode("field[@name='cboExecutionOnly']"), true);
                 }
@@ -360,7 +360,7 @@ namespace DorraBex.Offline.Forms.FAF
             // Calls made before the form has loaded, or with no tab name, are ignored.
             if (!m_loaded || tabName == null)
             {
-                // bug 2013, just ignore if they don't call from the form
+                // just ignore if they don't call from the form
                 return;
             }
 
@@ -461,9 +461,9 @@ namespace DorraBex.Offline.Forms.FAF
             if (mainTabs[tabName] != null)
             {
                 //to allow users to map labels to control names we have given them the original control name to them 
-                TabLabel temp = (TabLabel)(object)FormUtils.GetControl(Controls, tabName);
+                TabLabel tabLabel = (TabLabel)FormUtils.GetControl(Controls, tabName);
 
-                temp.TabCompleted = complete;
+                tabLabel.TabCompleted = complete;
             }
             else if (LegacyTabHelpers.IsViewModelManagedTab(tabName) == false)
             {

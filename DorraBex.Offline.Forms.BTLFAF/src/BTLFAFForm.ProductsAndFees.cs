@@ -41,14 +41,14 @@ namespace DorraBex.Offline.Forms.BTLFAF
         /// </summary>
         private void btnCopy2_Click(object sender, EventArgs e)
         {
-            if (_btlFafViewModel.LegacyMainTabs.Applicants[0].Residence.IsCurrentAddress.GetValueOrDefault())
+            if (_btlFafViewModel.LegacyMainTabs.Applicants[Applicant1Index].Residence.IsCurrentAddress.GetValueOrDefault())
                 ViewModelExtensions.CopyTo(
-                    _btlFafViewModel.LegacyMainTabs.Applicants[0].Residence,
-                    _btlFafViewModel.LegacyMainTabs.Applicants[1].ResidenceOptional);
+                    _btlFafViewModel.LegacyMainTabs.Applicants[Applicant1Index].Residence,
+                    _btlFafViewModel.LegacyMainTabs.Applicants[Applicant2Index].ResidenceOptional);
             else
                 ViewModelExtensions.CopyTo(
-                    _btlFafViewModel.LegacyMainTabs.Applicants[0].ResidenceOptional,
-                    _btlFafViewModel.LegacyMainTabs.Applicants[1].ResidenceOptional);
+                    _btlFafViewModel.LegacyMainTabs.Applicants[Applicant1Index].ResidenceOptional,
+                    _btlFafViewModel.LegacyMainTabs.Applicants[Applicant2Index].ResidenceOptional);
 
             fafManager.refresh();
         }
@@ -531,7 +531,7 @@ namespace DorraBex.Offline.Forms.BTLFAF
         /// Commits the edit in progress, then releases the WPF hosts and the XML managers, which
         /// are not disposed with the form.
         /// </summary>
-        private void FAFForm_Closed(object sender, EventArgs e)
+        private void BTLFAFForm_Closed(object sender, EventArgs e)
         {
             btnNextStep.Focus();
 

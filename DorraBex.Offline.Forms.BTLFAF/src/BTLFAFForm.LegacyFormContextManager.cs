@@ -204,8 +204,8 @@ namespace DorraBex.Offline.Forms.BTLFAF
         private void MoveToPreviousTab()
         {
             // Going back from tabIntIntro does nothing and leaves colouring unchanged. This needs
-            // a selected tab, because SelectedTab is cast and read directly.
-            if (((System.Windows.Forms.Control)this.tabControl.SelectedTab).Name == "tabIntIntro") return;
+            // a selected tab, because SelectedTab is read directly.
+            if (this.tabControl.SelectedTab.Name == "tabIntIntro") return;
             this.tabManager.MoveToPreviousTab();
             this.ApplyTabColouring();
         }
@@ -244,14 +244,14 @@ namespace DorraBex.Offline.Forms.BTLFAF
         /// <summary>
         /// Same behaviour as OnFeesToPayChanged.
         /// </summary>
-        private void OnFeesToPayChanged2(object sender1, System.EventArgs e1)
+        private void OnFeesToPayChanged2(object sender, System.EventArgs e)
         {
             this.RefreshFeesToPay();
         }
         /// <summary>
         /// Same behaviour as OnFeesToPayChanged.
         /// </summary>
-        private void OnFeesToPayChanged3(object sender2, System.EventArgs e2)
+        private void OnFeesToPayChanged3(object sender, System.EventArgs e)
         {
             this.RefreshFeesToPay();
         }
