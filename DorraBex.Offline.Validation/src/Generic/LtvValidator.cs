@@ -42,9 +42,9 @@ namespace DorraBex.Offline.Validation.Generic
         {
             // For shared ownership the ratio is taken against the purchased share, not the full
             // price, so a 100,000 loan on a 125,000 share of a 250,000 home is 80%, not 40%.
-            decimal num = GetIsSharedOwnership(validator) ? GetPurchasePricePortion(validator) : GetPurchasePrice(validator);
+            decimal purchasePrice = GetIsSharedOwnership(validator) ? GetPurchasePricePortion(validator) : GetPurchasePrice(validator);
             int loanAmount = GetLoanAmount(validator);
-            return CalculateLtv(num, loanAmount);
+            return CalculateLtv(purchasePrice, loanAmount);
         }
 
         private static double CalculateLtv(decimal purchasePrice, decimal loanAmount)
@@ -54,10 +54,10 @@ namespace DorraBex.Offline.Validation.Generic
             if (loanAmount > 0.0M && purchasePrice > 0.0M)
             {
                 // Loan over price as a percentage: 180,000 / 240,000 * 100 = 75.
-                var num = loanAmount / purchasePrice * 100.0M;
+                var ltv = loanAmount / purchasePrice * 100.0M;
                 // Rounding to 10 places keeps tiny conversion noise from pushing an exact limit
                 // such as 75 just over the limit in the comparison.
-                return Math.Round((double)num, 10);
+                return Math.Round((double)ltv, 10);
             }
             return 0.0;
         }
