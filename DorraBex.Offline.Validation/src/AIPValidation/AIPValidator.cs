@@ -299,16 +299,15 @@ namespace DorraBex.Offline.Validation.AIPValidation
                 }
             }
 
-            DateTime iHatedIlog;
+            DateTime parsedRedemptionDate;
             // The age check runs only when the case is redeemed and the date parses under the
             // current culture. An unparsable date adds no error here.
-            if (this.isRedeemed == "1" && DateTime.TryParse(this.redemptionDate, out iHatedIlog))
+            if (this.isRedeemed == "1" && DateTime.TryParse(this.redemptionDate, out parsedRedemptionDate))
             {
-                DateTime hardCodedILog = new DateTime(iHatedIlog.Ticks);
                 // The redemption date must be no older than REDEMPTION_PERIOD months. With a
                 // period of 6 and a date of 10 January, the check fails from 11 July. A redemption
                 // exactly on the boundary day still passes.
-                if (hardCodedILog.AddMonths(ReferenceDataManager.ObsoleteGetSystemParameterAsInt(ReferenceDataManager.REDEMPTION_PERIOD)).Date < DateTime.Today.Date)
+                if (parsedRedemptionDate.AddMonths(ReferenceDataManager.ObsoleteGetSystemParameterAsInt(ReferenceDataManager.REDEMPTION_PERIOD)).Date < DateTime.Today.Date)
                 {
                     Utils.AddToHash(results, "RedemptionDate", "E0114");
                 }
