@@ -501,16 +501,16 @@ namespace DorraBex.Offline.Validation.KFIValidation
                 if (!isBtl )
                 {
                     //RESIDENTIAL
-                    int maxUnsecuredLoanulation = ReferenceDataManager.ObsoleteGetSystemParameterAsInt("RESI_MAX_UNSECURED_AMOUNT");
-                    int minUnsecuredLoanulation = ReferenceDataManager.ObsoleteGetSystemParameterAsInt("RESI_MIN_UNSECURED_AMOUNT");
+                    int maxUnsecuredLoanAmount = ReferenceDataManager.ObsoleteGetSystemParameterAsInt(ReferenceDataManager.RESI_MAX_UNSECURED_LOAN);
+                    int minUnsecuredLoanAmount = ReferenceDataManager.ObsoleteGetSystemParameterAsInt("RESI_MIN_UNSECURED_AMOUNT");
                     double maxUnsecuredLoanTermAllowed = ReferenceDataManager.ObsoleteGetSystemParameterAsInt("RESI_MAX_UNSECURED_TERM_MONTHS") / 12;
                     double minUnsecuredLoanTermAllowed = ReferenceDataManager.ObsoleteGetSystemParameterAsInt("RESI_MIN_UNSECURED_TERM_MONTHS") / 12;
                     int maxLtvPercentage = ReferenceDataManager.ObsoleteGetSystemParameterAsInt("RESI_MAX_UNSECURED_LTV_PERCENTAGE");
                     if (Utils.ConvertToInt(UnsecuredLoan, 0, out resiUnsecuredLoanInt))
                     {
-                        if (resiUnsecuredLoanInt < minUnsecuredLoanulation || resiUnsecuredLoanInt > maxUnsecuredLoanulation)
+                        if (resiUnsecuredLoanInt < minUnsecuredLoanAmount || resiUnsecuredLoanInt > maxUnsecuredLoanAmount)
                         {
-                            Utils.AddToHash(results, "UnsecuredLoan", new[] { "RESI003", minUnsecuredLoanulation.ToString(), maxUnsecuredLoanulation.ToString() });
+                            Utils.AddToHash(results, "UnsecuredLoan", new[] { "RESI003", minUnsecuredLoanAmount.ToString(), maxUnsecuredLoanAmount.ToString() });
                         }
                         // This divides two integers before multiplying by 100. With a price of
                         // 200,000 and an unsecured loan of 30,000, 200,000 / 30,000 gives 6, and
@@ -534,15 +534,15 @@ namespace DorraBex.Offline.Validation.KFIValidation
                         // The filter rule node and its max_pc attribute must be present in the
                         // reference data, because neither is checked for null before use.
                         XmlNode filterRulesNode = refData.SelectSingleNode("/referencedata/system_parameters/product_filter_rules/product[@id='4']/unsecured_loan");
-                        float maxunsecuredLoanulation = ReferenceDataManager.ObsoleteGetSystemParameterAsInt(ReferenceDataManager.RESI_MAX_UNSECURED_LOAN);
+                        float unsecuredLoanLimit = ReferenceDataManager.ObsoleteGetSystemParameterAsInt(ReferenceDataManager.RESI_MAX_UNSECURED_LOAN);
                         float max_pc = float.Parse(filterRulesNode.Attributes["max_pc"].Value);
                         // The percentage cap is based on the purchase price. For example, 200,000
                         // / 100 × 15 gives 30,000. The lower of this figure and the system maximum
                         // becomes the working limit.
                         float filterRuleUnsecuredSchemeLimit = (purchasePriceInt / 100f) * max_pc;
-                        if (filterRuleUnsecuredSchemeLimit < maxunsecuredLoanulation)
+                        if (filterRuleUnsecuredSchemeLimit < unsecuredLoanLimit)
                         {
-                            maxunsecuredLoanulation = filterRuleUnsecuredSchemeLimit;
+                            unsecuredLoanLimit = filterRuleUnsecuredSchemeLimit;
                         }
                         int existingUnsecuredAmount = 0;
                         // An existing unsecured amount counts as 0 when absent. Otherwise
@@ -563,9 +563,9 @@ namespace DorraBex.Offline.Validation.KFIValidation
                             }
                         }
 
-                        if (unsecuredLoanInt > maxunsecuredLoanulation)
+                        if (unsecuredLoanInt > unsecuredLoanLimit)
                         {
-                            Utils.AddToHash(results, "UnsecuredLoan", new[] { "KFI0021", maxunsecuredLoanulation.ToString()});
+                            Utils.AddToHash(results, "UnsecuredLoan", new[] { "KFI0021", unsecuredLoanLimit.ToString()});
                         }
 
                         if (!GetBoolFromString(IsRedeeming))
@@ -577,7 +577,7 @@ namespace DorraBex.Offline.Validation.KFIValidation
                             // percentage cap.
                             if (togetherProduct || (allowsUnsecuredBool && !togetherProduct))
                             {
-                                if (unsecuredLoanInt + existingUnsecuredAmount > maxunsecuredLoanulation)
+                                if (unsecuredLoanInt + existingUnsecuredAmount > unsecuredLoanLimit)
                                 {
                                     Utils.AddToHash(results, "UnsecuredLoan", new[] { "KFI0050", ReferenceDataManager.ObsoleteGetSystemParameterAsInt(ReferenceDataManager.RESI_MAX_UNSECURED_LOAN).ToString("n0") });
                                 }
