@@ -137,22 +137,22 @@ namespace DorraBex.Offline.Validation.ValidationStrategy
                 // if a date is present convert to date and get results from values tables
             else if (attributes["date_is"] != null && attributes["date_is"] != String.Empty)
             {
-                DateTime thevalue;
-                if (Utils.ConvertToDate(theValue, out thevalue))
+                DateTime valueDate;
+                if (Utils.ConvertToDate(theValue, out valueDate))
                 {
-                    DateTime datetodest;
+                    DateTime dateToTest;
                     // Only the calendar day is compared, so the time of day does not matter.
                     if (attributes["date_is"] == "today")
                     {
-                        datetodest = DateTime.Now;
+                        dateToTest = DateTime.Now;
                     }
                     else
                     {
                         // If the date_is text does not convert, the comparison uses whatever the
-                        // conversion left in datetodest.
-                        Utils.ConvertToDate(attributes["date_is"], out datetodest);
+                        // conversion left in dateToTest.
+                        Utils.ConvertToDate(attributes["date_is"], out dateToTest);
                     }
-                    if (thevalue.Day != datetodest.Day || thevalue.Month != datetodest.Month || thevalue.Year != datetodest.Year)
+                    if (valueDate.Day != dateToTest.Day || valueDate.Month != dateToTest.Month || valueDate.Year != dateToTest.Year)
                     {
                         return false;
                     }
@@ -165,25 +165,25 @@ namespace DorraBex.Offline.Validation.ValidationStrategy
                 // if dates are present convert to dates and get results from values table
             else if (attributes["date_between"] != null && attributes["date_between"] != String.Empty)
             {
-                DateTime thevalue;
+                DateTime valueDate;
                 // A value that is not a date, or a range with no hyphen, passes here, unlike
                 // date_is.
-                if (attributes["date_between"].IndexOf("-") > -1 && Utils.ConvertToDate(theValue, out thevalue))
+                if (attributes["date_between"].IndexOf("-") > -1 && Utils.ConvertToDate(theValue, out valueDate))
                 {
                     DateTime lowest;
                     DateTime highest;
 
-                    string tlowest = attributes["date_between"].Substring(0, attributes["date_between"].IndexOf("-"));
-                    string thighest = attributes["date_between"].Substring(attributes["date_between"].IndexOf("-") + 1);
+                    string lowestText = attributes["date_between"].Substring(0, attributes["date_between"].IndexOf("-"));
+                    string highestText = attributes["date_between"].Substring(attributes["date_between"].IndexOf("-") + 1);
 
                     // Keywords such as "today" or "sixYearsAgo" become dd/MM/yyyy strings before
                     // they are parsed.
-                    tlowest = ReplaceDate(tlowest);
-                    thighest = ReplaceDate(thighest);
+                    lowestText = ReplaceDate(lowestText);
+                    highestText = ReplaceDate(highestText);
 
                     //check to see that the value is within the range
-                    if (Utils.ConvertToDate(tlowest, out lowest) && Utils.ConvertToDate(thighest, out highest) &&
-                        (thevalue > highest || thevalue < lowest))
+                    if (Utils.ConvertToDate(lowestText, out lowest) && Utils.ConvertToDate(highestText, out highest) &&
+                        (valueDate > highest || valueDate < lowest))
                     {
                         return false;
                     }
@@ -192,17 +192,15 @@ namespace DorraBex.Offline.Validation.ValidationStrategy
                 // if dates are present in the field convert to dates and get results from values table
             else if (attributes["aged_between"] != null && attributes["aged_between"] != String.Empty)
             {
-                DateTime dt;
+                DateTime dateOfBirth;
                 int lowest, highest;
                 // The age range splits on the first hyphen; if any part fails to convert, the
                 // value passes.
-                if (attributes["aged_between"].IndexOf("-") > -1 && Utils.ConvertToDate(theValue, out dt) && Utils.ConvertToInt(attributes["aged_between"].Substring(0, attributes["aged_between"].IndexOf("-")), out lowest) && Utils.ConvertToInt(attributes["aged_between"].Substring(attributes["aged_between"].IndexOf("-") + 1), out highest))
+                if (attributes["aged_between"].IndexOf("-") > -1 && Utils.ConvertToDate(theValue, out dateOfBirth) && Utils.ConvertToInt(attributes["aged_between"].Substring(0, attributes["aged_between"].IndexOf("-")), out lowest) && Utils.ConvertToInt(attributes["aged_between"].Substring(attributes["aged_between"].IndexOf("-") + 1), out highest))
                 {
-                    DateTime dt2 = DateTime.Now;
-
                     // Age is worked out against the current clock, so a date of birth can move in
                     // or out of range from one day to the next.
-                    int age = Utils.CalculateAge(dt, dt2);
+                    int age = Utils.CalculateAge(dateOfBirth, DateTime.Now);
                     if (age < lowest || age > highest)
                     {
                         return false;
