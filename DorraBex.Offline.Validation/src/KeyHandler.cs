@@ -277,29 +277,29 @@ namespace DorraBex.Offline.Validation
 			{
 				int pos = ((TextBox)sender).SelectionStart + ((TextBox)sender).SelectionLength;
 				char[] chars = ((TextBox)sender).Text.ToCharArray();
-				string wk = string.Empty;
+				string maskedText = string.Empty;
 				for (int i = 0;i < ((TextBox)sender).Text.Length;i++)
 				{
 					char c = chars[i];
 					// Characters that do not fit the next mask slot are dropped, and input stops
 					// once the mask is full. With mask "XXA" and text "1a2b", the result is "12b".
-					if (wk.Length < mask.Length)
-						switch (mask.Substring(wk.Length,1))
+					if (maskedText.Length < mask.Length)
+						switch (mask.Substring(maskedText.Length,1))
 						{
 							case "A":
 								if (c >= 'A' && c <= 'z')
-									wk += c.ToString();
+									maskedText += c.ToString();
 								break;
 							case "X":
 								if (c >= '0' && c <= '9')
-									wk += c.ToString();
+									maskedText += c.ToString();
 								break;
 							default:
-								wk += c.ToString();
+								maskedText += c.ToString();
 								break;
 						}
 				}
-				((TextBox)sender).Text = wk;
+				((TextBox)sender).Text = maskedText;
 				// carry the caret change across
 				try
 				{

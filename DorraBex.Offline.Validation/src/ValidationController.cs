@@ -262,12 +262,12 @@ namespace DorraBex.Offline.Validation
 
 		public XmlNode getRelatedFieldNode(string xPathToRelatedField)
 		{
-			XmlNode wk = null;
+			XmlNode relatedFieldNode = null;
 			// The XPath is evaluated relative to the data node, and null is returned when no node
 			// has been set.
 			if (_dataNode != null)
-				wk = _dataNode.SelectSingleNode(xPathToRelatedField);
-			return wk;
+				relatedFieldNode = _dataNode.SelectSingleNode(xPathToRelatedField);
+			return relatedFieldNode;
 		}
 		#endregion Getter & Setter Methods
 

@@ -606,23 +606,23 @@ namespace DorraBex.Offline.Validation
 				}
 				else
 				{
-					string ac = "";
+					string allowedChars = "";
 					if (controller.Attributes["allowed_chars"] != null && controller.Attributes["allowed_chars"] != string.Empty)
 					{
-						ac = controller.Attributes["allowed_chars"];
+						allowedChars = controller.Attributes["allowed_chars"];
 					}
 
 					switch (controller.Attributes["text_format"])
 					{
 						case "numeric":
-							KeyHandler.HandleTextChanged(ac, false, true, sender, e);
+							KeyHandler.HandleTextChanged(allowedChars, false, true, sender, e);
 							break;
 						case "alpha":
-							KeyHandler.HandleTextChanged(ac, true, false, sender, e);
+							KeyHandler.HandleTextChanged(allowedChars, true, false, sender, e);
 							break;
 
 						case "alphanumeric":
-							KeyHandler.HandleTextChanged(ac, true, true, sender, e);
+							KeyHandler.HandleTextChanged(allowedChars, true, true, sender, e);
 							break;
 
 						// "all" and any unknown format accept the text unchanged.
@@ -654,24 +654,24 @@ namespace DorraBex.Offline.Validation
 				}
 				else
 				{
-					string ac = "";
+					string allowedChars = "";
 					if (controller.Attributes["allowed_chars"] != null && controller.Attributes["allowed_chars"] != string.Empty)
 					{
-						ac = controller.Attributes["allowed_chars"];
+						allowedChars = controller.Attributes["allowed_chars"];
 					}
 
 					switch (controller.Attributes["text_format"])
 					{
 						case "numeric":
-							KeyHandler.HandleNumericOnlyKeyPress(ac, sender, e);
+							KeyHandler.HandleNumericOnlyKeyPress(allowedChars, sender, e);
 							break;
 
 						case "alpha":
-							KeyHandler.HandleAlphaOnlyKeyPress(ac, sender, e);
+							KeyHandler.HandleAlphaOnlyKeyPress(allowedChars, sender, e);
 							break;
 
 						case "alphanumeric":
-							KeyHandler.HandleAlphaNumericKeyPress(ac, sender, e);
+							KeyHandler.HandleAlphaNumericKeyPress(allowedChars, sender, e);
 							break;
 					}
 				}
