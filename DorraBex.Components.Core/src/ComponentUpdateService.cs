@@ -91,8 +91,7 @@ namespace DorraBex.Components.Core
     public ComponentVersionDescriptor GetLatestComponentVersion(ComponentName componentName)
     {
       ComponentDescriptor descriptor = coreService.getLatestComponentVersion(Translator.Translate(componentName));
-      ComponentVersionDescriptor translated = Translator.Translate(descriptor);
-      return translated;
+      return Translator.Translate(descriptor);
     }
 
     /// <summary>

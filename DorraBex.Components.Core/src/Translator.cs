@@ -18,8 +18,7 @@ namespace DorraBex.Components.Core
 
     public static string Translate(ComponentName? source)
     {
-      string target = (source == null) ? (null) : (((ComponentName)source).ToString());
-      return target;
+      return (source == null) ? (null) : (((ComponentName)source).ToString());
     }
 
     /// <summary>
@@ -42,8 +41,7 @@ namespace DorraBex.Components.Core
 
     public static UpdateFormatType TranslateFormatType(string source)
     {
-      UpdateFormatType type = (UpdateFormatType)((source == null) ? (null) : (System.Enum.Parse(typeof(UpdateFormatType), source)));
-      return type;
+      return (UpdateFormatType)((source == null) ? (null) : (System.Enum.Parse(typeof(UpdateFormatType), source)));
     }
 
     public static string Translate(Uri source)

@@ -18,9 +18,7 @@ namespace DorraBex.Components.Core.Transport
 
             Uri chunkUrl = new Uri(chunkURL);
 
-            byte[] bytes = service.InternalGetComponent(chunkUrl);
-
-            return bytes;
+            return service.InternalGetComponent(chunkUrl);
         }
         #endregion
     }

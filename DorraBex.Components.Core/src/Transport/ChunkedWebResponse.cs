@@ -66,9 +66,7 @@ namespace DorraBex.Components.Core.Transport
             source?.Init(this.requestUri, parser.ChunkSize, parser.DataSize);
 
             // A null source throws ArgumentNullException here.
-            var stream = new ChunkedStream(source);
-
-            return stream;
+            return new ChunkedStream(source);
 
         }
 
