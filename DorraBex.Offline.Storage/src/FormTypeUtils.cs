@@ -111,8 +111,7 @@ namespace DorraBex.Offline.Storage
         public static IFormIllustration GetFormIllustration(string formType)
         {
             var raldaroFormType = GetRaldaroFormTypeFromString(formType);
-            var illustration = GetFormIllustration(raldaroFormType);
-            return illustration;
+            return GetFormIllustration(raldaroFormType);
         }
 
         /// <summary>
