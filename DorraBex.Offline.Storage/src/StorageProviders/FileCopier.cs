@@ -250,7 +250,7 @@ namespace DorraBex.Offline.Storage.StorageProviders
 
                     // Reported before the increment, so the first file shows 0%, e.g. file 3 of 4
                     // shows 50%.
-                    UpdateProgress(((double)filesCopied / (double)filesToCopy) * 100d, info.FullName, dstName);
+                    UpdateProgress(((double)filesCopied / filesToCopy) * 100d, info.FullName, dstName);
                     filesCopied++;
                 }
 

@@ -608,7 +608,7 @@ namespace DorraBex.Offline.Validation.FAFValidation
 					// The original term is stored in months and rounded to years with Math.Round's
 					// to-even rule. For example, 306 months becomes 25.5 and rounds to 26; 294
 					// months becomes 24.5 and rounds to 24.
-					decimal  actualYears = (decimal)maxUnsecuredValue / ((decimal)12);
+					decimal  actualYears = (decimal)maxUnsecuredValue / 12;
 					maxUnsecuredValue = (int)Math.Round(actualYears);
 
 					// When a "4" product allows unsecured lending and is being ported without
