@@ -263,13 +263,13 @@ namespace DorraBex.Offline.Validation.FAFValidation
 				}
 
 				// Check if exceeds max allowded by EIM
-				bool maxEim;
+				bool maxEimParsed;
 				// The EIM maximum defaults to 0. If it does not parse, SecuredAmountAllowed is
 				// used instead. If neither parses the limit stays 0, so any positive secured
 				// amount gets AIP0037.
-				maxEim = Utils.ConvertToDouble(maxEIMSecuredLoanAmount, out maxEIMSecuredLoanAmountInt, 0);
+				maxEimParsed = Utils.ConvertToDouble(maxEIMSecuredLoanAmount, out maxEIMSecuredLoanAmountInt, 0);
                                 
-				if (!maxEim)
+				if (!maxEimParsed)
 				{
 					double securedAmountAllowedInt;
 					if (Utils.ConvertToDouble(securedAmountAllowed, out securedAmountAllowedInt, 0))
@@ -481,9 +481,9 @@ namespace DorraBex.Offline.Validation.FAFValidation
 
 				
 				// Check if exceeds max allowded by EIM
-				bool maxEim = Utils.ConvertToDouble(maxEIMUnsecuredLoanAmount, out maxEIMUnsecuredLoanAmountInt, 0);
+				bool maxEimParsed = Utils.ConvertToDouble(maxEIMUnsecuredLoanAmount, out maxEIMUnsecuredLoanAmountInt, 0);
 
-				if (!maxEim)
+				if (!maxEimParsed)
 				{
 					double unsecuredAmountAllowedInt;
 					if (Utils.ConvertToDouble(unsecuredAmountAllowed, out unsecuredAmountAllowedInt, 0))
