@@ -64,8 +64,7 @@ namespace DorraBex.Offline.Storage.FormIllustration
 		/// </summary>
 		public override int GetHashCode()
 		{
-			string s = string.Format("{0}/{1}/{2}", this.FormType, this.IllustrationType, this.RaldaroFormType);
-			return s.GetHashCode();
+			return string.Format("{0}/{1}/{2}", this.FormType, this.IllustrationType, this.RaldaroFormType).GetHashCode();
 		}
 
 		/// <summary>
