@@ -168,7 +168,7 @@ namespace DorraBex.Offline.Validation.AIPValidation
                         Utils.AddToHash(results, "Properties[" + i.ToString() + "].HomePurchasePrice", new string[] { "KFI0034", minPropertyValue.ToString("N0") });
                     }
 
-                    //MPLFIVE-3123 Min and max secured loan checks :start
+                    //Min and max secured loan checks :start
                     int propertySecuredLoan = Utils.ConvertToInt(property.SecuredLoan);
                     // LoanType "2" uses the remortgage limits. Every other value, including null,
                     // uses the new-loan limits.
@@ -185,7 +185,7 @@ namespace DorraBex.Offline.Validation.AIPValidation
                     {
                         Utils.AddToHash(results, "Properties[" + i.ToString() + "].SecuredLoan", new string[] { "BTLDIP017", maxSecuredLoan.ToString("n0") });
                     }
-                    //MPLFIVE-3123 Min and max secured loan checks :end
+                    //Min and max secured loan checks :end
                 }
 
 

@@ -176,7 +176,7 @@ namespace DorraBex.Offline.Validation.BTLFAFValidation
 				Utils.AddToHash(results, prefix + "SecuredLoanAmount", new string[] { "BTLDIP017", maxLoanAmount.ToString("n0") });
 			}
 
-			//BL-1759 - secured loan amount cannot be greater than "Secured amount allowed" per product
+			//Secured loan amount cannot be greater than "Secured amount allowed" per product
             int securedAmountAllowedAsInt = Utils.ConvertToInt(securedAmountAllowed);
 			if (securedLoanAmountAsInt > securedAmountAllowedAsInt )
 			{
