@@ -319,14 +319,14 @@ namespace DorraBex.Offline.Validation.KFIValidation
 
             // Records whether an unsecured term was entered and parsed. All the unsecured term
             // range checks below depend on it.
-            bool twoUnsecuredTermsSet = Utils.ConvertToInt(UnsecuredLoanTerm, 0, out unsecuredLoanTermInt);
+            bool unsecuredTermSet = Utils.ConvertToInt(UnsecuredLoanTerm, 0, out unsecuredLoanTermInt);
             bool allowsUnsecuredBool = false;
             // The original unsecured term is in months and is converted to whole years. Math.Round
             // on a decimal rounds halves to the even number, so 18 months (1.5) becomes 2 years
             // but 30 months (2.5) also becomes 2. An empty or unparseable value gives 0 years.
             int UnsecuredLoanTermYears = Utils.ConvertToInt(OriginalUnsecuredLoanTerm, 0);
-            decimal dbl = UnsecuredLoanTermYears / 12M;
-            UnsecuredLoanTermYears = (int)Math.Round(dbl);
+            decimal actualYears = UnsecuredLoanTermYears / 12M;
+            UnsecuredLoanTermYears = (int)Math.Round(actualYears);
 
             // Only "1" allows unsecured lending. A null or empty value leaves it false.
             if (AllowsUnsecured != null && AllowsUnsecured.Length > 0)
@@ -348,7 +348,7 @@ namespace DorraBex.Offline.Validation.KFIValidation
                 }
                 
             }
-            if (twoUnsecuredTermsSet)
+            if (unsecuredTermSet)
             {
                 // Together products accept unsecured terms from 3 to 35 years inclusive.
                 if (togetherProduct)
