@@ -833,7 +833,7 @@ namespace DorraBex.Offline.Validation
 						{
                             // Forces a resetting of the controller's data node to the newly found data node.  This prevents reversion to the old state.  This is important to 
                             // whether or not a related NONE field will have an error applied later in this function, so this must stay!
-                            ((ValidationController)controllerFromHash).setDataNode(fieldNode);
+                            controllerFromHash.setDataNode(fieldNode);
 
                             // Add all the controllers for all the related_either fields of the specified "control" in the field into one list so that we can work with all of them together.
                             relatedList.Add(controllerFromHash);
