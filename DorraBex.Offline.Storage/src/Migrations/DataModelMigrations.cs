@@ -55,7 +55,7 @@ namespace DorraBex.Offline.Storage.Migrations
             if(formType != FormType.ProductTransfer)
             {
                 // update final version too
-                var finalVersionNode = (XElement)dataModel.Root.XPathSelectElement("data/form_properties/field[@name='modifiedInVersion']");
+                var finalVersionNode = dataModel.Root.XPathSelectElement("data/form_properties/field[@name='modifiedInVersion']");
                 // The stored version becomes the running executable's version, so a later Migrate
                 // call skips every migration whose version is below it. This node must exist for
                 // form roots or this line throws.
