@@ -149,7 +149,7 @@ namespace DorraBex.Security.Authentication
 
 			}
 
-			return (object[]) authenticators.ToArray();
+			return authenticators.ToArray();
 		}
 	}
 }
