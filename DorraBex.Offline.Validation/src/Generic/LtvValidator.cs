@@ -428,8 +428,7 @@ namespace DorraBex.Offline.Validation.Generic
 
             var ltv = ltvValidator.CalculateLtv(propertyValidator);
 
-            // Must match MaxNonPrimaryResidenceLtv, which is the value shown in the message.
-            if (ltv > 75)
+            if (ltv > MaxNonPrimaryResidenceLtv)
             {
                 Utils.AddToHash(validationResults, propertyPrefix + ".IsPrimaryResidence", new[] { "AIP0060", MaxNonPrimaryResidenceLtv.ToString(System.Globalization.CultureInfo.InvariantCulture) });
             }
