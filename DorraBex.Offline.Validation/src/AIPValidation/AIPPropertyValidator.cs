@@ -293,7 +293,7 @@ namespace DorraBex.Offline.Validation.AIPValidation
 
             // An empty or non-numeric term becomes 0, so it fails the minimum-term check whenever
             // that minimum is above zero.
-            int tol = Utils.ConvertToInt(termOfLoan, 0);
+            int loanTerm = Utils.ConvertToInt(termOfLoan, 0);
 
             //Term Of Loan
             if (isBuyToLet)
@@ -303,12 +303,12 @@ namespace DorraBex.Offline.Validation.AIPValidation
                 // bound of 25 years, not 25.4.
                 double maximumTerm = ReferenceDataManager.ObsoleteGetSystemParameterAsInt("BTL_MAX_TERM_MONTHS") / 12;
                 double minimumTerm = ReferenceDataManager.ObsoleteGetSystemParameterAsInt("BTL_MIN_TERM_MONTHS") / 12;
-                if (tol < minimumTerm)
+                if (loanTerm < minimumTerm)
                 {
                     Utils.AddToHash(results, prefix + "TermOfLoan", new[] { "BTLDIP029" ,minimumTerm.ToString()});
                 }
 
-                if (tol > maximumTerm)
+                if (loanTerm > maximumTerm)
                 {
                     Utils.AddToHash(results, prefix + "TermOfLoan", new[] { "BTLDIP030", maximumTerm.ToString() });
                 }
@@ -321,12 +321,12 @@ namespace DorraBex.Offline.Validation.AIPValidation
                 // and reuses the buy-to-let error codes.
                 double maximumTerm = ReferenceDataManager.ObsoleteGetSystemParameterAsInt("RESI_MAX_SECURED_TERM_MONTHS") / 12;
                 double minimumTerm = ReferenceDataManager.ObsoleteGetSystemParameterAsInt("RESI_MIN_SECURED_TERM_MONTHS") / 12;
-                if (tol < minimumTerm)
+                if (loanTerm < minimumTerm)
                 {
                     Utils.AddToHash(results, prefix + "TermOfLoan", new[] { "BTLDIP029", minimumTerm.ToString() });
                 }
 
-                if (tol > maximumTerm)
+                if (loanTerm > maximumTerm)
                 {
                     Utils.AddToHash(results, prefix + "TermOfLoan", new[] { "BTLDIP030", maximumTerm.ToString() });
                 }
