@@ -994,7 +994,7 @@ namespace DorraBex.Offline.Validation
 
         private bool ValidateNode(XmlNode currentConfig, XmlNode currentData, Hashtable validatorResult, Hashtable results, string prefix)
         {
-            bool rc = true;
+            bool allValid = true;
             string xpath="child::*"; // Set up for all the children of the current node.
             var childrenXpathExpression = DynamicContext.Compile(xpath);
             try
@@ -1103,7 +1103,7 @@ namespace DorraBex.Offline.Validation
                                 else
                                 {
                                     results.Add(name, false);
-                                    rc = false;
+                                    allValid = false;
                                 }
                             }
                             else
@@ -1128,7 +1128,7 @@ namespace DorraBex.Offline.Validation
                             else
                             {
                                 Utils.AddToHash(results, prefix + name, false);
-                                rc = false;
+                                allValid = false;
                             }
 
                             break;
@@ -1209,7 +1209,7 @@ namespace DorraBex.Offline.Validation
                                     }
 
                                     errorLvl = errorLevel.PROBLEM;
-                                    rc = false;
+                                    allValid = false;
                                 }
                                 else
                                 {
@@ -1243,7 +1243,7 @@ namespace DorraBex.Offline.Validation
             }
 
 
-            return rc;
+            return allValid;
         }
 
         private void PopulateValidator(XmlNode currentConfig, XmlNode currentData, object validator)
