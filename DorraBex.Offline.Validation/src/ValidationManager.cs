@@ -606,23 +606,23 @@ namespace DorraBex.Offline.Validation
 				}
 				else
 				{
-					string ac = "";
+					string allowedChars = "";
 					if (controller.Attributes["allowed_chars"] != null && controller.Attributes["allowed_chars"] != string.Empty)
 					{
-						ac = controller.Attributes["allowed_chars"];
+						allowedChars = controller.Attributes["allowed_chars"];
 					}
 
 					switch (controller.Attributes["text_format"])
 					{
 						case "numeric":
-							KeyHandler.HandleTextChanged(ac, false, true, sender, e);
+							KeyHandler.HandleTextChanged(allowedChars, false, true, sender, e);
 							break;
 						case "alpha":
-							KeyHandler.HandleTextChanged(ac, true, false, sender, e);
+							KeyHandler.HandleTextChanged(allowedChars, true, false, sender, e);
 							break;
 
 						case "alphanumeric":
-							KeyHandler.HandleTextChanged(ac, true, true, sender, e);
+							KeyHandler.HandleTextChanged(allowedChars, true, true, sender, e);
 							break;
 
 						// "all" and any unknown format accept the text unchanged.
@@ -654,24 +654,24 @@ namespace DorraBex.Offline.Validation
 				}
 				else
 				{
-					string ac = "";
+					string allowedChars = "";
 					if (controller.Attributes["allowed_chars"] != null && controller.Attributes["allowed_chars"] != string.Empty)
 					{
-						ac = controller.Attributes["allowed_chars"];
+						allowedChars = controller.Attributes["allowed_chars"];
 					}
 
 					switch (controller.Attributes["text_format"])
 					{
 						case "numeric":
-							KeyHandler.HandleNumericOnlyKeyPress(ac, sender, e);
+							KeyHandler.HandleNumericOnlyKeyPress(allowedChars, sender, e);
 							break;
 
 						case "alpha":
-							KeyHandler.HandleAlphaOnlyKeyPress(ac, sender, e);
+							KeyHandler.HandleAlphaOnlyKeyPress(allowedChars, sender, e);
 							break;
 
 						case "alphanumeric":
-							KeyHandler.HandleAlphaNumericKeyPress(ac, sender, e);
+							KeyHandler.HandleAlphaNumericKeyPress(allowedChars, sender, e);
 							break;
 					}
 				}
@@ -833,7 +833,7 @@ namespace DorraBex.Offline.Validation
 						{
                             // Forces a resetting of the controller's data node to the newly found data node.  This prevents reversion to the old state.  This is important to 
                             // whether or not a related NONE field will have an error applied later in this function, so this must stay!
-                            ((ValidationController)controllerFromHash).setDataNode(fieldNode);
+                            controllerFromHash.setDataNode(fieldNode);
 
                             // Add all the controllers for all the related_either fields of the specified "control" in the field into one list so that we can work with all of them together.
                             relatedList.Add(controllerFromHash);
@@ -994,7 +994,7 @@ namespace DorraBex.Offline.Validation
 
         private bool ValidateNode(XmlNode currentConfig, XmlNode currentData, Hashtable validatorResult, Hashtable results, string prefix)
         {
-            bool rc = true;
+            bool allValid = true;
             string xpath="child::*"; // Set up for all the children of the current node.
             var childrenXpathExpression = DynamicContext.Compile(xpath);
             try
@@ -1103,7 +1103,7 @@ namespace DorraBex.Offline.Validation
                                 else
                                 {
                                     results.Add(name, false);
-                                    rc = false;
+                                    allValid = false;
                                 }
                             }
                             else
@@ -1128,7 +1128,7 @@ namespace DorraBex.Offline.Validation
                             else
                             {
                                 Utils.AddToHash(results, prefix + name, false);
-                                rc = false;
+                                allValid = false;
                             }
 
                             break;
@@ -1209,7 +1209,7 @@ namespace DorraBex.Offline.Validation
                                     }
 
                                     errorLvl = errorLevel.PROBLEM;
-                                    rc = false;
+                                    allValid = false;
                                 }
                                 else
                                 {
@@ -1243,7 +1243,7 @@ namespace DorraBex.Offline.Validation
             }
 
 
-            return rc;
+            return allValid;
         }
 
         private void PopulateValidator(XmlNode currentConfig, XmlNode currentData, object validator)

@@ -168,7 +168,7 @@ namespace DorraBex.Offline.Validation.AIPValidation
                         Utils.AddToHash(results, "Properties[" + i.ToString() + "].HomePurchasePrice", new string[] { "KFI0034", minPropertyValue.ToString("N0") });
                     }
 
-                    //MPLFIVE-3123 Min and max secured loan checks :start
+                    //Min and max secured loan checks :start
                     int propertySecuredLoan = Utils.ConvertToInt(property.SecuredLoan);
                     // LoanType "2" uses the remortgage limits. Every other value, including null,
                     // uses the new-loan limits.
@@ -185,7 +185,7 @@ namespace DorraBex.Offline.Validation.AIPValidation
                     {
                         Utils.AddToHash(results, "Properties[" + i.ToString() + "].SecuredLoan", new string[] { "BTLDIP017", maxSecuredLoan.ToString("n0") });
                     }
-                    //MPLFIVE-3123 Min and max secured loan checks :end
+                    //Min and max secured loan checks :end
                 }
 
 
@@ -299,16 +299,15 @@ namespace DorraBex.Offline.Validation.AIPValidation
                 }
             }
 
-            DateTime iHatedIlog;
+            DateTime parsedRedemptionDate;
             // The age check runs only when the case is redeemed and the date parses under the
             // current culture. An unparsable date adds no error here.
-            if (this.isRedeemed == "1" && DateTime.TryParse(this.redemptionDate, out iHatedIlog))
+            if (this.isRedeemed == "1" && DateTime.TryParse(this.redemptionDate, out parsedRedemptionDate))
             {
-                DateTime hardCodedILog = new DateTime(iHatedIlog.Ticks);
                 // The redemption date must be no older than REDEMPTION_PERIOD months. With a
                 // period of 6 and a date of 10 January, the check fails from 11 July. A redemption
                 // exactly on the boundary day still passes.
-                if (hardCodedILog.AddMonths(ReferenceDataManager.ObsoleteGetSystemParameterAsInt(ReferenceDataManager.REDEMPTION_PERIOD)).Date < DateTime.Today.Date)
+                if (parsedRedemptionDate.AddMonths(ReferenceDataManager.ObsoleteGetSystemParameterAsInt(ReferenceDataManager.REDEMPTION_PERIOD)).Date < DateTime.Today.Date)
                 {
                     Utils.AddToHash(results, "RedemptionDate", "E0114");
                 }
