@@ -380,7 +380,7 @@ namespace com.ixveLor.Windows.Forms{
 
 		internal struct NMHDR {
 			internal IntPtr hwndFrom;
-			internal int idFrom;
+			internal IntPtr idFrom;
 			internal int code;
 		}
 

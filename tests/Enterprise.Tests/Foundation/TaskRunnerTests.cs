@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using System.Threading;
 using com.ixveLor.Tasks;
 using Xunit;
@@ -72,6 +73,14 @@ namespace Enterprise.Tests.Foundation
             Assert.True(stopper.Join(5000));
             Assert.Equal(TaskRunnerState.Stopped, runner.State);
             Assert.Equal(1, runner.Tasks.Count);
+        }
+
+        [Fact]
+        public void TheTaskListHeader_ReadsTheNotificationCodeWhereWindowsWritesIt()
+        {
+            // A notification header holds a window handle, a pointer-sized control id, then the code.
+            Type header = typeof(com.ixveLor.Windows.Forms.Header).Assembly.GetType("com.ixveLor.Windows.Forms.NativeMethods+NMHDR");
+            Assert.Equal(2 * IntPtr.Size, (int)Marshal.OffsetOf(header, "code"));
         }
     }
 }
