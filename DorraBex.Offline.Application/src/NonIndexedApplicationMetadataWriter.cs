@@ -25,8 +25,7 @@ namespace DorraBex.Offline.Application
         /// </summary>
         public void SaveOnlineOffer(Case @case, OnlineOffer offerToAddOrUpdate)
         {
-            // Errors while loading, updating or saving are logged and swallowed, so callers are
-            // not told that the save failed.
+            // Errors while loading, updating or saving are logged and passed on to the caller.
             var storageService = new VMLS.LocalStorageService();
             try
             {
@@ -57,9 +56,10 @@ namespace DorraBex.Offline.Application
             catch (Exception ex)
             {
                 Logging.Log.Error(ex);
+                throw;
             }
 
-            // Raised even when the save failed, so listeners refresh in both cases.
+            // Raised only once the save has succeeded.
             OnMetadataChanged(EventArgs.Empty);
         }
 

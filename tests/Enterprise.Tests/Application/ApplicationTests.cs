@@ -192,5 +192,17 @@ namespace Enterprise.Tests.Application
 
             Assert.Equal(new[] { "failed" }, outcomes);
         }
+
+        [Fact]
+        public void AnOfferThatCannotBeSaved_IsReported_AndNoChangeIsAnnounced()
+        {
+            var writer = new NonIndexedApplicationMetadataWriter();
+            int changes = 0;
+            writer.MetadataChanged += (s, e) => changes++;
+            var unsaved = new Case(writer) { SaveId = Guid.NewGuid().ToString("N") };
+
+            Assert.ThrowsAny<Exception>(() => writer.SaveOnlineOffer(unsaved, new OnlineOffer(12, 34, "00000000012-001", "01/02/2026")));
+            Assert.Equal(0, changes);
+        }
     }
 }
