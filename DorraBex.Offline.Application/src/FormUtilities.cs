@@ -71,7 +71,7 @@ namespace DorraBex.Offline.Application
 
         public static Form OpenForm(IFormIllustration formIllustration)
         {
-            return OpenForm(formIllustration, string.Empty, false);
+            return OpenForm(formIllustration, string.Empty, false, false);
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace DorraBex.Offline.Application
         /// form.
         /// </summary>
         /// <param name="formIllustration">Form and illustration pairing we are trying to get to.</param>
-        public static Form OpenForm(IFormIllustration formIllustration, string existingFormID, bool generateNewForm)
+        public static Form OpenForm(IFormIllustration formIllustration, string existingFormID, bool readOnly, bool generateNewForm)
         {
             Form formToOpen = null;
             var mainForm = System.Windows.Forms.Application.OpenForms["mdiFrame"];
@@ -121,7 +121,7 @@ namespace DorraBex.Offline.Application
                         {
                             mainForm,
                             existingFormID,
-                            false,
+                            readOnly,
                             generateNewForm,
                             formIllustration.RaldaroFormType.ToString()
                         });
@@ -138,13 +138,13 @@ namespace DorraBex.Offline.Application
                         if (formIllustration.IllustrationType.Equals(IllustrationType.BuyToLet))
                         {
                             var form = constructor.Invoke(new object[]
-                                {mainForm, existingFormID, false, generateNewForm, true});
+                                {mainForm, existingFormID, readOnly, generateNewForm, true});
                             formToOpen = (Form) form;
                         }
                         else
                         {
                             var form = constructor.Invoke(new object[]
-                                {mainForm, existingFormID, false, generateNewForm, false});
+                                {mainForm, existingFormID, readOnly, generateNewForm, false});
                             formToOpen = (Form) form;
                         }
                     }
@@ -153,7 +153,7 @@ namespace DorraBex.Offline.Application
                         var constructor =
                             formToLoad.GetConstructor(new[]
                             {typeof (IShowForm), typeof (string), typeof (bool), typeof (bool)});
-                        var form = constructor.Invoke(new object[] {mainForm, existingFormID, false, generateNewForm});
+                        var form = constructor.Invoke(new object[] {mainForm, existingFormID, readOnly, generateNewForm});
                         formToOpen = (Form) form;
                         ((IShowForm) mainForm).EnableSave(true);
                         ((IShowForm) mainForm).EnableSaveAndClose(true);

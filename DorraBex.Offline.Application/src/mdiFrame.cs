@@ -1185,7 +1185,7 @@ namespace DorraBex.Offline.Application
         {
             IFormIllustration formIllustration = FormTypeUtils.GetFormIllustration(FormTypeUtils.GetRaldaroFormTypeFromString(formType));
 
-            currentForm = FormUtilities.OpenForm(formIllustration, formID, generateNewForm);
+            currentForm = FormUtilities.OpenForm(formIllustration, formID, readOnly, generateNewForm);
         }
 
         /// <summary>

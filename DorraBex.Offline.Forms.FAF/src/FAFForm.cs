@@ -436,7 +436,7 @@ namespace DorraBex.Offline.Forms.FAF
         public FAFForm(IShowForm frame, string formID) : this(frame, formID, false) { }
 
         public FAFForm(IShowForm frame, string formID, bool readOnly)
-            : this(frame, formID, false, false) { }
+            : this(frame, formID, readOnly, false) { }
 
         /// <summary>
         /// Chaining to this(frame) runs InitializeComponent first. The controls used below exist

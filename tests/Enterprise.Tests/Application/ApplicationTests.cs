@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Threading;
 using System.Xml;
 using com.ixveLor.ServiceModel;
@@ -14,6 +15,7 @@ using DorraBex.Offline.Application;
 using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Registration.RegistrationWebService;
 using DorraBex.Offline.Storage;
+using DorraBex.Offline.Storage.FormIllustration.Types;
 using DorraBex.Security.Principal;
 using DorraBex.Utilities.ServiceLocation;
 using Xunit;
@@ -191,6 +193,47 @@ namespace Enterprise.Tests.Application
             }
 
             Assert.Equal(new[] { "failed" }, outcomes);
+        }
+
+        /// <summary>Stands for the main window, which the forms open under and find by its name.</summary>
+        private class MainWindow : System.Windows.Forms.Form, IShowForm
+        {
+            public MainWindow() { Name = "mdiFrame"; }
+            public void ShowForm(string formType, string formID) { }
+            public void ShowForm(string formType, string formID, bool readOnly) { }
+            public void ShowForm(string formType, string formID, bool readOnly, bool generateNewForm) { }
+            public void EnableSave(bool enabled) { }
+            public void EnableSaveAndClose(bool enabled) { }
+            public void EnableExport(bool enabled) { }
+            public void EnableExit(bool enabled) { }
+            public void EnableClose(bool enabled) { }
+            public void SetStatusBarText(string text) { }
+            public void ReopenForm(string formType, string newFormID, string oldFormID) { }
+            public bool FormsOpen(bool showMessage) { return false; }
+        }
+
+        /// <summary>Stands for the Illustration form, keeping what it was opened with.</summary>
+        private class IllustrationForm : System.Windows.Forms.Form
+        {
+            public readonly bool ReadOnly;
+            public IllustrationForm(IShowForm frame, string formID, bool readOnly, bool generated, string kfiType) { ReadOnly = readOnly; }
+        }
+
+        [Fact]
+        public void AFormAskedForReadOnly_IsOpenedReadOnly()
+        {
+            var frame = (mdiFrame)FormatterServices.GetUninitializedObject(typeof(mdiFrame));
+            GC.SuppressFinalize(frame);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mdiFrame).TypeHandle); // registers the real forms
+            FormUtilities.RegisterForm(new T2Kfi(), typeof(IllustrationForm));
+            using (var main = new MainWindow())
+            {
+                main.Show();
+                frame.ShowForm("T2KFI", "12", true);
+                var opened = System.Windows.Forms.Application.OpenForms.OfType<IllustrationForm>().Single();
+                opened.Dispose();
+                Assert.True(opened.ReadOnly);
+            }
         }
 
         [Fact]
