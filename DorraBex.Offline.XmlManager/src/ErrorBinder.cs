@@ -193,6 +193,9 @@ namespace DorraBex.Offline.XmlManager
                 case errorLevel.NONE:
                     ClearErrorInformation(control);
                     break;
+                case errorLevel.MANDATORY:
+                    _mandatoryErrorProvider.SetError(control, message);
+                    break;
                 case errorLevel.PROBLEM:
                     _problemErrorProvider.SetError(control, message);
                     break;

@@ -92,6 +92,8 @@ namespace Enterprise.Tests.XmlValidation
                 form.DomDataStore.SelectSingleNode("data/field[@name='tbName']/text()").Value = "Smith";
                 binder.Bind(name);
                 Assert.Equal("", problems.GetError(name));
+                // It is then only marked mandatory.
+                Assert.Equal("Enter a name", mandatory.GetError(name));
             }
         }
 
