@@ -146,7 +146,7 @@ namespace DorraBex.Offline.Forms.Shared
             set
             {
                 // Empty clears both boxes. A single character changes nothing, and 2 to 12
-                // characters replace only the first box, leaving the second as it was.
+                // characters fill the first box and clear the second.
                 if (value.Length == 0)
                 {
                     tbKFIRef.Text = string.Empty;
@@ -170,6 +170,7 @@ namespace DorraBex.Offline.Forms.Shared
                 else if (value.Length >= 2)
                 {
                     tbKFIRef.Text = value;
+                    tbKFIRef2.Text = string.Empty;
                 }
             }
             get

@@ -44,6 +44,17 @@ namespace Enterprise.Tests.FormsShared
             Assert.Equal(string.Empty, telephone.ControlText);
         }
 
+        [Fact]
+        public void KfiReference_ANewReferenceWithoutItsSecondPart_ClearsTheOldSecondPart()
+        {
+            var reference = new KFI();
+
+            reference.ControlText = "123456789012-001";
+            reference.ControlText = "12345";
+
+            Assert.Equal("12345", reference.ControlText);
+        }
+
         private class TypedPasswordTextbox : PasswordTextbox
         {
             public void Type(Keys key, string typed)
