@@ -224,7 +224,7 @@ namespace DorraBex.Offline.Forms.Shared
 			// tbHouseName
 			// 
 			this.tbHouseName.Location = new System.Drawing.Point(101, 27);
-			this.tbHouseName.MaxLength = 6;
+			this.tbHouseName.MaxLength = 32;
 			this.tbHouseName.Name = "tbHouseName";
 			this.tbHouseName.Size = new System.Drawing.Size(192, 20);
 			this.tbHouseName.TabIndex = 93;
@@ -232,7 +232,7 @@ namespace DorraBex.Offline.Forms.Shared
 			// tbHouseNumber
 			// 
 			this.tbHouseNumber.Location = new System.Drawing.Point(101, 0);
-			this.tbHouseNumber.MaxLength = 32;
+			this.tbHouseNumber.MaxLength = 6;
 			this.tbHouseNumber.Name = "tbHouseNumber";
 			this.tbHouseNumber.Size = new System.Drawing.Size(192, 20);
 			this.tbHouseNumber.TabIndex = 91;

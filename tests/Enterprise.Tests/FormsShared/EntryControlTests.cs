@@ -55,6 +55,15 @@ namespace Enterprise.Tests.FormsShared
             Assert.Equal("12345", reference.ControlText);
         }
 
+        [Fact]
+        public void AddressWithoutFlatNo_TakesAHouseNameOf32AndAHouseNumberOf6Characters()
+        {
+            var address = new AddressWithoutFlatNo();
+
+            Assert.Equal(32, address.tbHouseName.MaxLength);
+            Assert.Equal(6, address.tbHouseNumber.MaxLength);
+        }
+
         private class TypedPasswordTextbox : PasswordTextbox
         {
             public void Type(Keys key, string typed)
