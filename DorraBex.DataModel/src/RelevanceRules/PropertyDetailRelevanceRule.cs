@@ -31,19 +31,19 @@ namespace DorraBex.DataModel.RelevanceRules
 
         public override IEnumerable<RelevanceResult> DetermineRelevance()
         {
-            // The base rule gives one flag per mortgage. The results below are created without an
-            // index.
+            // The base rule gives one flag per mortgage. Each result carries its mortgage's index.
             var isPropertyDetailRequired = IsPropertyDetailRequired();
 
-            foreach (var isRelevant in isPropertyDetailRequired)
+            for (var i = 0; i < isPropertyDetailRequired.Length; i++)
             {
-                yield return CreateResult("Address", isRelevant);
-                yield return CreateResult("Tenure", isRelevant);
+                var isRelevant = isPropertyDetailRequired[i];
+                yield return CreateResult("Address", isRelevant, i);
+                yield return CreateResult("Tenure", isRelevant, i);
                 // An unanswered shared-ownership question counts as no, so these three questions
                 // stay shown.
-                yield return CreateResult("IsSelfBuild", isRelevant && !IsSharedOwnership.GetValueOrDefault(false));
-                yield return CreateResult("IsPrivateSale", isRelevant && !IsSharedOwnership.GetValueOrDefault(false));
-                yield return CreateResult("IsExLocalAuthority", isRelevant && !IsSharedOwnership.GetValueOrDefault(false));
+                yield return CreateResult("IsSelfBuild", isRelevant && !IsSharedOwnership.GetValueOrDefault(false), i);
+                yield return CreateResult("IsPrivateSale", isRelevant && !IsSharedOwnership.GetValueOrDefault(false), i);
+                yield return CreateResult("IsExLocalAuthority", isRelevant && !IsSharedOwnership.GetValueOrDefault(false), i);
             }
         }
     }

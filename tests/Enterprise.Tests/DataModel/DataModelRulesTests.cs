@@ -74,6 +74,22 @@ namespace Enterprise.Tests.DataModel
         }
 
         [Fact]
+        public void PropertyDetailsAreAskedOnlyForTheMortgageThatNeedsThem()
+        {
+            var model = new NewLoanDataModel(2, 4);
+            model.Mortgages.Add();
+            model.Metadata.FormType = FormType.Dip;
+            model.Metadata.IllustrationType = IllustrationType.Residential;
+            RuleEngine.BindAndMonitor(model, new List<IRelevanceRule> { new PropertyDetailRelevanceRule() }, new List<IValidationRule>());
+
+            model.Mortgages[0].MortgageType = MortgageType.Remortgage;
+            model.Mortgages[1].MortgageType = MortgageType.NewLoan;
+
+            Assert.True(model.Mortgages[0].Property.IsRelevant(nameof(PropertyDetails.Tenure)));
+            Assert.False(model.Mortgages[1].Property.IsRelevant(nameof(PropertyDetails.Tenure)));
+        }
+
+        [Fact]
         public void ResidentialStatusDetailOutsideItsCharactersSaysIncorrectFormat()
         {
             var residence = BindNewLoan(FormType.Dip).Applicants[0].Residence;
