@@ -10,6 +10,7 @@ using DorraBex.DataModel.RelevanceRules;
 using DorraBex.DataModel.RelevanceRules.Factories;
 using DorraBex.DataModel.RelevanceRules.ProductTransfer;
 using DorraBex.DataModel.ValidationRules;
+using DorraBex.DataModel.ValidationRules.ProductTransfer;
 using DorraBex.Framework.Relevance.Rules;
 using DorraBex.Framework.RuleEngine;
 using DorraBex.Framework.Validation.Rules;
@@ -87,6 +88,21 @@ namespace Enterprise.Tests.DataModel
 
             Assert.True(model.Mortgages[0].Property.IsRelevant(nameof(PropertyDetails.Tenure)));
             Assert.False(model.Mortgages[1].Property.IsRelevant(nameof(PropertyDetails.Tenure)));
+        }
+
+        [Theory]
+        [InlineData(RepaymentMethod.InterestOnly, true)]
+        public void SaleOfOtherPropertyLtvCapHoldsOnlyForInterestOnlyBorrowing(RepaymentMethod repaymentMethod, bool hasError)
+        {
+            var model = new ProductTransferDataModel();
+            RuleEngine.BindAndMonitor(model, new List<IRelevanceRule>(), new List<IValidationRule> { new AdditionalBorrowingInterestOnlyWithSaleOfOtherPropertyLtvValidationRule() });
+
+            model.Metadata.IllustrationType = IllustrationType.Residential;
+            model.NewMortgage.RepaymentVehicles[0].Type = RepaymentVehicleType.SaleOfOtherProperty;
+            model.NewMortgage.AdditionalBorrowing.RepaymentMethod = repaymentMethod;
+            model.NewMortgage.LoanToValue = 0.9m;
+
+            Assert.Equal(hasError, model.NewMortgage.AdditionalBorrowing.HasError(nameof(AdditionalBorrowing.Amount)));
         }
 
         [Fact]

@@ -65,9 +65,9 @@ namespace DorraBex.DataModel.ValidationRules.ProductTransfer
                 return CreateResult(true);
             }
 
-            // The cap applies only when every entry is sale of other property. A null entry also
-            // counts as different here, so a mix such as [SaleOfOtherProperty, null] passes.
-            if (RepaymentVehicleTypes.Any(t => t != Enums.RepaymentVehicleType.SaleOfOtherProperty))
+            // The cap applies only when every vehicle given is sale of other property. Null
+            // entries (unused vehicle slots) are skipped, so [SaleOfOtherProperty, null] is judged.
+            if (RepaymentVehicleTypes.Any(t => t.HasValue && t != Enums.RepaymentVehicleType.SaleOfOtherProperty))
             {
                 return CreateResult(true);
             }
