@@ -92,6 +92,7 @@ namespace Enterprise.Tests.DataModel
 
         [Theory]
         [InlineData(RepaymentMethod.InterestOnly, true)]
+        [InlineData(RepaymentMethod.CapitalAndInterest, false)]
         public void SaleOfOtherPropertyLtvCapHoldsOnlyForInterestOnlyBorrowing(RepaymentMethod repaymentMethod, bool hasError)
         {
             var model = new ProductTransferDataModel();

@@ -49,10 +49,10 @@ namespace DorraBex.DataModel.ValidationRules.ProductTransfer
 
         public override IEnumerable<ValidationResult> Validate()
         {
-            // Any missing input, or a non-residential illustration, passes. RepaymentMethod only
-            // has to be present; its value is never compared.
+            // Any missing input, capital and interest repayment (no interest-only part), or a
+            // non-residential illustration, passes.
             if (!LoanToValue.HasValue
-                || !RepaymentMethod.HasValue
+                || !RepaymentMethod.HasValue || RepaymentMethod == Enums.RepaymentMethod.CapitalAndInterest
                 || !IllustrationType.HasValue || (IllustrationType != Enums.IllustrationType.Residential))
             {
                 return CreateResult(true);
