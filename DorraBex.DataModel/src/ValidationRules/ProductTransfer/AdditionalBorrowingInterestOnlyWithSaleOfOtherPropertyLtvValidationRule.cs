@@ -49,10 +49,10 @@ namespace DorraBex.DataModel.ValidationRules.ProductTransfer
 
         public override IEnumerable<ValidationResult> Validate()
         {
-            // Any missing input, or a non-residential illustration, passes. RepaymentMethod only
-            // has to be present; its value is never compared.
+            // Any missing input, capital and interest repayment (no interest-only part), or a
+            // non-residential illustration, passes.
             if (!LoanToValue.HasValue
-                || !RepaymentMethod.HasValue
+                || !RepaymentMethod.HasValue || RepaymentMethod == Enums.RepaymentMethod.CapitalAndInterest
                 || !IllustrationType.HasValue || (IllustrationType != Enums.IllustrationType.Residential))
             {
                 return CreateResult(true);
@@ -65,9 +65,9 @@ namespace DorraBex.DataModel.ValidationRules.ProductTransfer
                 return CreateResult(true);
             }
 
-            // The cap applies only when every entry is sale of other property. A null entry also
-            // counts as different here, so a mix such as [SaleOfOtherProperty, null] passes.
-            if (RepaymentVehicleTypes.Any(t => t != Enums.RepaymentVehicleType.SaleOfOtherProperty))
+            // The cap applies only when every vehicle given is sale of other property. Null
+            // entries (unused vehicle slots) are skipped, so [SaleOfOtherProperty, null] is judged.
+            if (RepaymentVehicleTypes.Any(t => t.HasValue && t != Enums.RepaymentVehicleType.SaleOfOtherProperty))
             {
                 return CreateResult(true);
             }
