@@ -352,7 +352,8 @@ namespace DorraBex.Shared.Utilities
 
 
         /// <summary>
-        /// returns an object from an array of bytes
+        /// returns an object from an array of bytes; a serialized object is read only when it is of a
+        /// kind the program stores (a string, or the pending messages: a list of Message)
         /// </summary>
         /// <param name="dataBytes">byte-array to convert back into object</param>
         /// <returns>object reconstructed from the supplied byte-array</returns>
@@ -393,6 +394,7 @@ namespace DorraBex.Shared.Utilities
                 {
 
                     BinaryFormatter formatter = new BinaryFormatter();
+                    formatter.Binder = new AllowedTypesBinder(typeof(ArrayList), typeof(DorraBex.Offline.CaseTracking.Message));
                     return formatter.Deserialize(ms);
                 }
             }

@@ -1,9 +1,12 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
+using DorraBex.Offline.CaseTracking;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.DataCompression;
 using DorraBex.Offline.Storage.DataProtection;
@@ -113,6 +116,19 @@ namespace Enterprise.Tests.Storage
             byte[] plain = protection.RemoveMAC(new DefaultDataCompression().Decompress(protection.Decrypt(onDisk)));
             Assert.Contains(marker, Encoding.UTF8.GetString(plain));
             Assert.Equal(marker, ((XmlDocument)new StorageManager().GetData(key)).DocumentElement.InnerText);
+        }
+
+        [Fact]
+        public void StoredObjects_ReadBackOnlyWhenOfAKindTheProgramStores()
+        {
+            string key = "TEST_" + NewSurname();
+            new StorageManager().Add(key, new ArrayList { new Message("12345678", "AIP", null) });
+            Assert.Equal("12345678", ((Message)((ArrayList)new StorageManager().GetData(key))[0]).ApplicationId);
+            new StorageManager().Add(key, "hash");
+            Assert.Equal("hash", new StorageManager().GetData(key));
+
+            new StorageManager().Add(key, new Version(1, 2));
+            Assert.Throws<SerializationException>(() => new StorageManager().GetData(key));
         }
 
         [Fact]
