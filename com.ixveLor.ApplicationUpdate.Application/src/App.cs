@@ -7,6 +7,7 @@ using com.ixveLor.ServiceModel.Protocols;
 using Microsoft.Web.Services3;
 using Microsoft.Web.Services3.Design;
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
 using System.Net;
@@ -16,7 +17,9 @@ using System.Security.Principal;
 using System.Windows.Forms;
 using DorraBex.Offline.Forms.Shared.UpdateService;
 using DorraBex.Security;
+using DorraBex.Security.Authentication;
 using DorraBex.Security.Authentication.WebServices;
+using DorraBex.Security.Principal;
 using DorraBex.Security.WebServices;
 using DorraBex.Shared.Utilities;
 using DorraBex.Utilities.Logging;
@@ -72,6 +75,11 @@ namespace com.ixveLor.ApplicationUpdate.Application
             using (System.IO.MemoryStream ms = new System.IO.MemoryStream(Convert.FromBase64String(base64Principal)))
             {
                 BinaryFormatter bf = new BinaryFormatter(null, new System.Runtime.Serialization.StreamingContext(System.Runtime.Serialization.StreamingContextStates.CrossProcess));
+                // Only the types of the principal the application passes (ApplicationUpdateHelper.SerializePrincipal).
+                bf.Binder = new AllowedTypesBinder(typeof(NrPrincipal), typeof(NrIdentity), typeof(NrIdentityType), typeof(SecurityTicket),
+                    typeof(TicketFlags), typeof(ClientTicketData), typeof(TimeStampAuthenticator),
+                    typeof(List<object>), typeof(Dictionary<string, object>), typeof(Dictionary<string, string>),
+                    typeof(KeyValuePair<string, object>), typeof(KeyValuePair<string, string>), EqualityComparer<string>.Default.GetType());
                 return (IPrincipal)bf.Deserialize(ms);
             }
         }

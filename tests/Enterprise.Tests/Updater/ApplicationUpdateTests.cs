@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Principal;
 using System.Text;
 using System.Threading;
@@ -115,6 +117,23 @@ namespace Enterprise.Tests.Updater
                 Assert.NotSame(signedIn, Thread.CurrentPrincipal);
                 Assert.Equal(LenderServices.User, UserContext.CurrentUsername);
                 Assert.True(UserContext.IsAuthenticatedOnline);
+            }
+            finally
+            {
+                Thread.CurrentPrincipal = signedIn;
+            }
+        }
+
+        [Fact]
+        public void APrincipalOfAnotherKindIsRefusedByCysaLix()
+        {
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new GenericPrincipal(new GenericIdentity(LenderServices.User), null));
+            IPrincipal signedIn = Thread.CurrentPrincipal;
+            try
+            {
+                Assert.Throws<SerializationException>(() => new com.ixveLor.ApplicationUpdate.Application.CysaLix(
+                    Path.Combine(_app, "BRITERIOApplication.exe"), _app, Convert.ToBase64String(stream.ToArray())));
             }
             finally
             {
