@@ -54,6 +54,11 @@ namespace com.ixveLor.ApplicationUpdate.Common
 			{
 				if (!assemblyDescriptions.Contains(versionManifestAssembly, false))
 				{
+					// with nothing required, a changed assembly is offered as it is
+					if (versionManifestAssembly.Requires.Count == 0 && !returnCollection.ContainsName(versionManifestAssembly.Name))
+					{
+						returnCollection.Add(new AssemblyDescription(versionManifestAssembly.Name, versionManifestAssembly.Version, versionManifestAssembly.Path));
+					}
 					foreach(AssemblyDescription dependencyAssemblyDescription in versionManifestAssembly.Requires)
 					{
 						foreach(AssemblyDescription assemblyDescription in assemblyDescriptions)

@@ -10,6 +10,7 @@ using com.ixveLor.ServiceModel;
 using com.ixveLor.ServiceModel.Configuration;
 using DorraBex.Offline.Forms.Shared.UpdateService;
 using Xunit;
+using Common = com.ixveLor.ApplicationUpdate.Common;
 
 namespace Enterprise.Tests.Updater
 {
@@ -97,6 +98,20 @@ namespace Enterprise.Tests.Updater
                 Assert.Equal("m1", session.ManifestId);
                 Assert.Equal(UpdateSessionState.None, session.State);
             }
+        }
+
+        [Fact]
+        public void UpdaterManifest_OffersANewerVersionOfALocalAssemblyThatRequiresNothing()
+        {
+            XmlDocument xml = new XmlDocument();
+            xml.LoadXml("<ApplicationUpdater><Assembly name='Facade' version='1.0.0.1' path='Facade.dll' /></ApplicationUpdater>");
+            var local = new Common.AssemblyDescriptionCollection();
+            local.Add(new Common.AssemblyDescription("Facade", "1.0.0.0", "Facade.dll"));
+
+            Common.AssemblyDescriptionCollection offered = new Common.ApplicationUpdaterManifest(xml).Compare(local);
+
+            Assert.Equal(1, offered.Count);
+            Assert.Equal("1.0.0.1", offered[0].Version);
         }
 
         [Fact]
