@@ -203,15 +203,14 @@ namespace DorraBex.Offline.CaseTracking.Forms {
 		/// <summary>
 		/// Submit depends on the selection containing at least one row ready for submission. When
 		/// the first selected case carries a SubmitCommand, that command's CanExecute decides the
-		/// final state.
+		/// state, which the BTL switch can still turn off.
 		/// </summary>
 		private void EnableButtons(bool enabled) {
 			if (enabled && CountRowsReadyForSubmission() > 0) {
 				var selectedCase = GetSelectedCase();
-				SetButtonEnabledState(btnSubmit, selectedCase);
-				// This assignment overrides any BTL disable set by SetButtonEnabledState just
-				// above.
 				btnSubmit.Enabled = selectedCase.SubmitCommand == null || selectedCase.SubmitCommand.CanExecute(null);
+				// The BTL switch is applied last, so it can only turn Submit off, never on.
+				SetButtonEnabledState(btnSubmit, selectedCase);
 			} else {
 				btnSubmit.Enabled = false;
 			}

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using System.Xml;
 using com.ixveLor.ServiceModel.Protocols;
 using DorraBex.Offline.Auditing;
@@ -13,6 +15,7 @@ using DorraBex.Offline.CaseTracking.Forms;
 using DorraBex.Offline.CaseTracking.PrePopulation;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
+using DorraBex.Offline.Storage.Configuration;
 using DorraBex.Offline.Storage.FormIllustration.Types;
 using DorraBex.Offline.Storage.StorageIndex;
 using DorraBex.Offline.Storage.StorageProviders;
@@ -209,6 +212,38 @@ namespace Enterprise.Tests.CaseTracking
             }
             finally
             {
+                MessageReader.Reset();
+                UserContext.Clear();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        private static T Member<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>Case Management's Submit stays off for a buy-to-let case ready to submit while the system parameter
+        /// disables buy-to-let, as Edit and Pre-populate do.</summary>
+        [Fact]
+        public void ABuyToLetCaseReadyToSubmit_CannotBeSubmitted_WhileBuyToLetIsDisabled()
+        {
+            string folder = LogIn();
+            RALDAROConfiguration.SystemTokenStore.SetSystemToken(ReferenceDataManager.RALDARO_DISABLE_BTL_FUNCTIONALITY, "1");
+            try
+            {
+                string btl = Dip("Gray", 150000, 200000, "BTLDIP");
+                using (CaseManagement screen = new CaseManagement(null, MessageReader.Instance, null, new DorraBex.Offline.Application.CombinedCaseStorage(SearchIndex.Instance), new SearchIndexCaseReader(ArchiveSearchIndex.Instance)))
+                {
+                    DataGrid grid = Member<DataGrid>(screen, "dataGrid");
+                    grid.Select(((System.Collections.ArrayList)grid.DataSource).Cast<Case>().ToList().FindIndex(c => c.StorageKey == "BTLDIP" + btl));
+                    typeof(CaseManagement).GetMethod("EnableButtons", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { true });
+                    Assert.False(Member<Button>(screen, "btnSubmit").Enabled);
+                }
+            }
+            finally
+            {
+                RALDAROConfiguration.SystemTokenStore.SetSystemToken(ReferenceDataManager.RALDARO_DISABLE_BTL_FUNCTIONALITY, "0");
                 MessageReader.Reset();
                 UserContext.Clear();
                 Directory.Delete(folder, true);
