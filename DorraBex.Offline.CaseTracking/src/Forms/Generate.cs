@@ -173,7 +173,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 			// 
 			// btnOK
 			// 
-			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.btnOK.Location = new System.Drawing.Point(60, 300);
 			this.btnOK.Name = "btnOK";
 			this.btnOK.Size = new System.Drawing.Size(82, 23);
@@ -922,7 +922,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 
 				Cursor.Current = Cursors.Default;
 				
-				this.Close();
+				this.DialogResult = DialogResult.OK;
 			}
 			this.btnOK.Enabled = true;
 		}

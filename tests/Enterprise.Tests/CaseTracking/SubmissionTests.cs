@@ -223,6 +223,11 @@ namespace Enterprise.Tests.CaseTracking
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
+        private static void Press(Button button)
+        {
+            typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+        }
+
         /// <summary>Case Management's Submit stays off for a buy-to-let case ready to submit while the system parameter
         /// disables buy-to-let, as Edit and Pre-populate do.</summary>
         [Fact]
@@ -244,6 +249,47 @@ namespace Enterprise.Tests.CaseTracking
             finally
             {
                 RALDAROConfiguration.SystemTokenStore.SetSystemToken(ReferenceDataManager.RALDARO_DISABLE_BTL_FUNCTIONALITY, "0");
+                MessageReader.Reset();
+                UserContext.Clear();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>Pre-populate from an accepted buy-to-let DIP (its options BTL DIP, BTL and BTL FAF): OK with no option
+        /// chosen says so and keeps the dialog open.</summary>
+        [Fact]
+        public void PrePopulate_OkWithNoOptionChosen_AsksForOne_AndKeepsTheDialogOpen()
+        {
+            string folder = LogIn();
+            try
+            {
+                MessageReader.Instance.FormSubmissionMessageReceived += message =>
+                {
+                    DipDecision decision = new DipDecision(message.SelectSingleNode("Decision"));
+                    CaseManager.UpdateDecisionResult(DecisionUpdater.GetResponseType(decision.Result), decision, new StorageManager(), null);
+                };
+                string btl = Dip("Hale", 150000, 200000, "BTLDIP");
+                DefaultFormSubmitter submitter = new DefaultFormSubmitter(RegistrationManager.RegistrationService);
+                submitter.HandleResponse(FormInfoManager.GetFormInfo(btl), submitter.SubmitForm(FormInfoManager.GetFormInfo(btl), FormSubmissionOptions.None));
+                ReadReplies();
+                Case btlCase = new SearchIndexCaseReader(SearchIndex.Instance).GetCases().Single(c => c.StorageKey == "BTLDIP" + btl);
+                using (Generate generate = new Generate(btlCase, PrePopUtils.GetPrePopSourceForm(btlCase, UserManager.ObsoleteCurrentUser), null))
+                using (Timer closer = new Timer { Interval = 100 })
+                {
+                    // The messages are modal: closed as soon as they show.
+                    closer.Tick += (sender, e) =>
+                    {
+                        foreach (Form open in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                            open.Close();
+                    };
+                    closer.Start();
+                    Button ok = Member<Button>(generate, "btnOK");
+                    Press(ok);
+                    Assert.Equal(DialogResult.None, generate.DialogResult);
+                }
+            }
+            finally
+            {
                 MessageReader.Reset();
                 UserContext.Clear();
                 Directory.Delete(folder, true);
