@@ -586,8 +586,6 @@ namespace DorraBex.Offline.CaseTracking.Forms
 	{
 		StorageManager storageManager = new StorageManager();
 
-		// Only the permission exception is caught here. Any other exception leaves this method and
-		// btnOK_Click.
 		try
 		{
 			if (BeforeFafPrepopulate != null)
@@ -668,6 +666,12 @@ namespace DorraBex.Offline.CaseTracking.Forms
 		catch (FsaPermissionPrePopException exception)
 		{
 			BriterioMessageBox.Show(exception.Message, "DorraBex Online Information");
+		}
+		catch (Exception e)
+		{
+			Trace.Write(e);
+			BriterioMessageBox.Show(
+				"Error pre-populating FAF.", "Pre-populate Error");
 		}
 
 	}

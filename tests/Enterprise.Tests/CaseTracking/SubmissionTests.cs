@@ -13,6 +13,7 @@ using DorraBex.Offline.CaseTracking.Decisions;
 using DorraBex.Offline.CaseTracking.FormServices;
 using DorraBex.Offline.CaseTracking.Forms;
 using DorraBex.Offline.CaseTracking.PrePopulation;
+using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.Configuration;
@@ -218,6 +219,22 @@ namespace Enterprise.Tests.CaseTracking
             }
         }
 
+        /// <summary>The application frame, whose full application form fails to open (as under Mono, where it is not registered).</summary>
+        private sealed class Frame : Form, IShowForm
+        {
+            public void ShowForm(string formType, string formID) { }
+            public void ShowForm(string formType, string formID, bool readOnly) { }
+            public void ShowForm(string formType, string formID, bool readOnly, bool generateNewForm) { throw new ArgumentException("Supplied form illustration does not have a registered form"); }
+            public void EnableSave(bool enabled) { }
+            public void EnableSaveAndClose(bool enabled) { }
+            public void EnableExport(bool enabled) { }
+            public void EnableExit(bool enabled) { }
+            public void EnableClose(bool enabled) { }
+            public void SetStatusBarText(string text) { }
+            public void ReopenForm(string formType, string newFormID, string oldFormID) { }
+            public bool FormsOpen(bool showMessage) { return false; }
+        }
+
         private static T Member<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
@@ -256,9 +273,9 @@ namespace Enterprise.Tests.CaseTracking
         }
 
         /// <summary>Pre-populate from an accepted buy-to-let DIP (its options BTL DIP, BTL and BTL FAF): OK with no option
-        /// chosen says so and keeps the dialog open.</summary>
+        /// chosen says so and keeps the dialog open; a BTL FAF whose form fails to open is reported and OK works again.</summary>
         [Fact]
-        public void PrePopulate_OkWithNoOptionChosen_AsksForOne_AndKeepsTheDialogOpen()
+        public void PrePopulate_AsksForAChoice_AndReportsAFullApplicationThatFailsToOpen()
         {
             string folder = LogIn();
             try
@@ -273,7 +290,8 @@ namespace Enterprise.Tests.CaseTracking
                 submitter.HandleResponse(FormInfoManager.GetFormInfo(btl), submitter.SubmitForm(FormInfoManager.GetFormInfo(btl), FormSubmissionOptions.None));
                 ReadReplies();
                 Case btlCase = new SearchIndexCaseReader(SearchIndex.Instance).GetCases().Single(c => c.StorageKey == "BTLDIP" + btl);
-                using (Generate generate = new Generate(btlCase, PrePopUtils.GetPrePopSourceForm(btlCase, UserManager.ObsoleteCurrentUser), null))
+                using (Frame frame = new Frame())
+                using (Generate generate = new Generate(btlCase, PrePopUtils.GetPrePopSourceForm(btlCase, UserManager.ObsoleteCurrentUser), frame))
                 using (Timer closer = new Timer { Interval = 100 })
                 {
                     // The messages are modal: closed as soon as they show.
@@ -286,6 +304,10 @@ namespace Enterprise.Tests.CaseTracking
                     Button ok = Member<Button>(generate, "btnOK");
                     Press(ok);
                     Assert.Equal(DialogResult.None, generate.DialogResult);
+
+                    Member<System.Collections.ArrayList>(generate, "mRadioButtonsArray").Cast<RadioButton>().Single(b => b.Text == "BTL FAF").Checked = true;
+                    Press(ok);
+                    Assert.True(ok.Enabled);
                 }
             }
             finally
