@@ -407,7 +407,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
                                 XmlNode certificateViewedNode = nodeForm.SelectSingleNode("decisionCertHasBeenViewed");
 
                                 // Only disable FAF button if a normal DIP.  For BTL we pop to the FAF and prompt
-                                if (certificateViewedNode != null && certificateViewedNode.InnerText != "1" && this.mSourceFormCase.Type == "DIP")
+                                if ((certificateViewedNode == null || certificateViewedNode.InnerText != "1") && this.mSourceFormCase.Type == "DIP")
                                 {
                                     foreach (RadioButton button in this.mRadioButtonsArray)
                                     {
