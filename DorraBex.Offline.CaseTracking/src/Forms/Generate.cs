@@ -173,7 +173,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 			// 
 			// btnOK
 			// 
-			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.btnOK.Location = new System.Drawing.Point(60, 300);
 			this.btnOK.Name = "btnOK";
 			this.btnOK.Size = new System.Drawing.Size(82, 23);
@@ -407,7 +407,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
                                 XmlNode certificateViewedNode = nodeForm.SelectSingleNode("decisionCertHasBeenViewed");
 
                                 // Only disable FAF button if a normal DIP.  For BTL we pop to the FAF and prompt
-                                if (certificateViewedNode != null && certificateViewedNode.InnerText != "1" && this.mSourceFormCase.Type == "DIP")
+                                if ((certificateViewedNode == null || certificateViewedNode.InnerText != "1") && this.mSourceFormCase.Type == "DIP")
                                 {
                                     foreach (RadioButton button in this.mRadioButtonsArray)
                                     {
@@ -586,8 +586,6 @@ namespace DorraBex.Offline.CaseTracking.Forms
 	{
 		StorageManager storageManager = new StorageManager();
 
-		// Only the permission exception is caught here. Any other exception leaves this method and
-		// btnOK_Click.
 		try
 		{
 			if (BeforeFafPrepopulate != null)
@@ -668,6 +666,12 @@ namespace DorraBex.Offline.CaseTracking.Forms
 		catch (FsaPermissionPrePopException exception)
 		{
 			BriterioMessageBox.Show(exception.Message, "DorraBex Online Information");
+		}
+		catch (Exception e)
+		{
+			Trace.Write(e);
+			BriterioMessageBox.Show(
+				"Error pre-populating FAF.", "Pre-populate Error");
 		}
 
 	}
@@ -922,7 +926,7 @@ namespace DorraBex.Offline.CaseTracking.Forms
 
 				Cursor.Current = Cursors.Default;
 				
-				this.Close();
+				this.DialogResult = DialogResult.OK;
 			}
 			this.btnOK.Enabled = true;
 		}

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using System.Xml;
 using com.ixveLor.ServiceModel.Protocols;
 using DorraBex.Offline.Auditing;
@@ -11,8 +13,10 @@ using DorraBex.Offline.CaseTracking.Decisions;
 using DorraBex.Offline.CaseTracking.FormServices;
 using DorraBex.Offline.CaseTracking.Forms;
 using DorraBex.Offline.CaseTracking.PrePopulation;
+using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
+using DorraBex.Offline.Storage.Configuration;
 using DorraBex.Offline.Storage.FormIllustration.Types;
 using DorraBex.Offline.Storage.StorageIndex;
 using DorraBex.Offline.Storage.StorageProviders;
@@ -206,6 +210,105 @@ namespace Enterprise.Tests.CaseTracking
                 Assert.Equal(acceptedNumber, status.ApplicationReference);
                 Assert.Equal("ACCEPT", status.Decision);
                 Assert.Equal(150000, status.SecuredAmount);
+            }
+            finally
+            {
+                MessageReader.Reset();
+                UserContext.Clear();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>The application frame, whose full application form fails to open (as under Mono, where it is not registered).</summary>
+        private sealed class Frame : Form, IShowForm
+        {
+            public void ShowForm(string formType, string formID) { }
+            public void ShowForm(string formType, string formID, bool readOnly) { }
+            public void ShowForm(string formType, string formID, bool readOnly, bool generateNewForm) { throw new ArgumentException("Supplied form illustration does not have a registered form"); }
+            public void EnableSave(bool enabled) { }
+            public void EnableSaveAndClose(bool enabled) { }
+            public void EnableExport(bool enabled) { }
+            public void EnableExit(bool enabled) { }
+            public void EnableClose(bool enabled) { }
+            public void SetStatusBarText(string text) { }
+            public void ReopenForm(string formType, string newFormID, string oldFormID) { }
+            public bool FormsOpen(bool showMessage) { return false; }
+        }
+
+        private static T Member<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        private static void Press(Button button)
+        {
+            typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>Case Management's Submit stays off for a buy-to-let case ready to submit while the system parameter
+        /// disables buy-to-let, as Edit and Pre-populate do.</summary>
+        [Fact]
+        public void ABuyToLetCaseReadyToSubmit_CannotBeSubmitted_WhileBuyToLetIsDisabled()
+        {
+            string folder = LogIn();
+            RALDAROConfiguration.SystemTokenStore.SetSystemToken(ReferenceDataManager.RALDARO_DISABLE_BTL_FUNCTIONALITY, "1");
+            try
+            {
+                string btl = Dip("Gray", 150000, 200000, "BTLDIP");
+                using (CaseManagement screen = new CaseManagement(null, MessageReader.Instance, null, new DorraBex.Offline.Application.CombinedCaseStorage(SearchIndex.Instance), new SearchIndexCaseReader(ArchiveSearchIndex.Instance)))
+                {
+                    DataGrid grid = Member<DataGrid>(screen, "dataGrid");
+                    grid.Select(((System.Collections.ArrayList)grid.DataSource).Cast<Case>().ToList().FindIndex(c => c.StorageKey == "BTLDIP" + btl));
+                    typeof(CaseManagement).GetMethod("EnableButtons", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { true });
+                    Assert.False(Member<Button>(screen, "btnSubmit").Enabled);
+                }
+            }
+            finally
+            {
+                RALDAROConfiguration.SystemTokenStore.SetSystemToken(ReferenceDataManager.RALDARO_DISABLE_BTL_FUNCTIONALITY, "0");
+                MessageReader.Reset();
+                UserContext.Clear();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>Pre-populate from an accepted buy-to-let DIP (its options BTL DIP, BTL and BTL FAF): OK with no option
+        /// chosen says so and keeps the dialog open; a BTL FAF whose form fails to open is reported and OK works again.</summary>
+        [Fact]
+        public void PrePopulate_AsksForAChoice_AndReportsAFullApplicationThatFailsToOpen()
+        {
+            string folder = LogIn();
+            try
+            {
+                MessageReader.Instance.FormSubmissionMessageReceived += message =>
+                {
+                    DipDecision decision = new DipDecision(message.SelectSingleNode("Decision"));
+                    CaseManager.UpdateDecisionResult(DecisionUpdater.GetResponseType(decision.Result), decision, new StorageManager(), null);
+                };
+                string btl = Dip("Hale", 150000, 200000, "BTLDIP");
+                DefaultFormSubmitter submitter = new DefaultFormSubmitter(RegistrationManager.RegistrationService);
+                submitter.HandleResponse(FormInfoManager.GetFormInfo(btl), submitter.SubmitForm(FormInfoManager.GetFormInfo(btl), FormSubmissionOptions.None));
+                ReadReplies();
+                Case btlCase = new SearchIndexCaseReader(SearchIndex.Instance).GetCases().Single(c => c.StorageKey == "BTLDIP" + btl);
+                using (Frame frame = new Frame())
+                using (Generate generate = new Generate(btlCase, PrePopUtils.GetPrePopSourceForm(btlCase, UserManager.ObsoleteCurrentUser), frame))
+                using (Timer closer = new Timer { Interval = 100 })
+                {
+                    // The messages are modal: closed as soon as they show.
+                    closer.Tick += (sender, e) =>
+                    {
+                        foreach (Form open in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                            open.Close();
+                    };
+                    closer.Start();
+                    Button ok = Member<Button>(generate, "btnOK");
+                    Press(ok);
+                    Assert.Equal(DialogResult.None, generate.DialogResult);
+
+                    Member<System.Collections.ArrayList>(generate, "mRadioButtonsArray").Cast<RadioButton>().Single(b => b.Text == "BTL FAF").Checked = true;
+                    Press(ok);
+                    Assert.True(ok.Enabled);
+                }
             }
             finally
             {
