@@ -195,23 +195,6 @@ namespace Enterprise.Tests.Application
             Assert.Equal(new[] { "failed" }, outcomes);
         }
 
-        /// <summary>Stands for the main window, which the forms open under and find by its name.</summary>
-        private class MainWindow : System.Windows.Forms.Form, IShowForm
-        {
-            public MainWindow() { Name = "mdiFrame"; }
-            public void ShowForm(string formType, string formID) { }
-            public void ShowForm(string formType, string formID, bool readOnly) { }
-            public void ShowForm(string formType, string formID, bool readOnly, bool generateNewForm) { }
-            public void EnableSave(bool enabled) { }
-            public void EnableSaveAndClose(bool enabled) { }
-            public void EnableExport(bool enabled) { }
-            public void EnableExit(bool enabled) { }
-            public void EnableClose(bool enabled) { }
-            public void SetStatusBarText(string text) { }
-            public void ReopenForm(string formType, string newFormID, string oldFormID) { }
-            public bool FormsOpen(bool showMessage) { return false; }
-        }
-
         /// <summary>Stands for the Illustration form, keeping what it was opened with.</summary>
         private class IllustrationForm : System.Windows.Forms.Form
         {
@@ -226,7 +209,7 @@ namespace Enterprise.Tests.Application
             GC.SuppressFinalize(frame);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mdiFrame).TypeHandle); // registers the real forms
             FormUtilities.RegisterForm(new T2Kfi(), typeof(IllustrationForm));
-            using (var main = new MainWindow())
+            using (var main = new MainFrame())
             {
                 main.Show();
                 frame.ShowForm("T2KFI", "12", true);

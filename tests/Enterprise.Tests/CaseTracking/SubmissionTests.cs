@@ -13,7 +13,6 @@ using DorraBex.Offline.CaseTracking.Decisions;
 using DorraBex.Offline.CaseTracking.FormServices;
 using DorraBex.Offline.CaseTracking.Forms;
 using DorraBex.Offline.CaseTracking.PrePopulation;
-using DorraBex.Offline.Forms.Shared;
 using DorraBex.Offline.Registration;
 using DorraBex.Offline.Storage;
 using DorraBex.Offline.Storage.Configuration;
@@ -219,22 +218,6 @@ namespace Enterprise.Tests.CaseTracking
             }
         }
 
-        /// <summary>The application frame, whose full application form fails to open (as under Mono, where it is not registered).</summary>
-        private sealed class Frame : Form, IShowForm
-        {
-            public void ShowForm(string formType, string formID) { }
-            public void ShowForm(string formType, string formID, bool readOnly) { }
-            public void ShowForm(string formType, string formID, bool readOnly, bool generateNewForm) { throw new ArgumentException("Supplied form illustration does not have a registered form"); }
-            public void EnableSave(bool enabled) { }
-            public void EnableSaveAndClose(bool enabled) { }
-            public void EnableExport(bool enabled) { }
-            public void EnableExit(bool enabled) { }
-            public void EnableClose(bool enabled) { }
-            public void SetStatusBarText(string text) { }
-            public void ReopenForm(string formType, string newFormID, string oldFormID) { }
-            public bool FormsOpen(bool showMessage) { return false; }
-        }
-
         private static T Member<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
@@ -290,7 +273,7 @@ namespace Enterprise.Tests.CaseTracking
                 submitter.HandleResponse(FormInfoManager.GetFormInfo(btl), submitter.SubmitForm(FormInfoManager.GetFormInfo(btl), FormSubmissionOptions.None));
                 ReadReplies();
                 Case btlCase = new SearchIndexCaseReader(SearchIndex.Instance).GetCases().Single(c => c.StorageKey == "BTLDIP" + btl);
-                using (Frame frame = new Frame())
+                using (MainFrame frame = new MainFrame { FormFailure = new ArgumentException("Supplied form illustration does not have a registered form") })
                 using (Generate generate = new Generate(btlCase, PrePopUtils.GetPrePopSourceForm(btlCase, UserManager.ObsoleteCurrentUser), frame))
                 using (Timer closer = new Timer { Interval = 100 })
                 {

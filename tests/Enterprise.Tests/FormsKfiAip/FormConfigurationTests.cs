@@ -44,22 +44,6 @@ namespace Enterprise.Tests.FormsKfiAip
             xmlManagerDictionary.getXmlManagerDictionary().clearDictionary();
         }
 
-        private sealed class Frame : Form, IShowForm
-        {
-            public Frame() { IsMdiContainer = true; }
-            public void ShowForm(string formType, string formID) { }
-            public void ShowForm(string formType, string formID, bool readOnly) { }
-            public void ShowForm(string formType, string formID, bool readOnly, bool generateNewForm) { }
-            public void EnableSave(bool enabled) { }
-            public void EnableSaveAndClose(bool enabled) { }
-            public void EnableExport(bool enabled) { }
-            public void EnableExit(bool enabled) { }
-            public void EnableClose(bool enabled) { }
-            public void SetStatusBarText(string text) { }
-            public void ReopenForm(string formType, string newFormID, string oldFormID) { }
-            public bool FormsOpen(bool showMessage) { return false; }
-        }
-
         [Fact]
         public void Illustration_OfNoTypeYet_LoadsItsConfiguration_AndItsValidationReportsAMissingMandatoryField()
         {
@@ -67,7 +51,7 @@ namespace Enterprise.Tests.FormsKfiAip
             XmlDocument byType = new StorageManager().GetFormConfigData(FormType.Kfi, IllustrationType.Unknown);
             Assert.Equal("kfiForm", byType.SelectSingleNode("/form/config/@mgr_name").Value);
 
-            using (var frame = new Frame())
+            using (var frame = new MainFrame())
             {
                 // The configuration names the Illustration form's own controls.
                 var form = new KFIForm(frame, IllustrationType.Unknown);
